@@ -1,0 +1,25 @@
+using System.Diagnostics.CodeAnalysis;
+using PelbeNo.Common.Extensions;
+using PelbeNo.IO.Ports.RS485.Target.Enums;
+
+namespace PelbeNo.IO.Ports.RS485.Target.Commands
+{
+    [ExcludeFromCodeCoverage]
+    public class ServerLoadApplication : TargetCommand
+    {
+        #region Constructors
+        public ServerLoadApplication(string destinationAddress) : base(destinationAddress, TargetMessageType.ServerAcknowledge)
+        {
+        }
+        #endregion
+
+        #region Public Methods
+        protected override byte[] GetCommandData()
+        {
+            var data = new System.Collections.Generic.List<byte>();
+            data.AddAsciiByte((byte)TargetCommandCode.SetLoadApplication);
+            return data.ToArray();
+        }
+        #endregion
+    }
+}

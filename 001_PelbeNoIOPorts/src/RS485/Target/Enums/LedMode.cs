@@ -1,0 +1,15 @@
+namespace PelbeNo.IO.Ports.RS485.Target.Enums
+{
+	/// <summary>
+	/// LED command byte; 0 leaves the mode as it is.
+	/// </summary>
+	public enum LEDMode : byte
+	{
+		NoChange = 0,
+		Off = 1,
+		Blink = 5,
+		Racetrack = 6,
+		Alternate = 7,
+		Solid = 8
+	}
+}

@@ -1,0 +1,13 @@
+namespace PelbeNo.IO.Ports.RS485.Target.Enums
+{
+	/// <summary>
+	/// Speaker command byte; 0 leaves the mode as it is.
+	/// </summary>
+	public enum SpeakerMode : byte
+	{
+		NoChange = 0,
+		Off = 1,
+		Beep = 4,
+		Constant = 9
+	}
+}

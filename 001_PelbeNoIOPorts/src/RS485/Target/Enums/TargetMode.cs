@@ -1,0 +1,11 @@
+namespace PelbeNo.IO.Ports.RS485.Target.Enums
+{
+	/// <summary>
+	/// Target operating mode codes.
+	/// </summary>
+	public enum TargetMode : byte
+	{
+		Normal = 12,
+		Discover = 13
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace PelbeNo.IO.Ports.UsbDevice.Enums
+{
+    [Flags]
+    public enum EFileMode : uint
+    {
+        /// <summary>
+        /// Has the same value as ECreationDisposition.OpenExisting.
+        /// </summary>
+        OpenExisting = 3
+    }
+}

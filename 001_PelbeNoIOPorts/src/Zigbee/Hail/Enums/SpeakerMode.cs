@@ -1,0 +1,12 @@
+namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
+{
+    public enum SpeakerMode : byte
+    {
+        /// <summary>
+        /// The values 0, 1 and 2 line up with Off, Solid and Blink in LEDMode.
+        /// </summary>
+        Off = 0,
+        Solid = 1,
+        Beeping = 2
+    }
+}

@@ -1,0 +1,13 @@
+namespace PelbeNo.IO.Ports.Zigbee.LegacyPg.Commands
+{
+    /// <summary>
+    /// Broadcasts a version query to every legacy gun, with no payload beyond the base.
+    /// </summary>
+    public class ServerQueryVersion : ZigbeeOldCommand
+    {
+        public ServerQueryVersion(ISerialPortCommunicator communicator)
+            : base((byte) LegacyPgMessageType.McastQueryVersion, "000000000000FFFF", communicator)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace PelbeNo.Common.Attributes
+{
+    /// <summary>
+    /// Marker attribute that carries no data.
+    /// </summary>
+    public class ConsoleSupportAttribute : Attribute
+    {
+    }
+}

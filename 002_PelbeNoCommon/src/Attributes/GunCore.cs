@@ -1,0 +1,9 @@
+using System;
+
+namespace PelbeNo.Common.Attributes
+{
+    /// <summary>
+    /// Marker attribute that carries no data.
+    /// </summary>
+    public class GunCore : Attribute { }
+}

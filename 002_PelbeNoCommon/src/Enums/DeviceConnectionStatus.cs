@@ -1,0 +1,46 @@
+namespace PelbeNo.Common.Enums
+{
+    /// <summary>
+    /// The connection states a device can be in when queried from the Device WatchDog service.
+    ///
+    /// NOTE: The numerical values are the order that you want the LINQ query sorted in the
+    /// KioskInstanceRequestHandlerSoap.cs file
+    /// </summary>
+    public enum DeviceConnectionStatus
+    {
+        /// <summary>
+        /// Device is in a intermediate state while it is waiting on the status from the device.  Typically: Offline
+        /// </summary>
+        WaitingOnStatus = 0,
+
+        /// <summary>
+        /// Device is completely offline and will require reconnecting
+        /// </summary>
+        Offline = 1,
+
+        /// <summary>
+        /// Device is connected to the host and is ready to be used
+        /// </summary>
+        SyncedAndReady = 2,
+
+        /// <summary>
+        /// Device is connected to the host and is in a game
+        /// </summary>
+        SyncedAndInGame = 3,
+
+        /// <summary>
+        /// Device is connected to another host instance
+        /// </summary>
+        SyncedToAnotherHost = 4,
+
+        /// <summary>
+        /// Device is connected to another host instance and is in a game
+        /// </summary>
+        SyncedToAnotherHostInGame = 5,
+
+         /// <summary>
+        /// Device is near the host but is waiting to get into the event queue
+        /// </summary>
+        InQueue = 6
+    }
+}

@@ -1,0 +1,46 @@
+using System.ComponentModel.DataAnnotations;
+using PelbeNo.Common.Languages;
+
+namespace PelbeNo.Common.Enums
+{
+    //
+    // NOTE: We should keep the numbering of these categories static and synchronized with the Core console
+    //
+    public enum GameModeCategory
+    {
+        /// <summary>
+        /// The numbers are shared with the Core console, so never renumber; Custom and GameMode
+        /// pairs share a display name and differ only by number.
+        /// </summary>
+        [Display(Name = nameof(DisplayResources.Tactical), ResourceType = typeof(DisplayResources))]
+        TacticalCustom = 0,
+
+        [Display(Name = nameof(DisplayResources.Tactical), ResourceType = typeof(DisplayResources))]
+        TacticalGameMode = 1,
+
+        /// <summary>
+        /// HighVolume shows under the Apocalypse display name, so the member name and the label
+        /// differ on purpose.
+        /// </summary>
+        [Display(Name = nameof(DisplayResources.Apocalypse), ResourceType = typeof(DisplayResources))]
+        HighVolume = 2,
+
+        [Display(Name = nameof(DisplayResources.DraveZo), ResourceType = typeof(DisplayResources))]
+        DraveZoCustom = 3,
+
+        [Display(Name = nameof(DisplayResources.DraveZo), ResourceType = typeof(DisplayResources))]
+        DraveZoGameMode = 4,
+
+        [Display(Name = nameof(DisplayResources.Targets), ResourceType = typeof(DisplayResources))]
+        Targets = 5,
+
+        [Display(Name = nameof(DisplayResources.ShootingGallery), ResourceType = typeof(DisplayResources))]
+        ShootingGallery = 6,
+
+        [Display(Name = nameof(DisplayResources.Traditional), ResourceType = typeof(DisplayResources))]
+        TraditionalCustom = 7,
+
+        [Display(Name = nameof(DisplayResources.Traditional), ResourceType = typeof(DisplayResources))]
+        TraditionalGameMode = 8,
+    }
+}

@@ -1,0 +1,51 @@
+namespace PelbeNo.Common.Enums
+{
+    using System;
+    using System.ComponentModel.DataAnnotations;
+    using PelbeNo.Common.Languages;
+
+    /// <summary>
+    /// Specifies the available output modes for the gun.
+    /// </summary>
+    /// <remarks>
+    /// The <see cref="DisplayAttribute"/> should not be used to display to the user.
+    /// </remarks>
+    [Flags]
+    public enum GunOutputMode : byte
+    {
+        /// <summary>
+        /// Specifies easy mode.
+        /// </summary>
+        [Display(Name = nameof(DisplayResources.Easy), ResourceType = typeof(DisplayResources))]
+        Easy = 0,
+
+        /// <summary>
+        /// Specifies medium mode.
+        /// </summary>
+        [Display(Name = nameof(DisplayResources.Medium), ResourceType = typeof(DisplayResources))]
+        Medium = 0x01,
+
+        /// <summary>
+        /// Specifies hard mode.
+        /// </summary>
+        [Display(Name = nameof(DisplayResources.Hard), ResourceType = typeof(DisplayResources))]
+        Hard = 0x02,
+
+        /// <summary>
+        /// Specifies cyan mode.
+        /// </summary>
+        Cyan = 0x03,
+
+        /// <summary>
+        /// Specifies ranked mode.
+        /// </summary>
+        [Display(Name = nameof(DisplayResources.Ranked), ResourceType = typeof(DisplayResources))]
+        Ranked = 0xFE,
+
+        /// <summary>
+        /// Specifies individual mode.
+        /// </summary>
+        [Display(Name = nameof(DisplayResources.GunOutputModeIndividual), ResourceType = typeof(DisplayResources))]
+        Individual = 0xFF,
+    }
+}

@@ -1,0 +1,101 @@
+using System;
+
+namespace PelbeNo.Common.Enums
+{
+    /// <summary>
+    /// Valid Host Device Types
+    /// </summary>
+    [Flags]
+    public enum HostDeviceTypes
+    {
+        /// <summary>
+        /// Vest
+        /// </summary>
+        Vest = 0x0001,
+
+        /// <summary>
+        /// Predator Gun
+        /// </summary>
+        PredatorGun = 0x0002,
+
+        /// <summary>
+        /// Headband
+        /// </summary>
+        Headband = 0x0004,
+
+        /// <summary>
+        /// Bell
+        /// </summary>
+        Bell = 0x0008,
+
+        /// <summary>
+        /// Domination Box
+        /// </summary>
+        DominationBox = 0x0010,
+
+        /// <summary>
+        /// Smart Drone
+        /// </summary>
+        AerialAssault = 0x0020,
+        
+        /// <summary>
+        /// Respawn Device
+        /// </summary>
+        RespawnDevice = 0x0040,
+
+        /// <summary>
+        /// HeroBlast Device
+        /// </summary>
+        HeroBlast = 0x0080,
+
+        /// <summary>
+        /// Shooting Gallery Client
+        /// </summary>
+        ShootingGalleryClients = 0x0100,
+
+        /// <summary>
+        /// IR Targets (Wireless)
+        /// </summary>
+        IRTargetWireless = 0x0200,
+
+        /// <summary>
+        /// IR Targets (Wired)
+        /// </summary>
+        IRTargetWired = 0x0400,
+
+        /// <summary>
+        /// IR Submachine Gun
+        /// </summary>
+        IrSubMachineGun = 0x0800,
+
+        /// <summary>
+        /// Invictus
+        /// </summary>
+        Invictus = 0x1000,
+
+        /// <summary>
+        /// IR Shotgun
+        /// </summary>
+        IrShotgun = 0x2000,
+
+        /// <summary>
+        /// IR Saw
+        /// </summary>
+        IrSaw = 0x4000,
+
+        /// <summary>
+        /// LUX: Valkyrie
+        /// </summary>
+        Valkyrie = 0x8000,
+
+        /// <summary>
+        /// Player Devices
+        /// </summary>
+        PlayerDevices = Vest | PredatorGun | Headband | HeroBlast | IrSubMachineGun | Invictus | IrShotgun | IrSaw | Valkyrie,
+
+        /// <summary>
+        /// All Host Devices
+        /// </summary>
+        All = 0xFFFF
+    }
+}

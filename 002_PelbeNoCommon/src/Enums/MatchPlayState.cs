@@ -1,0 +1,38 @@
+namespace PelbeNo.Common.Enums
+{
+    /// <summary>
+    /// Specifies the state of a match.
+    /// </summary>
+    public enum MatchPlayState
+    {
+        /// <summary>
+        /// Specifies that the match is waiting for a start signal.
+        /// </summary>
+        WaitingOnStart = 0,
+
+        /// <summary>
+        /// Specifies that the match is currently in a countdown.
+        /// </summary>
+        Countdown = 1,
+
+        /// <summary>
+        /// Specifies the match is currently in play.
+        /// </summary>
+        Running = 2,
+
+        /// <summary>
+        /// Specifies that the match is currently waiting to completely stop.
+        /// </summary>
+        Stopping = 3,
+
+        /// <summary>
+        /// Specifies that the match has completed.
+        /// </summary>
+        Completed = 4,
+
+        /// <summary>
+        /// Specifies that the match is waiting on final information such as events or scoreboards.
+        /// </summary>
+        WaitingOnFinalData = 5,
+    }
+}

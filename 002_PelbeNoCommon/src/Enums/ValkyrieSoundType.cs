@@ -1,0 +1,56 @@
+namespace PelbeNo.Common.Enums
+{
+    /// <summary>
+    /// Values are implicit from zero, so member order fixes each sound number; the misspelled names
+    /// stay as they are because renaming would break references.
+    /// </summary>
+    public enum ValkyrieSoundType : short
+    {
+        GunShot,
+        StartUp,
+        ShutDown,
+        KeyClick,
+        NotificationPopup,
+        ClearSync,
+        ConfirmSync,
+        StartSync,
+        Reload,
+        MachineGunFire,
+        MachineGunOverheat,
+        MachineGunUnavailable,
+        TitanCharge,
+        TitanChargeLoop,
+        TitanBlast,
+        MedicLoop,
+        Damage,
+        Kill,
+        Heal,
+        Deflected,
+        ShieldActivated,
+        ShieldActiveLoop,
+        ShieldDepleated,
+        LanguageEnglish,
+        RedTeam,
+        GreenTeam,
+        PurpleTeam,
+        BlueTeam,
+        FreeForAll,
+        TeamMatch,
+        DominationMatch,
+        CountdownStart,
+        CountdownFive,
+        CountdownFour,
+        CountdownThree,
+        CounddownTwo,
+        CountdownOne,
+        MatchStart,
+        MatchEnd,
+        ClassMachineGun,
+        ClassTitan,
+        ClassMedic,
+        ShieldAvailable,
+        KillStreak,
+        FirstBlood,
+        LevelUp,
+    }
+}

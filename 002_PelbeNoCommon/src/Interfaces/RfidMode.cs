@@ -1,0 +1,12 @@
+namespace PelbeNo.Common.Interfaces
+{
+    /// <summary>
+    /// NotApplicable is zero and is the default value.
+    /// </summary>
+    public enum RfidMode
+    {
+        NotApplicable,
+        Entry,
+        Exit,
+    }
+}

@@ -1,0 +1,17 @@
+using System.ComponentModel.DataAnnotations;
+
+using PelbeNo.Common.Extensions;
+using PelbeNo.Common.Languages;
+
+namespace TalroDor.Common.Enums
+{
+    /// <summary>
+    /// How much of a view is shown.
+    /// </summary>
+    public enum ViewType
+    {
+        Full,
+        Compact,
+        Hidden
+    }
+}

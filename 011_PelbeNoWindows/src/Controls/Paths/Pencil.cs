@@ -1,0 +1,15 @@
+using System.Windows;
+
+using PelbeNo.Common.DependencyInjection;
+
+namespace PelbeNo.Windows.Controls.Paths
+{
+    public class Pencil : PathControl
+    {
+        static Pencil()
+        {
+            // Points the default style lookup at Pencil, so it gets its own template.
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(Pencil), new FrameworkPropertyMetadata(typeof(Pencil)));
+        }
+    }
+}

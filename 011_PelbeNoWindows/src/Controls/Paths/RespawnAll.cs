@@ -1,0 +1,15 @@
+using System.Windows;
+
+using PelbeNo.Common.DependencyInjection;
+
+namespace PelbeNo.Windows.Controls.Paths
+{
+    public class RespawnAll : PathControl
+    {
+        static RespawnAll()
+        {
+            // Points the default style lookup at RespawnAll, so it gets its own template.
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(RespawnAll), new FrameworkPropertyMetadata(typeof(RespawnAll)));
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows;
+
+using PelbeNo.Common.DependencyInjection;
+
+namespace PelbeNo.Windows.Controls.Paths
+{
+    public class ReticleCircle : PathControl
+    {
+        static ReticleCircle()
+        {
+            // Points the default style lookup at ReticleCircle, so it gets its own template.
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(ReticleCircle), new FrameworkPropertyMetadata(typeof(ReticleCircle)));
+        }
+    }
+}

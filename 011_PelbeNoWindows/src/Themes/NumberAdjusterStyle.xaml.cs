@@ -1,0 +1,7 @@
+using System.Windows;
+
+namespace PelbeNo.Windows.Themes {
+  // ReSharper disable once InconsistentNaming
+  public partial class NumberAdjuster : ResourceDictionary {
+  }
+}

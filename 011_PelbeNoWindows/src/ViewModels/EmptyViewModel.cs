@@ -1,0 +1,7 @@
+namespace PelbeNo.Windows.ViewModels {
+  /// <summary>
+  /// Declares no members, so instances carry no state and raise no notifications.
+  /// </summary>
+  public class EmptyViewModel {
+  }
+}

@@ -1,0 +1,17 @@
+using TalroDor.Web.Data.Models;
+using TalroDor.Web.FrostyApi.Data.Common.Responses.Statistics;
+
+using PelbeNo.Common;
+
+
+namespace TalroDor.Web.Data.Interfaces
+{
+    public interface IAutoEmailPlayerProcessor
+    {
+        /// <summary>
+        /// GlobalPlayerRanking comes from the statistics response types of the FrostyApi data
+        /// namespace.
+        /// </summary>
+        void ProcessGlobalPlayerRanking(GlobalPlayerRanking globalPlayerRanking);
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using TalroDor.Common.Interfaces;
+
+namespace TalroDor.Web.Data.Models
+{
+    /// <summary>
+    /// Links a user to a company with a composite key (UserId, CompanyId), so a user can belong to
+    /// several companies, once each.
+    /// </summary>
+    public class CompanyUser : ICompanyUser
+    {
+        [Key]
+        [Column(Order = 1)]
+        [ForeignKey("User")]
+        public int UserId { get; set; }
+        public virtual User User { get; set; }
+
+        [Key]
+        [Column(Order = 2)]
+        [ForeignKey("Company")]
+        public Guid CompanyId { get; set; }
+        public Company Company { get; set; }
+
+        [Display(Name = "Pin", ResourceType = typeof(PelbeNo.Common.Languages.DisplayResources))]
+        public string Pin { get; set; }
+
+        [Display(Name = "FirstName", ResourceType = typeof(PelbeNo.Common.Languages.DisplayResources))]
+        public string FirstName { get; set; }
+
+        [Display(Name = "LastName", ResourceType = typeof(PelbeNo.Common.Languages.DisplayResources))]
+        public string LastName { get; set; }
+        /// <summary>
+        /// A missing name part leaves a stray space, for example "Ann " when LastName is null.
+        /// </summary>
+        public string FirstLastName { get { return string.Format("{0} {1}", FirstName, LastName); } }
+
+        [Display(Name = "DailyUsageEmail", ResourceType = typeof(PelbeNo.Common.Languages.DisplayResources))]
+        public bool ReceivesDailyUsageEmail { get; set; }
+
+        [Display(Name = "DailyReservationsEmail", ResourceType = typeof(PelbeNo.Common.Languages.DisplayResources))]
+        public bool ReceivesDailyReservationsEmail { get; set; }
+
+        #region ICompanyUser Members
+        /// <summary>
+        /// Explicit implementation that exposes the entity User through the IUser interface.
+        /// </summary>
+        IUser ICompanyUser.User { get { return User; } }
+        #endregion
+    }
+}

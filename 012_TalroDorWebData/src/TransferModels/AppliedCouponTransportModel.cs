@@ -1,0 +1,15 @@
+using TalroDor.Web.Data.Enums;
+
+namespace TalroDor.Web.Data.TransferModels
+{
+    /// <summary>
+    /// Coupon redemption request for one player slot.
+    /// </summary>
+    public class AppliedCouponTransportModel
+    {
+        public int PlayerId { get; set; }
+        public string RedeemCode { get; set; }
+        public int SlotId { get; set; }
+        public DiscountCodeType Type { get; set; }
+    }
+}

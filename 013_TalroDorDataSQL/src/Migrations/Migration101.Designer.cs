@@ -1,0 +1,28 @@
+namespace TalroDor.Data.SQL.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class Migration101 : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Migration101));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202011021942164_Migration101"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using TalroDor.Web.FrostyApi.Data.Common.TransferModels;
+using PelbeNo.Common.Enums;
+using PelbeNo.Common.Languages;
+
+namespace TalroDor.Web.FrostyApi.Data.Common.Achievements
+{
+    public class ChallengeClub10000 : GlobalPlayerRankingProgressAchievement
+    {
+        /// <summary>
+        /// The same constant is the base's upper bound and the completion threshold, so the two
+        /// always agree.
+        /// </summary>
+        private const int MaxExperience = 10000;
+        public ChallengeClub10000(SessionMode sessionMode) : base(AchievementType.ChallengeClub10000, AchievementCategoryType.Challenge, DisplayResources.ChallengeClub10000Description, 20, null, 0, MaxExperience, sessionMode)
+        {
+        }
+
+        /// <summary>
+        /// Completion depends on ScoreFromBonus alone and ignores the game mode. A score of exactly
+        /// 10000 completes it.
+        /// </summary>
+        public override bool CheckComplete(GlobalPlayerRankingTransportModel value, GameModeType gameMode)
+        {
+            return value.ScoreFromBonus >= MaxExperience;
+        }
+
+        /// <summary>
+        /// Progress is the raw bonus score, which is not capped here, so it can exceed the maximum.
+        /// </summary>
+        public override void ApplyProgress(GlobalPlayerRankingTransportModel currentValue)
+        {
+            CurrentValue = currentValue.ScoreFromBonus;
+        }
+    }
+}

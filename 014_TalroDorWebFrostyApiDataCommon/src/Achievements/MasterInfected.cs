@@ -1,0 +1,18 @@
+using TalroDor.Common.Constants;
+using System.Collections.Generic;
+using PelbeNo.Common.Enums;
+using PelbeNo.Common.Languages;
+
+namespace TalroDor.Web.FrostyApi.Data.Common.Achievements
+{
+    /// <summary>
+    /// Same type in every mode, with no parent master, so it never feeds into MasterTalroDor.
+    /// </summary>
+    public class MasterInfected : MasterAchievement
+    {
+        public MasterInfected(IEnumerable<IAchievement> subAchievements, SessionMode sessionMode)
+            : base((AchievementType)Achievements.MasterInfected, AchievementCategoryType.Infected, DisplayResources.MasterInfectedDescription, 50, null, subAchievements, sessionMode)
+        {
+        }
+    }
+}

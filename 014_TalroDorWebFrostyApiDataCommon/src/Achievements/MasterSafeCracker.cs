@@ -1,0 +1,18 @@
+using TalroDor.Common.Constants;
+using System.Collections.Generic;
+using PelbeNo.Common.Enums;
+using PelbeNo.Common.Languages;
+
+namespace TalroDor.Web.FrostyApi.Data.Common.Achievements
+{
+    /// <summary>
+    /// One type for all modes; the parent is always MasterTalroDor, even in online play.
+    /// </summary>
+    public class MasterSafeCracker : MasterAchievement
+    {
+        public MasterSafeCracker(IEnumerable<IAchievement> subAchievements, SessionMode sessionMode)
+            : base((AchievementType)Achievements.MasterSafeCracker, AchievementCategoryType.SafeCracker, DisplayResources.MasterSafeCrackerDescription, 50, (AchievementType)Achievements.MasterTalroDor, subAchievements, sessionMode)
+        {
+        }
+    }
+}

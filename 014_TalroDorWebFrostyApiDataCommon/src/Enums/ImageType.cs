@@ -1,0 +1,11 @@
+namespace TalroDor.Web.FrostyApi.Data.Common.Enums
+{
+    /// <summary>
+    /// Distinguishes general images from profile images.
+    /// </summary>
+    public enum ImageType
+    {
+        General,
+        Profile
+    }
+}

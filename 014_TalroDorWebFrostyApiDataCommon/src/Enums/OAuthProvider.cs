@@ -1,0 +1,11 @@
+namespace TalroDor.Web.FrostyApi.Data.Common.Enums
+{
+    /// <summary>
+    /// External sign-in providers a company can connect through OAuth.
+    /// </summary>
+    public enum OAuthProvider
+    {
+        Google,
+        Facebook
+    }
+}

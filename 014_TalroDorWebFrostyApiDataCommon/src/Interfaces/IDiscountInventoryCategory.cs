@@ -1,0 +1,9 @@
+using System;
+
+namespace TalroDor.Web.FrostyApi.Data.Common.Interfaces
+{
+    public interface IDiscountInventoryCategory
+    {
+        Guid InventoryCategoryId { get; set; }
+    }
+}

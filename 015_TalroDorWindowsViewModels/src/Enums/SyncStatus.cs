@@ -1,0 +1,10 @@
+namespace TalroDor.Windows.ViewModels.Enums {
+    /// <summary>
+    /// Sync progress for a single item.
+    /// </summary>
+    public enum SyncStatus {
+        Unsynced,
+        Syncing,
+        Synced
+    }
+}

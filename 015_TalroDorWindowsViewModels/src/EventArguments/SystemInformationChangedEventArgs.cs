@@ -1,0 +1,22 @@
+using System;
+using TalroDor.Windows.ViewModels.Interfaces;
+
+namespace TalroDor.Windows.ViewModels.EventArguments
+{
+    /// <summary>
+    /// Carries the changed system information together with the object that raised the change; both
+    /// are set once at construction.
+    /// </summary>
+    public class SystemInformationChangedEventArgs : EventArgs
+    {
+        public SystemInformationChangedEventArgs(object sender, ISystemInformation systemInformation)
+        {
+            Sender = sender;
+            SystemInformation = systemInformation;
+        }
+
+        public ISystemInformation SystemInformation { get; private set; }
+        
+        public object Sender { get; private set; }
+    }
+}

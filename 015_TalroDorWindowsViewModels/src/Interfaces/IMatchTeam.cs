@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using PelbeNo.Common.Enums;
+
+namespace TalroDor.Windows.ViewModels.Interfaces
+{
+    /// <summary>
+    /// A team in a match. Winner is set once the match ends.
+    /// </summary>
+    public interface IMatchTeam
+    {
+        Guid Id { get; }
+
+        TeamColor Color { get; }
+
+        string Name { get; }
+
+        bool Winner { get; set; }
+
+        IEnumerable<IMatchHostDevice> MatchHostDevices { get; }
+
+        GameModeTeamDisplayType DisplayType { get; }
+
+        IEnumerable<IMatchHostDevice> GetMatchHostDevices();
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace TalroDor.Windows.ViewModels.Interfaces
+{
+    /// <summary>
+    /// Writes matches out as XML.
+    /// </summary>
+    public interface IMatchXmlService
+    {
+        void SaveMatch(IMatch match);
+
+        void SaveMatches(IEnumerable<IMatch> matches);
+    }
+}
