@@ -39,6 +39,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Missing CCM.
+        /// </summary>
+        public static string MissingCCM {
+            get {
+                return ResourceManager.GetString("MissingCCM", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Missing Company Information.
         /// </summary>
         public static string MissingCompanyInformation {
@@ -467,6 +476,15 @@ namespace PelbeNo.Common.Languages {
         public static string Multiple {
             get {
                 return ResourceManager.GetString("Multiple", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Multiple Ethernet Ccms Found.
+        /// </summary>
+        public static string MultipleEthernetCcmsFound {
+            get {
+                return ResourceManager.GetString("MultipleEthernetCcmsFound", resourceCulture);
             }
         }
         
@@ -980,6 +998,15 @@ namespace PelbeNo.Common.Languages {
         public static string NoEmvFoundDetails {
             get {
                 return ResourceManager.GetString("NoEmvFoundDetails", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No Ethernet Ccm Was Found.
+        /// </summary>
+        public static string NoEthernetCcmWasFound {
+            get {
+                return ResourceManager.GetString("NoEthernetCcmWasFound", resourceCulture);
             }
         }
         

@@ -2158,5 +2158,2966 @@ namespace PelbeNo.Common.Languages {
                 return ResourceManager.GetString("SafeCrackerDescription", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Final Countdown Description.
+        /// </summary>
+        public static string SafeCrackerFinalCountdownDescription {
+            get {
+                return ResourceManager.GetString("SafeCrackerFinalCountdownDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Final Countdown Title.
+        /// </summary>
+        public static string SafeCrackerFinalCountdownTitle {
+            get {
+                return ResourceManager.GetString("SafeCrackerFinalCountdownTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Freaky Fast Description.
+        /// </summary>
+        public static string SafeCrackerFreakyFastDescription {
+            get {
+                return ResourceManager.GetString("SafeCrackerFreakyFastDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Freaky Fast Title.
+        /// </summary>
+        public static string SafeCrackerFreakyFastTitle {
+            get {
+                return ResourceManager.GetString("SafeCrackerFreakyFastTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Mvp Description.
+        /// </summary>
+        public static string SafeCrackerMvpDescription {
+            get {
+                return ResourceManager.GetString("SafeCrackerMvpDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Mvp Title.
+        /// </summary>
+        public static string SafeCrackerMvpTitle {
+            get {
+                return ResourceManager.GetString("SafeCrackerMvpTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Pacifist Description.
+        /// </summary>
+        public static string SafeCrackerPacifistDescription {
+            get {
+                return ResourceManager.GetString("SafeCrackerPacifistDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Pacifist Title.
+        /// </summary>
+        public static string SafeCrackerPacifistTitle {
+            get {
+                return ResourceManager.GetString("SafeCrackerPacifistTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Veteran Description.
+        /// </summary>
+        public static string SafeCrackerVeteranDescription {
+            get {
+                return ResourceManager.GetString("SafeCrackerVeteranDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Veteran Title.
+        /// </summary>
+        public static string SafeCrackerVeteranTitle {
+            get {
+                return ResourceManager.GetString("SafeCrackerVeteranTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Victory Description.
+        /// </summary>
+        public static string SafeCrackerVictoryDescription {
+            get {
+                return ResourceManager.GetString("SafeCrackerVictoryDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Safe Cracker Victory Title.
+        /// </summary>
+        public static string SafeCrackerVictoryTitle {
+            get {
+                return ResourceManager.GetString("SafeCrackerVictoryTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sale.
+        /// </summary>
+        public static string Sale {
+            get {
+                return ResourceManager.GetString("Sale", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sales VU.
+        /// </summary>
+        public static string SalesVU {
+            get {
+                return ResourceManager.GetString("SalesVU", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Saving.
+        /// </summary>
+        public static string Saving {
+            get {
+                return ResourceManager.GetString("Saving", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Saving In X Seconds.
+        /// </summary>
+        public static string SavingInXSeconds {
+            get {
+                return ResourceManager.GetString("SavingInXSeconds", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Scanner.
+        /// </summary>
+        public static string Scanner {
+            get {
+                return ResourceManager.GetString("Scanner", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell.
+        /// </summary>
+        public static string SchoolBell {
+            get {
+                return ResourceManager.GetString("SchoolBell", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Bring The Rain Description.
+        /// </summary>
+        public static string SchoolBellBringTheRainDescription {
+            get {
+                return ResourceManager.GetString("SchoolBellBringTheRainDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Bring The Rain Title.
+        /// </summary>
+        public static string SchoolBellBringTheRainTitle {
+            get {
+                return ResourceManager.GetString("SchoolBellBringTheRainTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Let It Ring Description.
+        /// </summary>
+        public static string SchoolBellLetItRingDescription {
+            get {
+                return ResourceManager.GetString("SchoolBellLetItRingDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Let It Ring Title.
+        /// </summary>
+        public static string SchoolBellLetItRingTitle {
+            get {
+                return ResourceManager.GetString("SchoolBellLetItRingTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Mission Description.
+        /// </summary>
+        public static string SchoolBellMissionDescription {
+            get {
+                return ResourceManager.GetString("SchoolBellMissionDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Mvp Description.
+        /// </summary>
+        public static string SchoolBellMvpDescription {
+            get {
+                return ResourceManager.GetString("SchoolBellMvpDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Mvp Title.
+        /// </summary>
+        public static string SchoolBellMvpTitle {
+            get {
+                return ResourceManager.GetString("SchoolBellMvpTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Saved By The Bell Description.
+        /// </summary>
+        public static string SchoolBellSavedByTheBellDescription {
+            get {
+                return ResourceManager.GetString("SchoolBellSavedByTheBellDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Saved By The Bell Title.
+        /// </summary>
+        public static string SchoolBellSavedByTheBellTitle {
+            get {
+                return ResourceManager.GetString("SchoolBellSavedByTheBellTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Veteran Description.
+        /// </summary>
+        public static string SchoolBellVeteranDescription {
+            get {
+                return ResourceManager.GetString("SchoolBellVeteranDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Veteran Title.
+        /// </summary>
+        public static string SchoolBellVeteranTitle {
+            get {
+                return ResourceManager.GetString("SchoolBellVeteranTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Victory Description.
+        /// </summary>
+        public static string SchoolBellVictoryDescription {
+            get {
+                return ResourceManager.GetString("SchoolBellVictoryDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to School Bell Victory Title.
+        /// </summary>
+        public static string SchoolBellVictoryTitle {
+            get {
+                return ResourceManager.GetString("SchoolBellVictoryTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Score.
+        /// </summary>
+        public static string Score {
+            get {
+                return ResourceManager.GetString("Score", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Score Over Min.
+        /// </summary>
+        public static string ScoreOverMin {
+            get {
+                return ResourceManager.GetString("ScoreOverMin", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Score Over Session.
+        /// </summary>
+        public static string ScoreOverSession {
+            get {
+                return ResourceManager.GetString("ScoreOverSession", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Seasonal.
+        /// </summary>
+        public static string Seasonal {
+            get {
+                return ResourceManager.GetString("Seasonal", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select An Option.
+        /// </summary>
+        public static string SelectAnOption {
+            get {
+                return ResourceManager.GetString("SelectAnOption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select Payment.
+        /// </summary>
+        public static string SelectPayment {
+            get {
+                return ResourceManager.GetString("SelectPayment", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sensor Core Device.
+        /// </summary>
+        public static string SensorCoreDevice {
+            get {
+                return ResourceManager.GetString("SensorCoreDevice", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sent Successfully.
+        /// </summary>
+        public static string SentSuccessfully {
+            get {
+                return ResourceManager.GetString("SentSuccessfully", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to September.
+        /// </summary>
+        public static string September {
+            get {
+                return ResourceManager.GetString("September", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sequences Completed.
+        /// </summary>
+        public static string SequencesCompleted {
+            get {
+                return ResourceManager.GetString("SequencesCompleted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Session Duration Minutes {0}.
+        /// </summary>
+        public static string SessionDurationMinutes {
+            get {
+                return ResourceManager.GetString("SessionDurationMinutes", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Session Management.
+        /// </summary>
+        public static string SessionManagement {
+            get {
+                return ResourceManager.GetString("SessionManagement", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sessions.
+        /// </summary>
+        public static string Sessions {
+            get {
+                return ResourceManager.GetString("Sessions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sessions Unranked.
+        /// </summary>
+        public static string SessionsUnranked {
+            get {
+                return ResourceManager.GetString("SessionsUnranked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Session Ticket.
+        /// </summary>
+        public static string SessionTicket {
+            get {
+                return ResourceManager.GetString("SessionTicket", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Session Ticket Refund.
+        /// </summary>
+        public static string SessionTicketRefund {
+            get {
+                return ResourceManager.GetString("SessionTicketRefund", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Set Birthday.
+        /// </summary>
+        public static string SetBirthday {
+            get {
+                return ResourceManager.GetString("SetBirthday", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Set Gender.
+        /// </summary>
+        public static string SetGender {
+            get {
+                return ResourceManager.GetString("SetGender", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Set Password.
+        /// </summary>
+        public static string SetPassword {
+            get {
+                return ResourceManager.GetString("SetPassword", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Set Phone Number.
+        /// </summary>
+        public static string SetPhoneNumber {
+            get {
+                return ResourceManager.GetString("SetPhoneNumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Setting Status.
+        /// </summary>
+        public static string SettingStatus {
+            get {
+                return ResourceManager.GetString("SettingStatus", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Setup.
+        /// </summary>
+        public static string Setup {
+            get {
+                return ResourceManager.GetString("Setup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Setup Apocalypse Missions.
+        /// </summary>
+        public static string SetupApocalypseMissions {
+            get {
+                return ResourceManager.GetString("SetupApocalypseMissions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Setup Drave Zo Custom.
+        /// </summary>
+        public static string SetupDraveZoCustom {
+            get {
+                return ResourceManager.GetString("SetupDraveZoCustom", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Setup Drave Zo Mission.
+        /// </summary>
+        public static string SetupDraveZoMission {
+            get {
+                return ResourceManager.GetString("SetupDraveZoMission", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Setup Tactical Custom.
+        /// </summary>
+        public static string SetupTacticalCustom {
+            get {
+                return ResourceManager.GetString("SetupTacticalCustom", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Setup Tactical Mission.
+        /// </summary>
+        public static string SetupTacticalMission {
+            get {
+                return ResourceManager.GetString("SetupTacticalMission", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Set Zip Code.
+        /// </summary>
+        public static string SetZipCode {
+            get {
+                return ResourceManager.GetString("SetZipCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shield.
+        /// </summary>
+        public static string Shield {
+            get {
+                return ResourceManager.GetString("Shield", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shooting Gallery.
+        /// </summary>
+        public static string ShootingGallery {
+            get {
+                return ResourceManager.GetString("ShootingGallery", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shooting Gallery Client.
+        /// </summary>
+        public static string ShootingGalleryClient {
+            get {
+                return ResourceManager.GetString("ShootingGalleryClient", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shooting Gallery Client Not Configured.
+        /// </summary>
+        public static string ShootingGalleryClientNotConfigured {
+            get {
+                return ResourceManager.GetString("ShootingGalleryClientNotConfigured", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shooting Gallery Match Page.
+        /// </summary>
+        public static string ShootingGalleryMatchPage {
+            get {
+                return ResourceManager.GetString("ShootingGalleryMatchPage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shooting Gallery Pair Default Name Format.
+        /// </summary>
+        public static string ShootingGalleryPairDefaultNameFormat {
+            get {
+                return ResourceManager.GetString("ShootingGalleryPairDefaultNameFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shooting Gallery Setup Page.
+        /// </summary>
+        public static string ShootingGallerySetupPage {
+            get {
+                return ResourceManager.GetString("ShootingGallerySetupPage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shot By Message.
+        /// </summary>
+        public static string ShotByMessage {
+            get {
+                return ResourceManager.GetString("ShotByMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shot Message.
+        /// </summary>
+        public static string ShotMessage {
+            get {
+                return ResourceManager.GetString("ShotMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shot Summary Message {0} {1} {2}.
+        /// </summary>
+        public static string ShotSummaryMessage {
+            get {
+                return ResourceManager.GetString("ShotSummaryMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Show Cards.
+        /// </summary>
+        public static string ShowCards {
+            get {
+                return ResourceManager.GetString("ShowCards", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Show Navigation.
+        /// </summary>
+        public static string ShowNavigation {
+            get {
+                return ResourceManager.GetString("ShowNavigation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Signature Captured.
+        /// </summary>
+        public static string SignatureCaptured {
+            get {
+                return ResourceManager.GetString("SignatureCaptured", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Simon Says.
+        /// </summary>
+        public static string SimonSays {
+            get {
+                return ResourceManager.GetString("SimonSays", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Site Offline.
+        /// </summary>
+        public static string SiteOffline {
+            get {
+                return ResourceManager.GetString("SiteOffline", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Slave Check.
+        /// </summary>
+        public static string SlaveCheck {
+            get {
+                return ResourceManager.GetString("SlaveCheck", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Slots.
+        /// </summary>
+        public static string Slots {
+            get {
+                return ResourceManager.GetString("Slots", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper.
+        /// </summary>
+        public static string Sniper {
+            get {
+                return ResourceManager.GetString("Sniper", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Blind Luck Description.
+        /// </summary>
+        public static string SniperBlindLuckDescription {
+            get {
+                return ResourceManager.GetString("SniperBlindLuckDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Blind Luck Title.
+        /// </summary>
+        public static string SniperBlindLuckTitle {
+            get {
+                return ResourceManager.GetString("SniperBlindLuckTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Description.
+        /// </summary>
+        public static string SniperDescription {
+            get {
+                return ResourceManager.GetString("SniperDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Eagle Eye Description.
+        /// </summary>
+        public static string SniperEagleEyeDescription {
+            get {
+                return ResourceManager.GetString("SniperEagleEyeDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Eagle Eye Title.
+        /// </summary>
+        public static string SniperEagleEyeTitle {
+            get {
+                return ResourceManager.GetString("SniperEagleEyeTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Mvp Description.
+        /// </summary>
+        public static string SniperMvpDescription {
+            get {
+                return ResourceManager.GetString("SniperMvpDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Mvp Title.
+        /// </summary>
+        public static string SniperMvpTitle {
+            get {
+                return ResourceManager.GetString("SniperMvpTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper One Shot One Kill Description.
+        /// </summary>
+        public static string SniperOneShotOneKillDescription {
+            get {
+                return ResourceManager.GetString("SniperOneShotOneKillDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper One Shot One Kill Title.
+        /// </summary>
+        public static string SniperOneShotOneKillTitle {
+            get {
+                return ResourceManager.GetString("SniperOneShotOneKillTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Robbin Hood Description.
+        /// </summary>
+        public static string SniperRobbinHoodDescription {
+            get {
+                return ResourceManager.GetString("SniperRobbinHoodDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Robbin Hood Title.
+        /// </summary>
+        public static string SniperRobbinHoodTitle {
+            get {
+                return ResourceManager.GetString("SniperRobbinHoodTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Sitting Ducks Description.
+        /// </summary>
+        public static string SniperSittingDucksDescription {
+            get {
+                return ResourceManager.GetString("SniperSittingDucksDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Sitting Ducks Title.
+        /// </summary>
+        public static string SniperSittingDucksTitle {
+            get {
+                return ResourceManager.GetString("SniperSittingDucksTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Veteran Description.
+        /// </summary>
+        public static string SniperVeteranDescription {
+            get {
+                return ResourceManager.GetString("SniperVeteranDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Veteran Title.
+        /// </summary>
+        public static string SniperVeteranTitle {
+            get {
+                return ResourceManager.GetString("SniperVeteranTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Victory Description.
+        /// </summary>
+        public static string SniperVictoryDescription {
+            get {
+                return ResourceManager.GetString("SniperVictoryDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sniper Victory Title.
+        /// </summary>
+        public static string SniperVictoryTitle {
+            get {
+                return ResourceManager.GetString("SniperVictoryTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Someone.
+        /// </summary>
+        public static string Someone {
+            get {
+                return ResourceManager.GetString("Someone", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Split Payment Refunded.
+        /// </summary>
+        public static string SplitPaymentRefunded {
+            get {
+                return ResourceManager.GetString("SplitPaymentRefunded", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Split Payment Total.
+        /// </summary>
+        public static string SplitPaymentTotal {
+            get {
+                return ResourceManager.GetString("SplitPaymentTotal", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Square.
+        /// </summary>
+        public static string Square {
+            get {
+                return ResourceManager.GetString("Square", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Standard.
+        /// </summary>
+        public static string Standard {
+            get {
+                return ResourceManager.GetString("Standard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Started Message.
+        /// </summary>
+        public static string StartedMessage {
+            get {
+                return ResourceManager.GetString("StartedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Started Summary Message {0}.
+        /// </summary>
+        public static string StartedSummaryMessage {
+            get {
+                return ResourceManager.GetString("StartedSummaryMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Starting In X Seconds.
+        /// </summary>
+        public static string StartingInXSeconds {
+            get {
+                return ResourceManager.GetString("StartingInXSeconds", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to State.
+        /// </summary>
+        public static string State {
+            get {
+                return ResourceManager.GetString("State", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stealth.
+        /// </summary>
+        public static string Stealth {
+            get {
+                return ResourceManager.GetString("Stealth", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stop.
+        /// </summary>
+        public static string Stop {
+            get {
+                return ResourceManager.GetString("Stop", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stopped Message.
+        /// </summary>
+        public static string StoppedMessage {
+            get {
+                return ResourceManager.GetString("StoppedMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stopped Summary Message {0}.
+        /// </summary>
+        public static string StoppedSummaryMessage {
+            get {
+                return ResourceManager.GetString("StoppedSummaryMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Store.
+        /// </summary>
+        public static string Store {
+            get {
+                return ResourceManager.GetString("Store", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stress X Belt.
+        /// </summary>
+        public static string StressXBelt {
+            get {
+                return ResourceManager.GetString("StressXBelt", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Strong.
+        /// </summary>
+        public static string Strong {
+            get {
+                return ResourceManager.GetString("Strong", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Submit.
+        /// </summary>
+        public static string Submit {
+            get {
+                return ResourceManager.GetString("Submit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sub Total.
+        /// </summary>
+        public static string SubTotal {
+            get {
+                return ResourceManager.GetString("SubTotal", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Success.
+        /// </summary>
+        public static string Success {
+            get {
+                return ResourceManager.GetString("Success", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab.
+        /// </summary>
+        public static string SupplyGrab {
+            get {
+                return ResourceManager.GetString("SupplyGrab", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab Description.
+        /// </summary>
+        public static string SupplyGrabDescription {
+            get {
+                return ResourceManager.GetString("SupplyGrabDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab Mvp Description.
+        /// </summary>
+        public static string SupplyGrabMvpDescription {
+            get {
+                return ResourceManager.GetString("SupplyGrabMvpDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab Mvp Title.
+        /// </summary>
+        public static string SupplyGrabMvpTitle {
+            get {
+                return ResourceManager.GetString("SupplyGrabMvpTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab Quick Supply Description.
+        /// </summary>
+        public static string SupplyGrabQuickSupplyDescription {
+            get {
+                return ResourceManager.GetString("SupplyGrabQuickSupplyDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab Quick Supply Title.
+        /// </summary>
+        public static string SupplyGrabQuickSupplyTitle {
+            get {
+                return ResourceManager.GetString("SupplyGrabQuickSupplyTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab Slow And Steady Description.
+        /// </summary>
+        public static string SupplyGrabSlowAndSteadyDescription {
+            get {
+                return ResourceManager.GetString("SupplyGrabSlowAndSteadyDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab Slow And Steady Title.
+        /// </summary>
+        public static string SupplyGrabSlowAndSteadyTitle {
+            get {
+                return ResourceManager.GetString("SupplyGrabSlowAndSteadyTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab Veteran Description.
+        /// </summary>
+        public static string SupplyGrabVeteranDescription {
+            get {
+                return ResourceManager.GetString("SupplyGrabVeteranDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab Veteran Title.
+        /// </summary>
+        public static string SupplyGrabVeteranTitle {
+            get {
+                return ResourceManager.GetString("SupplyGrabVeteranTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab Victory Description.
+        /// </summary>
+        public static string SupplyGrabVictoryDescription {
+            get {
+                return ResourceManager.GetString("SupplyGrabVictoryDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Supply Grab Victory Title.
+        /// </summary>
+        public static string SupplyGrabVictoryTitle {
+            get {
+                return ResourceManager.GetString("SupplyGrabVictoryTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat.
+        /// </summary>
+        public static string Swat {
+            get {
+                return ResourceManager.GetString("Swat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Ask Questions Later Description.
+        /// </summary>
+        public static string SwatAskQuestionsLaterDescription {
+            get {
+                return ResourceManager.GetString("SwatAskQuestionsLaterDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Ask Questions Later Title.
+        /// </summary>
+        public static string SwatAskQuestionsLaterTitle {
+            get {
+                return ResourceManager.GetString("SwatAskQuestionsLaterTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Description.
+        /// </summary>
+        public static string SwatDescription {
+            get {
+                return ResourceManager.GetString("SwatDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Mission Drave Zo Description.
+        /// </summary>
+        public static string SwatMissionDraveZoDescription {
+            get {
+                return ResourceManager.GetString("SwatMissionDraveZoDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Mvp Description.
+        /// </summary>
+        public static string SwatMvpDescription {
+            get {
+                return ResourceManager.GetString("SwatMvpDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Mvp Title.
+        /// </summary>
+        public static string SwatMvpTitle {
+            get {
+                return ResourceManager.GetString("SwatMvpTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Thug Life Description.
+        /// </summary>
+        public static string SwatThugLifeDescription {
+            get {
+                return ResourceManager.GetString("SwatThugLifeDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Thug Life Title.
+        /// </summary>
+        public static string SwatThugLifeTitle {
+            get {
+                return ResourceManager.GetString("SwatThugLifeTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Veteran Description.
+        /// </summary>
+        public static string SwatVeteranDescription {
+            get {
+                return ResourceManager.GetString("SwatVeteranDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Veteran Title.
+        /// </summary>
+        public static string SwatVeteranTitle {
+            get {
+                return ResourceManager.GetString("SwatVeteranTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Victory Description.
+        /// </summary>
+        public static string SwatVictoryDescription {
+            get {
+                return ResourceManager.GetString("SwatVictoryDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swat Victory Title.
+        /// </summary>
+        public static string SwatVictoryTitle {
+            get {
+                return ResourceManager.GetString("SwatVictoryTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swiped.
+        /// </summary>
+        public static string Swiped {
+            get {
+                return ResourceManager.GetString("Swiped", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Swipe Player Card.
+        /// </summary>
+        public static string SwipePlayerCard {
+            get {
+                return ResourceManager.GetString("SwipePlayerCard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Synchronize Completed.
+        /// </summary>
+        public static string SynchronizeCompleted {
+            get {
+                return ResourceManager.GetString("SynchronizeCompleted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Synchronize Started.
+        /// </summary>
+        public static string SynchronizeStarted {
+            get {
+                return ResourceManager.GetString("SynchronizeStarted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Synchronizing With Cloud.
+        /// </summary>
+        public static string SynchronizingWithCloud {
+            get {
+                return ResourceManager.GetString("SynchronizingWithCloud", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Syncing Player Message.
+        /// </summary>
+        public static string SyncingPlayerMessage {
+            get {
+                return ResourceManager.GetString("SyncingPlayerMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tablet.
+        /// </summary>
+        public static string Tablet {
+            get {
+                return ResourceManager.GetString("Tablet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tactical.
+        /// </summary>
+        public static string Tactical {
+            get {
+                return ResourceManager.GetString("Tactical", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tactical Assault.
+        /// </summary>
+        public static string TacticalAssault {
+            get {
+                return ResourceManager.GetString("TacticalAssault", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tactical Course.
+        /// </summary>
+        public static string TacticalCourse {
+            get {
+                return ResourceManager.GetString("TacticalCourse", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tactical Game Mode Description.
+        /// </summary>
+        public static string TacticalGameModeDescription {
+            get {
+                return ResourceManager.GetString("TacticalGameModeDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to talro Dor.
+        /// </summary>
+        public static string talroDor {
+            get {
+                return ResourceManager.GetString("talroDor", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Talro Dor License Confirmation.
+        /// </summary>
+        public static string TalroDorLicenseConfirmation {
+            get {
+                return ResourceManager.GetString("TalroDorLicenseConfirmation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Target Activated.
+        /// </summary>
+        public static string TargetActivated {
+            get {
+                return ResourceManager.GetString("TargetActivated", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Target Captured.
+        /// </summary>
+        public static string TargetCaptured {
+            get {
+                return ResourceManager.GetString("TargetCaptured", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Target Control Module.
+        /// </summary>
+        public static string TargetControlModule {
+            get {
+                return ResourceManager.GetString("TargetControlModule", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Target Deactivated.
+        /// </summary>
+        public static string TargetDeactivated {
+            get {
+                return ResourceManager.GetString("TargetDeactivated", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Target Hit Out Of Game.
+        /// </summary>
+        public static string TargetHitOutOfGame {
+            get {
+                return ResourceManager.GetString("TargetHitOutOfGame", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Target Matches.
+        /// </summary>
+        public static string TargetMatches {
+            get {
+                return ResourceManager.GetString("TargetMatches", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Target Match Leaderboard Cleared.
+        /// </summary>
+        public static string TargetMatchLeaderboardCleared {
+            get {
+                return ResourceManager.GetString("TargetMatchLeaderboardCleared", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Target Requires Update Display String {0}.
+        /// </summary>
+        public static string TargetRequiresUpdateDisplayString {
+            get {
+                return ResourceManager.GetString("TargetRequiresUpdateDisplayString", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Targets.
+        /// </summary>
+        public static string Targets {
+            get {
+                return ResourceManager.GetString("Targets", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Target Scores.
+        /// </summary>
+        public static string TargetScores {
+            get {
+                return ResourceManager.GetString("TargetScores", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Targets Description.
+        /// </summary>
+        public static string TargetsDescription {
+            get {
+                return ResourceManager.GetString("TargetsDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Targets Requires Update Display String {0} {1}.
+        /// </summary>
+        public static string TargetsRequiresUpdateDisplayString {
+            get {
+                return ResourceManager.GetString("TargetsRequiresUpdateDisplayString", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Taskbar Title.
+        /// </summary>
+        public static string TaskbarTitle {
+            get {
+                return ResourceManager.GetString("TaskbarTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tax.
+        /// </summary>
+        public static string Tax {
+            get {
+                return ResourceManager.GetString("Tax", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tax Registration Number Abbreviation.
+        /// </summary>
+        public static string TaxRegistrationNumberAbbreviation {
+            get {
+                return ResourceManager.GetString("TaxRegistrationNumberAbbreviation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat.
+        /// </summary>
+        public static string TeamCombat {
+            get {
+                return ResourceManager.GetString("TeamCombat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat Mission Description.
+        /// </summary>
+        public static string TeamCombatMissionDescription {
+            get {
+                return ResourceManager.GetString("TeamCombatMissionDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat Mvp Description.
+        /// </summary>
+        public static string TeamCombatMvpDescription {
+            get {
+                return ResourceManager.GetString("TeamCombatMvpDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat Mvp Title.
+        /// </summary>
+        public static string TeamCombatMvpTitle {
+            get {
+                return ResourceManager.GetString("TeamCombatMvpTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat Veteran Description.
+        /// </summary>
+        public static string TeamCombatVeteranDescription {
+            get {
+                return ResourceManager.GetString("TeamCombatVeteranDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat Veteran Title.
+        /// </summary>
+        public static string TeamCombatVeteranTitle {
+            get {
+                return ResourceManager.GetString("TeamCombatVeteranTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat Victory Description.
+        /// </summary>
+        public static string TeamCombatVictoryDescription {
+            get {
+                return ResourceManager.GetString("TeamCombatVictoryDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat Victory Title.
+        /// </summary>
+        public static string TeamCombatVictoryTitle {
+            get {
+                return ResourceManager.GetString("TeamCombatVictoryTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat Watch And Learn Description.
+        /// </summary>
+        public static string TeamCombatWatchAndLearnDescription {
+            get {
+                return ResourceManager.GetString("TeamCombatWatchAndLearnDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat Watch And Learn Title.
+        /// </summary>
+        public static string TeamCombatWatchAndLearnTitle {
+            get {
+                return ResourceManager.GetString("TeamCombatWatchAndLearnTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat We Had It All Along Description.
+        /// </summary>
+        public static string TeamCombatWeHadItAllAlongDescription {
+            get {
+                return ResourceManager.GetString("TeamCombatWeHadItAllAlongDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat We Had It All Along Title.
+        /// </summary>
+        public static string TeamCombatWeHadItAllAlongTitle {
+            get {
+                return ResourceManager.GetString("TeamCombatWeHadItAllAlongTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat Wooo Description.
+        /// </summary>
+        public static string TeamCombatWoooDescription {
+            get {
+                return ResourceManager.GetString("TeamCombatWoooDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Combat Wooo Title.
+        /// </summary>
+        public static string TeamCombatWoooTitle {
+            get {
+                return ResourceManager.GetString("TeamCombatWoooTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch.
+        /// </summary>
+        public static string TeamDeathmatch {
+            get {
+                return ResourceManager.GetString("TeamDeathmatch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch Description.
+        /// </summary>
+        public static string TeamDeathmatchDescription {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch Mvp Description.
+        /// </summary>
+        public static string TeamDeathmatchMvpDescription {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchMvpDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch Mvp Title.
+        /// </summary>
+        public static string TeamDeathmatchMvpTitle {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchMvpTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch Veteran Description.
+        /// </summary>
+        public static string TeamDeathmatchVeteranDescription {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchVeteranDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch Veteran Title.
+        /// </summary>
+        public static string TeamDeathmatchVeteranTitle {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchVeteranTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch Victory Description.
+        /// </summary>
+        public static string TeamDeathmatchVictoryDescription {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchVictoryDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch Victory Title.
+        /// </summary>
+        public static string TeamDeathmatchVictoryTitle {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchVictoryTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch Watch And Learn Description.
+        /// </summary>
+        public static string TeamDeathmatchWatchAndLearnDescription {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchWatchAndLearnDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch Watch And Learn Title.
+        /// </summary>
+        public static string TeamDeathmatchWatchAndLearnTitle {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchWatchAndLearnTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch We Had It All Along Description.
+        /// </summary>
+        public static string TeamDeathmatchWeHadItAllAlongDescription {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchWeHadItAllAlongDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch We Had It All Along Title.
+        /// </summary>
+        public static string TeamDeathmatchWeHadItAllAlongTitle {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchWeHadItAllAlongTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch Wooo Description.
+        /// </summary>
+        public static string TeamDeathmatchWoooDescription {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchWoooDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Deathmatch Wooo Title.
+        /// </summary>
+        public static string TeamDeathmatchWoooTitle {
+            get {
+                return ResourceManager.GetString("TeamDeathmatchWoooTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Dominating.
+        /// </summary>
+        public static string TeamDominating {
+            get {
+                return ResourceManager.GetString("TeamDominating", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Title Format.
+        /// </summary>
+        public static string TeamTitleFormat {
+            get {
+                return ResourceManager.GetString("TeamTitleFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Title Full Format.
+        /// </summary>
+        public static string TeamTitleFullFormat {
+            get {
+                return ResourceManager.GetString("TeamTitleFullFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Team Wins.
+        /// </summary>
+        public static string TeamWins {
+            get {
+                return ResourceManager.GetString("TeamWins", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ten Tickets Remaining.
+        /// </summary>
+        public static string TenTicketsRemaining {
+            get {
+                return ResourceManager.GetString("TenTicketsRemaining", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator.
+        /// </summary>
+        public static string Terminator {
+            get {
+                return ResourceManager.GetString("Terminator", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Come With Me Description.
+        /// </summary>
+        public static string TerminatorComeWithMeDescription {
+            get {
+                return ResourceManager.GetString("TerminatorComeWithMeDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Come With Me Title.
+        /// </summary>
+        public static string TerminatorComeWithMeTitle {
+            get {
+                return ResourceManager.GetString("TerminatorComeWithMeTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Description.
+        /// </summary>
+        public static string TerminatorDescription {
+            get {
+                return ResourceManager.GetString("TerminatorDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Hasta La Vista Description.
+        /// </summary>
+        public static string TerminatorHastaLaVistaDescription {
+            get {
+                return ResourceManager.GetString("TerminatorHastaLaVistaDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Hasta La Vista Title.
+        /// </summary>
+        public static string TerminatorHastaLaVistaTitle {
+            get {
+                return ResourceManager.GetString("TerminatorHastaLaVistaTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Ill Be Back Description.
+        /// </summary>
+        public static string TerminatorIllBeBackDescription {
+            get {
+                return ResourceManager.GetString("TerminatorIllBeBackDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Ill Be Back Title.
+        /// </summary>
+        public static string TerminatorIllBeBackTitle {
+            get {
+                return ResourceManager.GetString("TerminatorIllBeBackTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Judgement Day Description.
+        /// </summary>
+        public static string TerminatorJudgementDayDescription {
+            get {
+                return ResourceManager.GetString("TerminatorJudgementDayDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Judgement Day Title.
+        /// </summary>
+        public static string TerminatorJudgementDayTitle {
+            get {
+                return ResourceManager.GetString("TerminatorJudgementDayTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Mvp Description.
+        /// </summary>
+        public static string TerminatorMvpDescription {
+            get {
+                return ResourceManager.GetString("TerminatorMvpDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Mvp Title.
+        /// </summary>
+        public static string TerminatorMvpTitle {
+            get {
+                return ResourceManager.GetString("TerminatorMvpTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator No Fate Description.
+        /// </summary>
+        public static string TerminatorNoFateDescription {
+            get {
+                return ResourceManager.GetString("TerminatorNoFateDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator No Fate Title.
+        /// </summary>
+        public static string TerminatorNoFateTitle {
+            get {
+                return ResourceManager.GetString("TerminatorNoFateTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Veteran Description.
+        /// </summary>
+        public static string TerminatorVeteranDescription {
+            get {
+                return ResourceManager.GetString("TerminatorVeteranDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Veteran Title.
+        /// </summary>
+        public static string TerminatorVeteranTitle {
+            get {
+                return ResourceManager.GetString("TerminatorVeteranTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Victory Description.
+        /// </summary>
+        public static string TerminatorVictoryDescription {
+            get {
+                return ResourceManager.GetString("TerminatorVictoryDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Victory Title.
+        /// </summary>
+        public static string TerminatorVictoryTitle {
+            get {
+                return ResourceManager.GetString("TerminatorVictoryTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Youre Terminated Description.
+        /// </summary>
+        public static string TerminatorYoureTerminatedDescription {
+            get {
+                return ResourceManager.GetString("TerminatorYoureTerminatedDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terminator Youre Terminated Title.
+        /// </summary>
+        public static string TerminatorYoureTerminatedTitle {
+            get {
+                return ResourceManager.GetString("TerminatorYoureTerminatedTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Terrorist.
+        /// </summary>
+        public static string Terrorist {
+            get {
+                return ResourceManager.GetString("Terrorist", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Test.
+        /// </summary>
+        public static string Test {
+            get {
+                return ResourceManager.GetString("Test", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Thank You For Playing.
+        /// </summary>
+        public static string ThankYouForPlaying {
+            get {
+                return ResourceManager.GetString("ThankYouForPlaying", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The Armory.
+        /// </summary>
+        public static string TheArmory {
+            get {
+                return ResourceManager.GetString("TheArmory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Theater Ad.
+        /// </summary>
+        public static string TheaterAd {
+            get {
+                return ResourceManager.GetString("TheaterAd", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to There Is More Than One Ethernet Ccm.
+        /// </summary>
+        public static string ThereIsMoreThanOneEthernetCcm {
+            get {
+                return ResourceManager.GetString("ThereIsMoreThanOneEthernetCcm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to There Was An Error Finding Your Ccm.
+        /// </summary>
+        public static string ThereWasAnErrorFindingYourCcm {
+            get {
+                return ResourceManager.GetString("ThereWasAnErrorFindingYourCcm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tickets.
+        /// </summary>
+        public static string Tickets {
+            get {
+                return ResourceManager.GetString("Tickets", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tie.
+        /// </summary>
+        public static string Tie {
+            get {
+                return ResourceManager.GetString("Tie", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tiles.
+        /// </summary>
+        public static string Tiles {
+            get {
+                return ResourceManager.GetString("Tiles", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Time Elapsed.
+        /// </summary>
+        public static string TimeElapsed {
+            get {
+                return ResourceManager.GetString("TimeElapsed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Time Elapsed Repeating.
+        /// </summary>
+        public static string TimeElapsedRepeating {
+            get {
+                return ResourceManager.GetString("TimeElapsedRepeating", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Time Limit.
+        /// </summary>
+        public static string TimeLimit {
+            get {
+                return ResourceManager.GetString("TimeLimit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Time Played.
+        /// </summary>
+        public static string TimePlayed {
+            get {
+                return ResourceManager.GetString("TimePlayed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Time Remaining.
+        /// </summary>
+        public static string TimeRemaining {
+            get {
+                return ResourceManager.GetString("TimeRemaining", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to TI Sub Type Warning.
+        /// </summary>
+        public static string TISubTypeWarning {
+            get {
+                return ResourceManager.GetString("TISubTypeWarning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Total.
+        /// </summary>
+        public static string Total {
+            get {
+                return ResourceManager.GetString("Total", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Traditional.
+        /// </summary>
+        public static string Traditional {
+            get {
+                return ResourceManager.GetString("Traditional", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Traditional Game Mode Description.
+        /// </summary>
+        public static string TraditionalGameModeDescription {
+            get {
+                return ResourceManager.GetString("TraditionalGameModeDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Traditional Laser Tag.
+        /// </summary>
+        public static string TraditionalLaserTag {
+            get {
+                return ResourceManager.GetString("TraditionalLaserTag", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Turn Off Weapon Check.
+        /// </summary>
+        public static string TurnOffWeaponCheck {
+            get {
+                return ResourceManager.GetString("TurnOffWeaponCheck", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Turn On Weapon Check.
+        /// </summary>
+        public static string TurnOnWeaponCheck {
+            get {
+                return ResourceManager.GetString("TurnOnWeaponCheck", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tutorials.
+        /// </summary>
+        public static string Tutorials {
+            get {
+                return ResourceManager.GetString("Tutorials", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Twelve Hour.
+        /// </summary>
+        public static string TwelveHour {
+            get {
+                return ResourceManager.GetString("TwelveHour", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Twenty Four Hour.
+        /// </summary>
+        public static string TwentyFourHour {
+            get {
+                return ResourceManager.GetString("TwentyFourHour", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Two Hand.
+        /// </summary>
+        public static string TwoHand {
+            get {
+                return ResourceManager.GetString("TwoHand", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ubl.
+        /// </summary>
+        public static string Ubl {
+            get {
+                return ResourceManager.GetString("Ubl", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to UBL Description.
+        /// </summary>
+        public static string UBLDescription {
+            get {
+                return ResourceManager.GetString("UBLDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ubl Mvp Description.
+        /// </summary>
+        public static string UblMvpDescription {
+            get {
+                return ResourceManager.GetString("UblMvpDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ubl Mvp Title.
+        /// </summary>
+        public static string UblMvpTitle {
+            get {
+                return ResourceManager.GetString("UblMvpTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ubl Secret Shooter Description.
+        /// </summary>
+        public static string UblSecretShooterDescription {
+            get {
+                return ResourceManager.GetString("UblSecretShooterDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ubl Secret Shooter Title.
+        /// </summary>
+        public static string UblSecretShooterTitle {
+            get {
+                return ResourceManager.GetString("UblSecretShooterTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ubl Strong Opposition Description.
+        /// </summary>
+        public static string UblStrongOppositionDescription {
+            get {
+                return ResourceManager.GetString("UblStrongOppositionDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ubl Strong Opposition Title.
+        /// </summary>
+        public static string UblStrongOppositionTitle {
+            get {
+                return ResourceManager.GetString("UblStrongOppositionTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ubl Veteran Description.
+        /// </summary>
+        public static string UblVeteranDescription {
+            get {
+                return ResourceManager.GetString("UblVeteranDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ubl Veteran Title.
+        /// </summary>
+        public static string UblVeteranTitle {
+            get {
+                return ResourceManager.GetString("UblVeteranTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ubl Victory Description.
+        /// </summary>
+        public static string UblVictoryDescription {
+            get {
+                return ResourceManager.GetString("UblVictoryDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ubl Victory Title.
+        /// </summary>
+        public static string UblVictoryTitle {
+            get {
+                return ResourceManager.GetString("UblVictoryTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unable To Communicate With Connected Device.
+        /// </summary>
+        public static string UnableToCommunicateWithConnectedDevice {
+            get {
+                return ResourceManager.GetString("UnableToCommunicateWithConnectedDevice", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unassigned.
+        /// </summary>
+        public static string Unassigned {
+            get {
+                return ResourceManager.GetString("Unassigned", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Undefined.
+        /// </summary>
+        public static string Undefined {
+            get {
+                return ResourceManager.GetString("Undefined", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to United States.
+        /// </summary>
+        public static string UnitedStates {
+            get {
+                return ResourceManager.GetString("UnitedStates", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unknown.
+        /// </summary>
+        public static string Unknown {
+            get {
+                return ResourceManager.GetString("Unknown", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unknown Device.
+        /// </summary>
+        public static string UnknownDevice {
+            get {
+                return ResourceManager.GetString("UnknownDevice", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unknown Error.
+        /// </summary>
+        public static string UnknownError {
+            get {
+                return ResourceManager.GetString("UnknownError", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unlock Rank Display {0}.
+        /// </summary>
+        public static string UnlockRankDisplay {
+            get {
+                return ResourceManager.GetString("UnlockRankDisplay", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unranked.
+        /// </summary>
+        public static string Unranked {
+            get {
+                return ResourceManager.GetString("Unranked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unranked Games.
+        /// </summary>
+        public static string UnrankedGames {
+            get {
+                return ResourceManager.GetString("UnrankedGames", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update.
+        /// </summary>
+        public static string Update {
+            get {
+                return ResourceManager.GetString("Update", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Complete With Type {0}.
+        /// </summary>
+        public static string UpdateCompleteWithType {
+            get {
+                return ResourceManager.GetString("UpdateCompleteWithType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Updated.
+        /// </summary>
+        public static string Updated {
+            get {
+                return ResourceManager.GetString("Updated", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Device Counter Display String.
+        /// </summary>
+        public static string UpdateDeviceCounterDisplayString {
+            get {
+                return ResourceManager.GetString("UpdateDeviceCounterDisplayString", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Failed.
+        /// </summary>
+        public static string UpdateFailed {
+            get {
+                return ResourceManager.GetString("UpdateFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Failed Contact Support.
+        /// </summary>
+        public static string UpdateFailedContactSupport {
+            get {
+                return ResourceManager.GetString("UpdateFailedContactSupport", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Failed Disable Anti Virus.
+        /// </summary>
+        public static string UpdateFailedDisableAntiVirus {
+            get {
+                return ResourceManager.GetString("UpdateFailedDisableAntiVirus", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Failed With Type {0} {1}.
+        /// </summary>
+        public static string UpdateFailedWithType {
+            get {
+                return ResourceManager.GetString("UpdateFailedWithType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Selected.
+        /// </summary>
+        public static string UpdateSelected {
+            get {
+                return ResourceManager.GetString("UpdateSelected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Skipped Format {0}.
+        /// </summary>
+        public static string UpdateSkippedFormat {
+            get {
+                return ResourceManager.GetString("UpdateSkippedFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Successful.
+        /// </summary>
+        public static string UpdateSuccessful {
+            get {
+                return ResourceManager.GetString("UpdateSuccessful", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Updating.
+        /// </summary>
+        public static string Updating {
+            get {
+                return ResourceManager.GetString("Updating", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Updating Equipment.
+        /// </summary>
+        public static string UpdatingEquipment {
+            get {
+                return ResourceManager.GetString("UpdatingEquipment", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Updating Files {0}.
+        /// </summary>
+        public static string UpdatingFiles {
+            get {
+                return ResourceManager.GetString("UpdatingFiles", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade.
+        /// </summary>
+        public static string Upgrade {
+            get {
+                return ResourceManager.GetString("Upgrade", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Up Next {0}.
+        /// </summary>
+        public static string UpNext {
+            get {
+                return ResourceManager.GetString("UpNext", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Up To Date.
+        /// </summary>
+        public static string UpToDate {
+            get {
+                return ResourceManager.GetString("UpToDate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Validating Id Download.
+        /// </summary>
+        public static string ValidatingIdDownload {
+            get {
+                return ResourceManager.GetString("ValidatingIdDownload", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Valkyrie.
+        /// </summary>
+        public static string Valkyrie {
+            get {
+                return ResourceManager.GetString("Valkyrie", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Veteran.
+        /// </summary>
+        public static string Veteran {
+            get {
+                return ResourceManager.GetString("Veteran", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Veteran Description.
+        /// </summary>
+        public static string VeteranDescription {
+            get {
+                return ResourceManager.GetString("VeteranDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View.
+        /// </summary>
+        public static string View {
+            get {
+                return ResourceManager.GetString("View", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Waiting On Other Devices.
+        /// </summary>
+        public static string WaitingOnOtherDevices {
+            get {
+                return ResourceManager.GetString("WaitingOnOtherDevices", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Waiting On Terminal.
+        /// </summary>
+        public static string WaitingOnTerminal {
+            get {
+                return ResourceManager.GetString("WaitingOnTerminal", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Wall Mode.
+        /// </summary>
+        public static string WallMode {
+            get {
+                return ResourceManager.GetString("WallMode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Weak.
+        /// </summary>
+        public static string Weak {
+            get {
+                return ResourceManager.GetString("Weak", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Weekly.
+        /// </summary>
+        public static string Weekly {
+            get {
+                return ResourceManager.GetString("Weekly", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Weekly Summary.
+        /// </summary>
+        public static string WeeklySummary {
+            get {
+                return ResourceManager.GetString("WeeklySummary", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole.
+        /// </summary>
+        public static string WhackAMole {
+            get {
+                return ResourceManager.GetString("WhackAMole", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Captures.
+        /// </summary>
+        public static string WhackAMoleCaptures {
+            get {
+                return ResourceManager.GetString("WhackAMoleCaptures", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Description.
+        /// </summary>
+        public static string WhackAMoleDescription {
+            get {
+                return ResourceManager.GetString("WhackAMoleDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Holy Guaca Moley Description.
+        /// </summary>
+        public static string WhackAMoleHolyGuacaMoleyDescription {
+            get {
+                return ResourceManager.GetString("WhackAMoleHolyGuacaMoleyDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Holy Guaca Moley Title.
+        /// </summary>
+        public static string WhackAMoleHolyGuacaMoleyTitle {
+            get {
+                return ResourceManager.GetString("WhackAMoleHolyGuacaMoleyTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Message Format.
+        /// </summary>
+        public static string WhackAMoleMessageFormat {
+            get {
+                return ResourceManager.GetString("WhackAMoleMessageFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Moley Moley Moley Description.
+        /// </summary>
+        public static string WhackAMoleMoleyMoleyMoleyDescription {
+            get {
+                return ResourceManager.GetString("WhackAMoleMoleyMoleyMoleyDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Moley Moley Moley Title.
+        /// </summary>
+        public static string WhackAMoleMoleyMoleyMoleyTitle {
+            get {
+                return ResourceManager.GetString("WhackAMoleMoleyMoleyMoleyTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Mvp Description.
+        /// </summary>
+        public static string WhackAMoleMvpDescription {
+            get {
+                return ResourceManager.GetString("WhackAMoleMvpDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Mvp Title.
+        /// </summary>
+        public static string WhackAMoleMvpTitle {
+            get {
+                return ResourceManager.GetString("WhackAMoleMvpTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Out Of Whack Description.
+        /// </summary>
+        public static string WhackAMoleOutOfWhackDescription {
+            get {
+                return ResourceManager.GetString("WhackAMoleOutOfWhackDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Out Of Whack Title.
+        /// </summary>
+        public static string WhackAMoleOutOfWhackTitle {
+            get {
+                return ResourceManager.GetString("WhackAMoleOutOfWhackTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Thwap Description.
+        /// </summary>
+        public static string WhackAMoleThwapDescription {
+            get {
+                return ResourceManager.GetString("WhackAMoleThwapDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Thwap Title.
+        /// </summary>
+        public static string WhackAMoleThwapTitle {
+            get {
+                return ResourceManager.GetString("WhackAMoleThwapTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Veteran Description.
+        /// </summary>
+        public static string WhackAMoleVeteranDescription {
+            get {
+                return ResourceManager.GetString("WhackAMoleVeteranDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Veteran Title.
+        /// </summary>
+        public static string WhackAMoleVeteranTitle {
+            get {
+                return ResourceManager.GetString("WhackAMoleVeteranTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Victory Description.
+        /// </summary>
+        public static string WhackAMoleVictoryDescription {
+            get {
+                return ResourceManager.GetString("WhackAMoleVictoryDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whack A Mole Victory Title.
+        /// </summary>
+        public static string WhackAMoleVictoryTitle {
+            get {
+                return ResourceManager.GetString("WhackAMoleVictoryTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Which Teams Won.
+        /// </summary>
+        public static string WhichTeamsWon {
+            get {
+                return ResourceManager.GetString("WhichTeamsWon", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Whole Team Killed.
+        /// </summary>
+        public static string WholeTeamKilled {
+            get {
+                return ResourceManager.GetString("WholeTeamKilled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Win Loss Ratio.
+        /// </summary>
+        public static string WinLossRatio {
+            get {
+                return ResourceManager.GetString("WinLossRatio", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Winner Chosen.
+        /// </summary>
+        public static string WinnerChosen {
+            get {
+                return ResourceManager.GetString("WinnerChosen", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Winning Team {0}.
+        /// </summary>
+        public static string WinningTeam {
+            get {
+                return ResourceManager.GetString("WinningTeam", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Wins.
+        /// </summary>
+        public static string Wins {
+            get {
+                return ResourceManager.GetString("Wins", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Wired.
+        /// </summary>
+        public static string Wired {
+            get {
+                return ResourceManager.GetString("Wired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Wireless.
+        /// </summary>
+        public static string Wireless {
+            get {
+                return ResourceManager.GetString("Wireless", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Wireless Target.
+        /// </summary>
+        public static string WirelessTarget {
+            get {
+                return ResourceManager.GetString("WirelessTarget", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to X Has Escaped.
+        /// </summary>
+        public static string XHasEscaped {
+            get {
+                return ResourceManager.GetString("XHasEscaped", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Xof X Updates.
+        /// </summary>
+        public static string XofXUpdates {
+            get {
+                return ResourceManager.GetString("XofXUpdates", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to X Seconds {0}.
+        /// </summary>
+        public static string XSeconds {
+            get {
+                return ResourceManager.GetString("XSeconds", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Year.
+        /// </summary>
+        public static string Year {
+            get {
+                return ResourceManager.GetString("Year", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Yes.
+        /// </summary>
+        public static string Yes {
+            get {
+                return ResourceManager.GetString("Yes", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Zipcode.
+        /// </summary>
+        public static string Zipcode {
+            get {
+                return ResourceManager.GetString("Zipcode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Zombie.
+        /// </summary>
+        public static string Zombie {
+            get {
+                return ResourceManager.GetString("Zombie", resourceCulture);
+            }
+        }
     }
 }

@@ -1456,6 +1456,24 @@ namespace PelbeNo.Common.Languages {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Drave Zo.
+        /// </summary>
+        public static string DraveZo {
+            get {
+                return ResourceManager.GetString("DraveZo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Drave Zo Game Mode Description.
+        /// </summary>
+        public static string DraveZoGameModeDescription {
+            get {
+                return ResourceManager.GetString("DraveZoGameModeDescription", resourceCulture);
+            }
+        }
+        
         public static string Drawer {
             get {
                 return ResourceManager.GetString("Drawer", resourceCulture);

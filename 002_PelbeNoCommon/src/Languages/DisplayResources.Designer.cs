@@ -1294,6 +1294,15 @@ namespace PelbeNo.Common.Languages {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to Attempting To Connect.
+        /// </summary>
+        public static string AttemptingToConnect {
+            get {
+                return ResourceManager.GetString("AttemptingToConnect", resourceCulture);
+            }
+        }
+        
         public static string AUD {
             get {
                 return ResourceManager.GetString("AUD", resourceCulture);
