@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
+using PelbeNo.Common.Updater;
 
 namespace PelbeNo.Common.Database
 {

@@ -14,5 +14,25 @@ namespace PelbeNo.Common.Enums
         Orange,
         Gray,
         White,
+        Black,
+        Pink,
+        Turquoise,
+        Magenta,
+        Camo,
+
+        // Other names the callers use for the values above.
+        None = Auto,
+        Default = Auto,
+        NotSet = Auto,
+        NoTeam = Auto,
+        Unassigned = Auto,
+        Unknown = Auto,
+        Grey = Gray,
+        Silver = Gray,
+        DarkGreen = Green,
+        Off = Black,
+        Turqoise = Turquoise,
+        Cyan = Turquoise,
+        MagentaTeam = Magenta,
     }
 }

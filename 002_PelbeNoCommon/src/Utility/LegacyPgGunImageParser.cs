@@ -108,7 +108,7 @@ namespace PelbeNo.Common.Utility
             fileStream.Close();
             // 36862 and 36863 are 0xFFFE - 0x7000 and the next byte, which is where
             // EmbeddedResetVector lands in the buffer.
-            if (FirmwareType == ImageFirmwareType.Main)
+            if (FirmwareType == ImageFirmwareType.MainApplication)
             {
                 // Copy the embedded reset vector (application start vector) to the start of the image.
                 _firmwareImage[0] = _firmwareImage[36862];
