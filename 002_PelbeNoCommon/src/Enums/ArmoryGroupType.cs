@@ -31,6 +31,16 @@ namespace PelbeNo.Common.Enums
         /// A group that is for custom games to use
         /// </summary>
         [Display(Name = nameof(DisplayResources.BattleQuest), ResourceType = typeof(DisplayResources))]
-        BattleQuest = 3
+        BattleQuest = 3,
+
+        // Members the other parts use; numbers after those already given.
+        Accessory = 4,
+        Any = 5,
+        Armory = 6,
+        Equipment = 7,
+        EquipmentAssignment = 8,
+        Host = 9,
+        Individual = 10,
+        Shared = 11,
     }
 }

@@ -10,6 +10,13 @@ namespace PelbeNo.Common.Enums
         LessThanEqual,
         Equal,
         GreaterThanEqual,
-        GreaterThan
+        GreaterThan,
+
+        // Members the other parts use; numbers after those already given.
+        EqualTo = 5,
+        GreaterThanOrEqual = 6,
+        GreaterThanOrEqualTo = 7,
+        LessThanOrEqual = 8,
+        LessThanOrEqualTo = 9,
     }
 }

@@ -55,6 +55,16 @@ namespace PelbeNo.Common.Enums
         /// no CVM (Verification) is required by the terminal for this transaction, most likely because something
         /// in the client hasn't been configured.
         /// </summary>
-        NoVerificationRequired = 7
+        NoVerificationRequired = 7,
+
+        // Members the other parts use; numbers after those already given.
+        Cash = 8,
+        Debit = 9,
+        NoCardVerificationMethodPerformed = 10,
+        NoPinEntryCapability = 11,
+        PinEntryCapability = 12,
+        PinOnly = 13,
+        PinVerified = 14,
+        SignatureCaptured = 15,
     }
 }

@@ -41,6 +41,23 @@ namespace PelbeNo.Common.Enums
          /// <summary>
         /// Device is near the host but is waiting to get into the event queue
         /// </summary>
-        InQueue = 6
+        InQueue = 6,
+
+        // Members the other parts use; numbers after those already given.
+        Checking = 7,
+        Connected = 8,
+        ConnectedAsOffline = 9,
+        ConnectingException = 10,
+        Disconnected = 11,
+        Error = 12,
+        Good = 13,
+        InGame = 14,
+        LostConnection = 15,
+        OK = 16,
+        PoweredOff = 17,
+        RunningNetworkedOffline = 18,
+        Unready = 19,
+        Unsupported = 20,
+        Waiting = 21,
     }
 }

@@ -15,6 +15,10 @@ namespace PelbeNo.Common.Enums
         /// The numeric value may be stored, so keep it fixed.
         /// </summary>
         [Display(Name = nameof(DisplayResources.DeadAtStart), ResourceType = typeof(DisplayResources))]
-        DeadAtStart = 1
+        DeadAtStart = 1,
+
+        // Members the other parts use; numbers after those already given.
+        Dead = 2,
+        Player = 3,
     }
 }

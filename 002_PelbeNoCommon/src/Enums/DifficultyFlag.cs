@@ -45,5 +45,14 @@ namespace PelbeNo.Common.Enums
 
         [Display(Name = nameof(DisplayResources.Legendary), ResourceType = typeof(DisplayResources))]
         Legendary = HalfHealth | HalfDamage | NoGroup,
+
+        // Members the other parts use; numbers after those already given.
+        Easy = 8,
+        EasyMode = 9,
+        HardMode = 10,
+        MedDiff = 11,
+        NormalMode = 12,
+        Recruit = 13,
+        TwoInchFramely = 14,
     }
 }

@@ -21,6 +21,10 @@ namespace PelbeNo.Common.Enums
         /// Order set to -1 puts Alien ahead of the others in lists sorted by Display order.
         /// </summary>
         [Display(Name = nameof(DisplayResources.Alien), ResourceType = typeof(DisplayResources), Order = -1)]
-        Alien = 2
+        Alien = 2,
+
+        // Members the other parts use; numbers after those already given.
+        Game = 3,
+        IJoeDisplayResource = 4,
     }
 }

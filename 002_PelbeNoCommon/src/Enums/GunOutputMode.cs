@@ -47,5 +47,19 @@ namespace PelbeNo.Common.Enums
         /// </summary>
         [Display(Name = nameof(DisplayResources.GunOutputModeIndividual), ResourceType = typeof(DisplayResources))]
         Individual = 0xFF,
+
+        // Members the other parts use; numbers after those already given.
+        Computer = 4,
+        GRIP_6DOF = 5,
+        HALF_TRIGGER_1DOF = 6,
+        IR_Quest = 7,
+        IR_S1World = 8,
+        Logic = 9,
+        NECK_6DOF = 10,
+        Serial = 11,
+        TRIGGER_2DOF = 12,
+        Indoor = 13,
+        Outdoor = 14,
+        Custom = 15,
     }
 }

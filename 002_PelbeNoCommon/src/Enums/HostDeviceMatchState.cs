@@ -24,5 +24,9 @@ namespace PelbeNo.Common.Enums
         /// Specifies that a match has completed playing.
         /// </summary>
         Stopped = 3,
+
+        // Members the other parts use; numbers after those already given.
+        Loading = 4,
+        Unknown = 5,
     }
 }

@@ -54,6 +54,24 @@ namespace PelbeNo.Common.Enums
         /// Specifies medic gun all heal mode.
         /// </summary>
         [Display(Name = nameof(DisplayResources.MedicGunHealAll), ResourceType = typeof(DisplayResources))]
-        MedicGunHealAll
+        MedicGunHealAll,
+
+        // Members the other parts use; numbers after those already given.
+        Alpha = 8,
+        Bravo = 9,
+        Browser = 10,
+        Medic = 11,
+        MedicForcedByAdministrator = 12,
+        MedicModeHealAll = 13,
+        MedicModeHealTeam = 14,
+        MedicModeRespawnAll = 15,
+        MedicModeRespawnTeam = 16,
+        Observer = 17,
+        ReclaimMedic = 18,
+        Redeemer = 19,
+        Respawn = 20,
+        RespawnFunction = 21,
+        Unknown = 22,
+        ZombieMode = 23,
     }
 }

@@ -96,6 +96,29 @@ namespace PelbeNo.Common.Enums
         /// <summary>
         /// All Host Devices
         /// </summary>
-        All = 0xFFFF
+        All = 0xFFFF,
+
+        // Members the other parts use; numbers after those already given.
+        ESM100 = 65536,
+        Eclipse = 65537,
+        Eclipse200 = 65538,
+        Eclipse200PRO = 65539,
+        Eclipse300 = 65540,
+        GameMaker100 = 65541,
+        Games100 = 65542,
+        InfraRed3 = 65543,
+        Katana3 = 65544,
+        MgTopadDownlink = 65545,
+        MgTopadUplink = 65546,
+        PShotMax = 65547,
+        Predator2 = 65548,
+        RHR2 = 65549,
+        Recon13 = 65550,
+        SA100 = 65551,
+        Shield = 65552,
+        StandAlone = 65553,
+        Straive90 = 65554,
+        Sword = 65555,
+        Weapon = 65556,
     }
 }

@@ -31,5 +31,11 @@ namespace PelbeNo.Common.Enums
         /// </summary>
         [Display(Name = nameof(DisplayResources.Lane4), ResourceType = typeof(DisplayResources))]
         Lane4,
+
+        // Members the other parts use; numbers after those already given.
+        Discover = 4,
+        LaneFour = 5,
+        LaneThree = 6,
+        LaneTwo = 7,
     }
 }

@@ -34,5 +34,8 @@ namespace PelbeNo.Common.Enums
         /// Specifies all time.
         /// </summary>
         AllTime = 5,
+
+        // Members the other parts use; numbers after those already given.
+        Custom = 6,
     }
 }

@@ -25,5 +25,9 @@ namespace PelbeNo.Common.Enums
         /// </summary>
         [Display(ResourceType = typeof(DisplayResources), Name = nameof(DisplayResources.Tactical))]
         Tactical = 2,
+
+        // Members the other parts use; numbers after those already given.
+        None = 3,
+        Off = 4,
     }
 }

@@ -31,5 +31,10 @@ namespace PelbeNo.Common.Enums
         /// </summary>
         [Display(Name = nameof(DisplayResources.LocalIdRange4), ResourceType = typeof(DisplayResources))]
         Group4 = 4,
+
+        // Members the other parts use; numbers after those already given.
+        FiveHundred = 5,
+        OneThousandFiveHundred = 6,
+        Thousand = 7,
     }
 }

@@ -19,5 +19,10 @@ namespace PelbeNo.Common.Enums
         /// Specifies a host device timer respawn.
         /// </summary>
         HostDeviceTimer = 2,
+
+        // Members the other parts use; numbers after those already given.
+        Auto = 3,
+        Expired = 4,
+        Forced = 5,
     }
 }

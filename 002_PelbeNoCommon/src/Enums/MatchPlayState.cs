@@ -34,5 +34,13 @@ namespace PelbeNo.Common.Enums
         /// Specifies that the match is waiting on final information such as events or scoreboards.
         /// </summary>
         WaitingOnFinalData = 5,
+
+        // Members the other parts use; numbers after those already given.
+        InProgress = 6,
+        NotStarted = 7,
+        PausedWithHooters = 8,
+        Ready = 9,
+        Stopped = 10,
+        Tied = 11,
     }
 }

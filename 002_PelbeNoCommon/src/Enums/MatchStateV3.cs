@@ -34,5 +34,15 @@ namespace PelbeNo.Common.Enums
         /// Match has been completed.
         /// </summary>
         Completed = 5,
+
+        // Members the other parts use; numbers after those already given.
+        Complete = 6,
+        CountingDown = 7,
+        Dismissed = 8,
+        Finished = 9,
+        New = 10,
+        Registering = 11,
+        Started = 12,
+        Stopped = 13,
     }
 }

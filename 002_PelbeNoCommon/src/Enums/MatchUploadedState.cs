@@ -24,5 +24,13 @@ namespace PelbeNo.Common.Enums
         /// Specifies that a match has been uploaded.
         /// </summary>
         Uploaded = 3,
+
+        // Members the other parts use; numbers after those already given.
+        Complete = 4,
+        NotUploaded = 5,
+        ReadyForUpload = 6,
+        ResultUploadCancelled = 7,
+        Saved = 8,
+        WasUploaded = 9,
     }
 }

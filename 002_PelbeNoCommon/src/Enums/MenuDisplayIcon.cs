@@ -19,5 +19,9 @@ namespace PelbeNo.Common.Enums
         /// Specifies an ethernet icon.
         /// </summary>
         Ethernet = 2,
+
+        // Members the other parts use; numbers after those already given.
+        Connected = 3,
+        Disconnected = 4,
     }
 }

@@ -49,5 +49,18 @@ namespace PelbeNo.Common.Enums
         /// </summary>
         [Display(ResourceType = typeof(DisplayResources), Name = nameof(DisplayResources.PartiallyPaidMembershipMissing))]
         PartiallyPaidMembership = 6,
+
+        // Members the other parts use; numbers after those already given.
+        ADA = 7,
+        Comped = 8,
+        Complete = 9,
+        FPS = 10,
+        FreeFromCoupon = 11,
+        PaidInCash = 12,
+        PaidInFull = 13,
+        Pending = 14,
+        Reconciled = 15,
+        Unconfirmed = 16,
+        Unpaid = UnPaid,
     }
 }

@@ -25,5 +25,9 @@ namespace PelbeNo.Common.Enums
         /// </summary>
         [Display(ResourceType = typeof(DisplayResources), Name = nameof(DisplayResources.A5))]
         A5 = 2,
+
+        // Members the other parts use; numbers after those already given.
+        Custom2 = 3,
+        EightHalfByEleven = 4,
     }
 }

@@ -44,5 +44,21 @@ namespace PelbeNo.Common.Enums
         /// Specifies the godlike sound type.
         /// </summary>
         Godlike = 8,
+
+        // Members the other parts use; numbers after those already given.
+        AmmoPickup = 9,
+        BucketTooltips = 10,
+        GunAnnouncer = 11,
+        Idle = 12,
+        KillStreak10 = 13,
+        KillStreak15 = 14,
+        KillStreak20 = 15,
+        KillStreak25 = 16,
+        KillStreak5 = 17,
+        NormalUntag = 18,
+        Respawn = 19,
+        SpecialItemLoop = 20,
+        Tagged = 21,
+        UnTag = 22,
     }
 }

@@ -37,5 +37,9 @@ namespace PelbeNo.Common.Enums
         /// </summary>
         [Display(ResourceType = typeof(DisplayResources), Name = nameof(DisplayResources.TraditionalLaserTag))]
         TraditionalLaserTag,
+
+        // Members the other parts use; numbers after those already given.
+        MatchSummary = 5,
+        TradTag = 6,
     }
 }

@@ -19,5 +19,12 @@ namespace PelbeNo.Common.Enums
         /// Specifies individual mode.
         /// </summary>
         Individual = 2,
+
+        // Members the other parts use; numbers after those already given.
+        Automatic = 3,
+        ByClip = 4,
+        Classic = 5,
+        Manual = 6,
+        NO_RELOAD_REAL_MAGAZINE = 7,
     }
 }

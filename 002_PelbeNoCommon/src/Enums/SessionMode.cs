@@ -48,6 +48,33 @@ namespace PelbeNo.Common.Enums
         /// <summary>
         /// All Session Modes
         /// </summary>
-        All = int.MaxValue
+        All = int.MaxValue,
+
+        // Members the other parts use; numbers after those already given.
+        Arena = 6,
+        ByPlayerCount = 7,
+        Campaign = 8,
+        ClubTeam = 9,
+        Commando = 10,
+        Corporate = 11,
+        HighVolume = 12,
+        IconSelection = 13,
+        Individual = 14,
+        Live = 15,
+        Participation = 16,
+        Practice = 17,
+        Production = 18,
+        Ranked = 19,
+        Simple = 20,
+        SinglePlayer = 21,
+        Solo = 22,
+        Standard = 23,
+        Survival = 24,
+        Tag = 25,
+        Tcp = 26,
+        Team = 27,
+        Training = 28,
+        Unknown = 29,
+        Unranked = 30,
     }  
 }

@@ -13,5 +13,8 @@ namespace PelbeNo.Common.Enums
         /// Display FlashLight
         /// </summary>
         Flashlight,
+
+        // Members the other parts use; numbers after those already given.
+        IrRelayDisplay = 2,
     }
 }

@@ -20,5 +20,11 @@ namespace PelbeNo.Common.Enums
             ResourceType = typeof(DisplayResources)
         )]
         GoodGuy,
+
+        // Members the other parts use; numbers after those already given.
+        Bad = 2,
+        Good = 3,
+        Negative = 4,
+        Positive = 5,
     }
 }

@@ -34,5 +34,8 @@ namespace PelbeNo.Common.Enums
         Turqoise = Turquoise,
         Cyan = Turquoise,
         MagentaTeam = Magenta,
+
+        // Members the other parts use; numbers after those already given.
+        SpectreFive = 14,
     }
 }

@@ -45,5 +45,20 @@ namespace PelbeNo.Common.Enums
         /// </summary>
         [Display(Name = nameof(DisplayResources.Online), ResourceType = typeof(DisplayResources))]
         OnlineRecurring = 6,
+
+        // Members the other parts use; numbers after those already given.
+        Card = 7,
+        Cash = 8,
+        Check = 9,
+        CreditCard = 10,
+        GiftCard = 11,
+        Giveaway = 12,
+        ManagerOverride = 13,
+        None = 14,
+        POS = 15,
+        PointOfSale = 16,
+        StoredPaymentMethod = 17,
+        Unknown = 18,
+        Voucher = 19,
     }
 }

@@ -13,5 +13,18 @@ namespace PelbeNo.Common.Enums
         Class,
         Shield,
         TwoHand,
+
+        // Members the other parts use; numbers after those already given.
+        AutoTriggerOnDraw = 6,
+        Error = 7,
+        Fast = 8,
+        Fast2 = 9,
+        Heavy = 10,
+        KICKBACK_RETENTION = 11,
+        Light = 12,
+        Mode0 = 13,
+        Once = 14,
+        PULSE_A = 15,
+        Slow = 16,
     }
 }

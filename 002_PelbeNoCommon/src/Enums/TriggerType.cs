@@ -14,5 +14,10 @@ namespace PelbeNo.Common.Enums
         /// Represents a grip mechanism.
         /// </summary>
         Grip = 2,
+
+        // Members the other parts use; numbers after those already given.
+        FoldingSkirt = 3,
+        Glove = 4,
+        Half = 5,
     }
 }

@@ -13,5 +13,14 @@ namespace PelbeNo.Common.Enums
         GraphicsApplication,
         GraphicsImage,
         AudioImage,
+
+        // Members the other parts use; numbers after those already given.
+        DeviceBinaryPackage = 7,
+        DeviceBootloader = 8,
+        HID_Graphics_App = 9,
+        HID_Graphics_Boot = 10,
+        HID_Graphics_Inactive = 11,
+        MasterFirmware = 12,
+        ResolutionSpecific = 13,
     }
 }
