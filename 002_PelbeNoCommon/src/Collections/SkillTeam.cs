@@ -74,6 +74,14 @@ public class SkillTeam : IEnumerable<SkillPlayerOrGroup>, ICloneable, IEquatable
     }
 
     /// <summary>
+    /// Comma-separated Tags in list order.
+    /// </summary>
+    public string GetTags()
+    {
+        return string.Join(",", _list.Select(x => x.Tag));
+    }
+
+    /// <summary>
     /// Comma-separated skill Values in list order, for example "10,20".
     /// </summary>
     public string GetValues()

@@ -107,6 +107,11 @@ namespace PelbeNo.Common.Collections
             _lists[_lastTeamIndex].Remove(element);
         }
 
+        public string GetIndexes()
+        {
+            return string.Join(" vs ", _lists.Select(x => x.GetTags()));
+        }
+
         public string GetSums()
         {
             return string.Join(" vs ", _lists.Select(x => x.Sum));

@@ -37,5 +37,25 @@ namespace PelbeNo.Common.Utility
             return Dispatcher.BeginInvoke(action).Task;
         }
 
+        public static Task InvokeAsync(Func<Task> asyncAction)
+        {
+            if (Dispatcher.CheckAccess())
+            {
+                return asyncAction();
+            }
+
+            return Dispatcher.InvokeAsync(asyncAction).Task.Unwrap();
+        }
+
+        public static Task<T> InvokeWithResult<T>(Func<T> action)
+        {
+            if (Dispatcher.CheckAccess())
+            {
+                return Task.FromResult(action());
+            }
+
+            return Dispatcher.InvokeAsync(action).Task;
+        }
+
     }
 }
