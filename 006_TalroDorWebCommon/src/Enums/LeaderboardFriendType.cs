@@ -16,5 +16,10 @@ namespace TalroDor.Web.Common.Enums {
         /// </summary>
         [Display(Name = "Friends", ResourceType = typeof(DisplayResources))]
         Friends,
+        /// <summary>
+        /// No friend filter given: the server's own default.
+        /// </summary>
+        [Display(Name = "None", ResourceType = typeof(DisplayResources))]
+        None,
     }
 }

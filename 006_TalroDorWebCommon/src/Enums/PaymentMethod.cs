@@ -52,6 +52,44 @@ namespace TalroDor.Web.Common.Enums {
         /// Member paid with gift card
         /// </summary>
         [Display(ResourceType = typeof(DisplayResources), Name = "GiftCard")]
-        GiftCard = 7
+        GiftCard = 7,
+
+        /// <summary>
+        /// Paid by credit card.
+        /// </summary>
+        [Display(ResourceType = typeof(DisplayResources), Name = "CreditCard")]
+        Credit = 8,
+
+        /// <summary>
+        /// Paid by debit card.
+        /// </summary>
+        Debit = 9,
+
+        /// <summary>
+        /// Paid in cash at the front counter.
+        /// </summary>
+        [Display(ResourceType = typeof(DisplayResources), Name = "Cash")]
+        FrontCounterCash = 10,
+
+        /// <summary>
+        /// Paid by check at the front counter.
+        /// </summary>
+        FrontCounterCheck = 11,
+
+        /// <summary>
+        /// Paid by a service coupon or other fees.
+        /// </summary>
+        ServiceCouponOrOtherFees = 12,
+
+        /// <summary>
+        /// Paid by a service coupon or other fees together with a gift card.
+        /// </summary>
+        ServiceCouponOrOtherFeesAndGiftCard = 13,
+
+        // The names the reservation models use for the members above.
+        None = NotApplicable,
+        Manual = CreditCardManual,
+        Swipe = CreditCardSwipe,
+        ManagerOverride = ManagerPaymentOverride
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace TalroDor.Web.Common.Helpers {
     /// <summary>
     /// Purchase data passed to IMetaCapiService.SendPurchaseEventAsync.
@@ -8,5 +10,7 @@ namespace TalroDor.Web.Common.Helpers {
         string UserAgent { get; }
         decimal Total { get; }
         string OrderGuid { get; }
+
+        IEnumerable<IGooglePurchaseItem> Items { get; }
     }
 }

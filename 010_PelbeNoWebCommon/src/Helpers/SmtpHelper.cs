@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Mail;
 using System.Text;
 using System.Threading;
-using Amazon;
 using Amazon.SimpleEmail;
 using Amazon.SimpleEmail.Model;
 using PelbeNo.Common.Extensions;
