@@ -1,4 +1,3 @@
-using TalroDor.Common.Constants;
 using TalroDor.Web.FrostyApi.Data.Common.TransferModels;
 using System.Linq;
 using PelbeNo.Common.Enums;
@@ -6,6 +5,7 @@ using PelbeNo.Common.Languages;
 
 namespace TalroDor.Web.FrostyApi.Data.Common.Achievements
 {
+    using TalroDor.Common.Constants;
     /// <summary>
     /// Awarded to the player who lands the killing hit on the juggernaut in a GrubHunt match; the
     /// single-player and online variants differ only in achievement type and parent.

@@ -1,4 +1,3 @@
-using TalroDor.Common.Constants;
 using TalroDor.Web.FrostyApi.Data.Common.TransferModels;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,6 +6,7 @@ using PelbeNo.Common.Languages;
 
 namespace TalroDor.Web.FrostyApi.Data.Common.Achievements
 {
+    using TalroDor.Common.Constants;
     /// <summary>
     /// Progress achievement that counts GrubHunt wins over the player's whole match history, with a
     /// range of 0 to 10.

@@ -1,10 +1,10 @@
-using TalroDor.Common.Constants;
 using TalroDor.Web.FrostyApi.Data.Common.TransferModels;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 
 namespace TalroDor.Web.FrostyApi.Data.Common.Achievements
 {
+    using TalroDor.Common.Constants;
     /// <summary>
     /// Granted for any win in a GrubHunt match, whatever role the player had.
     /// </summary>

@@ -1,10 +1,10 @@
-using TalroDor.Common.Constants;
 using System.Collections.Generic;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 
 namespace TalroDor.Web.FrostyApi.Data.Common.Achievements
 {
+    using TalroDor.Common.Constants;
     /// <summary>
     /// Has no parent and one type for all modes; it uses a description resource that is named
     /// differently from the others.

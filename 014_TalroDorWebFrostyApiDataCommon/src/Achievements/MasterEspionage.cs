@@ -1,10 +1,10 @@
-using TalroDor.Common.Constants;
 using System.Collections.Generic;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 
 namespace TalroDor.Web.FrostyApi.Data.Common.Achievements
 {
+    using TalroDor.Common.Constants;
     /// <summary>
     /// The cast wraps the whole conditional, which gives the same result as the per-branch casts
     /// used elsewhere. Online play reports to MasterDraveZo.

@@ -1,10 +1,10 @@
-using TalroDor.Common.Constants;
 using System.Collections.Generic;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 
 namespace TalroDor.Web.FrostyApi.Data.Common.Achievements
 {
+    using TalroDor.Common.Constants;
     /// <summary>
     /// The type and the parent both switch on session mode; online completions count towards
     /// MasterDraveZo.

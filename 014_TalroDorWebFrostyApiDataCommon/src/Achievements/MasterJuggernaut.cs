@@ -1,10 +1,10 @@
-using TalroDor.Common.Constants;
 using System.Collections.Generic;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 
 namespace TalroDor.Web.FrostyApi.Data.Common.Achievements
 {
+    using TalroDor.Common.Constants;
     /// <summary>
     /// Its type is Juggernaut or JuggernautOnline, the same value the juggernaut sub-awards give as
     /// their parent.

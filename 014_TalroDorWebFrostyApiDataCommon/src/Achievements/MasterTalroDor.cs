@@ -1,10 +1,10 @@
-using TalroDor.Common.Constants;
 using System.Collections.Generic;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 
 namespace TalroDor.Web.FrostyApi.Data.Common.Achievements
 {
+    using TalroDor.Common.Constants;
     /// <summary>
     /// Top-level master worth 100 points with no parent; online it becomes MasterDraveZo, which
     /// the online masters name as their parent.
