@@ -58,6 +58,16 @@ namespace TalroDor.Mobile.Common.Data
         public PhoneOptionList<FacilitySessionPlayerTransportModel> RoleOption { get; set; }
 
         /// <summary>
+        /// Host devices of every team of the next mission.
+        /// </summary>
+        public List<MobileHostDevice> AllMatchHostDevices { get; set; }
+
+        /// <summary>
+        /// Set once the missions are sent to the phones, from then on the devices' batteries are watched.
+        /// </summary>
+        public bool IsMonitoringNaviosBatteries { get; set; }
+
+        /// <summary>
         /// This gives new, empty instances, so references taken earlier keep their old selections.
         /// FieldDeviceSettings is left as it is.
         /// </summary>
