@@ -4,6 +4,7 @@ namespace TalroDor.Web.Data
 {
 	using System.Collections.Generic;
 	using Enums;
+	using TalroDor.Web.FrostyApi.Data.Common.Enums;
 	using Interfaces;
 	using Models;
 	using Services;

@@ -1,6 +1,7 @@
 namespace TalroDor.Web.Data
 {
 	using Enums;
+	using TalroDor.Web.FrostyApi.Data.Common.Enums;
 	using Models;
 	using PelbeNo.Common.Extensions;
 	using PelbeNo.Common.Languages;

@@ -1,5 +1,4 @@
 using TalroDor.Web.Data.Models;
-using TalroDor.Web.FrostyApi.Data.Common.Responses.Statistics;
 
 using PelbeNo.Common;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using PelbeNo.Common.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 namespace TalroDor.Web.Data.Models
 {
@@ -27,7 +28,7 @@ namespace TalroDor.Web.Data.Models
         [ScaffoldColumn(false)]
         public Guid Id { get; set; }
 
-        public TalroDor.Web.Data.Enums.ConvertDeviceRequestStatus ConvertDeviceRequestStatus { get; set; }
+        public ConvertDeviceRequestStatus ConvertDeviceRequestStatus { get; set; }
 
         public DateTime DateTime { get; set; }
 

@@ -1,11 +1,9 @@
 namespace TalroDor.Web.Data.Models
 {
     using TalroDor.Common;
-    using TalroDor.Common.Models;
     using TalroDor.Web.Common;
-    using TalroDor.Web.Data.EntityTypes;
     using TalroDor.Web.Data.Enums;
-    using TalroDor.Web.Data.Extensions;
+    using TalroDor.Web.FrostyApi.Data.Common.Enums;
     using TalroDor.Web.Data.Services;
     using TalroDor.Web.Data.TransferModels;
     using Newtonsoft.Json;

@@ -4,6 +4,7 @@ namespace TalroDor.Web.Data.Models
 	using System.ComponentModel.DataAnnotations;
 
 	using Enums;
+	using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 	public class CouponTemplate
 	{

@@ -5,6 +5,7 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using PelbeNo.Common.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using PelbeNo.Common.Extensions;
 
 namespace TalroDor.Web.Data.Models

@@ -5,6 +5,7 @@ namespace TalroDor.Web.Data.Models
 	using System.ComponentModel.DataAnnotations.Schema;
 
 	using Enums;
+	using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 	/// <summary>
 	/// A single event within a drawer session, linked to it through DrawerSessionId.

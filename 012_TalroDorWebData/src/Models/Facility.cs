@@ -11,6 +11,7 @@ using TalroDor.Common.Constants;
 using System.Collections;
 using TalroDor.Common.Interfaces;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using PelbeNo.Common.Helpers;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;

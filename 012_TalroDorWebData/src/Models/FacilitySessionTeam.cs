@@ -1,5 +1,4 @@
 using TalroDor.Web.Common.Attributes;
-using TalroDor.Web.Common.CustomResults;
 using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 using TalroDor.Web.FrostyApi.Data.Common.TransferModels;
 using System;

@@ -1,6 +1,7 @@
 using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 using TalroDor.Web.FrostyApi.Data.Common.TransferModels;
 using System.ComponentModel.DataAnnotations.Schema;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Web.Data.Models
 {

@@ -3,6 +3,7 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Diagnostics.CodeAnalysis;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 namespace TalroDor.Web.Data.Models
 {

@@ -6,6 +6,7 @@ using System.Linq;
 using TalroDor.Common.Enums;
 using TalroDor.Web.Common.Attributes;
 using TalroDor.Web.Common.Enums;
+using LicenseFeatureGrouping = TalroDor.Common.Enums.LicenseFeatureGrouping;
 using PelbeNo.Common.Languages;
 
 namespace TalroDor.Web.Data.Models

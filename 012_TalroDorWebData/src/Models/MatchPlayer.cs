@@ -1,5 +1,3 @@
-using TalroDor.Web.Common.CustomResults;
-using TalroDor.Web.Common.Utils;
 using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 using TalroDor.Web.FrostyApi.Data.Common.TransferModels;
 using Newtonsoft.Json;

@@ -11,6 +11,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using PelbeNo.Common.Languages;
 
 namespace TalroDor.Web.Data.Models

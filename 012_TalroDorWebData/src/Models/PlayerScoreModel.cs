@@ -1,5 +1,4 @@
 using System;
-using TalroDor.Web.Common.Transports;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 

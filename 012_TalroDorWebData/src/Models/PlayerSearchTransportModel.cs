@@ -1,5 +1,6 @@
 using TalroDor.Web.Common;
 using PelbeNo.Common.Languages;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 namespace TalroDor.Web.Data.Models
 {
@@ -17,14 +18,14 @@ namespace TalroDor.Web.Data.Models
             SearchRank = searchRank;
             // Starts at None until UpdatePlayerFriendIconDisplay runs; results for the searching
             // user themselves keep None.
-            PlayerFriendIconDisplay = Enums.PlayerFriendIconDisplay.None;
+            PlayerFriendIconDisplay = PlayerFriendIconDisplay.None;
             MembershipStatus = membershipStatus;
             DiscountAmount = discountAmount;
         }
 
         public Player Player => _globalPlayerRanking.Player;
 
-        public Enums.PlayerFriendIconDisplay PlayerFriendIconDisplay
+        public PlayerFriendIconDisplay PlayerFriendIconDisplay
         {
             get;
             set;
@@ -55,17 +56,17 @@ namespace TalroDor.Web.Data.Models
         {
             if (playerFriend == null)
             {
-                PlayerFriendIconDisplay = (Player.FriendRequestConfiguration.HasFlag(Enums.FriendRequestConfiguration.AllowRequests) || Player.FriendRequestConfiguration.HasFlag(Enums.FriendRequestConfiguration.Unconfigured)) ? Enums.PlayerFriendIconDisplay.CanRequest : Enums.PlayerFriendIconDisplay.CannotRequest;
+                PlayerFriendIconDisplay = (Player.FriendRequestConfiguration.HasFlag(FriendRequestConfiguration.AllowRequests) || Player.FriendRequestConfiguration.HasFlag(FriendRequestConfiguration.Unconfigured)) ? PlayerFriendIconDisplay.CanRequest : PlayerFriendIconDisplay.CannotRequest;
                 return;
             }
 
             if (playerFriend.AcceptedDate.HasValue == false)
             {
-                PlayerFriendIconDisplay = Enums.PlayerFriendIconDisplay.CannotRequest;
+                PlayerFriendIconDisplay = PlayerFriendIconDisplay.CannotRequest;
                 return;
             }
 
-            PlayerFriendIconDisplay = Enums.PlayerFriendIconDisplay.ExistingFriend;
+            PlayerFriendIconDisplay = PlayerFriendIconDisplay.ExistingFriend;
         }
     }
 }

@@ -1,6 +1,7 @@
 using TalroDor.Web.Common;
 using System;
 using TalroDor.Web.Common.Interfaces;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Web.Data.Models
 {

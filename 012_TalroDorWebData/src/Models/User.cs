@@ -6,6 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
+using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using Resources = PelbeNo.Common.Languages.DisplayResources;
 
 namespace TalroDor.Web.Data.Models
@@ -67,7 +69,7 @@ namespace TalroDor.Web.Data.Models
 
         public string ConcurrencyStamp { get; set; }
 
-        public DateTime? LockoutEnd { get; set; }
+        public DateTimeOffset? LockoutEnd { get; set; }
 
         #endregion
     }
@@ -90,7 +92,7 @@ namespace TalroDor.Web.Data.Models
         public virtual User User { get; set; }
         [RequiredLocalized]
         public string Path { get; set; }
-        public Enums.ImageType Type { get; set; }
+        public ImageType Type { get; set; }
         public bool Approved { get; set; }
         public DateTime UploadedDateTime { get; set; }
     }

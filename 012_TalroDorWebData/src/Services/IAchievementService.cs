@@ -6,7 +6,6 @@ namespace TalroDor.Web.Data.Services
     using FrostyApiAchievements = TalroDor.Web.FrostyApi.Data.Common.Achievements;
 
     using PelbeNo.Common.Enums;
-    using PelbeNo.Logging.Services;
 
     using TalroDor.Web.Data.TransferModels;
 

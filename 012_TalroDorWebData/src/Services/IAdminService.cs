@@ -8,13 +8,11 @@ namespace TalroDor.Web.Data.Services
 
     using TalroDor.Common.Enums;
     using TalroDor.Common.Interfaces;
-    using TalroDor.Web.Data.DataContext;
     using TalroDor.Web.Data.Models;
     using TalroDor.Web.Data.TransferModels;
 
     using PelbeNo.Common.Enums;
     using PelbeNo.Common.Extensions;
-    using PelbeNo.Web.Common.Services;
     using System.Web.Mvc;
 
 

@@ -1,7 +1,6 @@
 namespace TalroDor.Web.Data.Services
 {
     using TalroDor.Common.Enums;
-    using TalroDor.Web.Data.DataContext;
     using TalroDor.Web.Data.Models;
     using TalroDor.Web.Data.TransferModels;
 
@@ -12,9 +11,8 @@ namespace TalroDor.Web.Data.Services
     using System.Linq;
     using PelbeNo.Common.Enums;
     using PelbeNo.Common.Extensions;
-    using PelbeNo.Logging.Services;
-    using PelbeNo.Web.Common.Services;
     using TalroDor.Web.Data.Enums;
+    using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 
 

@@ -1,6 +1,5 @@
 namespace TalroDor.Web.Data.Services
 {
-    using TalroDor.Web.Data.DataContext;
     using TalroDor.Web.Data.Models;
     using TalroDor.Web.Data.TransferModels;
 

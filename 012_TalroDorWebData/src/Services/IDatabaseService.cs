@@ -5,13 +5,8 @@ namespace TalroDor.Web.Data.Services
     using PelbeNo.Common;
     using PelbeNo.Common.Enums;
     using PelbeNo.Common.Extensions;
-    using PelbeNo.Logging.Services;
-    using PelbeNo.Web.Common.Services;
 
-    using TalroDor.Web.Data.DataContext;
     using TalroDor.Web.Data.Models;
-    using TalroDor.Web.Data.Sql;
-    using ServiceStackModels = TalroDor.Web.ServiceStack.Data.Common.Models;
 
 
 

@@ -1,4 +1,5 @@
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

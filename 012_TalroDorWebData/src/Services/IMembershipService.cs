@@ -2,6 +2,7 @@ using TalroDor.Web.Data.Models;
 using System;
 using System.Collections.Generic;
 using PelbeNo.Common.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 namespace TalroDor.Web.Data.Services
 {

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using PelbeNo.Common.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 namespace TalroDor.Web.Data.Services
 {

@@ -1,4 +1,5 @@
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 namespace TalroDor.Web.Data.TransferModels
 {

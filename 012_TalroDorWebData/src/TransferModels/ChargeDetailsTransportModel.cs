@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PelbeNo.Common.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using PelbeNo.Common.Languages;
 
 namespace TalroDor.Web.Data.TransferModels

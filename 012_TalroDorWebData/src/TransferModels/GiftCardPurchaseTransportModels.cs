@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.Models;
-using TalroDor.Web.Data.ResourceModels;
 
 namespace TalroDor.Web.Data.TransferModels
 {

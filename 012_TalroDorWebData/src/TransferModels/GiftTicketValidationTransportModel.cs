@@ -1,4 +1,3 @@
-using PelbeNo.Common.DatabaseOperations.Responses;
 
 namespace TalroDor.Web.Data.TransferModels
 {

@@ -1,5 +1,6 @@
 using TalroDor.Common.Interfaces;
 using TalroDor.Web.Data.Models;
+using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 
 namespace TalroDor.Web.Data.TransferModels
 {

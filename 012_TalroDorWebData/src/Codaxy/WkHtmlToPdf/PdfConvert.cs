@@ -41,4 +41,46 @@ namespace Codaxy.WkHtmlToPdf
 
         public bool Debug { get; set; }
     }
+
+    /// <summary>
+    /// Runs wkhtmltopdf on a document's URL and hands the PDF to the given output.
+    /// </summary>
+    public static class PdfConvert
+    {
+        public static PdfConvertEnvironment Environment { get; } = new PdfConvertEnvironment
+        {
+            TempFolderPath = Path.GetTempPath(),
+            WkHtmlToPdfPath = "wkhtmltopdf",
+            Timeout = 60000
+        };
+
+        public static void ConvertHtmlToPdf(PdfDocument document, PdfOutput output)
+        {
+            var outputPath = output.OutputFilePath ?? Path.Combine(Environment.TempFolderPath, Guid.NewGuid() + ".pdf");
+            var startInfo = new ProcessStartInfo(Environment.WkHtmlToPdfPath, string.Format("-q \"{0}\" \"{1}\"", document.Url, outputPath))
+            {
+                UseShellExecute = false,
+                CreateNoWindow = true,
+                RedirectStandardError = true
+            };
+            using (var process = Process.Start(startInfo))
+            {
+                var error = process.StandardError.ReadToEndAsync();
+                if (!process.WaitForExit(Environment.Timeout))
+                {
+                    process.Kill();
+                    throw new PdfConvertTimeoutException();
+                }
+                if (process.ExitCode != 0 || !File.Exists(outputPath))
+                    throw new PdfConvertException(string.Format("wkhtmltopdf exited with code {0}: {1}", process.ExitCode, error.Result));
+            }
+            if (output.OutputStream == null && output.OutputCallback == null)
+                return;
+            var bytes = File.ReadAllBytes(outputPath);
+            if (output.OutputFilePath == null)
+                File.Delete(outputPath);
+            output.OutputStream?.Write(bytes, 0, bytes.Length);
+            output.OutputCallback?.Invoke(document, bytes);
+        }
+    }
 }

@@ -1,5 +1,5 @@
 using TalroDor.Web.Data.Enums;
-using TalroDor.Web.Data.Models.Match;
+using TalroDor.Web.Data.Models;
 using System.Linq;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;

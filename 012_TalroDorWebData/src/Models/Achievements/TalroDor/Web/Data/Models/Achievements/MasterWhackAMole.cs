@@ -3,7 +3,7 @@ using TalroDor.Web.Data.Enums;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 
-namespace TalroDor.Web.Data.Models.Achievements.TalroDor.Web.Data.Models.Achievements
+namespace TalroDor.Web.Data.Models.Achievements
 {
     /// <summary>
     /// A special achievement worth 50 that completes once every supplied sub-achievement is
