@@ -1,3 +1,13 @@
+using System;
+using System.Windows.Input;
+using PelbeNo.Common;
+using PelbeNo.Windows.Commands;
+using PelbeNo.Windows.Enums;
+using PelbeNo.Windows.ViewModels;
+using TalroDor.Common.Enums;
+using TalroDor.Common.Services;
+using TalroDor.Desktop.ViewModels.Interfaces;
+using TalroDor.Web.Data.Client;
 using PageNavigationEventArgs = PelbeNo.Windows.EventArguments.PageNavigationEventArgs;
 
 namespace TalroDor.Desktop.ViewModels;

@@ -1,4 +1,11 @@
+using System;
+using System.Windows.Input;
+using PelbeNo.Common;
+using PelbeNo.Common.Enums;
+using PelbeNo.Windows.ViewModels;
 using TalroDor.Common.Services;
+using TalroDor.Desktop.ViewModels.Interfaces;
+using TalroDor.Web.Data.Client;
 
 namespace TalroDor.Desktop.ViewModels;
 

@@ -1,3 +1,8 @@
+using System;
+using System.Windows.Input;
+using PelbeNo.Windows.ViewModels;
+using TalroDor.Web.Data.Enums;
+using TalroDor.Web.Data.Models;
 namespace TalroDor.Desktop.ViewModels;
 
 public class InventoryCategoryViewModel : BaseViewModel<InventoryCategoryViewModel>

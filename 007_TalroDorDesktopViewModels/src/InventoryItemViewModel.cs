@@ -1,3 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Input;
+using PelbeNo.Windows.ViewModels;
+using TalroDor.Web.Data.Enums;
+using TalroDor.Web.Data.Models;
 using Order = TalroDor.Web.Data.Models.Order;
 
 namespace TalroDor.Desktop.ViewModels;
