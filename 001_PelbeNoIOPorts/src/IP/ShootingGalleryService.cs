@@ -18,7 +18,9 @@ namespace PelbeNo.IO.Ports.IP
             ClientMachine>();
         private readonly IEventHub _eventHub;
         private readonly TcpListener _tcpListener = new TcpListener(IPAddress.Any, 5001);
+        private readonly ShootingGalleryClientRequestSender _requestSender = new ShootingGalleryClientRequestSender();
         private bool _disposed;
+        private bool _enabled;
         private bool _isAlive = true;
 
         public ShootingGalleryService() : this(Container.GetObject<IEventHub>())
@@ -39,6 +41,8 @@ namespace PelbeNo.IO.Ports.IP
 
         public void Enable()
         {
+            if (_enabled) return;
+            _enabled = true;
             ThreadPool.QueueUserWorkItem(ListenForClients);
             Task.Run(async () =>
             {
@@ -88,6 +92,25 @@ namespace PelbeNo.IO.Ports.IP
             }
         }
 
+        public void StartTcpServices() => Enable();
+
+        public void Find() => _requestSender.TrySendUdp(ShootingGalleryClientRequestSender.FindMessage, null);
+
+        public void Ping(string ipAddress) => _requestSender.TrySendTcp(ShootingGalleryClientRequestSender.PingMessage, null, ipAddress);
+
+        public void Flicker(string ipAddress, string color) => _requestSender.TrySendTcp(ShootingGalleryClientRequestSender.FlickerMessage, color, ipAddress);
+
+        public void Show(ShootingGalleryClientGameMessage showPictureData) =>
+            _requestSender.TrySendTcp(ShootingGalleryClientRequestSender.ShowMessage, showPictureData.PictureName, showPictureData.IpAddress);
+
+        public void StartGame() => _requestSender.TrySendUdp(ShootingGalleryClientRequestSender.StartGameMessage, null);
+
+        public void CountDown(int seconds) => _requestSender.TrySendUdp(ShootingGalleryClientRequestSender.CountDownMessage, seconds.ToString());
+
+        public void RunGame() => _requestSender.TrySendUdp(ShootingGalleryClientRequestSender.RunGameMessage, null);
+
+        public void Stop() => _requestSender.TrySendUdp(ShootingGalleryClientRequestSender.StopGameMessage, null);
+
         private static void InvokeOnCurrentDispatcher(Action action)
         {
             Application.Current.Dispatcher.Invoke(action);
@@ -116,6 +139,7 @@ namespace PelbeNo.IO.Ports.IP
                 {
                     _isAlive = false;
                     _tcpListener?.Stop();
+                    _requestSender.Dispose();
                 }
                 _disposed = true;
             }

@@ -1,6 +1,4 @@
-using PelbeNo.IO.Ports.RFID.Collections;
 using Impinj.OctaneSdk;
-using PelbeNo.IO.Ports.RFID.Manipulators;
 using System.Management;
 
 namespace PelbeNo.IO.Ports.RFID
@@ -11,7 +9,8 @@ namespace PelbeNo.IO.Ports.RFID
     /// </summary>
     public class EntryRfidCommunicator : RfidCommunicator, IEntryRfidCommunicator
     {
-        public EntryRfidCommunicator() : base()
+        public EntryRfidCommunicator(string ipAddress, string macAddress, string applicationVersion, double? power)
+            : base(ipAddress, macAddress, applicationVersion, power)
         {
         }
     }

@@ -1,7 +1,5 @@
 using System.Management;
 using Impinj.OctaneSdk;
-using PelbeNo.IO.Ports.RFID.Collections;
-using PelbeNo.IO.Ports.RFID.Manipulators;
 
 namespace PelbeNo.IO.Ports.RFID
 {
@@ -11,7 +9,8 @@ namespace PelbeNo.IO.Ports.RFID
     /// </summary>
     public class ExitRfidCommunicator : RfidCommunicator, IExitRfidCommunicator
     {
-        public ExitRfidCommunicator() : base()
+        public ExitRfidCommunicator(string ipAddress, string macAddress, string applicationVersion, double? power)
+            : base(ipAddress, macAddress, applicationVersion, power)
         {
         }
     }

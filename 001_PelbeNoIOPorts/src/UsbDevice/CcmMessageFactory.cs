@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PelbeNo.Common;
-using PelbeNo.IO.Ports.SerialCommands;
 using PelbeNo.IO.Ports.UsbDevice.Commands;
 using PelbeNo.IO.Ports.UsbDevice.Messages;
-using SendCommandCompletedArgs = PelbeNo.IO.Ports.SerialCommands.SendCommandCompletedArgs;
 
 namespace PelbeNo.IO.Ports.UsbDevice
 {

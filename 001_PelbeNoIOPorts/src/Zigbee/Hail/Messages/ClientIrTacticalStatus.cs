@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
-using PelbeNo.IO.Ports.Zigbee.Hail.Interfaces;
 
 namespace PelbeNo.IO.Ports.Zigbee.Hail.Messages
 {
