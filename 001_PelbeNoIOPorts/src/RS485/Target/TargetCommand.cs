@@ -14,7 +14,7 @@ namespace PelbeNo.IO.Ports.RS485.Target
     {
         #region Constructors
 
-        protected TargetCommand(string destinationAddress, TargetMessageType? responseMessage)
+        protected TargetCommand(string destinationAddress, TargetMessageType? responseMessage = null)
             : base(destinationAddress)
         {
             if (responseMessage.HasValue)

@@ -5,7 +5,7 @@ namespace PelbeNo.IO.Ports.SRRF.Commands
 {
 	public class ServerDataRequest : SrrfCommand
 	{
-		public ServerDataRequest(string destinationAddress, SrrfMessageType dataRequested) : base(destinationAddress, SrrfCommandType.RequestData, dataRequested)
+		public ServerDataRequest(string destinationAddress, SrrfMessageType dataRequested) : base(destinationAddress, SrrfCommandType.DataRequest, dataRequested)
 		{
 			
 		}

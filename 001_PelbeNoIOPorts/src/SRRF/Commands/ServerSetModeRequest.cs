@@ -6,7 +6,7 @@ namespace PelbeNo.IO.Ports.SRRF.Commands
 {
 	public class ServerSetModeRequest : SrrfCommand
 	{
-		public ServerSetModeRequest(string destinationAddress, ushort mode) : base(destinationAddress, SrrfCommandType.SetMode, SrrfMessageType.SetModeReponse)
+		public ServerSetModeRequest(string destinationAddress, ushort mode) : base(destinationAddress, SrrfCommandType.SetModeRequest, SrrfMessageType.SetModeReponse)
 		{
 			Mode = mode;
 		}

@@ -6,7 +6,7 @@ namespace PelbeNo.IO.Ports.SRRF.Commands
 {
 	public class ServerSetShockLevel : SrrfCommand
 	{
-		public ServerSetShockLevel(string destinationAddress, ushort shockLevel) : base(destinationAddress, SrrfCommandType.SetShockLevel, SrrfMessageType.SetShockLevelResponse)
+		public ServerSetShockLevel(string destinationAddress, ushort shockLevel) : base(destinationAddress, SrrfCommandType.SetShockLevelRequest, SrrfMessageType.SetShockLevelResponse)
 		{
 			ShockLevel = shockLevel;
 		}

@@ -6,7 +6,7 @@ namespace PelbeNo.IO.Ports.SRRF.Commands
 {
 	public class ServerStartSessionRequest : SrrfCommand
 	{
-		public ServerStartSessionRequest(string destinationAddress, int countDownRemainigMilliseconds) : base(destinationAddress, SrrfCommandType.StartSession, SrrfMessageType.StartSessionResponse)
+		public ServerStartSessionRequest(string destinationAddress, int countDownRemainigMilliseconds) : base(destinationAddress, SrrfCommandType.StartSessionRequest, SrrfMessageType.StartSessionResponse)
 		{
 			// Sent in 10 ms units, so 1500 ms becomes 150. Remainders below 10 ms are dropped, and
 			// values above 655350 ms or below zero wrap in the ushort cast.
@@ -16,7 +16,7 @@ namespace PelbeNo.IO.Ports.SRRF.Commands
 		/// <summary>
 		/// Sends a countdown of zero.
 		/// </summary>
-		public ServerStartSessionRequest(string destinationAddress) : base(destinationAddress, SrrfCommandType.StartSession, SrrfMessageType.StartSessionResponse)
+		public ServerStartSessionRequest(string destinationAddress) : base(destinationAddress, SrrfCommandType.StartSessionRequest, SrrfMessageType.StartSessionResponse)
 		{
 			CountDownRemainingTime = 0;
 		}

@@ -9,7 +9,7 @@ namespace PelbeNo.IO.Ports.SRRF.Commands
 		/// <summary>
 		/// No expected response type is passed to the base, unlike the other session command.
 		/// </summary>
-		public ServerStopSessionRequest(string destinationAddress) : base(destinationAddress, SrrfCommandType.StopSession)
+		public ServerStopSessionRequest(string destinationAddress) : base(destinationAddress, SrrfCommandType.StopPlayerSessionRequest)
 		{
 			// The termination code is always 0; nothing else sets it.
 			TerminationCode = 0;

@@ -15,7 +15,7 @@ namespace PelbeNo.IO.Ports.SRRF.Commands
 		static readonly Dictionary<string, ushort> RollingHitCounter = new Dictionary<string, ushort>();
 
 
-		public ServerStressXRemoteShockRequest(string destinationAddress) : base(destinationAddress, SrrfCommandType.StressXRemoteShock, SrrfMessageType.StressXRemoteShockReponse, 300)
+		public ServerStressXRemoteShockRequest(string destinationAddress) : base(destinationAddress, SrrfCommandType.StressXRemoteShockRequest, SrrfMessageType.StressXRemoteShockReponse, 300)
 		{
 			//the wearable tracks the amount of times remote shock was triggered through the serial port
 			//and will ignore any duplciates, therefore we have to keep increasing the counter everytime

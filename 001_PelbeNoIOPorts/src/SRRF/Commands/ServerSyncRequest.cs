@@ -5,7 +5,7 @@ namespace PelbeNo.IO.Ports.SRRF.Commands
 {
     public class ServerSyncRequest : SrrfCommand
     {
-        public ServerSyncRequest(string destinationAddress, DeviceType hostDeviceType) : base(destinationAddress, SrrfCommandType.SyncSequenceNumber, SrrfMessageType.HostSync, 600)
+        public ServerSyncRequest(string destinationAddress, DeviceType hostDeviceType) : base(destinationAddress, SrrfCommandType.SyncRequest, SrrfMessageType.SyncResponse, 600)
         {
             HostDeviceType = hostDeviceType;
         }

@@ -54,6 +54,8 @@ namespace PelbeNo.IO.Ports.UsbDevice.Utility
 
         protected string NextUpdateFilePath { get; private set; }
 
+        protected double LastProgressReported { get; private set; }
+
         /// <summary>
         /// The updater for the device of the context, or null when its type cannot be updated.
         /// </summary>
@@ -162,6 +164,7 @@ namespace PelbeNo.IO.Ports.UsbDevice.Utility
 
         protected void FireUpdateProgressChanged(double updateProgressPercent)
         {
+            LastProgressReported = updateProgressPercent;
             UpdateProgressChanged?.Invoke(this, new UpdateProgressChangedEventArgs(updateProgressPercent, _currentUpdateCount, _totalUpdateCount, IsUpdating));
         }
 

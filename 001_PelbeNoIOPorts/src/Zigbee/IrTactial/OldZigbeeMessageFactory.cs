@@ -101,40 +101,8 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial
                     message = new ClientAcknowledgeGameInformation(SourceAddress, Data);
                     EventHub.Publish(((ClientAcknowledgeGameInformation) message));
                     break;
-                // Types the host sends itself are recognised but ignored, so no echo is decoded or
-                // published.
-                case IrTacticalMessageType.ClientRequestGateway:
-                    break;
-                case IrTacticalMessageType.ServerDiscoverClientResponse:
-                    break;
-                case IrTacticalMessageType.ServerAssignDeviceId:
-                    break;
-                case IrTacticalMessageType.ServerProvideIdData:
-                    break;
-                case IrTacticalMessageType.ServerAcknowledgeDownloadComplete:
-                    break;
-                case IrTacticalMessageType.ServerGameInformation:
-                    break;
-                case IrTacticalMessageType.ServerGameStatisticsQuery:
-                    break;
-                case IrTacticalMessageType.ServerQueryUnconfirmedEventCount:
-                    break;
-                case IrTacticalMessageType.ServerQueryShotsFired:
-                    break;
-                case IrTacticalMessageType.ServerConfirmEvent:
-                    break;
-                case IrTacticalMessageType.ServerForceKill:
-                    break;
-                case IrTacticalMessageType.ServerForceRelive:
-                    break;
-                case IrTacticalMessageType.ServerForceDamage:
-                    break;
-                case IrTacticalMessageType.ServerForceHealing:
-                    break;
-                case IrTacticalMessageType.ServerReportVestStatus:
-                    break;
-                case IrTacticalMessageType.ServerReplyGateway:
-                    break;
+                // Types the host sends itself are recognised by no case here, so no echo is
+                // decoded or published.
             }
 
             // An empty list rather than null lets callers iterate without checking.

@@ -22,7 +22,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Utility
         /// <summary>
         /// Converts a Hex string to bytes
         /// </summary>
-        public static byte[] GetZigbeeAddressByteArray(string address)
+        public static byte[] GetZigbeeAddressByteArray(this string address)
         {
             var altInt = address.Length;
             var arr = new byte[Convert.ToInt32(altInt / 2)];

@@ -17,7 +17,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         protected override byte[] GetCommandData()
         {
             var data = new System.Collections.Generic.List<byte>();
-            data.AddAsciiByte((byte)TargetCommandCode.Acknowledge);
+            data.AddAsciiByte((byte)TargetCommandType.ServerAcknowledge);
             return data.ToArray();
         }
         #endregion

@@ -15,7 +15,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         {
         }
 
-        public ServerChangeMode(string destinationAddress, TargetMode mode) : base(destinationAddress, TargetMessageType.ServerAcknowledge)
+        public ServerChangeMode(string destinationAddress, TargetMode mode) : base(destinationAddress, TargetMessageType.ClientAcknowledge)
         {
             Mode = mode;
         }

@@ -8,7 +8,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
     public class ServerChangeSerialNumber : TargetCommand
     {
         #region Constructors
-        public ServerChangeSerialNumber(string destinationAddress, string newSerial) : base(destinationAddress, TargetMessageType.ServerAcknowledge)
+        public ServerChangeSerialNumber(string destinationAddress, string newSerial) : base(destinationAddress, TargetMessageType.ClientAcknowledge)
         {
             NewSerial = newSerial;
         }
@@ -25,7 +25,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         protected override byte[] GetCommandData()
         {
             var data = new System.Collections.Generic.List<byte>();
-            data.AddAsciiByte((byte)TargetCommandCode.ChangeSerialNumber);
+            data.AddAsciiByte((byte)TargetCommandType.ServerChangeSerialNumber);
             // A null NewSerial throws here when the frame is built, not in the constructor.
             data.AddRange(NewSerial.GetBytes());
             return data.ToArray();

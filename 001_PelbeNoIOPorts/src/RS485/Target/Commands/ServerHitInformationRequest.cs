@@ -17,7 +17,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         protected override byte[] GetCommandData()
         {
             var data = new System.Collections.Generic.List<byte>();
-            data.AddAsciiByte((byte)TargetCommandCode.HitInformationRequest);
+            data.AddAsciiByte((byte)TargetCommandType.ServerGetHitInformation);
             return data.ToArray();
         }
         #endregion

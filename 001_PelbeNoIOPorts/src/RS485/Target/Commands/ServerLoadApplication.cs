@@ -8,7 +8,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
     public class ServerLoadApplication : TargetCommand
     {
         #region Constructors
-        public ServerLoadApplication(string destinationAddress) : base(destinationAddress, TargetMessageType.ServerAcknowledge)
+        public ServerLoadApplication(string destinationAddress) : base(destinationAddress, TargetMessageType.ClientAcknowledge)
         {
         }
         #endregion
@@ -17,7 +17,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         protected override byte[] GetCommandData()
         {
             var data = new System.Collections.Generic.List<byte>();
-            data.AddAsciiByte((byte)TargetCommandCode.SetLoadApplication);
+            data.AddAsciiByte((byte)TargetCommandType.ServerLoadApplication);
             return data.ToArray();
         }
         #endregion

@@ -17,7 +17,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         protected override byte[] GetCommandData()
         {
             var data = new System.Collections.Generic.List<byte>();
-            data.AddAsciiByte((byte)TargetCommandCode.NegativeAcknowledge);
+            data.AddAsciiByte((byte)TargetCommandType.ServerNegativeAcknowledge);
             return data.ToArray();
         }
         #endregion

@@ -25,7 +25,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         protected override byte[] GetCommandData()
         {
             var data = new System.Collections.Generic.List<byte>();
-            data.AddAsciiByte((byte)TargetCommandCode.Ping);
+            data.AddAsciiByte((byte)TargetCommandType.ServerPing);
             // Zero asks for continuous pings, while ClientPing replies only while the count is
             // above zero.
             data.AddAsciiByte(PingCount);

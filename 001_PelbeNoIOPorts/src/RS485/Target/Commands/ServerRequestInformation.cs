@@ -45,7 +45,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         protected override byte[] GetCommandData()
         {
             var data = new System.Collections.Generic.List<byte>();
-            data.AddAsciiByte((byte)TargetCommandCode.RequestInformation);
+            data.AddAsciiByte((byte)TargetCommandType.ServerRequestInformation);
             data.AddAsciiByte((byte)Information);
             return data.ToArray();
         }

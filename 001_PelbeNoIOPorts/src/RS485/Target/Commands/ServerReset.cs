@@ -12,7 +12,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         /// The target acknowledges with ServerAcknowledge, then enters the requested software
         /// state.
         /// </summary>
-        public ServerReset(string destinationAddress, SoftwareState softwareState) : base(destinationAddress, TargetMessageType.ServerAcknowledge)
+        public ServerReset(string destinationAddress, SoftwareState softwareState) : base(destinationAddress, TargetMessageType.ClientAcknowledge)
         {
             SoftwareState = softwareState;
         }
@@ -30,7 +30,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         protected override byte[] GetCommandData()
         {
             var data = new System.Collections.Generic.List<byte>();
-            data.AddAsciiByte((byte)TargetCommandCode.Reset);
+            data.AddAsciiByte((byte)TargetCommandType.ServerReset);
             // The state byte follows the Reset code and is ASCII-coded like it.
             data.AddAsciiByte((byte)SoftwareState);
             return data.ToArray();

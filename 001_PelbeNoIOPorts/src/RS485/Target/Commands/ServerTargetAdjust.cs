@@ -15,7 +15,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         {
         }
 
-        public ServerTargetAdjust(string destinationAddress) : base(destinationAddress, TargetMessageType.ServerAcknowledge)
+        public ServerTargetAdjust(string destinationAddress) : base(destinationAddress, TargetMessageType.ClientAcknowledge)
         {
            
         }
@@ -58,10 +58,10 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
             // ignored.
             if (LEDMode == LEDMode.Off)
             {
-                data.AddAsciiByte((byte) TargetCommandCode.TurnOffUnconditionally);
+                data.AddAsciiByte((byte) TargetCommandType.TurnOffUnconditionally);
                 data.AddAsciiByte(0x00);
             }
-            else if (LEDMode != LEDMode.NoAdjust)
+            else if (LEDMode != LEDMode.NoChange)
             {
                 data.AddAsciiByte((byte)LEDMode);
                 data.AddAsciiByte(LEDParameter);
@@ -69,17 +69,17 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
 
             if (SpeakerMode == SpeakerMode.Off)
             {
-                data.AddAsciiByte((byte) TargetCommandCode.MakeSilent);
+                data.AddAsciiByte((byte) TargetCommandType.MakeSilent);
                 data.AddAsciiByte(0x00);
             }
-            else if (SpeakerMode != SpeakerMode.NoAdjust)
+            else if (SpeakerMode != SpeakerMode.NoChange)
             {
                 data.AddAsciiByte((byte)SpeakerMode);
                 data.AddAsciiByte(SpeakerParamater);
             }
 
             // IR sends one byte with no parameter, unlike the LED and speaker pairs.
-            if (IRState != IRState.NoAdjust)
+            if (IRState != IRState.NoChange)
             {
                 data.AddAsciiByte((byte)IRState);
             }

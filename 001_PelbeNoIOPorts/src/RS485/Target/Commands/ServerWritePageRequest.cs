@@ -9,7 +9,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
     public class ServerWritePageRequest : TargetCommand
     {
         #region Constructors
-        public ServerWritePageRequest(string destinationAddress, byte pageSegment) : base(destinationAddress, TargetMessageType.ClientEraseAndWritePageResponse)
+        public ServerWritePageRequest(string destinationAddress, byte pageSegment) : base(destinationAddress, TargetMessageType.ClientWritePageRequestResponse)
         {
             PageNumber = pageSegment;
             // Erasing and writing a page needs a longer wait than the default.
@@ -25,7 +25,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
         protected override byte[] GetCommandData()
         {
             var data = new System.Collections.Generic.List<byte>();
-            data.AddAsciiByte((byte) TargetCommandCode.EraseAndWritePageRequest);
+            data.AddAsciiByte((byte) TargetCommandType.ServerWritePageRequest);
 
             // The page number is followed by four zero bytes, which GenerateAndFillCrc fills in.
             // The whole five bytes are then ASCII-coded.

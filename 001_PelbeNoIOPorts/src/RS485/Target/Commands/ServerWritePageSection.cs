@@ -9,7 +9,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
     public class ServerWritePageSection : TargetCommand
     {
         #region Constructors
-        public ServerWritePageSection(string destinationAddress, PageSection section, byte[] sectionData) : base(destinationAddress, TargetMessageType.ServerAcknowledge)
+        public ServerWritePageSection(string destinationAddress, PageSection section, byte[] sectionData) : base(destinationAddress, TargetMessageType.ClientAcknowledge)
         {
             Section = section;
             SectionData = sectionData;

@@ -9,6 +9,10 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		ServerNegativeAcknowledge = 0,
 		ServerAcknowledge = 1,
 		ServerChangeSerialNumber = 10,
+		// The adjust command's "LED off" and "speaker off" codes take the two free codes before
+		// ServerGetHitInformation.
+		TurnOffUnconditionally = 12,
+		MakeSilent = 13,
 		ServerGetHitInformation = 14,
 		ServerPing = 16,
 		ServerRequestInformation = 17,

@@ -13,7 +13,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
             AcknowledgmentNumber = acknowledgeNumber;
         }
 
-        public ServerAcknowledge(string destinationAddress) : base(HailCommandType.ServerAcknowledge, HailPacketFlags.IsAcknowledge, destinationAddress)
+        public ServerAcknowledge(string destinationAddress) : base(HailCommandType.None, HailPacketFlags.ContainsAcknowledgment, destinationAddress)
         {
         }
 

@@ -20,7 +20,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
 
         public List<TeamData> Teams { get; set; }
 
-        public ServerColorPreLoad(string destinationAddress) : base(HailCommandType.ServerColorData, HailPacketFlags.None, destinationAddress)
+        public ServerColorPreLoad(string destinationAddress) : base(HailCommandType.ServerColorPreLoad, HailPacketFlags.None, destinationAddress)
         {
             // Pre-fills four empty entries so the count check in GetHailData passes by default.
             Teams = Enumerable.Range(0, MaxTeams).Select(x => new TeamData()).ToList();

@@ -11,7 +11,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
     public class ServerDownloadAnnounce : ZigbeeHailCommand
     {
 
-        public ServerDownloadAnnounce(string destinationAddress, short sessionId, short numberOfEntities, short numberOfIds, short firstIdUsed) : base(HailCommandType.DownloadAnnouncement, HailPacketFlags.PanSpecific, destinationAddress)
+        public ServerDownloadAnnounce(string destinationAddress, short sessionId, short numberOfEntities, short numberOfIds, short firstIdUsed) : base(HailCommandType.ServerDownloadAnnounce, HailPacketFlags.PanSpecific, destinationAddress)
         {
             SessionId = sessionId;
             NumberOfEntities = numberOfEntities;

@@ -22,7 +22,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         /// <summary>
         /// Uses the broadcast address and starts with an empty list.
         /// </summary>
-        public ServerDownloadEntity(short sessionId, short firstId) : base(HailCommandType.DownloadEntity, HailPacketFlags.None, "000000000000FFFF")
+        public ServerDownloadEntity(short sessionId, short firstId) : base(HailCommandType.ServerDownloadEntity, HailPacketFlags.None, "000000000000FFFF")
         {
             SessionId = sessionId;
             FirstIdEntityNumber = firstId;
@@ -34,7 +34,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
 
         }
 
-        public ServerDownloadEntity(short sessionId, short firstId, List<ILoadableDevice> entities, string targetAddress) : base(HailCommandType.DownloadEntity, HailPacketFlags.None, targetAddress)
+        public ServerDownloadEntity(short sessionId, short firstId, List<ILoadableDevice> entities, string targetAddress) : base(HailCommandType.ServerDownloadEntity, HailPacketFlags.None, targetAddress)
         {
             SessionId = sessionId;
             FirstIdEntityNumber = firstId;

@@ -18,7 +18,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         byte[] m_image_MD5;
 
         public ServerFileAnnounce(string destinationAddress, byte file_type, byte session_id, uint target_address, uint file_size, byte[] image_MD5)
-            : base(HailCommandType.MulticastFileAnnouncement, HailPacketFlags.None, destinationAddress)
+            : base(HailCommandType.ServerFileAnnounce, HailPacketFlags.None, destinationAddress)
         {
             m_file_type = file_type;
             m_session_id = session_id;

@@ -8,7 +8,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
     public class ServerForceOverride : ZigbeeHailCommand
     {
         public ServerForceOverride(string destinationAddress)
-            : base(HailCommandType.ForceOverride, HailPacketFlags.None, destinationAddress)
+            : base(HailCommandType.ServerForceOverride, HailPacketFlags.None, destinationAddress)
         { }
 
         protected override byte[] GetHailData()

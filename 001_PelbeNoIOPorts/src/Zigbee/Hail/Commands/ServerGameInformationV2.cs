@@ -182,7 +182,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         #region Constructors
 
         public ServerGameInformationV2(string destinationAddress, short sessionId, DeviceType deviceType)
-            : base(HailCmdType.ServerGameInformationV2, HailFlags.AcknowledgeRequired, destinationAddress)
+            : base(HailCmdType.ServerGameInformation, HailFlags.RequiresAcknowledgment, destinationAddress)
         {
             SessionId = sessionId;
             DeviceType = deviceType;

@@ -9,7 +9,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
     public class ServerOverrideRelease : ZigbeeHailCommand
     {
         public ServerOverrideRelease(string destinationAddress)
-            : base(ServerCoreDFSOverride, HailFlags.None, destinationAddress)
+            : base(Enums.HailCommandType.ServerOverrideRelease, HailFlags.None, destinationAddress)
         {
         }
 

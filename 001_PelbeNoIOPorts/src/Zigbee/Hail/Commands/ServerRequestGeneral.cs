@@ -13,7 +13,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         /// Asks the device to send back the packet type named by the first argument, with a
         /// parameter whose meaning depends on that type.
         /// </summary>
-        public ServerRequestGeneral(string destinationAddress, ushort packet_to_request, ushort parameter) : base(HailCommandType.SERVER_REQUEST_GENERAL, HailPacketFlags.None, destinationAddress)
+        public ServerRequestGeneral(string destinationAddress, ushort packet_to_request, ushort parameter) : base(HailCommandType.ServerRequestGeneral, HailPacketFlags.None, destinationAddress)
         {
             PacketToReqeust = packet_to_request;
             Parameter = parameter;

@@ -11,7 +11,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         /// <summary>
         /// The parameter is sent as-is; its meaning depends on the receiving device.
         /// </summary>
-        public ServerResetRequest(string destinationAddress, uint parameter) : base(HailCommandType.SERVER_RESET_REQUEST, HailPacketFlags.None, destinationAddress)
+        public ServerResetRequest(string destinationAddress, uint parameter) : base(HailCommandType.ResetRequest, HailPacketFlags.None, destinationAddress)
         {
             Parameter = parameter;
         }

@@ -10,7 +10,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
     /// </summary>
     public class ServerSMG_Configuration1 : ZigbeeHailCommand
     {
-        public ServerSMG_Configuration1(string destinationAddress) : base(HailCommandType.SERVER_SMG_CONFIGURATION_1, HailPacketFlags.None, destinationAddress)
+        public ServerSMG_Configuration1(string destinationAddress) : base(HailCommandType.SMG_Configuration1, HailPacketFlags.None, destinationAddress)
         {
         }
 

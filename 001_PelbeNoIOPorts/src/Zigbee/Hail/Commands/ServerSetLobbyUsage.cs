@@ -14,7 +14,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
             RequiresAcknowledgement = false;
         }
         public ServerSetLobbyUsage(string destinationAddress, bool gunUsageAllowed)
-            : base(HailCommandType.SERVER_SET_LOBBY_USAGE, HailPacketFlags.RequiresAcknowledgment, destinationAddress)
+            : base(HailCommandType.ServerSetLobbyUsage, HailPacketFlags.RequiresAcknowledgment, destinationAddress)
         {
             GunUsageAllowed = gunUsageAllowed;
         }

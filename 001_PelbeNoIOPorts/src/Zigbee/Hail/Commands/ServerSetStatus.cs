@@ -44,7 +44,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
             short sessionId,
             short statusReportMinimumMilliseconds,
             short statusReportMaximumMilliseconds)
-            : base(HailCommandType.SERVER_SET_STATUS, HailPacketFlags.RequiresAcknowledgment, destinationAddress)
+            : base(HailCommandType.ServerSetStatus, HailPacketFlags.RequiresAcknowledgment, destinationAddress)
         {
             SessionId = sessionId;
             StatusReportMinimumMilliseconds = statusReportMinimumMilliseconds;

@@ -17,7 +17,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
             StaggerResponse = true;
         }
         public ServerSetStressXValues(string destinationAddress, StressXLevel level)
-            : base(HailCommandType.SERVER_SET_STRESSX_VALUES, HailPacketFlags.RequiresAcknowledgment, destinationAddress)
+            : base(HailCommandType.ServerSetStressXValues, HailPacketFlags.RequiresAcknowledgment, destinationAddress)
         {
             Level = level;
         }

@@ -34,7 +34,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         }
         
         public ServerSetValues(string destinationAddress)
-            : base(HailCommandType.SERVER_SET_VALUES, HailPacketFlags.None, destinationAddress)
+            : base(HailCommandType.ServerSetValue, HailPacketFlags.None, destinationAddress)
         {
             // Only addressed packets ask for acknowledgement; a broadcast has no single device to
             // answer.

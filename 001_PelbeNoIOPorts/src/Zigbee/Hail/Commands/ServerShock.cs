@@ -15,7 +15,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
             SessionId = sessionId;
         }
         public ServerShock(string destinationAddress, StressXLevel level)
-            : base(HailCommandType.SERVER_SHOCK, HailPacketFlags.None, destinationAddress)
+            : base(HailCommandType.ServerShock, HailPacketFlags.None, destinationAddress)
         {
             Level = level;
         }

@@ -15,7 +15,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
             RequiresAcknowledgement = false;
         }
         public ServerStartGame(string destinationAddress, int countdownMilliseconds)
-            : base(HailCommandType.SERVER_START_GAME, HailPacketFlags.RequiresAcknowledgment, destinationAddress)
+            : base(HailCommandType.ServerStartGame, HailPacketFlags.RequiresAcknowledgment, destinationAddress)
         {
             CountdownMilliseconds = countdownMilliseconds;
         }

@@ -41,7 +41,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         /// collide; addressed requests have a single responder and need no stagger.
         /// </summary>
         private ServerStatusRequest(string destinationAddress)
-            : base(HailCommandType.SERVER_STATUS_REQUEST,
+            : base(HailCommandType.ServerStatusRequest,
                    destinationAddress == BroadcastAddress ? HailPacketFlags.StaggerResponse : HailPacketFlags.None, 
                    destinationAddress)
         {

@@ -20,7 +20,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         /// Only an addressed stop asks for acknowledgement.
         /// </summary>
         public ServerStopGame(string destinationAddress)
-            : base(HailCommandType.SERVER_STOP_GAME,
+            : base(HailCommandType.ServerStopGame,
                   destinationAddress == BroadcastAddress ?
                     HailPacketFlags.None :
                     HailPacketFlags.RequiresAcknowledgment, 

@@ -13,7 +13,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         private static short DeviceType { get { return 0x000D; } }
         public ServerSyncResponse() : this(BroadcastAddress) { }
         public ServerSyncResponse(string destinationAddress)
-            : base(HailCommandType.SERVER_SYNC_RESPONSE, HailPacketFlags.None, destinationAddress)
+            : base(HailCommandType.ServerSyncResponse, HailPacketFlags.None, destinationAddress)
         {
                         
         }

@@ -22,7 +22,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         /// restrict them.
         /// </summary>
         public ServerTargetConfig(string destinationAddress, ushort sessionId)
-            : base(HailCommandType.SERVER_TARGET_CONFIG, HailPacketFlags.None, destinationAddress)
+            : base(HailCommandType.ServerTargetConfig, HailPacketFlags.None, destinationAddress)
         {
             SessionId = sessionId;
             AcceptHitsFromUnknownSource = true;

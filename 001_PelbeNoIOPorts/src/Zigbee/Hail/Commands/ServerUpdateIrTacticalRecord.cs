@@ -14,7 +14,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         /// DeviceData is read only when the payload is built, so changes made to it before sending
         /// are included.
         /// </summary>
-        public ServerUpdateIrTacticalRecord(string destinationAddress, short sessionId, IDeviceData deviceRecord) : base(HailCommandType.SERVER_UPDATE_IR_TACTICAL_RECORD, HailPacketFlags.None, destinationAddress)
+        public ServerUpdateIrTacticalRecord(string destinationAddress, short sessionId, IDeviceData deviceRecord) : base(HailCommandType.ServerUpdateIrTacticalRecord, HailPacketFlags.None, destinationAddress)
         {
             SessionId = sessionId;
             DeviceData = deviceRecord;

@@ -11,5 +11,6 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         /// </summary>
         ContinueThroughDeath = 1 << 0,
         ContinueOnRespawn = 1 << 1,
+        ProximityUnlockH = 1 << 2,
     }
 }

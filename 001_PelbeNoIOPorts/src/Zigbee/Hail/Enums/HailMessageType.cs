@@ -46,6 +46,8 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         ServerGrenadeInformation = 73,
         ServerGrenadeFlash = 74,
         ServerEnable = 75,
+        // Sent by ServerGernadeArm; takes the free code after ServerEnable.
+        ServerGrenadeArm = 76,
         ServerUpdateIrTacticalRecord = 77,
         ServerGameInformation = 78,
         ServerDownloadAnnounce = 79,
@@ -129,6 +131,11 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         /// </summary>
         RequiresAcknowledgment = 1,
         ContainsAcknowledgment = 2,
-        StaggerResponse = 4
+        StaggerResponse = 4,
+        // The flags below are named by the commands that set them; they take the next free bits.
+        Device = 8,
+        PanSpecific = 16,
+        RequireTimestamp = 32,
+        ExpectsPlayerId = 64
     }
 }

@@ -13,7 +13,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Messages
         public SubType Subtype { get; private set; }
 
         protected BaseDeviceZigbeeHailMessage(HailMessageType hailMessageType, string sourceAddress, List<byte> data,
-            DeviceType deviceType, SubType subtype) : base(hailMessageType, sourceAddress, data)
+            DeviceType deviceType, SubType subtype = default(SubType)) : base(hailMessageType, sourceAddress, data)
         {
             DeviceType = deviceType;
             Subtype = subtype;

@@ -24,7 +24,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Messages
 		/// The type and subtype are parsed inside the base-constructor call because the base needs
 		/// them before this body runs. Both come from the same data, at bytes 5 and 7.
 		/// </summary>
-		public ClientSyncRequest(string sourceAddress, List<byte> data) : base(HailMessageType.ClientHostSyncRequest, sourceAddress, data, type: (DeviceType)data.ToInt16(DeviceTypeDataPosition), subType: (SubType)data.ToInt16(SubTypeDataPosition))
+		public ClientSyncRequest(string sourceAddress, List<byte> data) : base(HailMessageType.ClientHostSyncRequest, sourceAddress, data, deviceType: (DeviceType)data.ToInt16(DeviceTypeDataPosition), subtype: (SubType)data.ToInt16(SubTypeDataPosition))
 		{
 			// A 4-byte address at bytes 9 to 12 pushes the version fields to 13 onward.
 			ShortRangeRFAddress = data.ToUInt32(ShortRangeRFAddressDataPosition);

@@ -7,7 +7,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         /// <summary>
         /// Only the message type goes out, with no payload.
         /// </summary>
-        public ServerAcceptClient(string destinationAddress) : base((int)IrTacticalMessageType.AcceptClient, destinationAddress)
+        public ServerAcceptClient(string destinationAddress) : base((int)IrTacticalCommandType.ServerAcceptClient, destinationAddress)
         {
         }
     }

@@ -7,7 +7,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         /// <summary>
         /// Only the message type goes out, because GetData is not overridden here.
         /// </summary>
-        public ServerBeep(string destinationAddress) : base((int)IrTacticalMessageType.Beep, destinationAddress)
+        public ServerBeep(string destinationAddress) : base((int)IrTacticalCommandType.ServerBeep, destinationAddress)
         {
         }
     }

@@ -7,7 +7,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
 {
     public class ServerConfirmEvent : ZigbeeOldCommand
     {
-        public ServerConfirmEvent(string destinationAddress, short idIndex) : base((int)IrTacticalMessageType.ConfirmEvent, destinationAddress)
+        public ServerConfirmEvent(string destinationAddress, short idIndex) : base((int)IrTacticalCommandType.ServerConfirmEvent, destinationAddress)
         {
             IdIndex = idIndex;
         }

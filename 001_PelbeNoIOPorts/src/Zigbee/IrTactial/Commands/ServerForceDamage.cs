@@ -7,7 +7,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
 {
     public class ServerForceDamage : ZigbeeOldCommand
     {
-        public ServerForceDamage(string destinationAddress, short damageAmount) : base((int)IrTacticalMessageType.ForceHit, destinationAddress)
+        public ServerForceDamage(string destinationAddress, short damageAmount) : base((int)IrTacticalCommandType.ServerForceDamage, destinationAddress)
         {
             DamageAmount = damageAmount;
         }

@@ -10,7 +10,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         /// <summary>
         /// The parameter named damageAmount is stored as HealAmount.
         /// </summary>
-        public ServerForceHeal(string destinationAddress, short damageAmount) : base((int)IrTacticalMessageType.ForceHeal, destinationAddress)
+        public ServerForceHeal(string destinationAddress, short damageAmount) : base((int)IrTacticalCommandType.ServerForceHeal, destinationAddress)
         {
             HealAmount = damageAmount;
         }

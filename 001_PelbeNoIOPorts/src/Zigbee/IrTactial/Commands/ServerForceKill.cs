@@ -7,7 +7,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
 {
     public class ServerForceKill : ZigbeeOldCommand
     {
-        public ServerForceKill(string destinationAddress, short respawnTimeInSeconds) : base((int)IrTacticalMessageType.ForceKill, destinationAddress)
+        public ServerForceKill(string destinationAddress, short respawnTimeInSeconds) : base((int)IrTacticalCommandType.ServerForceKill, destinationAddress)
         {
             RespawnTimeInSeconds = respawnTimeInSeconds;
         }

@@ -7,7 +7,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
 {
     public class ServerForceRespawn : ZigbeeOldCommand
     {
-        public ServerForceRespawn(string destinationAddress, short startingHealth) : base((int)IrTacticalMessageType.ForceRespawn, destinationAddress)
+        public ServerForceRespawn(string destinationAddress, short startingHealth) : base((int)IrTacticalCommandType.ServerForceRespawn, destinationAddress)
         {
             StartingHealth = startingHealth;
         }

@@ -13,7 +13,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
             short respawnTime, 
             bool friendlyFire, 
             short sessionId,
-            short teamId) : base((int)IrTacticalMessageType.GameInformation, destinationAddress)
+            short teamId) : base((int)IrTacticalCommandType.ServerGameInformation, destinationAddress)
         {
             GameTime = gameTime;
             StartingHealth = startingHealth;

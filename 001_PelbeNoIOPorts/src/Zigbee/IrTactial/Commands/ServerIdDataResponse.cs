@@ -11,7 +11,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
             short idIndex,
             uint deviceId,
             short deviceType,
-            short teamId) : base((int)IrTacticalMessageType.IdDataResponse, destinationAddress)
+            short teamId) : base((int)IrTacticalCommandType.ServerIdDataResponse, destinationAddress)
         {
             IdIndex = idIndex;
             DeviceId = deviceId;

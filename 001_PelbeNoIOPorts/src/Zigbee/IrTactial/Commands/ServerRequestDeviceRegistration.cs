@@ -7,7 +7,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         /// <summary>
         /// Only the message type goes out, with no payload.
         /// </summary>
-        public ServerRequestDeviceRegistration(string destinationAddress) : base((int)IrTacticalMessageType.DeviceRegistration, destinationAddress)
+        public ServerRequestDeviceRegistration(string destinationAddress) : base((int)IrTacticalCommandType.ServerRequestDeviceRegistration, destinationAddress)
         {
         }
     }

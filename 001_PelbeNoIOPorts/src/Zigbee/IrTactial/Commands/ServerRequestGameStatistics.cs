@@ -7,7 +7,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         /// <summary>
         /// Only the message type goes out, with no payload.
         /// </summary>
-        public ServerRequestGameStatistics(string destinationAddress) : base((int)IrTacticalMessageType.RequestGameStatistics, destinationAddress)
+        public ServerRequestGameStatistics(string destinationAddress) : base((int)IrTacticalCommandType.ServerRequestGameStatistics, destinationAddress)
         {
         }
     }

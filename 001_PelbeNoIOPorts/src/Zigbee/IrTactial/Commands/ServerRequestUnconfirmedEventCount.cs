@@ -7,7 +7,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         /// <summary>
         /// Only the message type goes out, with no payload.
         /// </summary>
-        public ServerRequestUnconfirmedEventCount(string destinationAddress) : base((int)IrTacticalMessageType.RequestUnconfirmedEventCount, destinationAddress)
+        public ServerRequestUnconfirmedEventCount(string destinationAddress) : base((int)IrTacticalCommandType.ServerRequestUnconfirmedEventCount, destinationAddress)
         {
         }
     }

@@ -11,7 +11,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         /// This overload targets the fixed address "000000000000FFFF".
         /// </summary>
         public ServerSessionEnd(short sessionId) : this("000000000000FFFF", sessionId){}
-        public ServerSessionEnd(string destinationAddress, short sessionId) : base((int)IrTacticalMessageType.SessionEnd, destinationAddress)
+        public ServerSessionEnd(string destinationAddress, short sessionId) : base((int)IrTacticalCommandType.ServerSessionEnd, destinationAddress)
         {
             SessionId = sessionId;
         }

@@ -19,7 +19,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
             SessionId = sessionId;
         }
 
-        public ServerSessionStart(string destinationAddress, int countdownMilliseconds, short sessionId) : base((int)IrTacticalMessageType.SessionStart, destinationAddress)
+        public ServerSessionStart(string destinationAddress, int countdownMilliseconds, short sessionId) : base((int)IrTacticalCommandType.ServerSessionStart, destinationAddress)
         {
             CountdownMilliseconds = countdownMilliseconds;
             SessionId = sessionId;

@@ -15,7 +15,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         {
         }
 
-        public ServerSetLobbyGunUsage(string destinationAddress, bool gunsCanFire) : base((int)IrTacticalMessageType.SetEnablePlayerGunUsage, destinationAddress)
+        public ServerSetLobbyGunUsage(string destinationAddress, bool gunsCanFire) : base((int)IrTacticalCommandType.ServerSetLobbyGunUsage, destinationAddress)
         {
             GunsCanFire = gunsCanFire;
         }

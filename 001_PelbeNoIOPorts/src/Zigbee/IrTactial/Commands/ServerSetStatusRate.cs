@@ -10,7 +10,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         /// <summary>
         /// Always addressed to "000000000000FFFF". No per-device overload exists.
         /// </summary>
-        public ServerSetStatusRate(short periodicStatus) : base((int)IrTacticalMessageType.SetVestStatusRate, "000000000000FFFF")
+        public ServerSetStatusRate(short periodicStatus) : base((int)IrTacticalCommandType.ServerSetStatusRate, "000000000000FFFF")
         {
             PeriodicStatus = periodicStatus;
         }

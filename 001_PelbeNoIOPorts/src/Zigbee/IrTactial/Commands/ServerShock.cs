@@ -10,7 +10,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         /// <summary>
         /// Payload is the type byte followed by the 2-byte shock level.
         /// </summary>
-        public ServerShock(string destinationAddress, short shockLevel) : base((int)IrTacticalMessageType.Shock, destinationAddress)
+        public ServerShock(string destinationAddress, short shockLevel) : base((int)IrTacticalCommandType.ServerShock, destinationAddress)
         {
             ShockLevel = shockLevel;
         }

@@ -7,7 +7,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
 {
     public class ServerShotsFiredRequest : ZigbeeOldCommand
     {
-        public ServerShotsFiredRequest(string destinationAddress, int deviceSlot) : base((int)IrTacticalMessageType.RequestShotsFired, destinationAddress)
+        public ServerShotsFiredRequest(string destinationAddress, int deviceSlot) : base((int)IrTacticalCommandType.ServerShotsFiredRequest, destinationAddress)
         {
             DeviceSlot = (DeviceSlot)deviceSlot;
         }

@@ -7,7 +7,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         /// <summary>
         /// Only the message type goes out, with no payload.
         /// </summary>
-        public ServerStandby(string destinationAddress) : base((int)IrTacticalMessageType.Standby, destinationAddress)
+        public ServerStandby(string destinationAddress) : base((int)IrTacticalCommandType.ServerStandby, destinationAddress)
         {
         }
     }

@@ -10,7 +10,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Commands
         public ServerStartIdDownload(string destinationAddress, 
             short sessionId, 
             short totalDeviceCount, 
-            byte[] crc) : base((int)IrTacticalMessageType.StartIdDownload, destinationAddress)
+            byte[] crc) : base((int)IrTacticalCommandType.ServerStartIdDownload, destinationAddress)
         {
             SessionId = sessionId;
             TotalDeviceCount= totalDeviceCount;

@@ -26,7 +26,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Messages
         /// Fields are 16-bit values at odd offsets, starting at 1, so each one occupies two bytes
         /// and the next begins two bytes later.
         /// </summary>
-        public ClientReportVestStatus(string sourceAddress, List<byte> data) : base((int)IrTacticalMessageType.VestStatus, sourceAddress, data)
+        public ClientReportVestStatus(string sourceAddress, List<byte> data) : base((int)IrTacticalMessageType.ClientReportVestStatus, sourceAddress, data)
         {
             CurrentHealth = data.ToInt16(CurrentHealthDataPosition);
 

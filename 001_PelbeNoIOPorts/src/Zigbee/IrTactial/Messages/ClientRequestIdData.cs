@@ -12,7 +12,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Messages
         /// Both fields are 16-bit, read at offsets 1 and 3, so the payload must hold at least 5
         /// bytes.
         /// </summary>
-        public ClientRequestIdData(string sourceAddress, List<byte> data) : base((int)IrTacticalMessageType.RequestIdData, sourceAddress, data)
+        public ClientRequestIdData(string sourceAddress, List<byte> data) : base((int)IrTacticalMessageType.ClientRequestIdData, sourceAddress, data)
         {
             IdIndex = data.ToInt16(IdIndexDataPosition);
             SessionId = data.ToInt16(SessionIdDataPosition);

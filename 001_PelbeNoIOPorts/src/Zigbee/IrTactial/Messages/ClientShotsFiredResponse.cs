@@ -16,7 +16,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Messages
         /// the shot count starts at 7 and not 5.
         /// </summary>
         public ClientShotsFiredResponse(string sourceAddress, List<byte> data) : 
-            base((int)IrTacticalMessageType.ShotsFiredResponse, sourceAddress, data)
+            base((int)IrTacticalMessageType.ClientShotsFiredResponse, sourceAddress, data)
         {
             SessionId = data.ToInt16(SessionIdDataPosition);
             // The slot number is cast straight to the enum, so an undefined value is kept as a raw

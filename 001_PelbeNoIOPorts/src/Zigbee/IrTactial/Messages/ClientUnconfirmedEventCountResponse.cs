@@ -8,7 +8,7 @@ namespace PelbeNo.IO.Ports.Zigbee.IrTactial.Messages
     {
         private const int AmountOfEventsDataPosition = 1;
 
-        public ClientUnconfirmedEventCountResponse(string sourceAddress, List<byte> data) : base((int)IrTacticalMessageType.UnconfirmedEventCountResponse, sourceAddress, data)
+        public ClientUnconfirmedEventCountResponse(string sourceAddress, List<byte> data) : base((int)IrTacticalMessageType.ClientUnconfirmedEventCountResponse, sourceAddress, data)
         {
             // EventCount has a public setter, so callers can change it after parsing.
             EventCount = data.ToInt16(AmountOfEventsDataPosition);

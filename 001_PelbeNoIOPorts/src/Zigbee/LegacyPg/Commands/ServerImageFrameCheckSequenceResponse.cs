@@ -1,3 +1,4 @@
+using PelbeNo.IO.Ports.Zigbee.LegacyPg.Enums;
 using System.Collections.Generic;
 using System.Linq;
 using PelbeNo.Common.Extensions;
@@ -11,7 +12,7 @@ namespace PelbeNo.IO.Ports.Zigbee.LegacyPg.Commands
     public class ServerImageFrameCheckSequenceResponse : ZigbeeOldCommand
     {
         public ServerImageFrameCheckSequenceResponse(uint frameCheckSequence, ISerialPortCommunicator communicator)
-            : base((byte) LegacyPgMessageType.McastImageFrameCheckSequenceResponse, "000000000000FFFF", communicator)
+            : base((byte) PgCommandType.ServerImageFrameCheckSequenceResponse, "000000000000FFFF", communicator)
         {
             FrameCheckSequence = frameCheckSequence;
         }

@@ -1,3 +1,5 @@
+using PelbeNo.IO.Ports.Zigbee.LegacyPg.Enums;
+
 namespace PelbeNo.IO.Ports.Zigbee.LegacyPg.Commands
 {
     /// <summary>
@@ -6,7 +8,7 @@ namespace PelbeNo.IO.Ports.Zigbee.LegacyPg.Commands
     public class ServerQueryVersion : ZigbeeOldCommand
     {
         public ServerQueryVersion(ISerialPortCommunicator communicator)
-            : base((byte) LegacyPgMessageType.McastQueryVersion, "000000000000FFFF", communicator)
+            : base((byte) PgCommandType.ServerQueryVersion, "000000000000FFFF", communicator)
         {
         }
     }

@@ -1,3 +1,4 @@
+using PelbeNo.IO.Ports.Zigbee.LegacyPg.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +13,7 @@ namespace PelbeNo.IO.Ports.Zigbee.LegacyPg.Commands
     public class ServerSendUpdateDevicePacket : ZigbeeOldCommand
     {
         public ServerSendUpdateDevicePacket(short packetId, byte[] data, uint crc, ISerialPortCommunicator communicator)
-            : base((byte) LegacyPgMessageType.McastUpdateDevicePacket, "000000000000FFFF", communicator)
+            : base((byte) PgCommandType.ServerSendUpdateDevicePacket, "000000000000FFFF", communicator)
         {
             // Legacy guns only accept 64-byte chunks, so any other length throws before the packet
             // is built and never reaches the port.

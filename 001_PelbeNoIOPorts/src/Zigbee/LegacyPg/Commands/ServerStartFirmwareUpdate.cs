@@ -1,3 +1,5 @@
+using PelbeNo.IO.Ports.Zigbee.LegacyPg.Enums;
+
 namespace PelbeNo.IO.Ports.Zigbee.LegacyPg.Commands
 {
     /// <summary>
@@ -7,7 +9,7 @@ namespace PelbeNo.IO.Ports.Zigbee.LegacyPg.Commands
     public class ServerStartFirmwareUpdate : ZigbeeOldCommand
     {
         public ServerStartFirmwareUpdate(ISerialPortCommunicator communicator)
-            : base((byte) LegacyPgMessageType.McastStartFirmwareUpdate, "000000000000FFFF", communicator)
+            : base((byte) PgCommandType.ServerStartFirmwareUpdate, "000000000000FFFF", communicator)
         {
         }
     }
