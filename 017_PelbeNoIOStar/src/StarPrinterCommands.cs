@@ -4,8 +4,22 @@ namespace PelbeNo.IO.Star
     /// Raw control sequences for the printer's command mode; they are concatenated into one string
     /// and sent as ANSI bytes, so every character must stay below 0x100.
     /// </summary>
-    public static class StarPrinterCommands
+    public sealed class StarPrinterCommands : IPrinterCommandSet
     {
+        public static StarPrinterCommands Instance { get; } = new StarPrinterCommands();
+
+        private StarPrinterCommands()
+        {
+        }
+
+        public static string InitializePrinter
+        {
+            get
+            {
+                return "\x1B" + "@";
+            }
+        }
+
         public static string NewLine
         {
             get
@@ -160,5 +174,28 @@ namespace PelbeNo.IO.Star
                 return "\x07";
             }
         }
+
+        #region IPrinterCommandSet
+
+        string IPrinterCommandSet.InitializePrinter => InitializePrinter;
+        string IPrinterCommandSet.NewLine => NewLine;
+        string IPrinterCommandSet.HorizontalTab => HorizontalTab;
+        string IPrinterCommandSet.SetHorizontalTabLength => SetHorizontalTabLength;
+        string IPrinterCommandSet.LeftAlignment => LeftAlignment;
+        string IPrinterCommandSet.CenterAlignment => CenterAlignment;
+        string IPrinterCommandSet.RightAlignment => RightAlignment;
+        string IPrinterCommandSet.PrintLogo => PrintLogo;
+        string IPrinterCommandSet.EnableBold => EnableBold;
+        string IPrinterCommandSet.DisableBold => DisableBold;
+        string IPrinterCommandSet.EnableUnderline => EnableUnderline;
+        string IPrinterCommandSet.DisableUnderline => DisableUnderline;
+        string IPrinterCommandSet.DoubleFontSize => DoubleFontSize;
+        string IPrinterCommandSet.StandardFontSize => StandardFontSize;
+        string IPrinterCommandSet.EnableWhiteBlackInvert => EnableWhiteBlackInvert;
+        string IPrinterCommandSet.DisableWhiteBlackInvert => DisableWhiteBlackInvert;
+        string IPrinterCommandSet.CutPaper => CutPaper;
+        string IPrinterCommandSet.OpenDrawer => OpenDrawer;
+
+        #endregion
     }
 }

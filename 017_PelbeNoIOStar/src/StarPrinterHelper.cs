@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -20,6 +21,11 @@ namespace PelbeNo.IO.Star
         private const int CostCharacterLength = 9;
 
         /// <summary>
+        /// The printer's StarIO port; the appSettings key StarPrinterPortName replaces the default.
+        /// </summary>
+        private static string PrinterPortName => ConfigurationManager.AppSettings["StarPrinterPortName"] ?? @"tcp:10.1.2.188";
+
+        /// <summary>
         /// Opens its own StarIO port with a 10000 ms timeout, independent of the spooler printer
         /// used for printing.
         /// </summary>
@@ -30,7 +36,7 @@ namespace PelbeNo.IO.Star
 
             try
             {
-                port = Factory.I.GetPort(@"tcp:10.1.2.188", string.Empty, 10000);
+                port = Factory.I.GetPort(PrinterPortName, string.Empty, 10000);
             }
             catch (PortException)
             {
