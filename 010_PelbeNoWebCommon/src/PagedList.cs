@@ -25,6 +25,7 @@ namespace PelbeNo.Web.Common
             PageNumber = pageNumber;
             PageSize = pageSize;
             TotalItemCount = totalItemCount;
+            FirstItemOnPage = (pageNumber - 1) * pageSize;
         }
 
         /// <summary>
@@ -102,7 +103,8 @@ namespace PelbeNo.Web.Common
         }
 
         /// <summary>
-        /// First item on page
+        /// First item on page, as a 0-based index into the whole result set; LastItemOnPage is
+        /// the index just past the page.
         /// </summary>
         public int FirstItemOnPage { get; private set; }
 
