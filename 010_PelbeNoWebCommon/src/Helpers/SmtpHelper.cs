@@ -110,7 +110,7 @@ namespace PelbeNo.Web.Common.Helpers
         /// <summary>
         /// Convenience overload that sends with no BCC.
         /// </summary>
-        public void SendGeneralMessage(string toAddress, string subject, string body, bool isBodyHtml, params Attachment[] attachments)
+        public void SendGeneralMessage(string toAddress, string subject, string body, bool isBodyHtml = false, params Attachment[] attachments)
         {
             SendGeneralMessage(toAddress, null, subject, body, isBodyHtml, attachments);
         }

@@ -241,7 +241,7 @@ namespace PelbeNo.Windows.Controls
 
         public static CustomMessageBoxResult Show(string message)
         {
-            return Show(null, message);
+            return Show((Window)null, message);
         }
 
         public static CustomMessageBoxResult Show(string message, string caption)

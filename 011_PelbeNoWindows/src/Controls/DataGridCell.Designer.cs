@@ -5,7 +5,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using PelbeNo.Common;
-using PelbeNo.Windows.Attributes;
 using PelbeNo.Windows.Enums;
 using System.Linq;
 using System.Windows.Data;

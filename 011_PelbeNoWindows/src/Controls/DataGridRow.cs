@@ -9,6 +9,7 @@ using System.Windows.Markup;
 using System.Windows.Media;
 
 using PelbeNo.Common;
+using Container = PelbeNo.Common.Container;
 using PelbeNo.Windows.Converters;
 using PelbeNo.Windows.EventArguments;
 using PelbeNo.Windows.Extensions;

@@ -82,16 +82,16 @@ namespace PelbeNo.Windows.Controls
 
             // Every generated cell is bound to the column instead of copying its values, so later
             // changes to the column reach cells that already exist.
-            BindProperty(factory, DataGridCell.ColumnWidthProperty, c => c.Width);
-            BindProperty(factory, DataGridCell.IsReadOnlyProperty, c => c.IsReadOnly);
+            BindProperty<DataGridTemplateColumn>(factory, DataGridCell.ColumnWidthProperty, c => c.Width);
+            BindProperty<DataGridTemplateColumn>(factory, DataGridCell.IsReadOnlyProperty, c => c.IsReadOnly);
             
-            BindProperty(factory, DataGridTemplateCell.CellTemplateProperty, c => c.CellTemplate);
-            BindProperty(factory, DataGridTemplateCell.CellEditingTemplateProperty, c => c.CellEditingTemplate);
-            BindProperty(factory, DataGridTemplateCell.DisplayModeProperty, c => c.DisplayMode);
+            BindProperty<DataGridTemplateColumn>(factory, DataGridTemplateCell.CellTemplateProperty, c => c.CellTemplate);
+            BindProperty<DataGridTemplateColumn>(factory, DataGridTemplateCell.CellEditingTemplateProperty, c => c.CellEditingTemplate);
+            BindProperty<DataGridTemplateColumn>(factory, DataGridTemplateCell.DisplayModeProperty, c => c.DisplayMode);
 
             // Padding goes onto the control's own Padding, which the cell template decides how to
             // use.
-            BindProperty(factory, Control.PaddingProperty, c => c.Padding);
+            BindProperty<DataGridTemplateColumn>(factory, Control.PaddingProperty, c => c.Padding);
             return factory;
         }
     }

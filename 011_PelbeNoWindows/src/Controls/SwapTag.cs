@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using PelbeNo.Common;
-using PelbeNo.Windows.DependencyProperties;
+using Container = PelbeNo.Common.Container;
 using PelbeNo.Windows.EventArguments;
 
 namespace PelbeNo.Windows.Controls

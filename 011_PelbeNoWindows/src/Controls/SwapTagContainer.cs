@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using System.Windows.Input;
-using PelbeNo.Windows.DependencyProperties;
 
 namespace PelbeNo.Windows.Controls
 {

@@ -1,5 +1,4 @@
 using System.Windows.Markup;
-using PelbeNo.Windows.Converters.Base;
 using PelbeNo.Windows.Enums;
 
 namespace PelbeNo.Windows.Converters

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Markup;
 using System.Windows.Media;
-using PelbeNo.Windows.Converters.Base;
 
 namespace PelbeNo.Windows.Converters
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Markup;
-using PelbeNo.Windows.Converters.Base;
 
 namespace PelbeNo.Windows.Converters
 {

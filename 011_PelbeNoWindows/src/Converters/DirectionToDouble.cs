@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Markup;
-using PelbeNo.Windows.Converters.Base;
 using PelbeNo.Windows.Enums;
 
 namespace PelbeNo.Windows.Converters

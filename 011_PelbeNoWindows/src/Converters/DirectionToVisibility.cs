@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Markup;
-using PelbeNo.Windows.Converters.Base;
 using PelbeNo.Windows.Enums;
 
 namespace PelbeNo.Windows.Converters

@@ -1,5 +1,4 @@
 using System.Windows.Markup;
-using PelbeNo.Windows.Converters.Base;
 
 namespace PelbeNo.Windows.Converters
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Markup;
 using PelbeNo.Common.Enums;
-using PelbeNo.Windows.Converters.Base;
 using PelbeNo.Windows.Extensions;
 
 namespace PelbeNo.Windows.Converters

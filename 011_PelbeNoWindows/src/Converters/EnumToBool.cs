@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Markup;
-using PelbeNo.Windows.Converters.Base;
 
 namespace PelbeNo.Windows.Converters
 {

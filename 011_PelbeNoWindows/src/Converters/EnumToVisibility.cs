@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Markup;
-using PelbeNo.Windows.Converters.Base;
 
 namespace PelbeNo.Windows.Converters
 {

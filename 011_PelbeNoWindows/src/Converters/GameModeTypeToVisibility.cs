@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Markup;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
-using PelbeNo.Windows.Converters.Base;
 
 namespace PelbeNo.Windows.Converters
 {

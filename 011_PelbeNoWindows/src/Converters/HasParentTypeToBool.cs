@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using PelbeNo.Windows.Converters.Base;
 using PelbeNo.Windows.Extensions;
 
 namespace PelbeNo.Windows.Converters

@@ -1,6 +1,5 @@
 using System.Windows.Markup;
 using PelbeNo.Common.Enums;
-using PelbeNo.Windows.Converters.Base;
 
 namespace PelbeNo.Windows.Converters
 {

@@ -70,6 +70,11 @@ namespace PelbeNo.Windows.ViewModels {
         if (viewModel != null && !PageViewModels.Contains(viewModel)) {
           PageViewModels.Add(viewModel);
         }
+        // A new page leaves the old one to go back to; going back or forward keeps the history.
+        if (!_movingThroughHistory && CurrentPageViewModel != null && !CurrentPageViewModel.Equals(viewModel)) {
+          _backPages.Push(CurrentPageViewModel);
+          _forwardPages.Clear();
+        }
       }
       CurrentPageViewModel?.PageUnloaded();
       CurrentPageViewModel = viewModel;
@@ -90,8 +95,9 @@ namespace PelbeNo.Windows.ViewModels {
       CurrentPageViewModel?.PageUnloaded();
     }
     /// <summary>
-    /// Throws InvalidCastException if the page is not a TPage, and ArgumentOutOfRangeException for
-    /// an unknown function.
+    /// Throws InvalidCastException if the page is not a TPage. Functions that name a page type
+    /// rather than a page (Set, Switch, Open by type and the like) are left to the derived view
+    /// models, and do nothing here.
     /// </summary>
     protected virtual void NavigationEvent(PageNavigationEventArgs args) {
       var page = (TPage)args.Page;
@@ -104,6 +110,8 @@ namespace PelbeNo.Windows.ViewModels {
           ChangePageViewModel(page);
           break;
         case PageNavigationFunction.Delete:
+        case PageNavigationFunction.Close:
+        case PageNavigationFunction.Closed:
           Delete(page);
           // Deleting the current page moves the selection to the first remaining page, or to none
           // when the list is empty.
@@ -116,10 +124,59 @@ namespace PelbeNo.Windows.ViewModels {
           }
           break;
         case PageNavigationFunction.Select:
-          ChangePageViewModel(page);
+        case PageNavigationFunction.Show:
+        case PageNavigationFunction.Open:
+        case PageNavigationFunction.Push:
+          if (page != null)
+            ChangePageViewModel(page);
           break;
-        default:
-          throw new ArgumentOutOfRangeException();
+        case PageNavigationFunction.Replace:
+          // The new page takes the current one's place: the current page is removed.
+          var replaced = CurrentPageViewModel;
+          ChangePageViewModel(page);
+          if (replaced != null && !replaced.Equals(page))
+            Delete(replaced);
+          break;
+        case PageNavigationFunction.Back:
+          MoveThroughHistory(_backPages, _forwardPages);
+          break;
+        case PageNavigationFunction.Forward:
+          MoveThroughHistory(_forwardPages, _backPages);
+          break;
+        case PageNavigationFunction.Home:
+        case PageNavigationFunction.MainMenu:
+        case PageNavigationFunction.NotApplicable:
+          TPage home;
+          lock (_pageLock) {
+            home = PageViewModels.FirstOrDefault();
+          }
+          ChangePageViewModel(home);
+          break;
+      }
+    }
+    private readonly Stack<TPage> _backPages = new Stack<TPage>();
+    private readonly Stack<TPage> _forwardPages = new Stack<TPage>();
+    private bool _movingThroughHistory;
+    /// <summary>
+    /// Goes to the latest page of one history that is still listed, keeping the current page in
+    /// the other. Does nothing when there is none.
+    /// </summary>
+    private void MoveThroughHistory(Stack<TPage> from, Stack<TPage> to) {
+      TPage target;
+      lock (_pageLock) {
+        do {
+          if (from.Count == 0) return;
+          target = from.Pop();
+        } while (!PageViewModels.Contains(target));
+        if (CurrentPageViewModel != null)
+          to.Push(CurrentPageViewModel);
+      }
+      _movingThroughHistory = true;
+      try {
+        ChangePageViewModel(target);
+      }
+      finally {
+        _movingThroughHistory = false;
       }
     }
     protected virtual void Add(TPage page) {

@@ -1,6 +1,5 @@
 using System.Windows;
 
-using PelbeNo.Common.DependencyInjection;
 
 namespace PelbeNo.Windows.Controls.Paths
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Media;
 
-using PelbeNo.Common.DependencyInjection;
 
 namespace PelbeNo.Windows.Controls.Paths
 {

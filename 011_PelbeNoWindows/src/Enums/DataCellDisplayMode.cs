@@ -1,0 +1,11 @@
+namespace PelbeNo.Windows.Enums
+{
+    /// <summary>
+    /// When a data grid cell shows its editor.
+    /// </summary>
+    public enum DataCellDisplayMode
+    {
+        Always,
+        MouseOverAndEdit
+    }
+}

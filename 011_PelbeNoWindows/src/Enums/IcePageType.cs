@@ -1,0 +1,58 @@
+namespace PelbeNo.Windows.Enums
+{
+    /// <summary>
+    /// The pages of the desktop programs, for navigation by page type.
+    /// </summary>
+    public enum IcePageType
+    {
+        NotApplicable,
+        None,
+        Default,
+        DefaultAlternate,
+        Page,
+        SubPage,
+        Tab,
+        Static,
+        Standard,
+        MainMenu,
+        Login,
+        Options,
+        Settings,
+        Help,
+        ReportBug,
+        Play,
+        AutomatedPlay,
+        AutomationService,
+        Armory,
+        Bank,
+        BattleQuest,
+        BattleQuestPlayPage,
+        Page_BqMatch,
+        EquipmentAssignment,
+        EquipmentAssignmentPage,
+        EquipmentAssignmentWindow,
+        GrandStand,
+        HighVolume,
+        MatchSetup,
+        MatchStandard_AlternateWindow,
+        MissionCards,
+        PointOfSales,
+        PointOfSalesBank,
+        PointOfSalesBankDeposit,
+        PointOfSalesLogin,
+        PointOfSalesOrder,
+        PointOfSalesPage,
+        RankedSessionPage,
+        UnrankedSessionPage,
+        SessionManagement,
+        SessionManagementUnranked,
+        ShiftSetup,
+        ShowCards,
+        ShowEditor,
+        Shows,
+        ShowsPage,
+        TargetScores,
+        Video_Page,
+        WaitingDisplayPage
+    }
+}
