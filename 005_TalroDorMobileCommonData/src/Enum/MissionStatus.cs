@@ -9,6 +9,12 @@ namespace TalroDor.Mobile.Common.Data.Enum
     {
         NotChosen = 0,
         Chosen = 1,
-        HasPlayed = 2
+        HasPlayed = 2,
+
+        // The names the desktop's phone hub uses for the same states.
+        Setup = NotChosen,
+        NoMissionsSelected = NotChosen,
+        MissionsSelected = Chosen,
+        COMPLETE = HasPlayed
     }
 }

@@ -27,6 +27,14 @@ namespace TalroDor.Mobile.Common.Data.Enum
         SelectSpecializedRoles = 11,
         SelectAccessories = 12,
         LoadGame = 13,
-        MatchPage = 14
+        MatchPage = 14,
+
+        // The names the desktop's phone hub uses for the same pages; pages before JoinSession come before a session is joined.
+        None = NonPageViewModel,
+        HomePage = Start,
+        ConnectPage = Login,
+        JoinSession = SelectFacilitySession,
+        MissionSetup = SelectNextMission,
+        Playing = MatchPage
     }
 }
