@@ -136,7 +136,7 @@ namespace TalroDor.Mobile.Common.Data
         /// <summary>
         /// A null roleId returns the players of every role.
         /// </summary>
-        public List<FacilitySessionPlayerTransportModel> GetSpecialRolePlayers(Guid? roleId)
+        public List<FacilitySessionPlayerTransportModel> GetSpecialRolePlayers(Guid? roleId = null)
         {
             return this.RoleOption?.SelectedOptions?
                 .SelectMany(x => x.Value)
