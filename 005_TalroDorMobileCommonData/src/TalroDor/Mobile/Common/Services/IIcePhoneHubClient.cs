@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using PelbeNo.Common.Enums;
 using TalroDor.Mobile.Common.Data;
 
@@ -17,7 +18,7 @@ namespace TalroDor.Mobile.Common.Services
 
         void UpdatePhonesConnected(List<PhoneInfo> infos);
 
-        void UpdateEATeamOptions(PhoneOptionList<FacilitySessionTeamTransportModel> options);
+        Task UpdateEATeamOptions(PhoneOptionList<FacilitySessionTeamTransportModel> options);
 
         void UpdateMissionCardOptions(PhoneOptionList<MissionCard> options);
 
