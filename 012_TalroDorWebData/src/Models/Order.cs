@@ -51,6 +51,8 @@ namespace TalroDor.Web.Data.Models
 
         IEnumerable<IGooglePurchaseItem> IGooglePurchaseEvent.Items => OrderItems;
 
+        IEnumerable<IGooglePurchaseItem> IMetaPurchaseEvent.Items => OrderItems;
+
         public virtual ICollection<Transaction> Transactions { get; set; }
 
         public int OrderNumber { get; set; }
