@@ -21,7 +21,7 @@ namespace TalroDor.Web.Data.Client
             // Setup HttpClient for working with API
             _client.DefaultRequestHeaders.Accept.Add(
                 new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-            _client.BaseAddress = new Uri("https://talrodor.example/");
+            _client.BaseAddress = new Uri(System.Configuration.ConfigurationManager.AppSettings["CombatNewsBaseAddress"] ?? "https://talrodor.example/");
         }
 
         public async Task<IEnumerable<TalroDorNewsArticle>> GetNews()

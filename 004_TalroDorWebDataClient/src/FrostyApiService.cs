@@ -39,7 +39,7 @@ namespace TalroDor.Web.Data.Client
             // Setup HttpClient for working with API
             _client.DefaultRequestHeaders.Accept.Add(
                 new MediaTypeWithQualityHeaderValue("application/json"));
-            _client.BaseAddress = new Uri("https://frostyapi.talrodor.example/api/v1/");
+            _client.BaseAddress = new Uri(System.Configuration.ConfigurationManager.AppSettings["FrostyApiBaseAddress"] ?? "https://frostyapi.talrodor.example/api/v1/");
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace TalroDor.Web.Data.Client
             _client = new HttpClient();
 
             // Setup HttpClient for working with API
-            _client.BaseAddress = new Uri("https://www.salesvu.com");
+            _client.BaseAddress = new Uri(System.Configuration.ConfigurationManager.AppSettings["SalesVuBaseAddress"] ?? "https://www.salesvu.com");
 
             // Several Accept types are sent because the endpoint may reply with HTML, JSON or
             // form-encoded bodies.

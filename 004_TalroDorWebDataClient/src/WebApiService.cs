@@ -1,12 +1,8 @@
 using TalroDor.Common.Interfaces;
-using TalroDor.Common.Model;
 using TalroDor.Common.Services;
-using TalroDor.Common.Services.Automation;
-using TalroDor.Common.Services.Web;
 using TalroDor.Web.Common.Http;
 using TalroDor.Web.Data.Interfaces;
 using TalroDor.Web.Data.Models;
-using TalroDor.Web.Data.Models.ControlEquipment;
 using TalroDor.Web.Data.TransferModels;
 using Newtonsoft.Json;
 using System;
@@ -69,7 +65,7 @@ namespace TalroDor.Web.Data.Client
             // All relative URIs in this class resolve against this base address. The trailing
             // slash is needed so that "api/..." is appended rather than replacing the last path
             // segment.
-            _client = new HttpClient() { BaseAddress = new Uri("https://sessionapi.example/") };
+            _client = new HttpClient() { BaseAddress = new Uri(System.Configuration.ConfigurationManager.AppSettings["WebApiBaseAddress"] ?? "https://sessionapi.example/") };
 
             // Asks the server for JSON, which ReadAsAsync then deserializes with the default
             // formatters.

@@ -10,14 +10,14 @@ using TalroDor.Web.Data.Models;
 using PelbeNo.Common;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Utility;
-using FacilityField = TalroDor.Data.Models.FacilityField;
-using MissionCard = TalroDor.Data.Models.MissionCard;
-using MissionCardFacilityField = TalroDor.Data.Models.MissionCardFacilityField;
-using MissionCardGroup = TalroDor.Data.Models.MissionCardGroup;
-using MissionCardGroupMission = TalroDor.Data.Models.MissionCardGroupMission;
-using MobileDevice = TalroDor.Data.Models.MobileDevice;
-using ShowCard = TalroDor.Data.Models.ShowCard;
-using ShowCardShow = TalroDor.Data.Models.ShowCardShow;
+using FacilityField = TalroDor.Data.FacilityField;
+using MissionCard = TalroDor.Data.MissionCard;
+using MissionCardFacilityField = TalroDor.Data.MissionCardFacilityField;
+using MissionCardGroup = TalroDor.Data.MissionCardGroup;
+using MissionCardGroupMission = TalroDor.Data.MissionCardGroupMission;
+using MobileDevice = TalroDor.Data.MobileDevice;
+using ShowCard = TalroDor.Data.ShowCard;
+using ShowCardShow = TalroDor.Data.ShowCardShow;
 
 namespace TalroDor.Data.SQL
 {
@@ -162,7 +162,7 @@ namespace TalroDor.Data.SQL
                         var facilityField = context.FacilityFields.FirstOrDefault(x => x.Id == barracksField.Id);
                         if (facilityField == null)
                         {
-                            context.FacilityFields.Add(new Models.FacilityField
+                            context.FacilityFields.Add(new FacilityField
                             {
                                 FacilityId = barracksField.FacilityId,
                                 Id = barracksField.Id,
@@ -193,21 +193,21 @@ namespace TalroDor.Data.SQL
                         Countdown = x.Countdown,
                         Name = x.Name,
                         FacilityId = x.FacilityId,
-                        MissionCardGroups = x.MissionCardGroups.Select(g => new Models.MissionCardGroup
+                        MissionCardGroups = x.MissionCardGroups.Select(g => new MissionCardGroup
                         {
                             Id = g.Id,
                             Duration = g.Duration,
                             MissionCardId = g.MissionCardId,
                             Order = g.Order,
                             RepeatMission = g.RepeatMission,
-                            MissionCardGroupMissions = g.MissionCardGroupMissions.Select(m => new Models.MissionCardGroupMission
+                            MissionCardGroupMissions = g.MissionCardGroupMissions.Select(m => new MissionCardGroupMission
                             {
                                 Id = m.Id,
                                 GameModeType = m.GameModeType,
                                 MissionCardGroupId = m.MissionCardGroupId
                             }).ToList()
                         }).ToList(),
-                        MissionCardFacilityFields = x.MissionCardFacilityFields.Select(f => new Models.MissionCardFacilityField
+                        MissionCardFacilityFields = x.MissionCardFacilityFields.Select(f => new MissionCardFacilityField
                         {
                             FacilityFieldId = f.FacilityFieldId,
                             MissionCardId = f.MissionCardId
@@ -239,7 +239,7 @@ namespace TalroDor.Data.SQL
                     {
                         var facilityField = context.FacilityFields.FirstOrDefault(x => x.Id == barracksField.Id);
                         if (facilityField == null)
-                            context.FacilityFields.Add(new Models.FacilityField
+                            context.FacilityFields.Add(new FacilityField
                             {
                                 FacilityId = barracksField.FacilityId,
                                 Id = barracksField.Id,

@@ -5,10 +5,10 @@ using TalroDor.Common.Interfaces;
 using TalroDor.Data.Services;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
-using ArmoryDevice = TalroDor.Data.SQL.ArmoryDevice;
-using GameMode = TalroDor.Data.SQL.GameMode;
-using GameModeTeam = TalroDor.Data.SQL.GameModeTeam;
-using GameModeTeamRole = TalroDor.Data.SQL.GameModeTeamRole;
+using ArmoryDevice = TalroDor.Data.ArmoryDevice;
+using GameMode = TalroDor.Data.GameMode;
+using GameModeTeam = TalroDor.Data.GameModeTeam;
+using GameModeTeamRole = TalroDor.Data.GameModeTeamRole;
 
 namespace TalroDor.Data.SQL
 {

@@ -1,7 +1,7 @@
 using System.Data.Entity;
 using System.Data.Entity.ModelConfiguration.Conventions;
 using TalroDor.Data.SQL.Migrations;
-using ArmoryDevice = TalroDor.Data.SQL.ArmoryDevice;
+using ArmoryDevice = TalroDor.Data.ArmoryDevice;
 
 
 namespace TalroDor.Data.SQL

@@ -38,7 +38,7 @@ namespace TalroDor.Data.SQL.Helpers
             {
                 Id = showEvent.Id,
                 ShowId = showEvent.ShowId,
-                EventType = showEvent.EventType,
+                EventType = (ShowEventType)showEvent.EventType,
                 ParameterValue = showEvent.ParameterValue,
                 LightingCommand = showEvent.LightingCommand,
                 SoundFilePath = showEvent.SoundFilePath,
@@ -80,7 +80,7 @@ namespace TalroDor.Data.SQL.Helpers
         /// </summary>
         public static TalroDor.Web.Data.Models.ShowEvent From(ShowEvent showEvent)
         {
-            return new TalroDor.Web.Data.Models.ShowEvent(showEvent.EventType, showEvent.LightingCommand, showEvent.ParameterValue, showEvent.SoundFilePath, showEvent.ShouldSoundRepeat)
+            return new TalroDor.Web.Data.Models.ShowEvent((TalroDor.Web.Data.Models.ShowEventType)showEvent.EventType, showEvent.LightingCommand, showEvent.ParameterValue, showEvent.SoundFilePath, showEvent.ShouldSoundRepeat)
             {
                 Id = showEvent.Id,
                 ShowId = showEvent.ShowId

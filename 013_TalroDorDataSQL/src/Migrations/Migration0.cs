@@ -4,7 +4,6 @@ namespace TalroDor.Data.SQL.Migrations
     using System.Data.Entity.Migrations;
     using System.Data.Entity.Migrations.Infrastructure;
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class Migration0 : DbMigration, IMigrationMetadata
     {
         public override void Up()

@@ -5,7 +5,6 @@ namespace TalroDor.Data.SQL.Migrations
     using System.Data.Entity.Migrations;
     using System.Data.Entity.Migrations.Infrastructure;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class Migration6 : DbMigration, IMigrationMetadata
     {
         private const string InsertGameModes = @"INSERT [dbo].[GameModes] ([Id], [Name], [CanEdit], [MatchDuration], [MatchCountDown], [WinningMode], [FriendlyFire], [Type], [Category], [ShowTeamName], [Description]) VALUES (N'7ee6ddcd-7e15-4908-94b6-017fec179c8a', N'Sniper', 0, 300, 5, 13, 0, 19, 1, 1, N'Accuracy counts in this skill-based team deathmatch. There are two teams, with each player having one health and unlimited respawns. Teams are striving to get the best sniper rating to emerge victorious. Sniper rating is determined by total number of eliminations and accuracy percentage - which means you need to get lots of kills but also be as accurate as possible.')

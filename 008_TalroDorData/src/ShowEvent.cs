@@ -1,0 +1,33 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using TalroDor.Common.Interfaces;
+
+namespace TalroDor.Data
+{
+    /// <summary>
+    /// One event of a show (table dbo.ShowEvents): what it reacts to and the light and sound it plays.
+    /// </summary>
+    public class ShowEvent : IShowEvent
+    {
+        public ShowEvent()
+        {
+            Id = Guid.NewGuid();
+        }
+
+        [Key]
+        public Guid Id { get; set; }
+
+        [ForeignKey(nameof(Show))]
+        public Guid ShowId { get; set; }
+        public virtual Show Show { get; set; }
+
+        public ShowEventType EventType { get; set; }
+        public string ParameterValue { get; set; }
+        public string LightingCommand { get; set; }
+        public string SoundFilePath { get; set; }
+        public bool ShouldSoundRepeat { get; set; }
+
+        int IShowEvent.EventType => (int)EventType;
+    }
+}
