@@ -3,7 +3,6 @@ namespace TalroDor.Data.SQL.Migrations
     using System;
     using System.Data.Entity.Migrations;
 
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class Migration83 : DbMigration
     {
         public override void Up()
