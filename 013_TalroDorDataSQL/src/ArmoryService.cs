@@ -1,8 +1,6 @@
 using TalroDor.Common.Enums;
 using TalroDor.Common.Extensions;
 using TalroDor.Common.Interfaces;
-using TalroDor.Common.Utilities;
-using TalroDor.Data.Extensions;
 using TalroDor.Data.Services;
 using TalroDor.Data.Transports;
 using TalroDor.Web.Data.Client;
