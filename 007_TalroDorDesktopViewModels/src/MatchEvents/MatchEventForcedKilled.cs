@@ -53,7 +53,7 @@ namespace TalroDor.Desktop.ViewModels.MatchEvents
         public short HealthBeforeDeath
         {
             get { return GetValue<MatchEventForcedKilled, short>(c => c.HealthBeforeDeath); }
-            set { SetValue(c => c.HealthBeforeDeath, value); }
+            set { SetValue<MatchEventForcedKilled, short>(c => c.HealthBeforeDeath, value); }
         }
 
         #endregion

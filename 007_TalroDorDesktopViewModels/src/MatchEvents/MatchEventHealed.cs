@@ -82,20 +82,20 @@ namespace TalroDor.Desktop.ViewModels.MatchEvents
         public short AmountHealed
         {
             get { return GetValue<MatchEventHealed, short>(c => c.AmountHealed); }
-            set { SetValue(c => c.AmountHealed, value, c => c.Message); }
+            set { SetValue<MatchEventHealed, short>(c => c.AmountHealed, value, c => c.Message); }
         }
 
         public DeviceHitLocation HitLocation
         {
             get { return GetValue<MatchEventHealed, DeviceHitLocation>(c => c.HitLocation); }
-            set { SetValue(c => c.HitLocation, value, c => c.Message); }
+            set { SetValue<MatchEventHealed, DeviceHitLocation>(c => c.HitLocation, value, c => c.Message); }
         }
 
 
         public DeviceType ShooterDeviceType
         {
             get { return GetValue<MatchEventHealed, DeviceType>(c => c.ShooterDeviceType); }
-            set { SetValue(c => c.ShooterDeviceType, value); }
+            set { SetValue<MatchEventHealed, DeviceType>(c => c.ShooterDeviceType, value); }
         }
 
         public MatchHostDeviceViewModel ShooterHostDevice
@@ -105,7 +105,7 @@ namespace TalroDor.Desktop.ViewModels.MatchEvents
             {
                 // Changing the healer also raises Message, since the summary text includes the
                 // healer's name.
-                SetValue(c => c.ShooterHostDevice, value, c => c.Message);
+                SetValue<MatchEventHealed, MatchHostDeviceViewModel>(c => c.ShooterHostDevice, value, c => c.Message);
 
                 // Keeps the stored id in step with the healer; null maps to Guid.Empty.
                 ShooterMatchHostDeviceId = value == null ? Guid.Empty : value.Id;
@@ -115,7 +115,7 @@ namespace TalroDor.Desktop.ViewModels.MatchEvents
         public Guid ShooterMatchHostDeviceId
         {
             get { return GetValue<MatchEventHealed, Guid>(c => c.ShooterMatchHostDeviceId); }
-            set { SetValue(c => c.ShooterMatchHostDeviceId, value); }
+            set { SetValue<MatchEventHealed, Guid>(c => c.ShooterMatchHostDeviceId, value); }
         }
 
 
