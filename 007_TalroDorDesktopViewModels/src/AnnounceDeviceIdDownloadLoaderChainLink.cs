@@ -1,5 +1,6 @@
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
+using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
 
 namespace TalroDor.Desktop.ViewModels

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Input;
 using TalroDor.Common.Services;
-using TalroDor.Desktop.ViewModels.Targets;
 using PelbeNo.Common;
 using PelbeNo.Common.EventArguments;
 using PelbeNo.Common.Events;

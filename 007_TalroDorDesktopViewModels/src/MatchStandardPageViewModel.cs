@@ -3,9 +3,7 @@ using TalroDor.Common.Helpers;
 using TalroDor.Common.Interfaces;
 using TalroDor.Data;
 using System.Collections.Generic;
-using TalroDor.Desktop.ViewModels.Collections;
 using TalroDor.Desktop.ViewModels.EventArguments;
-using TalroDor.Desktop.ViewModels.ViewModels;
 using TalroDor.Mobile.Common;
 using TalroDor.Mobile.Common.Data;
 using TalroDor.Web.Data;
@@ -47,9 +45,7 @@ using PageNavigationEventArgs = PelbeNo.Windows.EventArguments.PageNavigationEve
 using PelbeNo.Common.Collections;
 using TalroDor.Common;
 using TalroDor.Desktop.ViewModels.Helpers;
-using TalroDor.Desktop.ViewModels.Games.Rules;
 using TalroDor.Desktop.ViewModels.MatchEvents;
-using TalroDor.Desktop.ViewModels.Administration;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using TalroDor.Desktop.ViewModels.Mobile.Services;
 

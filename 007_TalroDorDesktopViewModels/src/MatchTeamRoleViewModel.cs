@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using TalroDor.Common.Interfaces;
 using TalroDor.Data;
-using TalroDor.Desktop.Combat;
+using TalroDor.Desktop.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.Collections;

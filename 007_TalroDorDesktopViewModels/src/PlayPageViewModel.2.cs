@@ -5,12 +5,7 @@ using TalroDor.Common.MatchCommands;
 using TalroDor.Common.MatchCommands.Interfaces;
 using TalroDor.Common.Models;
 using TalroDor.Data;
-using TalroDor.Desktop.Common.Messages;
-using TalroDor.Desktop.Common.MVVMInterfaces;
-using TalroDor.Desktop.Common.ViewModels;
-using TalroDor.Desktop.Common.ViewModels.Context;
 using TalroDor.Desktop.ViewModels.Helpers;
-using TalroDor.Desktop.ViewModels.Modals;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using TalroDor.Web.Data.Client.Facades;
 using Newtonsoft.Json;
@@ -32,7 +27,6 @@ using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.Helpers;
 using TalroDor.Common.Extensions;
 using TalroDor.Data.SQL.Helpers;
-using TalroDor.Desktop.Common.Messages.Communication.LiveLoad;
 using TalroDor.Common.Models.Sessions;
 
 namespace TalroDor.Desktop.ViewModels

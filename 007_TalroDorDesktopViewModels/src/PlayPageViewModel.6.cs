@@ -19,7 +19,6 @@ using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.Utility;
 using PelbeNo.Windows.ViewModels;
-using TalroDor.Desktop.ViewModels.Controls;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using TalroDor.Desktop.ViewModels.Extensions;

@@ -1,9 +1,7 @@
 using TalroDor.Data;
-using TalroDor.Desktop.ViewModels.Commands;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Web.Data;
-using TalroDor.Desktop.ViewModels.Managers;
 using TalroDor.Mobile.Common.Enums;
 using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Models;
@@ -13,7 +11,6 @@ using System.Collections.Concurrent;
 using PelbeNo.IO.Ports.Zigbee;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using System.ComponentModel;
-using TalroDor.Desktop.ViewModels.Loadings;
 using TalroDor.Mobile.Common;
 using PelbeNo.Common.Helpers;
 using PelbeNo.Web.Common.Helpers;
@@ -21,7 +18,6 @@ using PelbeNo.Common.Enums;
 using PelbeNo.Common.EventArguments;
 using System.Threading;
 using System.Windows.Threading;
-using TalroDor.Desktop.Enums;
 using TalroDor.Mobile.Common.DevicesWithBlEmitters;
 using Object = System.Object;
 

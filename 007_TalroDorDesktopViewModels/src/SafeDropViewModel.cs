@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using TalroDor.Common.Helpers;
 using TalroDor.Common.Services;
-using TalroDor.Desktop.ViewModels.Events;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Printers;
 using TalroDor.Web.Data.Client;

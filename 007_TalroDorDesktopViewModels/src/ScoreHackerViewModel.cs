@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Threading;
-using TalroDor.Desktop.ViewModels.Events;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using PelbeNo.Windows;
 using PelbeNo.Windows.Commands;

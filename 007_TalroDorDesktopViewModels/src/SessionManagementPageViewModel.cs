@@ -1,5 +1,4 @@
 using TalroDor.Common.Interfaces;
-using TalroDor.Desktop.ViewModels.Navigation;
 using TalroDor.Mobile.Common;
 using TalroDor.Web.Data.TransferModels;
 using PelbeNo.Common.Enums;

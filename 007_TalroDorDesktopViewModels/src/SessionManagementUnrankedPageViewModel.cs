@@ -1,6 +1,4 @@
 using TalroDor.Data.Services;
-using TalroDor.Desktop.Enums;
-using TalroDor.Desktop.Factories;
 using TalroDor.Web.Data.Models;
 using System;
 using System.Collections.Generic;

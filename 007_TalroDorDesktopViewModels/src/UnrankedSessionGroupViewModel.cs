@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using TalroDor.Desktop.ViewModels.EventArgs;
 using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Models;
 using PelbeNo.Common;

@@ -1,6 +1,5 @@
 using TalroDor.Common.Extensions;
 using TalroDor.Common.Interfaces;
-using TalroDor.Desktop.Common.Http.Balancer.CommandClients.Game;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;

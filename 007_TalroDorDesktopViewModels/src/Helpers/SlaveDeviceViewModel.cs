@@ -1,9 +1,7 @@
 using TalroDor.Common;
 using TalroDor.Common.Helpers;
 using TalroDor.Data;
-using TalroDor.Desktop.ViewModels.ExecutableCommands;
 using TalroDor.Desktop.ViewModels.Interfaces;
-using TalroDor.Desktop.Web.Services;
 using TalroDor.Resource;
 using TalroDor.Web.Data;
 using TalroDor.Web.Data.Client.Respawn;

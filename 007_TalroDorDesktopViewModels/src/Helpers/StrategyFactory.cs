@@ -1,4 +1,3 @@
-using TalroDor.Desktop.ViewModels.ExecutableCommands;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using System.Windows;
 using PelbeNo.Common.Interfaces;

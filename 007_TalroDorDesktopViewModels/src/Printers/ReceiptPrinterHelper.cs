@@ -1,4 +1,3 @@
-using TalroDor.Desktop.ViewModels.God_View;
 using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;

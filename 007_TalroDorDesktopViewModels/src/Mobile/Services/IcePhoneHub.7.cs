@@ -13,7 +13,6 @@ using TalroDor.Data.Extensions;
 using TalroDor.Desktop.ViewModels.Extensions;
 using TalroDor.Desktop.ViewModels.Mobile.Data;
 using TalroDor.Desktop.ViewModels.Mobile.Services;
-using TalroDor.Desktop.ViewModels.Mobile.Services.Models;
 using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Models;
 using TalroDor.Web.Data.TransferModels;
