@@ -2,6 +2,7 @@ using System;
 using System.Linq.Expressions;
 using System.Windows.Input;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using PelbeNo.Windows.ViewModels;
 
 namespace TalroDor.Desktop.ViewModels

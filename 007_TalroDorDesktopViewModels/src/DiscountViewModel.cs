@@ -1,5 +1,6 @@
 using TalroDor.Data;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;

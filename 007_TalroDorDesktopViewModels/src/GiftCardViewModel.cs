@@ -1,4 +1,5 @@
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.TransferModels;
 using System;
 using PelbeNo.Common.Languages;

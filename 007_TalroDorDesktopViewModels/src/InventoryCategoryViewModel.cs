@@ -2,6 +2,7 @@ using System;
 using System.Windows.Input;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.Models;
 namespace TalroDor.Desktop.ViewModels;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Input;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.Models;
 using Order = TalroDor.Web.Data.Models.Order;
 

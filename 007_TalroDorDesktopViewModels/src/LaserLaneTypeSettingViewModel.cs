@@ -1,5 +1,6 @@
 using PelbeNo.Common.Enums;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using PelbeNo.Windows.Enums;
 using System;
 using System.Linq.Expressions;

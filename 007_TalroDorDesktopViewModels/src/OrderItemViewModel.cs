@@ -4,6 +4,7 @@ using PelbeNo.IO.Star;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.TransferModels;
 using System;
 using System.Collections.Generic;

@@ -8,6 +8,7 @@ using TalroDor.Mobile.Common.Helpers;
 using TalroDor.Web.Data;
 using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.Extensions;
 using TalroDor.Web.Data.Models;
 using TalroDor.Web.Data.TransferModels;

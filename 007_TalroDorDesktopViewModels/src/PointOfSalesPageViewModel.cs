@@ -20,6 +20,7 @@ using TalroDor.Mobile.Common.Models.Barracks.Models.TransferModels;
 using TalroDor.Web.Data;
 using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.Models;
 using TalroDor.Web.Data.TransferModels;
 using PelbeNo.Common;

@@ -10,6 +10,7 @@ using PelbeNo.Windows.ViewModels;
 using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Common;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.Models;
 using PelbeNo.Windows.Commands;
 

@@ -4,6 +4,7 @@ namespace TalroDor.Desktop.ViewModels
     using System.Collections.ObjectModel;
     using System.Linq;
     using Web.Data.Enums;
+    using Web.FrostyApi.Data.Common.Enums;
     using Web.Data.TransferModels;
     using System;
     using System.Windows.Input;
