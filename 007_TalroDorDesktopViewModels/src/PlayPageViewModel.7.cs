@@ -23,8 +23,6 @@ using Object = System.Object;
 
 namespace TalroDor.Desktop.ViewModels
 {
-    using Commands;
-
     public partial class PlayPageViewModel : IcePageViewModel<PlayPageViewModel>, IPlayPage
     {
         #region Missions
