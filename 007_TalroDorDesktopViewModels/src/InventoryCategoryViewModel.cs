@@ -1,3 +1,9 @@
+using System;
+using System.Windows.Input;
+using PelbeNo.Windows.ViewModels;
+using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
+using TalroDor.Web.Data.Models;
 namespace TalroDor.Desktop.ViewModels;
 
 public class InventoryCategoryViewModel : BaseViewModel<InventoryCategoryViewModel>

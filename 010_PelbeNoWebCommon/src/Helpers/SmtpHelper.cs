@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Mail;
 using System.Text;
 using System.Threading;
-using Amazon;
 using Amazon.SimpleEmail;
 using Amazon.SimpleEmail.Model;
 using PelbeNo.Common.Extensions;
@@ -111,7 +110,7 @@ namespace PelbeNo.Web.Common.Helpers
         /// <summary>
         /// Convenience overload that sends with no BCC.
         /// </summary>
-        public void SendGeneralMessage(string toAddress, string subject, string body, bool isBodyHtml, params Attachment[] attachments)
+        public void SendGeneralMessage(string toAddress, string subject, string body, bool isBodyHtml = false, params Attachment[] attachments)
         {
             SendGeneralMessage(toAddress, null, subject, body, isBodyHtml, attachments);
         }
