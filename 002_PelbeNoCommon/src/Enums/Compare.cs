@@ -12,11 +12,15 @@ namespace PelbeNo.Common.Enums
         GreaterThanEqual,
         GreaterThan,
 
-        // Members the other parts use; numbers after those already given.
-        EqualTo = 5,
-        GreaterThanOrEqual = 6,
-        GreaterThanOrEqualTo = 7,
-        LessThanOrEqual = 8,
-        LessThanOrEqualTo = 9,
+        // Other names the callers use for the members above.
+        Less = LessThan,
+        LessOrEqual = LessThanEqual,
+        LessThanOrEqual = LessThanEqual,
+        LessThanOrEqualTo = LessThanEqual,
+        EqualTo = Equal,
+        GreaterOrEqual = GreaterThanEqual,
+        GreaterThanOrEqual = GreaterThanEqual,
+        GreaterThanOrEqualTo = GreaterThanEqual,
+        Greater = GreaterThan,
     }
 }

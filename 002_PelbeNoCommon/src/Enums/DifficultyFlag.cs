@@ -46,13 +46,13 @@ namespace PelbeNo.Common.Enums
         [Display(Name = nameof(DisplayResources.Legendary), ResourceType = typeof(DisplayResources))]
         Legendary = HalfHealth | HalfDamage | NoGroup,
 
-        // Members the other parts use; numbers after those already given.
-        Easy = 8,
-        EasyMode = 9,
-        HardMode = 10,
-        MedDiff = 11,
-        NormalMode = 12,
-        Recruit = 13,
-        TwoInchFramely = 14,
+        // Other names the callers use: the tiers by mode, and the single rules by their effect.
+        Recruit = None,
+        EasyMode = Veteran,
+        NormalMode = Elite,
+        HardMode = Legendary,
+        Easy = HalfDamage,
+        MedDiff = HalfDamage,
+        TwoInchFramely = HalfHealth,
     }
 }
