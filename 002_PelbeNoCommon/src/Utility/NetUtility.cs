@@ -12,7 +12,8 @@ namespace PelbeNo.Common.Utility
         public bool IsConnectedToInternet()
         {
             // Online means this URL answered 200 within the timeout.
-            return CheckOnlineFileExist("http://api.example/");
+            // The setting InternetCheckAddress can point the check at another server.
+            return CheckOnlineFileExist(System.Configuration.ConfigurationManager.AppSettings["InternetCheckAddress"] ?? "http://api.example/");
         }
 
         public bool CheckOnlineFileExist(Uri uri)
