@@ -12,14 +12,15 @@ namespace PelbeNo.Common.Enums
         GreaterThanEqual,
         GreaterThan,
 
-        // Other names the callers use for the members above.
+        // Other spellings the callers use; a converter accepts both inclusive spellings, so those
+        // two are members of their own.
+        LessThanOrEqual = 5,
+        GreaterThanOrEqual = 6,
         Less = LessThan,
         LessOrEqual = LessThanEqual,
-        LessThanOrEqual = LessThanEqual,
         LessThanOrEqualTo = LessThanEqual,
         EqualTo = Equal,
         GreaterOrEqual = GreaterThanEqual,
-        GreaterThanOrEqual = GreaterThanEqual,
         GreaterThanOrEqualTo = GreaterThanEqual,
         Greater = GreaterThan,
     }

@@ -18,7 +18,7 @@ namespace PelbeNo.Common.Enums
         DeadAtStart = 1,
 
         // Members the other parts use; numbers after those already given.
-        Dead = 2,
+        Dead = DeadAtStart,
         Player = 3,
     }
 }

@@ -34,8 +34,8 @@ namespace PelbeNo.Common.Enums
 
         // Members the other parts use; numbers after those already given.
         Discover = 4,
-        LaneFour = 5,
-        LaneThree = 6,
-        LaneTwo = 7,
+        LaneFour = Lane4,
+        LaneThree = Lane3,
+        LaneTwo = Lane2,
     }
 }

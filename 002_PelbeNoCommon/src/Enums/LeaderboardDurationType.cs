@@ -36,6 +36,6 @@ namespace PelbeNo.Common.Enums
         AllTime = 5,
 
         // Members the other parts use; numbers after those already given.
-        Custom = 6,
+        Custom = CustomRange,
     }
 }

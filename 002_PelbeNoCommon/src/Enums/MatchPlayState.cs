@@ -36,8 +36,8 @@ namespace PelbeNo.Common.Enums
         WaitingOnFinalData = 5,
 
         // Members the other parts use; numbers after those already given.
-        InProgress = 6,
-        NotStarted = 7,
+        InProgress = Running,
+        NotStarted = WaitingOnStart,
         PausedWithHooters = 8,
         Ready = 9,
         Stopped = 10,

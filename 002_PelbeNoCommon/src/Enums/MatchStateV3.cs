@@ -36,13 +36,13 @@ namespace PelbeNo.Common.Enums
         Completed = 5,
 
         // Members the other parts use; numbers after those already given.
-        Complete = 6,
-        CountingDown = 7,
+        Complete = Completed,
+        CountingDown = Countdown,
         Dismissed = 8,
         Finished = 9,
         New = 10,
         Registering = 11,
-        Started = 12,
+        Started = Running,
         Stopped = 13,
     }
 }

@@ -29,8 +29,8 @@ namespace PelbeNo.Common.Enums
         Complete = 4,
         NotUploaded = 5,
         ReadyForUpload = 6,
-        ResultUploadCancelled = 7,
+        ResultUploadCancelled = Cancelled,
         Saved = 8,
-        WasUploaded = 9,
+        WasUploaded = Uploaded,
     }
 }

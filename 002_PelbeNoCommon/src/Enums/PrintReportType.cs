@@ -39,7 +39,7 @@ namespace PelbeNo.Common.Enums
         TraditionalLaserTag,
 
         // Members the other parts use; numbers after those already given.
-        MatchSummary = 5,
-        TradTag = 6,
+        MatchSummary = MissionSummary,
+        TradTag = TraditionalLaserTag,
     }
 }

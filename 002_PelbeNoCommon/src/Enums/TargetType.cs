@@ -22,9 +22,9 @@ namespace PelbeNo.Common.Enums
         GoodGuy,
 
         // Members the other parts use; numbers after those already given.
-        Bad = 2,
-        Good = 3,
-        Negative = 4,
-        Positive = 5,
+        Bad = BadGuy,
+        Good = GoodGuy,
+        Negative = GoodGuy,
+        Positive = BadGuy,
     }
 }

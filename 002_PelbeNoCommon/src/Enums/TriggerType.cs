@@ -18,6 +18,6 @@ namespace PelbeNo.Common.Enums
         // Members the other parts use; numbers after those already given.
         FoldingSkirt = 3,
         Glove = 4,
-        Half = 5,
+        Half = HalfTrigger,
     }
 }
