@@ -24,7 +24,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         }
 
         protected ServerRespawnPodConfig(string destinationAddress, short sessionId, TeamColor baseColor = TeamColor.None, TeamColor activeColor = TeamColor.White)
-            : base(HailCommandType.ServerRespawnPodConfiguration, HailPacketFlags.None, destinationAddress)
+            : base(HailCommandType.ServerRespawnPodConfig, HailPacketFlags.None, destinationAddress)
         {
             SessionId = sessionId;
             BaseColor = baseColor;
