@@ -29,6 +29,12 @@ namespace PelbeNo.IO.Ports.UsbDevice.Utility
             MessageFactory = new CcmMessageFactory(updateUsbDeviceFactoryContext.SerialPortCommunicator);
         }
 
+        public UpdateCcmDevice(IDeviceSoftwareInformation deviceInformation, ISerialPortCommunicator serialPortCommunicator)
+            : base(deviceInformation, serialPortCommunicator)
+        {
+            MessageFactory = new CcmMessageFactory(serialPortCommunicator);
+        }
+
         public CcmMessageFactory MessageFactory { get; set; }
 
         protected override void SetMessageFactory()

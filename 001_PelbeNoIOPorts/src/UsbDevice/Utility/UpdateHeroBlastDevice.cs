@@ -76,6 +76,11 @@ namespace PelbeNo.IO.Ports.UsbDevice.Utility
         {
         }
 
+        public UpdateHeroBlastDevice(IDeviceSoftwareInformation deviceInformation, ISerialPortCommunicator serialPortCommunicator, string updateName)
+            : this(deviceInformation, serialPortCommunicator, updateName, Container.GetObject<IRetrieveUpdateFileService>(), Container.GetObject<IEventHub>())
+        {
+        }
+
         public UpdateHeroBlastDevice(
             IDeviceSoftwareInformation deviceInformation,
             ISerialPortCommunicator serialPortCommunicator,
