@@ -8,6 +8,19 @@ namespace TalroDor.Common.Enums
         Offline,
         NeedsPreload,
         Ready,
-        InGame
+        InGame,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        Assigned = 4,
+
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        PreloadIssue = NeedsPreload,
+        OfflineIsInGame = InGame,
+        Connected = Ready,
+        Idle = Ready
     }
 }

@@ -17,6 +17,11 @@ namespace TalroDor.Common.Enums
         TwelveHour,
 
         [Display(Name = nameof(DisplayResources.TwentyFourHour), ResourceType = typeof(DisplayResources))]
-        TwentyFourHour
+        TwentyFourHour,
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        TwelveHours = TwelveHour,
+        TwentyFourHours = TwentyFourHour
     }
 }

@@ -40,6 +40,19 @@ namespace TalroDor.Common.Enums
         Aed = 7,
         [Display(ResourceType = typeof(PelbeNo.Common.Languages.DisplayResources), Name = "SAR")]
         Sar = 8,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        BitCoin = 9,
+
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        USD = Usd,
+        UnitedStatesDollar = Usd,
+        AED = Aed,
+        Undefined = NoCurrency
     }
 
 }

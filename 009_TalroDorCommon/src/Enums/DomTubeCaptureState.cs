@@ -8,6 +8,11 @@ namespace TalroDor.Common.Enums
         NotCapturable,
         NotCaptured,
         Capturing,
-        Captured
+        Captured,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        Current = 4
     }
 }

@@ -7,6 +7,11 @@ namespace TalroDor.Common.Enums
     {
         Debug = 1,
         Test = 2,
-        Release = 3
+        Release = 3,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        SW = 4
     }
 }

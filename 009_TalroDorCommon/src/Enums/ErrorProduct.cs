@@ -7,6 +7,11 @@ namespace TalroDor.Common.Enums
     {
         Ice = 1,
         WebApi = 2,
-        Barracks = 3
+        Barracks = 3,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        SW = 4
     }
 }

@@ -22,6 +22,11 @@ namespace TalroDor.Common.Enums
         SearchingZigbee,
 
         [Display(Name = nameof(DisplayResources.FindingShootingGalleryDevices), ResourceType = typeof(DisplayResources))]
-        SearchingShootingGallery
+        SearchingShootingGallery,
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        Finished = Idle,
+        Active = SearchingZigbee
     }
 }

@@ -11,6 +11,18 @@ namespace TalroDor.Common.Enums
         Normal,
 
         [Display(Name = "Halloween", ResourceType = typeof(PelbeNo.Common.Languages.DisplayResources))]
-        Halloween
+        Halloween,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        Disabled = 2,
+        Mixed = 3,
+        TwoBlue = 4,
+
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        Standard = Normal
     }
 }

@@ -52,6 +52,16 @@ namespace TalroDor.Common.Enums
         PayBright = 9,
         
         [Display(ResourceType = typeof(DisplayResources), Name = nameof(DisplayResources.CardPointe))]
-        CardPointe = 10
+        CardPointe = 10,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        None = 11,
+        TalroDorInternal = 12,
+        Windows = 13,
+        ExtremeBomber = 14,
+        EmvTerminal = 15,
+        BitCoin = 16
     }
 }

@@ -35,6 +35,19 @@ namespace TalroDor.Common.Enums
         ReadyToLoadFromDatabase,
 
         [Display(Name = nameof(DisplayResources.LoadingFromDatabase), ResourceType = typeof(DisplayResources))]
-        LoadingFromDatabase
+        LoadingFromDatabase,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        Busy = 7,
+        Sort = 8,
+        Saving = 9,
+
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        Ready = Idle,
+        Loading = LoadingFromDatabase
     }
 }

@@ -15,6 +15,11 @@ namespace TalroDor.Common.Enums
 
         Bank4,
 
-        Bank5
+        Bank5,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        SecondaryBankLoggingOn = 6
     }
 }

@@ -16,6 +16,20 @@ namespace TalroDor.Common.Enums
         UpdateFailedLaunchDisabled,
         UpdateSkippedLaunchEnabled,
         UpdateSkippedLaunchDisabled,
-        DoneReadyForLaunch
+        DoneReadyForLaunch,
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        MustRunAsAdmin = NeedAdmin,
+        Pinging = CheckingForInternet,
+        OfflineUpTodate = OfflineLaunchEnabled,
+        Offline = OfflineLaunchDisabled,
+        SignIn = Login,
+        RequireUpdate = UpdateRequired,
+        UpdateFailed = UpdateFailedLaunchEnabled,
+        Locked = UpdateFailedLaunchDisabled,
+        UpdateSkipped = UpdateSkippedLaunchEnabled,
+        SkippingPeriodExpired = UpdateSkippedLaunchDisabled,
+        UpdateComplete = DoneReadyForLaunch
     }
 }

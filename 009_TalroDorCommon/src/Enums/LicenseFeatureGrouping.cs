@@ -38,5 +38,13 @@ namespace TalroDor.Common.Enums
 
         [Display(ResourceType = typeof(PelbeNo.Common.Languages.DisplayResources), Name = "TrainingModule")]
         TrainingModule = 8,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        Management = 9,
+        StandardLicense = 10,
+        LegacyStandardLicense = 11,
+        LegacyLicense = 12
     }
 }

@@ -29,6 +29,13 @@ namespace TalroDor.Common.Enums
         /// Every member has a resource label, so adding a member needs a matching key.
         /// </summary>
         [Display(Name = nameof(DisplayResources.Error), ResourceType = typeof(DisplayResources))]
-        Error
+        Error,
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        Unknown = Initializing,
+        OK = Ready,
+        Playing = InGame,
+        Stopped = Complete
     }
 }

@@ -23,6 +23,24 @@ namespace TalroDor.Common.Enums
         Online,
 
         [Display(Name = nameof(DisplayResources.Unranked), ResourceType = typeof(DisplayResources))]
-        Unranked
+        Unranked,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        Scenario = 4,
+        LiveLoad = 5,
+        Training = 6,
+        Mobile = 7,
+
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        Undefined = Unassigned,
+        None = Unassigned,
+        OfflineFreePlay = Offline,
+        SessionRankedPlay = Online,
+        Ranked = Online,
+        SessionFreePlay = Unranked
     }
 }

@@ -7,6 +7,11 @@ namespace TalroDor.Common.Enums
     {
         Broadcast,
 
-        Individual
+        Individual,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        HighVolumeNonPlayer = 2
     }
 }

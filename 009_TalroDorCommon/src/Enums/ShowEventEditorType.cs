@@ -6,6 +6,14 @@ namespace TalroDor.Common.Enums
     public enum ShowEventEditorType
     {
         LightingCommand,
-        SoundFilePath
+        SoundFilePath,
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        Lighting = LightingCommand,
+        Lights = LightingCommand,
+        LightingCommandEditor = LightingCommand,
+        Sound = SoundFilePath,
+        SoundFilePathEditor = SoundFilePath
     }
 }

@@ -18,6 +18,10 @@ namespace TalroDor.Common.Enums
         /// <summary>
         ///     0->9
         /// </summary>
-        Dropdown
+        Dropdown,
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        NotApplicable = Null
     }
 }

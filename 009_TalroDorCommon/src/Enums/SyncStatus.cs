@@ -7,6 +7,16 @@ namespace TalroDor.Common.Enums
     {
         Unsynced,
         Syncing,
-        Synced
+        Synced,
+
+        /// <summary>
+        /// States the callers use that the members above do not cover.
+        /// </summary>
+        NoDevice = 3,
+
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        NotSynced = Unsynced
     }
 }

@@ -23,6 +23,14 @@ namespace TalroDor.Common.Enums
         Level4 = 4,
 
         [Display(ResourceType = typeof(DisplayResources), Name = nameof(DisplayResources.Level5))]
-        Level5 = 5
+        Level5 = 5,
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        Easy = Level1,
+        Medium = Level2,
+        Hard = Level3,
+        Insane = Level4,
+        Extreme = Level5
     }
 }

@@ -12,6 +12,10 @@ namespace TalroDor.Common.Enums
     {
         Full,
         Compact,
-        Hidden
+        Hidden,
+        /// <summary>
+        /// The names the callers use for the states above.
+        /// </summary>
+        Standard = Full
     }
 }
