@@ -10,11 +10,11 @@ namespace PelbeNo.Windows.EventArguments
     /// </summary>
     public class PageNavigationEventArgs : EventArgs
     {
-        public PageNavigationEventArgs(object sender, IPageViewModel page, PageNavigationFunction function)
+        public PageNavigationEventArgs(object sender, IPageViewModel page, PageNavigationFunction navigationFunction)
         {
             Sender = sender;
             Page = page;
-            Function = function;
+            Function = navigationFunction;
 
             // Is IcePageType.NotApplicable because we should be passing in an
             // entire page reference not simply the information needed to lookup
@@ -24,13 +24,13 @@ namespace PelbeNo.Windows.EventArguments
 
         /// <summary>
         /// Page stays null with this constructor, so handlers must look the page up from
-        /// IcePageType.
+        /// IcePageType. Without a function the request is NotApplicable: just go to that page.
         /// </summary>
-        public PageNavigationEventArgs(object sender, IcePageType pageType, PageNavigationFunction function)
+        public PageNavigationEventArgs(object sender, IcePageType pageType, PageNavigationFunction navigationFunction = PageNavigationFunction.NotApplicable)
         {
             Sender = sender;
             IcePageType = pageType;
-            Function = function;
+            Function = navigationFunction;
         }
 
         public object Sender { get; private set; }
