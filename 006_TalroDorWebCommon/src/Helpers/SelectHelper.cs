@@ -1577,13 +1577,13 @@ namespace TalroDor.Web.Common.Helpers
 			{
 				// Each option value is the enum's underlying number cast to byte and written as a
 				// decimal string. A model binder or parser must turn it back into a byte-sized
-				// LeaderboardSource. Renumbering the enum changes what existing forms post.
-				Value = ((byte)LeaderboardSource.Global).ToString(),
+				// LeaderboardDataType. Renumbering the enum changes what existing forms post.
+				Value = ((byte)LeaderboardDataType.Global).ToString(),
 				Text = DisplayResources.GlobalData
 			},
 			new SelectListItem()
 			{
-				Value = ((byte)LeaderboardSource.Location).ToString(),
+				Value = ((byte)LeaderboardDataType.Facility).ToString(),
 				Text = DisplayResources.LocationData
 			},
 		};
