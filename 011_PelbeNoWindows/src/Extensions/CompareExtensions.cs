@@ -12,11 +12,11 @@ public static class CompareExtensions
         // comparison with NaN is false.
         return compare switch
         {
-            PelbeNo.Common.Enums.Compare.Less => value1 < value2,
-            PelbeNo.Common.Enums.Compare.LessOrEqual => value1 <= value2,
+            PelbeNo.Common.Enums.Compare.LessThan => value1 < value2,
+            PelbeNo.Common.Enums.Compare.LessThanEqual => value1 <= value2,
             PelbeNo.Common.Enums.Compare.Equal => value1 == value2,
-            PelbeNo.Common.Enums.Compare.GreaterOrEqual => value1 >= value2,
-            PelbeNo.Common.Enums.Compare.Greater => value1 > value2,
+            PelbeNo.Common.Enums.Compare.GreaterThanEqual => value1 >= value2,
+            PelbeNo.Common.Enums.Compare.GreaterThan => value1 > value2,
             _ => throw new System.ArgumentOutOfRangeException()
         };
     }
