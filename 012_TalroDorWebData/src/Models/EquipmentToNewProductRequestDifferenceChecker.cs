@@ -41,7 +41,7 @@ namespace TalroDor.Web.Data.Models
             AddTaskIfOldValueChanged(_equipment.InfraredAddress, _newProductRequest.InfraredAddress, ArmoryDevicePropertyChangedFlag.InfraredAddress);
             AddTaskIfOldValueChanged(_equipment.MacAddress, _newProductRequest.MacAddress, ArmoryDevicePropertyChangedFlag.MacAddress);
             AddTaskIfOldValueChanged(_equipment.Rs485Address, _newProductRequest.Rs485Address, ArmoryDevicePropertyChangedFlag.Rs485);
-            AddTaskIfOldValueChanged(_equipment.TippmannNumber, _newProductRequest.TippmannWorkOrder, ArmoryDevicePropertyChangedFlag.TippmannWorkOrder);
+            AddTaskIfOldValueChanged(_equipment.TippmannNumber, _newProductRequest.JallelinWorkOrder, ArmoryDevicePropertyChangedFlag.JallelinWorkOrder);
             AddTaskIfOldValueChanged(_equipment.VisibleSerialNumber, _newProductRequest.VisibleSerialNumber, ArmoryDevicePropertyChangedFlag.VisibleSerialNumber);
             AddTaskIfOldValueChanged(_equipment.WorkOrder, _newProductRequest.WorkOrder, ArmoryDevicePropertyChangedFlag.WorkOrder);
             AddTaskIfOldValueChanged(_equipment.ZigbeeAddress, _newProductRequest.ZigbeeAddress, ArmoryDevicePropertyChangedFlag.ZigbeeAddress);

@@ -1,12 +1,13 @@
 using TalroDor.Web.Common.Attributes;
 using System;
+using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using PelbeNo.Common.Enums;
 
 namespace TalroDor.Web.Data.Models
 {
-    public class FacilitySessionReservation
+    public class FacilitySessionReservation : IFacilitySessionReservation
     {
         #region Constructors
 

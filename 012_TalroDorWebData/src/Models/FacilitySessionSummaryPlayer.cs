@@ -1,4 +1,5 @@
 using System;
+using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
@@ -12,7 +13,7 @@ namespace TalroDor.Web.Data.Models
 	/// Running per-player totals across one session summary; RemoveData subtracts a single match's
 	/// figures back out.
 	/// </summary>
-	public class FacilitySessionSummaryPlayer
+	public class FacilitySessionSummaryPlayer : IFacilitySessionSummaryPlayer
 	{
 		public FacilitySessionSummaryPlayer()
 		{

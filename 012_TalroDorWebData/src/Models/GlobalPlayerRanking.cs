@@ -8,7 +8,7 @@ namespace TalroDor.Web.Data.Models
     /// <summary>
     /// Global statistics per player and session mode; most fields come from PlayerRanking.
     /// </summary>
-    public class GlobalPlayerRanking : PlayerRanking, IModelTransporter<GlobalPlayerRankingTransportModel>
+    public class GlobalPlayerRanking : PlayerRanking, IModelTransporter<GlobalPlayerRankingTransportModel>, IGlobalPlayerRanking
     {
         public int AchievementScore { get; set; }
         public double SkillLevel { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 namespace TalroDor.Web.Data.Models
 {
@@ -48,6 +49,13 @@ namespace TalroDor.Web.Data.Models
         public Guid LoookupIdentity { get; set; }
 
         public string Address { get; set; }
+
+        public MessageStatus MessageStatus { get; set; }
+
+        /// <summary>
+        /// Why the copy was not sent, when MessageStatus is Error.
+        /// </summary>
+        public string Message { get; set; }
 
         public DateTime SentDateTime { get; set; }
 

@@ -84,7 +84,7 @@ namespace TalroDor.Web.Data.Models
             {
                 // The player's own model is built without its back-reference, keeping the object
                 // graph acyclic for serialization.
-                result.MatchPlayer = this.MatchPlayer.ToTransportModel(includeMatchPlayer: false);
+                result.MatchPlayer = this.MatchPlayer.ToTransportModel(false);
             }
 
             return result;
@@ -128,7 +128,7 @@ namespace TalroDor.Web.Data.Models
             // Same recursion guard as for player hits.
             if (includeMatchPlayer)
             {
-                result.MatchPlayer = this.MatchPlayer.ToTransportModel(includeMatchPlayer: false);
+                result.MatchPlayer = this.MatchPlayer.ToTransportModel(false);
             }
 
             return result;
@@ -154,7 +154,7 @@ namespace TalroDor.Web.Data.Models
             // Same recursion guard as for player hits.
             if (includeMatchPlayer)
             {
-                result.MatchPlayer = this.MatchPlayer.ToTransportModel(includeMatchPlayer: false);
+                result.MatchPlayer = this.MatchPlayer.ToTransportModel(false);
             }
 
             return result;

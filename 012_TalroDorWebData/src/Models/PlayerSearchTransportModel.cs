@@ -56,7 +56,7 @@ namespace TalroDor.Web.Data.Models
         {
             if (playerFriend == null)
             {
-                PlayerFriendIconDisplay = (Player.FriendRequestConfiguration.HasFlag(FriendRequestConfiguration.AllowRequests) || Player.FriendRequestConfiguration.HasFlag(FriendRequestConfiguration.Unconfigured)) ? PlayerFriendIconDisplay.CanRequest : PlayerFriendIconDisplay.CannotRequest;
+                PlayerFriendIconDisplay = (Player.FriendRequestConfiguration.HasFlag(FriendRequestConfiguration.AllowRequests) || Player.FriendRequestConfiguration.HasFlag(FriendRequestConfiguration.Unconfigured)) ? PlayerFriendIconDisplay.AddFriend : PlayerFriendIconDisplay.CannotRequest;
                 return;
             }
 

@@ -1,5 +1,6 @@
 using TalroDor.Web.Common.Attributes;
 using System;
+using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
@@ -9,7 +10,7 @@ namespace TalroDor.Web.Data.Models
     /// A reservation booking; the constructor fills id, a short code and the reservation time so a
     /// new instance is ready to save.
     /// </summary>
-    public class ReservationCode
+    public class ReservationCode : IReservationCode
     {
         /// <summary>
         /// Length passed to the code generator.

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using Resources = PelbeNo.Common.Languages.DisplayResources;
 
@@ -69,7 +68,7 @@ namespace TalroDor.Web.Data.Models
 
         public string ConcurrencyStamp { get; set; }
 
-        public DateTimeOffset? LockoutEnd { get; set; }
+        public DateTime? LockoutEnd { get; set; }
 
         #endregion
     }

@@ -58,6 +58,8 @@ namespace TalroDor.Web.Data.Services
 
         IEnumerable<GlobalPlayerRanking> GetPlayersFromFacility(Facility facility, CouponGroupType couponGroupType);
 
+        void InsertCoupon(Coupon coupon);
+
         void InsertFacilityLog(FacilityAutoEmailLog facilityAutoEmailLog);
 
         void InsertMailMessage(MailMessage mailMessage);

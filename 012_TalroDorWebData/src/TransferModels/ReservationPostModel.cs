@@ -4,6 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using PelbeNo.Common.Enums;
 using TalroDor.Web.Common.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Common.Exceptions;
 using System.Web.Mvc;
 using TalroDor.Web.Data.Models;
@@ -213,7 +214,7 @@ namespace TalroDor.Web.Data.TransferModels
                         PlayerId = playerId,
                         RedeemCode = coupon.RedeemCode,
                         SlotId = assignedPlayer.SlotId,
-                        Type = Data.Enums.DiscountCodeType.Coupon
+                        Type = DiscountCodeType.Coupon
                     });
                 }
             }
@@ -238,7 +239,7 @@ namespace TalroDor.Web.Data.TransferModels
                         PlayerId = unassignedPlayer.PlayerId,
                         RedeemCode = coupon.RedeemCode,
                         SlotId = unassignedPlayer.SlotId,
-                        Type = Data.Enums.DiscountCodeType.Coupon
+                        Type = DiscountCodeType.Coupon
                     });
 
                     currentlyAssignedSlots.Add(unassignedPlayer.SlotId);

@@ -3,6 +3,7 @@ using TalroDor.Web.Data.TransferModels;
 using System;
 using System.Linq;
 using PelbeNo.Common.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 namespace TalroDor.Web.Data.TransferModels;
 
@@ -25,15 +26,15 @@ public class TransactionTransportModel
         SubTotal = order.SubTotal;
         // Only items whose inventory category is Session count; each item needs
         // InventoryItem.InventoryCategory loaded.
-        SessionSubTotal = order.OrderItems.Sum(orderItem => orderItem.InventoryItem.InventoryCategory.Type == Enums.InventoryCategoryType.Session ? orderItem.SubTotal : decimal.Zero);
+        SessionSubTotal = order.OrderItems.Sum(orderItem => orderItem.InventoryItem.InventoryCategory.Type == InventoryCategoryType.Session ? orderItem.SubTotal : decimal.Zero);
         LocalConsumedDateTime = order.DateTimeLocal;
         TotalCouponDiscountAmount = order.OrderItems.Sum(o => o.OrderItemCoupons.Sum(x => x.DiscountAmount));
         // Manager-override discounts are kept apart from other discounts so SumOfAllDiscounts can
         // add them without counting any twice.
         if (order.OrderItems.Any(x => x.Discount != null))
         {
-            TotalManagerOverrideDiscountAmount = order.OrderItems.Where(x => x.Discount != null && x.Discount.Type == Enums.DiscountType.ManagerOverride).Sum(x => x.DiscountAmount);
-            TotalDiscountAmount = order.OrderItems.Where(x => x.Discount != null && x.Discount.Type != Enums.DiscountType.ManagerOverride).Sum(x => x.DiscountAmount);
+            TotalManagerOverrideDiscountAmount = order.OrderItems.Where(x => x.Discount != null && x.Discount.Type == DiscountType.ManagerOverride).Sum(x => x.DiscountAmount);
+            TotalDiscountAmount = order.OrderItems.Where(x => x.Discount != null && x.Discount.Type != DiscountType.ManagerOverride).Sum(x => x.DiscountAmount);
         }
 
         var futureOrderItems = order.OrderItems.Where(x => !x.ConsumedDateTimeLocal.HasValue || x.ConsumedDateTimeLocal.Value > endDate).ToList();
@@ -52,13 +53,13 @@ public class TransactionTransportModel
         Status = orderItem.Order.Status;
         Tax = orderItem.AllocatedTax;
         SubTotal = orderItem.SubTotal;
-        SessionSubTotal = orderItem.InventoryItem.InventoryCategory.Type == Enums.InventoryCategoryType.Session ? orderItem.SubTotal : decimal.Zero;
+        SessionSubTotal = orderItem.InventoryItem.InventoryCategory.Type == InventoryCategoryType.Session ? orderItem.SubTotal : decimal.Zero;
         LocalConsumedDateTime = orderItem.ConsumedDateTimeLocal;
         TotalCouponDiscountAmount = orderItem.OrderItemCoupons.Sum(x => x.DiscountAmount);
         if (orderItem.Discount != null)
         {
-            TotalManagerOverrideDiscountAmount = orderItem.Discount.Type == Enums.DiscountType.ManagerOverride ? orderItem.DiscountAmount : decimal.Zero;
-            TotalDiscountAmount = orderItem.Discount.Type != Enums.DiscountType.ManagerOverride ? orderItem.DiscountAmount : decimal.Zero;
+            TotalManagerOverrideDiscountAmount = orderItem.Discount.Type == DiscountType.ManagerOverride ? orderItem.DiscountAmount : decimal.Zero;
+            TotalDiscountAmount = orderItem.Discount.Type != DiscountType.ManagerOverride ? orderItem.DiscountAmount : decimal.Zero;
         }
     }
 

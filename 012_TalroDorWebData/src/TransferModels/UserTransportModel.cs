@@ -1,6 +1,5 @@
 using TalroDor.Common.Interfaces;
 using TalroDor.Web.Data.Models;
-using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 
 namespace TalroDor.Web.Data.TransferModels
 {
