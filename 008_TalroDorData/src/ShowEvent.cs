@@ -15,6 +15,15 @@ namespace TalroDor.Data
             Id = Guid.NewGuid();
         }
 
+        public ShowEvent(ShowEventType type, string lightingCommand, string parameterValue, string soundFilePath, bool shouldSoundRepeat) : this()
+        {
+            EventType = type;
+            LightingCommand = lightingCommand;
+            ParameterValue = parameterValue;
+            SoundFilePath = soundFilePath;
+            ShouldSoundRepeat = shouldSoundRepeat;
+        }
+
         [Key]
         public Guid Id { get; set; }
 
