@@ -23,12 +23,10 @@ namespace PelbeNo.Windows.Converters
                     // Exact double equality: 2.0000001 compared with 2 is not equal and yields
                     // FalseValue.
                     return value == (double) CompareValue ? TrueValue : FalseValue;
+                // Both spellings of the inclusive comparisons are one member of Compare.
                 case Compare.GreaterThanEqual:
-                // Both spellings of the inclusive comparisons are accepted and behave the same.
-                case Compare.GreaterThanOrEqual:
                     return value >= (double)CompareValue ? TrueValue : FalseValue;
                 case Compare.LessThanEqual:
-                case Compare.LessThanOrEqual:
                     return value <= (double)CompareValue ? TrueValue : FalseValue;
                 // Any other comparison, including strict greater or less than, always yields
                 // FalseValue.
