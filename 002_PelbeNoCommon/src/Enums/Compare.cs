@@ -12,15 +12,14 @@ namespace PelbeNo.Common.Enums
         GreaterThanEqual,
         GreaterThan,
 
-        // Other spellings the callers use; a converter accepts both inclusive spellings, so those
-        // two are members of their own.
-        LessThanOrEqual = 5,
-        GreaterThanOrEqual = 6,
+        // Other names the callers use for the members above.
         Less = LessThan,
         LessOrEqual = LessThanEqual,
+        LessThanOrEqual = LessThanEqual,
         LessThanOrEqualTo = LessThanEqual,
         EqualTo = Equal,
         GreaterOrEqual = GreaterThanEqual,
+        GreaterThanOrEqual = GreaterThanEqual,
         GreaterThanOrEqualTo = GreaterThanEqual,
         Greater = GreaterThan,
     }
