@@ -2286,6 +2286,24 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to SAR.
+        /// </summary>
+        public static string SAR {
+            get {
+                return ResourceManager.GetString("SAR", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save Credit Card Information For Future Purchases.
+        /// </summary>
+        public static string SaveCreditCardInformationForFuturePurchases {
+            get {
+                return ResourceManager.GetString("SaveCreditCardInformationForFuturePurchases", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Saving.
         /// </summary>
         public static string Saving {
@@ -2466,6 +2484,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Search Criteria.
+        /// </summary>
+        public static string SearchCriteria {
+            get {
+                return ResourceManager.GetString("SearchCriteria", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Seasonal.
         /// </summary>
         public static string Seasonal {
@@ -2502,6 +2529,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Sent.
+        /// </summary>
+        public static string Sent {
+            get {
+                return ResourceManager.GetString("Sent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Sent Successfully.
         /// </summary>
         public static string SentSuccessfully {
@@ -2525,6 +2561,24 @@ namespace PelbeNo.Common.Languages {
         public static string SequencesCompleted {
             get {
                 return ResourceManager.GetString("SequencesCompleted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Session.
+        /// </summary>
+        public static string Session {
+            get {
+                return ResourceManager.GetString("Session", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Session Date.
+        /// </summary>
+        public static string SessionDate {
+            get {
+                return ResourceManager.GetString("SessionDate", resourceCulture);
             }
         }
         
@@ -2772,6 +2826,24 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Shots Fired.
+        /// </summary>
+        public static string ShotsFired {
+            get {
+                return ResourceManager.GetString("ShotsFired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shots Hit.
+        /// </summary>
+        public static string ShotsHit {
+            get {
+                return ResourceManager.GetString("ShotsHit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Shot Summary Message {0} {1} {2}.
         /// </summary>
         public static string ShotSummaryMessage {
@@ -2817,6 +2889,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Site Id.
+        /// </summary>
+        public static string SiteId {
+            get {
+                return ResourceManager.GetString("SiteId", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Site Offline.
         /// </summary>
         public static string SiteOffline {
@@ -2840,6 +2921,15 @@ namespace PelbeNo.Common.Languages {
         public static string Slots {
             get {
                 return ResourceManager.GetString("Slots", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to SMG.
+        /// </summary>
+        public static string SMG {
+            get {
+                return ResourceManager.GetString("SMG", resourceCulture);
             }
         }
         
@@ -3051,6 +3141,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Start Date.
+        /// </summary>
+        public static string StartDate {
+            get {
+                return ResourceManager.GetString("StartDate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Started Message.
         /// </summary>
         public static string StartedMessage {
@@ -3083,6 +3182,15 @@ namespace PelbeNo.Common.Languages {
         public static string State {
             get {
                 return ResourceManager.GetString("State", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Status.
+        /// </summary>
+        public static string Status {
+            get {
+                return ResourceManager.GetString("Status", resourceCulture);
             }
         }
         
@@ -3645,6 +3753,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Tax Registration Number.
+        /// </summary>
+        public static string TaxRegistrationNumber {
+            get {
+                return ResourceManager.GetString("TaxRegistrationNumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Tax Registration Number Abbreviation.
         /// </summary>
         public static string TaxRegistrationNumberAbbreviation {
@@ -4176,6 +4293,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Theatre Of Operations.
+        /// </summary>
+        public static string TheatreOfOperations {
+            get {
+                return ResourceManager.GetString("TheatreOfOperations", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to There Is More Than One Ethernet Ccm.
         /// </summary>
         public static string ThereIsMoreThanOneEthernetCcm {
@@ -4266,11 +4392,38 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Times Hit.
+        /// </summary>
+        public static string TimesHit {
+            get {
+                return ResourceManager.GetString("TimesHit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Timezone.
+        /// </summary>
+        public static string Timezone {
+            get {
+                return ResourceManager.GetString("Timezone", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to TI Sub Type Warning.
         /// </summary>
         public static string TISubTypeWarning {
             get {
                 return ResourceManager.GetString("TISubTypeWarning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Top Player Finish.
+        /// </summary>
+        public static string TopPlayerFinish {
+            get {
+                return ResourceManager.GetString("TopPlayerFinish", resourceCulture);
             }
         }
         
@@ -4307,6 +4460,24 @@ namespace PelbeNo.Common.Languages {
         public static string TraditionalLaserTag {
             get {
                 return ResourceManager.GetString("TraditionalLaserTag", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Training Module.
+        /// </summary>
+        public static string TrainingModule {
+            get {
+                return ResourceManager.GetString("TrainingModule", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Transaction Key.
+        /// </summary>
+        public static string TransactionKey {
+            get {
+                return ResourceManager.GetString("TransactionKey", resourceCulture);
             }
         }
         
@@ -4716,6 +4887,24 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to USD.
+        /// </summary>
+        public static string USD {
+            get {
+                return ResourceManager.GetString("USD", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to User Name.
+        /// </summary>
+        public static string UserName {
+            get {
+                return ResourceManager.GetString("UserName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Validating Id Download.
         /// </summary>
         public static string ValidatingIdDownload {
@@ -4779,6 +4968,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Waiver.
+        /// </summary>
+        public static string Waiver {
+            get {
+                return ResourceManager.GetString("Waiver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Wall Mode.
         /// </summary>
         public static string WallMode {
@@ -4793,6 +4991,15 @@ namespace PelbeNo.Common.Languages {
         public static string Weak {
             get {
                 return ResourceManager.GetString("Weak", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Web Site.
+        /// </summary>
+        public static string WebSite {
+            get {
+                return ResourceManager.GetString("WebSite", resourceCulture);
             }
         }
         
@@ -5108,6 +5315,15 @@ namespace PelbeNo.Common.Languages {
         public static string Zipcode {
             get {
                 return ResourceManager.GetString("Zipcode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Zipcode Placeholder.
+        /// </summary>
+        public static string ZipcodePlaceholder {
+            get {
+                return ResourceManager.GetString("ZipcodePlaceholder", resourceCulture);
             }
         }
         

@@ -1109,6 +1109,24 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Gateway Payment Source.
+        /// </summary>
+        public static string GatewayPaymentSource {
+            get {
+                return ResourceManager.GetString("GatewayPaymentSource", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to GBP.
+        /// </summary>
+        public static string GBP {
+            get {
+                return ResourceManager.GetString("GBP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Gender.
         /// </summary>
         public static string Gender {
@@ -2216,6 +2234,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Gift Card Code Placeholder.
+        /// </summary>
+        public static string GiftCardCodePlaceholder {
+            get {
+                return ResourceManager.GetString("GiftCardCodePlaceholder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Gift Card Not Found.
         /// </summary>
         public static string GiftCardNotFound {
@@ -2230,6 +2257,15 @@ namespace PelbeNo.Common.Languages {
         public static string GiftCardRefund {
             get {
                 return ResourceManager.GetString("GiftCardRefund", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Gift Ticket.
+        /// </summary>
+        public static string GiftTicket {
+            get {
+                return ResourceManager.GetString("GiftTicket", resourceCulture);
             }
         }
         
@@ -2324,6 +2360,24 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Guest Email Required.
+        /// </summary>
+        public static string GuestEmailRequired {
+            get {
+                return ResourceManager.GetString("GuestEmailRequired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Guest Phone Required.
+        /// </summary>
+        public static string GuestPhoneRequired {
+            get {
+                return ResourceManager.GetString("GuestPhoneRequired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Guest User.
         /// </summary>
         public static string GuestUser {
@@ -2338,6 +2392,24 @@ namespace PelbeNo.Common.Languages {
         public static string GunOutputModeIndividual {
             get {
                 return ResourceManager.GetString("GunOutputModeIndividual", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Gun Output Mode Indoor.
+        /// </summary>
+        public static string GunOutputModeIndoor {
+            get {
+                return ResourceManager.GetString("GunOutputModeIndoor", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Gun Output Mode Outdoor.
+        /// </summary>
+        public static string GunOutputModeOutdoor {
+            get {
+                return ResourceManager.GetString("GunOutputModeOutdoor", resourceCulture);
             }
         }
         
@@ -2387,11 +2459,29 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Halloween.
+        /// </summary>
+        public static string Halloween {
+            get {
+                return ResourceManager.GetString("Halloween", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Hard.
         /// </summary>
         public static string Hard {
             get {
                 return ResourceManager.GetString("Hard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Has One Person Limit.
+        /// </summary>
+        public static string HasOnePersonLimit {
+            get {
+                return ResourceManager.GetString("HasOnePersonLimit", resourceCulture);
             }
         }
         
@@ -2432,6 +2522,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Headshots.
+        /// </summary>
+        public static string Headshots {
+            get {
+                return ResourceManager.GetString("Headshots", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Healed By Message.
         /// </summary>
         public static string HealedByMessage {
@@ -2464,6 +2563,15 @@ namespace PelbeNo.Common.Languages {
         public static string HealthStat {
             get {
                 return ResourceManager.GetString("HealthStat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Hear About Us.
+        /// </summary>
+        public static string HearAboutUs {
+            get {
+                return ResourceManager.GetString("HearAboutUs", resourceCulture);
             }
         }
         
@@ -2639,6 +2747,24 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Hide Zero Pricing.
+        /// </summary>
+        public static string HideZeroPricing {
+            get {
+                return ResourceManager.GetString("HideZeroPricing", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to High Visibility.
+        /// </summary>
+        public static string HighVisibility {
+            get {
+                return ResourceManager.GetString("HighVisibility", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to High Volume Description.
         /// </summary>
         public static string HighVolumeDescription {
@@ -2653,6 +2779,15 @@ namespace PelbeNo.Common.Languages {
         public static string Hit {
             get {
                 return ResourceManager.GetString("Hit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Home Location.
+        /// </summary>
+        public static string HomeLocation {
+            get {
+                return ResourceManager.GetString("HomeLocation", resourceCulture);
             }
         }
         
@@ -2999,11 +3134,38 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Inital Cost.
+        /// </summary>
+        public static string InitalCost {
+            get {
+                return ResourceManager.GetString("InitalCost", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Inital Length.
+        /// </summary>
+        public static string InitalLength {
+            get {
+                return ResourceManager.GetString("InitalLength", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Initializing.
         /// </summary>
         public static string Initializing {
             get {
                 return ResourceManager.GetString("Initializing", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Internal Notes.
+        /// </summary>
+        public static string InternalNotes {
+            get {
+                return ResourceManager.GetString("InternalNotes", resourceCulture);
             }
         }
         
@@ -3170,6 +3332,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Ir Tactical.
+        /// </summary>
+        public static string IrTactical {
+            get {
+                return ResourceManager.GetString("IrTactical", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to IR Target Wired.
         /// </summary>
         public static string IRTargetWired {
@@ -3188,6 +3359,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Is Coupon Allowed.
+        /// </summary>
+        public static string IsCouponAllowed {
+            get {
+                return ResourceManager.GetString("IsCouponAllowed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Is Google Tracking Enabled.
         /// </summary>
         public static string IsGoogleTrackingEnabled {
@@ -3202,6 +3382,15 @@ namespace PelbeNo.Common.Languages {
         public static string IsMetaTrackingEnabled {
             get {
                 return ResourceManager.GetString("IsMetaTrackingEnabled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Is Online Allowed.
+        /// </summary>
+        public static string IsOnlineAllowed {
+            get {
+                return ResourceManager.GetString("IsOnlineAllowed", resourceCulture);
             }
         }
         
@@ -3746,6 +3935,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to KBR.
+        /// </summary>
+        public static string KBR {
+            get {
+                return ResourceManager.GetString("KBR", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to KDR.
         /// </summary>
         public static string KDR {
@@ -3827,11 +4025,29 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Kiosk Default No Card.
+        /// </summary>
+        public static string KioskDefaultNoCard {
+            get {
+                return ResourceManager.GetString("KioskDefaultNoCard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Kiosk Mode.
         /// </summary>
         public static string KioskMode {
             get {
                 return ResourceManager.GetString("KioskMode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Kiosk Show Swipe Message.
+        /// </summary>
+        public static string KioskShowSwipeMessage {
+            get {
+                return ResourceManager.GetString("KioskShowSwipeMessage", resourceCulture);
             }
         }
         
@@ -3872,6 +4088,15 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Largest Kill Streak.
+        /// </summary>
+        public static string LargestKillStreak {
+            get {
+                return ResourceManager.GetString("LargestKillStreak", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Laser.
         /// </summary>
         public static string Laser {
@@ -3899,11 +4124,47 @@ namespace PelbeNo.Common.Languages {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Last 24 Hours.
+        /// </summary>
+        public static string Last24Hours {
+            get {
+                return ResourceManager.GetString("Last24Hours", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Last 30 Days.
+        /// </summary>
+        public static string Last30Days {
+            get {
+                return ResourceManager.GetString("Last30Days", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Last 7 Days.
+        /// </summary>
+        public static string Last7Days {
+            get {
+                return ResourceManager.GetString("Last7Days", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Last Man Standing.
         /// </summary>
         public static string LastManStanding {
             get {
                 return ResourceManager.GetString("LastManStanding", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Last Name.
+        /// </summary>
+        public static string LastName {
+            get {
+                return ResourceManager.GetString("LastName", resourceCulture);
             }
         }
         
@@ -3967,6 +4228,15 @@ namespace PelbeNo.Common.Languages {
         public static string LegacyPgUpgradeInstructionsDisplay {
             get {
                 return ResourceManager.GetString("LegacyPgUpgradeInstructionsDisplay", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Legal Content Html.
+        /// </summary>
+        public static string LegalContentHtml {
+            get {
+                return ResourceManager.GetString("LegalContentHtml", resourceCulture);
             }
         }
         
@@ -4057,6 +4327,15 @@ namespace PelbeNo.Common.Languages {
         public static string LFMSuperVestMessage {
             get {
                 return ResourceManager.GetString("LFMSuperVestMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to License Id.
+        /// </summary>
+        public static string LicenseId {
+            get {
+                return ResourceManager.GetString("LicenseId", resourceCulture);
             }
         }
         
