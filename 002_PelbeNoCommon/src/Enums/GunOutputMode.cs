@@ -48,7 +48,8 @@ namespace PelbeNo.Common.Enums
         [Display(Name = nameof(DisplayResources.GunOutputModeIndividual), ResourceType = typeof(DisplayResources))]
         Individual = 0xFF,
 
-        // Members the other parts use; numbers after those already given.
+        // Members the other parts use; numbers after those already given, except the names
+        // that the Hail copy of this enum sends as 0, 1 and 2.
         Computer = 4,
         GRIP_6DOF = 5,
         HALF_TRIGGER_1DOF = 6,
@@ -58,8 +59,8 @@ namespace PelbeNo.Common.Enums
         NECK_6DOF = 10,
         Serial = 11,
         TRIGGER_2DOF = 12,
-        Indoor = 13,
-        Outdoor = 14,
-        Custom = 15,
+        Indoor = Easy,
+        Outdoor = Medium,
+        Custom = Hard,
     }
 }
