@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Utility;
 
 namespace PelbeNo.IO.Ports
@@ -17,6 +19,15 @@ namespace PelbeNo.IO.Ports
 
             return source.SequenceEqual(other);
         }
+
+        /// <summary>
+        /// The value at the start of the bytes, in the byte order of EndianBitExtensions.
+        /// </summary>
+        public static short ToInt16(this IEnumerable<byte> value) => value.ToInt16(0);
+
+        public static int ToInt32(this IEnumerable<byte> value) => value.ToInt32(0);
+
+        public static ushort ToUInt16(this IEnumerable<byte> value) => value.ToUInt16(0);
 
         /// <summary>
         /// Writes the 32-bit CRC of the buffer into its last four bytes (see Crc32).

@@ -69,8 +69,8 @@ namespace PelbeNo.IO.Ports.RS485.Target
                                                 StartOfText
                                             };
             // A null destination is sent as seven zero bytes.
-            fullMessageBeforeChecksum.AddRange(DestinationAddress?.GetBytes() ?? new byte[7]);
-            fullMessageBeforeChecksum.AddRange(AdapterSourceAddress.GetBytes());
+            fullMessageBeforeChecksum.AddRange(DestinationAddress?.GetBytes(PelbeNo.Common.Enums.StringEncoding.ASCII) ?? new byte[7]);
+            fullMessageBeforeChecksum.AddRange(AdapterSourceAddress.GetBytes(PelbeNo.Common.Enums.StringEncoding.ASCII));
             fullMessageBeforeChecksum.AddRange(dataLengthByteArray);
             fullMessageBeforeChecksum.AddRange(commandData);
             // The checksum covers everything after STX, up to the data.

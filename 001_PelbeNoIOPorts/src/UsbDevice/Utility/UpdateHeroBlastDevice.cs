@@ -351,7 +351,7 @@ namespace PelbeNo.IO.Ports.UsbDevice.Utility
             Version newVersion = VersionValidationUtility.ParseFileVersion(NextUpdateFilePath);
 
             // Application files are split into 512-byte pages; graphics and audio use 256.
-            _heroBlastApplicationFile = HeroBlastApplicationFileParser.Factory(NextUpdateFilePath, 512, DeviceInformation.DeviceType, newVersion, UpdateType.Application);
+            _heroBlastApplicationFile = HeroBlastApplicationFileParser.Factory(NextUpdateFilePath, 512, DeviceInformation.DeviceType, newVersion, UpdateType.MainApplication);
             if (_heroBlastApplicationFile == null)
             {
                 AddLog("ERROR: COULD NOT PARSE APPLICATION FILE");
@@ -393,7 +393,7 @@ namespace PelbeNo.IO.Ports.UsbDevice.Utility
                 s =>
                     {
                         double progress = 0.01;
-                        var applicationBankIndex = Commands.ApplicationBankIndex.Factory(DeviceType, NextUpdateFilePath, UpdateType.Application);
+                        var applicationBankIndex = Commands.ApplicationBankIndex.Factory(DeviceType, NextUpdateFilePath, UpdateType.MainApplication);
                         // The share of progress for erasing is 0.09 spread over all sectors, so
                         // that together with the start value of 0.01 the erase ends near 0.1.
                         var progressStep = AudioStep1Progress / applicationBankIndex.TotalLength;

@@ -27,7 +27,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Commands
             var data = new System.Collections.Generic.List<byte>();
             data.AddAsciiByte((byte)TargetCommandType.ServerChangeSerialNumber);
             // A null NewSerial throws here when the frame is built, not in the constructor.
-            data.AddRange(NewSerial.GetBytes());
+            data.AddRange(NewSerial.GetBytes(PelbeNo.Common.Enums.StringEncoding.ASCII));
             return data.ToArray();
         }
         #endregion

@@ -70,7 +70,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
                 {
                     list.Add(0);
                 }
-                list.AddRange(record.PlayerName.GetBytes(length: ExpectedNameByteLength));
+                list.AddRange(record.PlayerName.GetBytes(PelbeNo.Common.Enums.StringEncoding.ASCII, ExpectedNameByteLength));
                 list.Add(0x00);
             }
             return list.ToArray();

@@ -55,7 +55,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
             bytes.Add(max);
             // At most 14 characters are encoded, so a longer name is cut off and the zero byte
             // that follows always ends it.
-            bytes.AddRange(Name.GetBytes(PelbeNo.Common.Enums.StringEncoding.Ascii, Math.Min(ExpectedNameByteLength, Name.Length)));
+            bytes.AddRange(Name.GetBytes(PelbeNo.Common.Enums.StringEncoding.ASCII, Math.Min(ExpectedNameByteLength, Name.Length)));
             bytes.Add(0x00);
 
             return bytes.ToArray();

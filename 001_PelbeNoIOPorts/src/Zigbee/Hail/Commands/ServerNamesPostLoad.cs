@@ -56,7 +56,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
             {
                 list.Add(item.GunId);
                 var length = Math.Min(item.Name.Length, MaxNameLength);
-                list.AddRange(item.Name.GetBytes(length: length));
+                list.AddRange(item.Name.GetBytes(PelbeNo.Common.Enums.StringEncoding.ASCII, length));
                 list.Add(0);
             }
             // The payload, team byte included, may not exceed 91 bytes; a longer list throws when

@@ -40,7 +40,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         {
             var list = new List<byte>();
             // The name is written at a fixed width of 14 bytes and followed by a zero terminator.
-            list.AddRange(Username.GetBytes(length: ExpectedNameByteLength));
+            list.AddRange(Username.GetBytes(PelbeNo.Common.Enums.StringEncoding.ASCII, ExpectedNameByteLength));
             list.Add(0x00);
             // Falls back to the team's base LED colour when no explicit colour is set.
             list.AddRange(this.LedColor?.GetBytes() ?? this.Color.ToBaseLedColor().GetBytes());
