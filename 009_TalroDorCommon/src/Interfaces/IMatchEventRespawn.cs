@@ -1,0 +1,6 @@
+namespace TalroDor.Common.Interfaces
+{
+    public interface IMatchEventRespawn : IMatchEvent
+    {
+    }
+}
