@@ -14,14 +14,9 @@ namespace TalroDor.Common.Enums
         /// Names are read from DisplayResources, so each name must exist as a resource key.
         /// </summary>
         [Display(Name = nameof(DisplayResources.TwelveHour), ResourceType = typeof(DisplayResources))]
-        TwelveHour,
+        TwelveHours,
 
         [Display(Name = nameof(DisplayResources.TwentyFourHour), ResourceType = typeof(DisplayResources))]
-        TwentyFourHour,
-        /// <summary>
-        /// The names the callers use for the states above.
-        /// </summary>
-        TwelveHours = TwelveHour,
-        TwentyFourHours = TwentyFourHour
+        TwentyFourHours
     }
 }

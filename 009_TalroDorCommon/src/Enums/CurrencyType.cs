@@ -50,7 +50,6 @@ namespace TalroDor.Common.Enums
         /// The names the callers use for the states above.
         /// </summary>
         USD = Usd,
-        UnitedStatesDollar = Usd,
         AED = Aed,
         Undefined = NoCurrency
     }

@@ -8,7 +8,7 @@ namespace TalroDor.Common.Enums
     public enum GameModeConfiguration
     {
         [Display(Name = "Normal", ResourceType = typeof(PelbeNo.Common.Languages.DisplayResources))]
-        Normal,
+        Standard,
 
         [Display(Name = "Halloween", ResourceType = typeof(PelbeNo.Common.Languages.DisplayResources))]
         Halloween,
@@ -16,13 +16,9 @@ namespace TalroDor.Common.Enums
         /// <summary>
         /// States the callers use that the members above do not cover.
         /// </summary>
+        [Display(Name = "Disabled", ResourceType = typeof(PelbeNo.Common.Languages.DisplayResources))]
         Disabled = 2,
         Mixed = 3,
-        TwoBlue = 4,
-
-        /// <summary>
-        /// The names the callers use for the states above.
-        /// </summary>
-        Standard = Normal
+        TwoBlue = 4
     }
 }
