@@ -23,6 +23,7 @@ namespace TalroDor.Common.Enums
 
         [Display(Name = nameof(DisplayResources.FindingShootingGalleryDevices), ResourceType = typeof(DisplayResources))]
         SearchingShootingGallery,
+
         /// <summary>
         /// The names the callers use for the states above.
         /// </summary>

@@ -17,6 +17,7 @@ namespace TalroDor.Common.Enums
         UpdateSkippedLaunchEnabled,
         UpdateSkippedLaunchDisabled,
         DoneReadyForLaunch,
+
         /// <summary>
         /// The names the callers use for the states above.
         /// </summary>

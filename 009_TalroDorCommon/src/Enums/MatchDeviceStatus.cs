@@ -30,6 +30,7 @@ namespace TalroDor.Common.Enums
         /// </summary>
         [Display(Name = nameof(DisplayResources.Error), ResourceType = typeof(DisplayResources))]
         Error,
+
         /// <summary>
         /// The names the callers use for the states above.
         /// </summary>

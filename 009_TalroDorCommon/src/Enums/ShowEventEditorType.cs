@@ -7,6 +7,7 @@ namespace TalroDor.Common.Enums
     {
         LightingCommand,
         SoundFilePath,
+
         /// <summary>
         /// The names the callers use for the states above.
         /// </summary>

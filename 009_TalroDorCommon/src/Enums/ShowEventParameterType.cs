@@ -19,6 +19,7 @@ namespace TalroDor.Common.Enums
         ///     0->9
         /// </summary>
         Dropdown,
+
         /// <summary>
         /// The names the callers use for the states above.
         /// </summary>

@@ -24,6 +24,7 @@ namespace TalroDor.Common.Enums
 
         [Display(ResourceType = typeof(DisplayResources), Name = nameof(DisplayResources.Level5))]
         Level5 = 5,
+
         /// <summary>
         /// The names the callers use for the states above.
         /// </summary>

@@ -13,6 +13,7 @@ namespace TalroDor.Common.Enums
         Full,
         Compact,
         Hidden,
+
         /// <summary>
         /// The names the callers use for the states above.
         /// </summary>
