@@ -9,6 +9,8 @@ namespace TalroDor.Web.FrostyApi.Data.Common.Interfaces
     {
         int UserId { get; set; }
 
+        IUser User { get; }
+
         Guid CompanyId { get; set; }
 
         string Pin { get; set; }
