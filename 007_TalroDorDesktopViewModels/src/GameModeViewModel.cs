@@ -56,7 +56,7 @@ namespace TalroDor.Desktop.ViewModels
             GameModeCategory gameModeCategory,
             GameModeConfiguration gameModeConfiguration,
             IEnumerable<HostDeviceGroupViewModel> availableHostDeviceGroups,
-            Func<MatchSetupViewModel> getActiveMatchSetupViewModel,
+            Func<MatchSetupViewModel> getActiveMatchSetupViewModel = null,
             Match match = null)
             :this()
         {

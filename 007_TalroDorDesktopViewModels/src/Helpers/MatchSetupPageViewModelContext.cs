@@ -47,6 +47,25 @@ namespace TalroDor.Desktop.ViewModels.Helpers
             this.CreatedOn = createdOn;
         }
 
+        /// <summary>
+        /// The context of a match setup. Each team gets its own domination bucket colour in the
+        /// domination modes; the gun ID counts per type are those of the game information factory.
+        /// </summary>
+        public MatchSetupPageViewModelContext(MatchSetupViewModel matchSetupViewModel) : this(DateTime.Now)
+        {
+            _matchSetupViewModel = matchSetupViewModel;
+            _winningModes = new[] { WinningMode.Domination, WinningMode.DominationBox };
+            _deviceData = new List<IDeviceData>();
+            _deviceTypeGunIdsRequired = new Dictionary<DeviceType, int>
+            {
+                { DeviceType.MachineGun, 4 },
+                { DeviceType.Invictus, 4 },
+                { DeviceType.Shotgun, 2 }
+            };
+            LiveLoadableDeviceTypes = new List<DeviceType>();
+            AvailableLiveLoadIndexes = new List<AvailableLiveLoadIndex>();
+        }
+
         #region IDeviceIdAnnounceServerFactoryContext Members
 
         public DateTime CreatedOn { get; private set; }
