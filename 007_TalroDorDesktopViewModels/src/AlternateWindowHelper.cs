@@ -7,7 +7,6 @@ using PelbeNo.Windows.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using TalroDor.Desktop.ViewModels.Mobile.Data;
-using PelbeNo.Common.EventArguments;
 
 namespace TalroDor.Desktop.ViewModels
 {

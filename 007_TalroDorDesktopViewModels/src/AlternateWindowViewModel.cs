@@ -5,7 +5,6 @@ using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Commands;
-using PelbeNo.Windows.Constants;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.Services;

@@ -8,7 +8,6 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
 using PelbeNo.Common.Services;
 using PelbeNo.IO.Ports.UsbDevice;
-using PelbeNo.Web.Common.Json;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Desktop.ViewModels.EventArguments;

@@ -1,5 +1,4 @@
 using TalroDor.Desktop.ViewModels.Interfaces;
-using TalroDor.Mobile.Common.Exceptions;
 using System.Threading;
 using PelbeNo.IO.Ports.Services;
 using PelbeNo.Windows.Enums;

@@ -4,7 +4,6 @@ using TalroDor.Desktop.ViewModels.Interfaces;
 using TalroDor.Desktop.ViewModels.MatchEventsBq;
 using TalroDor.Desktop.ViewModels.Shows;
 using PelbeNo.Common;
-using PelbeNo.Common.Adapters;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.Commands;

@@ -1,4 +1,3 @@
-using TalroDor.Data.Enums;
 using TalroDor.Desktop.ViewModels.Helpers;
 using System;
 using System.Collections.Generic;

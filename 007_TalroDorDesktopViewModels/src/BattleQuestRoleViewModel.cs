@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using TalroDor.Data.Enums;
 using System.Collections.Generic;
 using PelbeNo.Common.Enums;
 using PelbeNo.Windows.Commands;

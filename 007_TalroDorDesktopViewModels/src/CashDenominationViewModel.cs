@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Input;
-using PelbeNo.Common.Hardware;
 using PelbeNo.Common.Languages;
 
 using TalroDor.Common.Helpers;

@@ -9,7 +9,6 @@ using System.Windows.Input;
 using TalroDor.Common.EventArguments;
 using TalroDor.Data;
 using TalroDor.Data.Services;
-using TalroDor.Data.Services.Interfaces;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;

@@ -10,7 +10,6 @@ using System.Windows.Input;
 using PelbeNo.Common;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
-using PelbeNo.Windows.Annotations;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.ViewModels;
 

@@ -12,7 +12,6 @@ using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
-using PelbeNo.Common.IO;
 using PelbeNo.IO.Ports;
 using PelbeNo.IO.Ports.Services;
 using PelbeNo.IO.Ports.UsbDevice;

@@ -1,29 +1,22 @@
 #region
 
 using TalroDor.Common.EventArguments;
-using TalroDor.Common.Interfaces.Device;
 using TalroDor.Data;
-using TalroDor.Data.Abstractions;
 using TalroDor.Data.SQL.EventArguments;
-using TalroDor.Data.SQL.Extensions;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using PelbeNo.Common;
-using PelbeNo.Common.Constants;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Interfaces;
 using PelbeNo.Common.Languages;
 using PelbeNo.Common.Utility;
-using PelbeNo.IO.Ports.Constants;
-using PelbeNo.IO.Ports.DISC.Io.Outgoing;
 using PelbeNo.IO.Ports.Services;
 using PelbeNo.IO.Ports.UsbDevice;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.ViewModels;
-using PelbeNo.Windows.ViewModels.DataGrid;
 using System;
 using System.Collections.Generic;
 using System.Linq;

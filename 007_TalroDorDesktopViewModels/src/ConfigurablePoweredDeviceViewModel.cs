@@ -1,4 +1,3 @@
-using TalroDor.Common.Adapters;
 using TalroDor.Common.EventArguments;
 using TalroDor.Common.Interfaces;
 using TalroDor.Data;
@@ -15,18 +14,13 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Input;
 using PelbeNo.Common;
-using PelbeNo.Common.CommonExceptions;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Utility;
-using PelbeNo.IO.Ports.Enums;
-using PelbeNo.IO.Ports.Extensions;
 using PelbeNo.IO.Ports.Services;
 using PelbeNo.IO.Ports.UsbDevice;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
-using PelbeNo.Windows.ExtensionMethods.Encoding;
-using PelbeNo.Windows.ExtensionMethods.EventArguments;
 using PelbeNo.Windows.ViewModels;
 
 namespace TalroDor.Desktop.ViewModels

@@ -2,10 +2,7 @@ using TalroDor.Common;
 using TalroDor.Common.Interfaces;
 using TalroDor.Data;
 using TalroDor.Data.Services;
-using TalroDor.Data.SQL.Constants;
 using TalroDor.Data.SQL.EventArguments;
-using TalroDor.Data.SQL.Online;
-using TalroDor.Data.SQL.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
@@ -18,13 +15,11 @@ using PelbeNo.Common.Utility;
 using PelbeNo.IO.Ports.RFID;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
-using PelbeNo.Common.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Input;
-using Code = TalroDor.Data.SQL.Constants.Code;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -19,12 +19,9 @@ using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Interfaces;
 using PelbeNo.Common.Languages;
-using PelbeNo.Common.Logging;
 using PelbeNo.Common.Utility;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
-using PelbeNo.Windows.UI.Controls;
-using PelbeNo.Windows.ViewModel.PageViewModels;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -1,7 +1,5 @@
 using TalroDor.Common.Enums;
 using TalroDor.Common.Interfaces;
-using TalroDor.Data.Client.CoreModels;
-using TalroDor.Data.CoreModels;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
 using System;

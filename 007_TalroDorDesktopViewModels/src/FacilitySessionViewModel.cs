@@ -10,12 +10,8 @@ using System.Linq.Expressions;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
-using PelbeNo.Common.Models;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.ViewModels;
-using PelbeNo.Windows.ViewModels.Controls;
-using PelbeNo.Windows.ViewModels.Datagrid;
-using PelbeNo.Windows.ViewModels.Interfaces;
 using TalroDor.Desktop.ViewModels.Interfaces;
 
 namespace TalroDor.Desktop.ViewModels

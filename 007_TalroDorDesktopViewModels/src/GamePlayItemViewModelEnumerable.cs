@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using TalroDor.Common.Services;
 using PelbeNo.Common;
-using PelbeNo.Common.EventArguments;
-using PelbeNo.Common.Events;
 using PelbeNo.Common.Languages;
 
 namespace TalroDor.Desktop.ViewModels

@@ -1,7 +1,6 @@
 using TalroDor.Common.Enums;
 using TalroDor.Common.Extensions;
 using TalroDor.Common.Helpers;
-using TalroDor.Common.Interfaces.Services;
 using TalroDor.Common.Services;
 using TalroDor.Data;
 using TalroDor.Data.Services;

@@ -10,7 +10,6 @@ using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Extensions;
-using PelbeNo.Windows.Interfaces;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Data;
 

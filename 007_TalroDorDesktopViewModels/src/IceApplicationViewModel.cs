@@ -7,7 +7,6 @@ using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows;
-using PelbeNo.Windows.Attributes;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.EventArguments;

@@ -5,7 +5,6 @@ using PelbeNo.Windows.Enums;
 using System;
 using System.Linq.Expressions;
 using PelbeNo.IO.Ports.Services;
-using PelbeNo.IO.Ports.Utility;
 using TalroDor.Desktop.ViewModels.Helpers;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Extensions;

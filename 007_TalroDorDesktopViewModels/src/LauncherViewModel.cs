@@ -20,7 +20,6 @@ using System.Windows.Media;
 using System.Windows.Input;
 using System.Windows.Threading;
 using PelbeNo.Common;
-using PelbeNo.Common.Contracts.Device;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Helpers;

@@ -10,7 +10,6 @@ using PelbeNo.Common.Enums;
 using TalroDor.Web.Data;
 using TalroDor.Web.Data.Helpers;
 using PelbeNo.Common;
-using PelbeNo.Common.Timers;
 namespace TalroDor.Desktop.ViewModels
 {
     /// <summary>

@@ -30,7 +30,6 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Helpers;
 using PelbeNo.Common.Languages;
 using PelbeNo.IO.Ports;
-using PelbeNo.IO.Ports.Extensions.CommandCenter;
 using PelbeNo.IO.Ports.UsbDevice.Utility;
 using PelbeNo.Web.Common.Helpers;
 using PelbeNo.Windows.Commands;

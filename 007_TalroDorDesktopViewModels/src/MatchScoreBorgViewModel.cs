@@ -8,7 +8,6 @@ using TalroDor.Mobile.Common.Data;
 using TalroDor.Mobile.Common.Data.Enum;
 using TalroDor.Mobile.Common.Extensions;
 using PelbeNo.Common;
-using PelbeNo.Common.Data;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;

@@ -4,7 +4,6 @@ using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using TalroDor.Desktop.ViewModels.MatchEvents;
 using TalroDor.Desktop.ViewModels.Shows;
-using TalroDor.Web.Data.Client.Models;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -15,7 +14,6 @@ using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
-using PelbeNo.IO.Ports.Zigbee.Hail.Commands.Events.Device;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Extensions;
 

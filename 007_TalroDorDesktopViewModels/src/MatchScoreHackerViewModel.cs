@@ -9,7 +9,6 @@ using TalroDor.Desktop.ViewModels.Interfaces;
 using TalroDor.Desktop.ViewModels.MatchEvents;
 using TalroDor.Desktop.ViewModels.Shows;
 using TalroDor.Mobile.Common.Data;
-using TalroDor.Mobile.Common.Data.Display.Scoring;
 using TalroDor.Mobile.Common.Extensions;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;

@@ -1,6 +1,5 @@
 using TalroDor.Mobile.Common.Data;
 using TalroDor.Mobile.Common.Extensions;
-using TalroDor.Web.Data.Client.Models;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -5,8 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Interactivity;
 using TalroDor.Common;
-using TalroDor.Common.Types;
-using TalroDor.Common.CustomEventArgs;
 using TalroDor.Mobile.Common.Data;
 using TalroDor.Mobile.Common.Extensions;
 using TalroDor.Web.Data;

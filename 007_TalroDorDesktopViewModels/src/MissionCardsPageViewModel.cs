@@ -10,13 +10,10 @@ using PelbeNo.Windows.Collections;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.Extensions;
-using TalroDor.Common.Parameters;
 using SERVICE = TalroDor.Common.Services;
 using TalroDor.Common.Services;
-using TalroDor.Common.Arguments;
 using TalroDor.Data.Services;
 using TalroDor.Data;
-using TalroDor.Data.Parameters;
 
 namespace TalroDor.Desktop.ViewModels
 {

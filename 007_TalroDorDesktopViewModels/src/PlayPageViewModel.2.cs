@@ -1,13 +1,9 @@
 using TalroDor.Common.Enums;
 using TalroDor.Common.Extensions;
 using TalroDor.Common.Interfaces;
-using TalroDor.Common.MatchCommands;
-using TalroDor.Common.MatchCommands.Interfaces;
-using TalroDor.Common.Models;
 using TalroDor.Data;
 using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
-using TalroDor.Web.Data.Client.Facades;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;
@@ -19,15 +15,12 @@ using System.Windows;
 using System.Windows.Input;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
-using PelbeNo.Common.Helpers.Sessions;
 using PelbeNo.Common.Languages;
-using PelbeNo.Windows.Async;
 using PelbeNo.Windows.Collections;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.Helpers;
 using TalroDor.Common.Extensions;
 using TalroDor.Data.SQL.Helpers;
-using TalroDor.Common.Models.Sessions;
 
 namespace TalroDor.Desktop.ViewModels
 {

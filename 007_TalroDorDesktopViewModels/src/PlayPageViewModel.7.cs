@@ -2,7 +2,6 @@ using TalroDor.Data;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Web.Data;
-using TalroDor.Mobile.Common.Enums;
 using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Models;
 using TalroDor.Web.Data.TransferModels;
@@ -15,10 +14,8 @@ using TalroDor.Mobile.Common;
 using PelbeNo.Common.Helpers;
 using PelbeNo.Web.Common.Helpers;
 using PelbeNo.Common.Enums;
-using PelbeNo.Common.EventArguments;
 using System.Threading;
 using System.Windows.Threading;
-using TalroDor.Mobile.Common.DevicesWithBlEmitters;
 using Object = System.Object;
 
 namespace TalroDor.Desktop.ViewModels

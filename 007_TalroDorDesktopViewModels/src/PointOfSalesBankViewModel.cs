@@ -8,7 +8,6 @@ using TalroDor.Common;
 using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Printers;
-using TalroDor.Web.Data.Client.Models;
 using TalroDor.Web.Data.TransferModels;
 using PelbeNo.Common;
 using PelbeNo.Common.Languages;

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using TalroDor.Web.Data;
 using TalroDor.Web.Data.TransferModels;
 using System.Windows.Input;
-using PelbeNo.Windows.Annotations;
 using PelbeNo.Windows.ViewModels;
 
 namespace TalroDor.Desktop.ViewModels

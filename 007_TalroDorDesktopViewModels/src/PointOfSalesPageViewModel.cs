@@ -15,8 +15,6 @@ using TalroDor.Data;
 using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Printers;
-using TalroDor.Mobile.Common.Models.Barracks;
-using TalroDor.Mobile.Common.Models.Barracks.Models.TransferModels;
 using TalroDor.Web.Data;
 using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Enums;

@@ -11,7 +11,6 @@ using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
-using PelbeNo.Common.Packets;
 using PelbeNo.IO.Ports.IP;
 using PelbeNo.IO.Ports.UsbDevice.Utility;
 using PelbeNo.Windows.Commands;

@@ -8,7 +8,6 @@ using PelbeNo.Common.Languages;
 using PelbeNo.Web.Common;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Web.Data.Client;
-using TalroDor.Web.Data.Common;
 using TalroDor.Web.Data.Enums;
 using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.Models;

@@ -1,6 +1,5 @@
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.ViewModels;
-using PelbeNo.Common.Comparers;
 using TalroDor.Desktop.ViewModels.Helpers;
 using PelbeNo.IO.Ports.Services;
 

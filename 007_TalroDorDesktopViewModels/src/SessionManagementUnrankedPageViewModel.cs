@@ -10,7 +10,6 @@ using System.Windows.Input;
 using PelbeNo.Common;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
-using PelbeNo.Common.Math;
 using PelbeNo.Web.Common.Extensions;
 using PelbeNo.Windows.Collections;
 using PelbeNo.Windows.Commands;

@@ -1,4 +1,3 @@
-using TalroDor.Common.Enums.Extensions;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 

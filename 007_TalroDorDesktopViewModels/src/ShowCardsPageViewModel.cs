@@ -12,7 +12,6 @@ using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Collections;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Extensions;
-using PelbeNo.Windows.Interfaces;
 using PelbeNo.Windows.ViewModels;
 using System.Windows;
 

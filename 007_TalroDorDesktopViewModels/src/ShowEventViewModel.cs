@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using PelbeNo.Common.Attributes;
-using PelbeNo.Common.Utilities;
 using PelbeNo.Windows.Collections;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Converters;

@@ -12,7 +12,6 @@ using TalroDor.Desktop.ViewModels.Shows;
 using TalroDor.Web.Data.Client;
 using PelbeNo.Common;
 using PelbeNo.Common.Attributes;
-using PelbeNo.Common.Constants;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Interfaces;
@@ -30,12 +29,9 @@ using PelbeNo.Windows.Collections;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.Extensions;
-using PelbeNo.Windows.Updater;
 using PelbeNo.Windows.ViewModels;
-using PelbeNo.Web.Common.TransferModels;
 using TalroDor.Web.Data.TransferModels;
 using TalroDor.Common.EventArguments;
-using PelbeNo.IO.Ports.JSON;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using TalroDor.Common.Collections;
 using TalroDor.Common.Helpers;
 using TalroDor.Data;
 using TalroDor.Desktop.ViewModels.Interfaces;

@@ -3,7 +3,6 @@ using TalroDor.Common.Extensions;
 using TalroDor.Common.Helpers;
 using TalroDor.Desktop.ViewModels.Extensions;
 using TalroDor.Desktop.ViewModels.Interfaces;
-using TalroDor.Web.Data.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using PelbeNo.Common;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
-using PelbeNo.IO.Ports.Zigbee.Hail.Commands.Base;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages ;
 

@@ -7,7 +7,6 @@ using TalroDor.Desktop.ViewModels.EventArguments;
 using PelbeNo.Common.Enums;
 using TalroDor.Data;
 using TalroDor.Data.Services;
-using TalroDor.Common.Services.Interfaces.Services;
 using PelbeNo.Common;
 
 namespace TalroDor.Desktop.ViewModels.Shows

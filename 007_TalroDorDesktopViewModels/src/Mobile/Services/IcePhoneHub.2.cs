@@ -3,7 +3,6 @@ using TalroDor.Common.Services;
 using TalroDor.Data.Services;
 using TalroDor.Mobile.Common.Data;
 using TalroDor.Mobile.Common.Data.Enum;
-using TalroDor.Mobile.Common.Data.MobileRequest;
 using TalroDor.Mobile.Common.Services;
 using TalroDor.Web.Data.Client;
 using Microsoft.AspNet.SignalR;
@@ -14,8 +13,6 @@ using System.Threading.Tasks;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
-using PelbeNo.Windows.Wpf;
-using PelbeNo.Common.Logging;
 
 namespace TalroDor.Desktop.ViewModels.Mobile.Services
 {

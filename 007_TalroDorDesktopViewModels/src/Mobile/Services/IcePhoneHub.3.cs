@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using TalroDor.Common.Interfaces;
 using TalroDor.Data;
 using TalroDor.Data.Services;
-using TalroDor.Data.SmartManifest;
 using TalroDor.Mobile.Common.Data;
 using TalroDor.Mobile.Common.Services;
 using TalroDor.Web.Data;

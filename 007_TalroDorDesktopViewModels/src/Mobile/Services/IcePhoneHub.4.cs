@@ -1,8 +1,6 @@
 using TalroDor.Common;
 using TalroDor.Common.Extensions;
 using TalroDor.Common.Helpers;
-using TalroDor.Common.Interfaces.WebContext;
-using TalroDor.Common.Logging;
 using TalroDor.Common.Services;
 using TalroDor.Data;
 using TalroDor.Data.Services;

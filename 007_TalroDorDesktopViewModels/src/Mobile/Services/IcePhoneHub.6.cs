@@ -7,18 +7,13 @@ using TalroDor.Common.Interfaces;
 using TalroDor.Data;
 using TalroDor.Mobile.Common;
 using TalroDor.Mobile.Common.Data;
-using TalroDor.Mobile.Common.Mappers;
 using TalroDor.Mobile.Common.Services;
 using Microsoft.AspNet.SignalR;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
-using PelbeNo.Common.Generic;
-using PelbeNo.Common.Hash;
 using PelbeNo.Common.Services;
-using PelbeNo.Web.Common.Services;
 
 using TalroDor.Web.Data.Client;
-using TalroDor.Web.Data.Models.Interface;
 using PelbeNo.Windows.Utility;
 
 namespace TalroDor.Desktop.ViewModels.Mobile.Services

@@ -5,7 +5,6 @@ using System.Security.Authentication;
 using System.Threading.Tasks;
 using Microsoft.AspNet.SignalR;
 using TalroDor.Common;
-using TalroDor.Common.Patterns;
 using TalroDor.Desktop.ViewModels.Mobile.Data;
 using TalroDor.Mobile.Common.Data;
 using TalroDor.Mobile.Common.Services;
@@ -13,7 +12,6 @@ using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Data;
 using System.Threading;
-using TalroDor.Localization;
 using PelbeNo.Common.Enums;
 
 namespace TalroDor.Desktop.ViewModels.Mobile.Services

@@ -22,7 +22,6 @@ using PelbeNo.Common.Extensions;
 using TalroDor.Common.Interfaces;
 using static TalroDor.Data.Extensions.AutomationExtensions;
 using static TalroDor.Data.Services.IAutomationService;
-using TalroDor.Web.Data.Extensions;
 using TalroDor.Web.Data.Models;
 using TalroDor.Data.Services;
 
