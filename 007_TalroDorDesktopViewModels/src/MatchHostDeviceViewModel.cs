@@ -9,6 +9,7 @@ using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
+using IMatchHostDevice = TalroDor.Common.Interfaces.IMatchHostDevice;
 using TalroDor.Desktop.ViewModels.MatchEvents;
 using TalroDor.Desktop.ViewModels.Mobile.Services;
 using TalroDor.Mobile.Common.Data;

@@ -5,6 +5,7 @@ using System.Linq;
 using TalroDor.Common.Interfaces;
 using TalroDor.Data;
 using TalroDor.Desktop.ViewModels.Interfaces;
+using IMatchHostDevice = TalroDor.Common.Interfaces.IMatchHostDevice;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.Collections;

@@ -263,6 +263,15 @@ namespace TalroDor.Desktop.ViewModels
             new ServerBeep(this.Address).Send();
         }
 
+        /// <summary>
+        /// Only wired targets answer the version request (TargetWiredPinger asks them alone); a
+        /// wireless target reports its version in its status response.
+        /// </summary>
+        public override void RetrieveVersionAndSetConnectionStatus()
+        {
+            throw new NotSupportedException();
+        }
+
         public override bool IsHit()
         {
             // Unlike the wired target, this never polls. A hit counts only once LastHitGunId has
