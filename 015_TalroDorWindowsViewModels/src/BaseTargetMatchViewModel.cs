@@ -12,6 +12,7 @@ using PelbeNo.Common.Languages;
 using PelbeNo.IO.Ports.RS485.Target.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using PelbeNo.Windows.ViewModels;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {

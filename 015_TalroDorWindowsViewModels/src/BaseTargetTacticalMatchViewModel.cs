@@ -5,6 +5,7 @@ using TalroDor.Web.Data.Client.Enums;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Languages;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {

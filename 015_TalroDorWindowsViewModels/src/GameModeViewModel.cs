@@ -12,6 +12,7 @@ using TalroDor.Windows.ViewModels.Models;
 using TalroDor.Windows.ViewModels.ValidationRules;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
+using TalroDor.Common.Extensions;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Commands;

@@ -10,6 +10,7 @@ using PelbeNo.Common.Languages;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.Windows.Commands;
 using ZigbeeTimer = System.Timers.Timer;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {

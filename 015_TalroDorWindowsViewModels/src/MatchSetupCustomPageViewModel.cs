@@ -2,6 +2,7 @@ using TalroDor.Windows.ViewModels.Enums;
 using PelbeNo.Common.Languages;
 using PelbeNo.Common.Utility;
 using PelbeNo.Windows.ViewModels;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {

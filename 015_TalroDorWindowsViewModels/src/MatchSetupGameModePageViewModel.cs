@@ -2,6 +2,7 @@ using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.Enums;
 using PelbeNo.Common;
 using PelbeNo.Common.Languages;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {

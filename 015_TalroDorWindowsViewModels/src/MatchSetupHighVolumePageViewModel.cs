@@ -1,6 +1,7 @@
 using TalroDor.Windows.ViewModels.Enums;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.ViewModels;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -18,6 +18,7 @@ using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 using PelbeNo.Windows.ViewModels.BarGauge;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -12,6 +12,7 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Utility;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Extensions;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -5,6 +5,7 @@ using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Languages;
 using PelbeNo.IO.Ports.RS485.Target.Enums;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using TalroDor.Windows.ViewModels.Interfaces;
+using PelbeNo.Common.Enums;
 
 #pragma warning disable 1591
 

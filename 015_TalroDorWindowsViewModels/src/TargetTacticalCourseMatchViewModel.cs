@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using TalroDor.Windows.ViewModels.Interfaces;
+using PelbeNo.Common.Enums;
 
 #pragma warning disable 1591
 

@@ -3,6 +3,7 @@ using System;
 using TalroDor.Windows.ViewModels.Enums;
 
 using PelbeNo.Common.Languages;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Extensions
 {

@@ -1,6 +1,7 @@
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

@@ -4,6 +4,7 @@ using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Utility;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

@@ -8,6 +8,7 @@ using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

@@ -5,6 +5,7 @@ using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Utility;
 using PelbeNo.IO.Ports.Zigbee.Hail;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

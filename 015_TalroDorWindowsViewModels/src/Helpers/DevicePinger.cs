@@ -7,6 +7,7 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

@@ -1,6 +1,7 @@
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

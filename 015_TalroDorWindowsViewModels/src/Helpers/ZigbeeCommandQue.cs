@@ -7,6 +7,7 @@ using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports.Zigbee;
 using PelbeNo.IO.Ports.Zigbee.Hail;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Helpers {
     /// <summary>

@@ -1,5 +1,6 @@
 using TalroDor.Windows.ViewModels.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Interfaces
 {
