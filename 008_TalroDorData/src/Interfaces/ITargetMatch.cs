@@ -25,4 +25,12 @@ namespace TalroDor.Data.Interfaces
 		int TotalBadGuys { get; }
 		int TotalGoodGuys { get; }
 	}
+
+	public interface ITargetMatchTacticalAssault : ITargetMatchTactical
+	{
+	}
+
+	public interface ITargetMatchTacticalCourse : ITargetMatchTactical
+	{
+	}
 }
