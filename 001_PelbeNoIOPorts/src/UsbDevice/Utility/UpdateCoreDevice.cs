@@ -6,7 +6,6 @@ using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Interfaces;
-using PelbeNo.Common.SimpleMessages;
 using PelbeNo.Common.Utility;
 using PelbeNo.IO.Ports.UsbDevice.Commands;
 using PelbeNo.IO.Ports.UsbDevice.Enums;

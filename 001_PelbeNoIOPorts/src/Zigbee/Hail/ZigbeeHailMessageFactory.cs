@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelbeNo.Common.Logging;
 using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
