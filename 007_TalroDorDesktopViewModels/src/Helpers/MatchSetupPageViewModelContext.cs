@@ -3,7 +3,6 @@ using TalroDor.Common.Extensions;
 using TalroDor.Common.Helpers;
 using TalroDor.Desktop.ViewModels.Extensions;
 using TalroDor.Desktop.ViewModels.Interfaces;
-using TalroDor.Web.Data.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +44,25 @@ namespace TalroDor.Desktop.ViewModels.Helpers
         public MatchSetupPageViewModelContext(DateTime createdOn)
         {
             this.CreatedOn = createdOn;
+        }
+
+        /// <summary>
+        /// The context of a match setup. Each team gets its own domination bucket colour in the
+        /// domination modes; the gun ID counts per type are those of the game information factory.
+        /// </summary>
+        public MatchSetupPageViewModelContext(MatchSetupViewModel matchSetupViewModel) : this(DateTime.Now)
+        {
+            _matchSetupViewModel = matchSetupViewModel;
+            _winningModes = new[] { WinningMode.Domination, WinningMode.DominationBox };
+            _deviceData = new List<IDeviceData>();
+            _deviceTypeGunIdsRequired = new Dictionary<DeviceType, int>
+            {
+                { DeviceType.MachineGun, 4 },
+                { DeviceType.Invictus, 4 },
+                { DeviceType.Shotgun, 2 }
+            };
+            LiveLoadableDeviceTypes = new List<DeviceType>();
+            AvailableLiveLoadIndexes = new List<AvailableLiveLoadIndex>();
         }
 
         #region IDeviceIdAnnounceServerFactoryContext Members
