@@ -26,7 +26,6 @@ using PelbeNo.Web.Common;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.ViewModels;
-using static TalroDor.Common.HelperClasses.SerialProtocol24;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -38,7 +38,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using System.Xml.Linq;
 using TalroDor.Common.Services;
-using DiscountViewModel = TalroDor.Web.Data.DiscountViewModel;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -32,9 +32,6 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.Services;
 using PelbeNo.Windows.Utility;
-using CallbackEventArgs = TalroDor.Common.EventArguments.CallbackEventArgs;
-using HostCallbackEventArgs = TalroDor.Common.EventArguments.HostCallbackEventArgs;
-using WindowsCallbackEventArgs = TalroDor.Common.EventArguments.WindowsCallbackEventArgs;
 
 namespace TalroDor.Desktop.ViewModels
 {

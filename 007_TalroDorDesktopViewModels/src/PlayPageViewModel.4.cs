@@ -14,7 +14,6 @@ using PelbeNo.Windows;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Utility;
 using PelbeNo.Windows.Extensions;
-using Device = TalroDor.Data.Device;
 using PelbeNo.Windows.ViewModels;
 using PelbeNo.Windows.Collections;
 using TalroDor.Common.Interfaces;

@@ -15,7 +15,6 @@ using PelbeNo.Windows.Collections;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.Extensions;
-using LicenseProvider = TalroDor.Data.LicenseProvider;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -20,7 +20,6 @@ using Microsoft.AspNet.SignalR;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using TalroDor.Common.Interfaces;
-using static TalroDor.Data.Extensions.AutomationExtensions;
 using static TalroDor.Data.Services.IAutomationService;
 using TalroDor.Web.Data.Models;
 using TalroDor.Data.Services;
