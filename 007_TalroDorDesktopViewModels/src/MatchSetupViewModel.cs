@@ -8,6 +8,7 @@ using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports;
+using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.Utility;
@@ -56,8 +57,8 @@ namespace TalroDor.Desktop.ViewModels
             ShowRules = true;
             MatchSetupPageViewModelContext = new MatchSetupPageViewModelContext(this);
             LoadMatchCommand = new RelayCommand(LoadMatch, p => CanLoadMatch(p));
-            StartMatchCommand = new RelayCommand(p => MatchPage?.StartMatchCommand.Execute(p), p => MatchPage?.StartMatchCommand.CanExecute(p) == true);
-            StopMatchCommand = new RelayCommand(p => MatchPage?.StopMatchCommand.Execute(p), p => MatchPage?.StopMatchCommand.CanExecute(p) == true);
+            StartMatchCommand = new RelayCommand(StartMatch, CanStartMatch);
+            StopMatchCommand = new RelayCommand(StopMatch);
             UpdateSystemInformationSettings(_systemInformationService.GetSystemInformation());
         }
 
@@ -350,6 +351,7 @@ namespace TalroDor.Desktop.ViewModels
                             {
                                 TargetScorePageViewModel = TargetScorePageViewModel ?? new TargetScorePageViewModel();
                                 TargetMatch = BaseTargetMatchViewModel.Create(this);
+                                TargetScorePageViewModel.SelectedMatch = TargetMatch;
                             }
                             else
                             {
@@ -374,6 +376,39 @@ namespace TalroDor.Desktop.ViewModels
                     if (loaded && SelectedMatchSetupMode == MatchSetupMode.Mobile) _eventHub.Publish(new MobileMatchLoadedEventArgs(this));
                 }
             });
+        }
+
+        private bool CanStartMatch(object parameter)
+        {
+            return TargetMatch != null ? IsMatchLoaded && !IsMatchActive : MatchPage?.StartMatchCommand.CanExecute(parameter) == true;
+        }
+
+        private void StartMatch(object parameter)
+        {
+            if (TargetMatch != null) TargetMatch.StartMatch();
+            else MatchPage?.StartMatchCommand.Execute(parameter);
+        }
+
+        /// <summary>
+        /// Stops the match through its page. With no page (a setup that high volume play runs) the
+        /// devices of the session are stopped directly.
+        /// </summary>
+        private void StopMatch(object parameter)
+        {
+            if (TargetMatch != null)
+            {
+                TargetMatch.StopMatch(false);
+            }
+            else if (MatchPage != null)
+            {
+                MatchPage.StopMatchCommand.Execute(parameter);
+            }
+            else
+            {
+                new ServerStopGame(MatchSessionId).Send();
+                IsMatchActive = false;
+                IsMatchLoaded = false;
+            }
         }
 
         public void ReloadHostDevice(HostDeviceViewModel hostDevice)
