@@ -3,6 +3,7 @@ using TalroDor.Common.Extensions;
 using TalroDor.Common.Helpers;
 using TalroDor.Common.Services;
 using TalroDor.Data;
+using SystemInformation = TalroDor.Data.SystemInformation;
 using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Interfaces;

@@ -1,6 +1,15 @@
 using TalroDor.Common.Enums;
 using TalroDor.Common.Helpers;
 using TalroDor.Data;
+using MatchEventShot = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventShot;
+using MatchEventKilled = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventKilled;
+using MatchEventHealed = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventHealed;
+using MatchEventRespawn = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventRespawn;
+using MatchEventStarted = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventStarted;
+using MatchEventStopped = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventStopped;
+using MatchEventForcedRespawn = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventForcedRespawn;
+using MatchEventForcedKilled = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventForcedKilled;
+using SystemInformation = TalroDor.Data.SystemInformation;
 using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;

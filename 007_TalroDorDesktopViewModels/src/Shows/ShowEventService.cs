@@ -6,6 +6,9 @@ using PelbeNo.Common.Extensions;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using PelbeNo.Common.Enums;
 using TalroDor.Data;
+using MatchEventShot = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventShot;
+using MatchEventKilled = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventKilled;
+using MatchEventHealed = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventHealed;
 using TalroDor.Data.Services;
 using PelbeNo.Common;
 
