@@ -1,4 +1,3 @@
-using TalroDor.Windows.ViewModels.Components;
 using TalroDor.Windows.ViewModels.Interfaces;
 using System.Linq.Expressions;
 using PelbeNo.Common;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using TalroDor.Common.Entities;
 using TalroDor.Common.Extensions;
 using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.Enums;

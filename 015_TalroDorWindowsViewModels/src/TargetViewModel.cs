@@ -36,10 +36,10 @@ namespace TalroDor.Windows.ViewModels
 
         #region Static Fields
 
-        private static readonly List<EnumDisplay<Enums.TargetType>> AvailableTargetTypesList = new List<EnumDisplay<Enums.TargetType>>
+        private static readonly List<EnumDisplay<PelbeNo.Common.Enums.TargetType>> AvailableTargetTypesList = new List<EnumDisplay<PelbeNo.Common.Enums.TargetType>>
         {
-            new EnumDisplay<Enums.TargetType>(Enums.TargetType.BadGuy, DisplayResources.Terrorist),
-            new EnumDisplay<Enums.TargetType>(Enums.TargetType.GoodGuy, DisplayResources.Hostage),
+            new EnumDisplay<PelbeNo.Common.Enums.TargetType>(PelbeNo.Common.Enums.TargetType.BadGuy, DisplayResources.Terrorist),
+            new EnumDisplay<PelbeNo.Common.Enums.TargetType>(PelbeNo.Common.Enums.TargetType.GoodGuy, DisplayResources.Hostage),
         };
 
         #endregion
@@ -142,18 +142,18 @@ namespace TalroDor.Windows.ViewModels
             set { SetValue(c => c.Address, value); }
         }
 
-        public List<EnumDisplay<Enums.TargetType>> AvailableTargetTypes
+        public List<EnumDisplay<PelbeNo.Common.Enums.TargetType>> AvailableTargetTypes
         {
             get { return AvailableTargetTypesList; }
         }
 
-        public EnumDisplay<Enums.TargetType> SelectedTargetType
+        public EnumDisplay<PelbeNo.Common.Enums.TargetType> SelectedTargetType
         {
-            get { return GetValue<EnumDisplay<Enums.TargetType>>(c => c.SelectedTargetType); }
+            get { return GetValue<EnumDisplay<PelbeNo.Common.Enums.TargetType>>(c => c.SelectedTargetType); }
             set { SetValue(c => c.SelectedTargetType, value, c => c.TargetType); }
         }
 
-        public Enums.TargetType TargetType
+        public PelbeNo.Common.Enums.TargetType TargetType
         {
             get { return SelectedTargetType.Value; }
         }
@@ -325,7 +325,7 @@ namespace TalroDor.Windows.ViewModels
 
         #region IArmoryDevice Properties
 
-        Enums.TargetType? IArmoryDevice.TargetType
+        PelbeNo.Common.Enums.TargetType? IArmoryDevice.TargetType
         {
             get { return SelectedTargetType.Value; }
         }
@@ -339,9 +339,9 @@ namespace TalroDor.Windows.ViewModels
 
         #region IArmoryDeviceStatusIndicatorModel Properties
 
-        public Enums.HostDeviceLoadingStatus? Status
+        public PelbeNo.Common.Enums.HostDeviceLoadingStatus? Status
         {
-            get { return GetValue<Enums.HostDeviceLoadingStatus?>(c => c.Status); }
+            get { return GetValue<PelbeNo.Common.Enums.HostDeviceLoadingStatus?>(c => c.Status); }
             // Raises LoadingPercentage and LoadingStatus, which are computed from Status.
             set { SetValue(c => c.Status, value, c => c.LoadingPercentage, c => c.LoadingStatus); }
         }
@@ -359,22 +359,22 @@ namespace TalroDor.Windows.ViewModels
 
                 switch (Status.GetValueOrDefault())
                 {
-                    case Enums.HostDeviceLoadingStatus.LoadingGameInformation:
-                    case Enums.HostDeviceLoadingStatus.LoadingGameDevices:
-                    case Enums.HostDeviceLoadingStatus.LoadingGameDevicesSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.LoadingGameInformation:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.LoadingGameDevices:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.LoadingGameDevicesSuccess:
                         return 15;
 
-                    case Enums.HostDeviceLoadingStatus.LoadingGameInformationSuccess:
-                    case Enums.HostDeviceLoadingStatus.PrepareDeviceIdDownload:
-                    case Enums.HostDeviceLoadingStatus.DownloadingDeviceIds:
-                    case Enums.HostDeviceLoadingStatus.IntegrityCheck:
-                    case Enums.HostDeviceLoadingStatus.SetStatus:
-                    case Enums.HostDeviceLoadingStatus.PrepareDeviceIdDownloadSuccess:
-                    case Enums.HostDeviceLoadingStatus.IntegrityCheckSuccess:
-                    case Enums.HostDeviceLoadingStatus.SetStatusSuccess:
-                    case Enums.HostDeviceLoadingStatus.StartGame:
-                    case Enums.HostDeviceLoadingStatus.SetServerValues:
-                    case Enums.HostDeviceLoadingStatus.SetServerValuesSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.LoadingGameInformationSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.PrepareDeviceIdDownload:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.DownloadingDeviceIds:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.IntegrityCheck:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.SetStatus:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.PrepareDeviceIdDownloadSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.IntegrityCheckSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.SetStatusSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.StartGame:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.SetServerValues:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.SetServerValuesSuccess:
                         return 100;
 
                     default:
@@ -396,36 +396,36 @@ namespace TalroDor.Windows.ViewModels
 
                 switch (Status.GetValueOrDefault())
                 {
-                    case Enums.HostDeviceLoadingStatus.LoadingGameInformation:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.LoadingGameInformation:
                         return DisplayResources.LoadingGameInformation;
 
-                    case Enums.HostDeviceLoadingStatus.LoadingGameDevices:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.LoadingGameDevices:
                         return DisplayResources.LoadingGameDevices;
 
-                    case Enums.HostDeviceLoadingStatus.PrepareDeviceIdDownload:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.PrepareDeviceIdDownload:
                         return DisplayResources.PreparingIdDownload;
 
-                    case Enums.HostDeviceLoadingStatus.DownloadingDeviceIds:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.DownloadingDeviceIds:
                         return DisplayResources.DownloadingDeviceIds;
 
-                    case Enums.HostDeviceLoadingStatus.IntegrityCheck:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.IntegrityCheck:
                         return DisplayResources.ValidatingIdDownload;
 
-                    case Enums.HostDeviceLoadingStatus.SetStatus:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.SetStatus:
                         return DisplayResources.SettingStatus;
 
                     // Success steps that come before the final stage mean this device is done and
                     // is waiting for the others.
-                    case Enums.HostDeviceLoadingStatus.LoadingGameDevicesSuccess:
-                    case Enums.HostDeviceLoadingStatus.LoadingGameInformationSuccess:
-                    case Enums.HostDeviceLoadingStatus.PrepareDeviceIdDownloadSuccess:
-                    case Enums.HostDeviceLoadingStatus.IntegrityCheckSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.LoadingGameDevicesSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.LoadingGameInformationSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.PrepareDeviceIdDownloadSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.IntegrityCheckSuccess:
                         return DisplayResources.WaitingOnOtherDevices;
 
-                    case Enums.HostDeviceLoadingStatus.SetStatusSuccess:
-                    case Enums.HostDeviceLoadingStatus.StartGame:
-                    case Enums.HostDeviceLoadingStatus.SetServerValues:
-                    case Enums.HostDeviceLoadingStatus.SetServerValuesSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.SetStatusSuccess:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.StartGame:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.SetServerValues:
+                    case PelbeNo.Common.Enums.HostDeviceLoadingStatus.SetServerValuesSuccess:
                         return DisplayResources.LoadingComplete;
 
                     default:
