@@ -28,9 +28,9 @@ namespace TalroDor.Windows.ViewModels
             // Initialize the messages
             _standardMessages = new Dictionary<UsbDeviceDetectionStatus, string>
             {
-                {UsbDeviceDetectionStatus.UsbDeviceConnected, DisplayResources.DeviceDetected},
-                {UsbDeviceDetectionStatus.UsbDeviceDisconnected, DisplayResources.DeviceNotFound},
-                {UsbDeviceDetectionStatus.UsbDeviceUpdatedEeprom, DisplayResources.DeviceEepromUpdate}
+                {UsbDeviceDetectionStatus.Detected, DisplayResources.DeviceDetected},
+                {UsbDeviceDetectionStatus.NotFound, DisplayResources.DeviceNotFound},
+                {UsbDeviceDetectionStatus.UpdatingEeprom, DisplayResources.DeviceEepromUpdate}
             };
         }
 
