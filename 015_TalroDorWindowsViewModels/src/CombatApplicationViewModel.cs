@@ -31,6 +31,7 @@ using PelbeNo.Windows.EventArguments;
 using PelbeNo.Windows.Services;
 using PelbeNo.Windows.ViewModels;
 using PelbeNo.Common.Languages;
+using TalroDor.Data.Services;
 
 namespace TalroDor.Windows.ViewModels
 {

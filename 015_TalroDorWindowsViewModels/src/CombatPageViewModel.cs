@@ -10,6 +10,7 @@ using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Data.Services;
 
 namespace TalroDor.Windows.ViewModels
 {

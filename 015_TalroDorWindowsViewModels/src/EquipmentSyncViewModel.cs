@@ -1,6 +1,7 @@
 namespace TalroDor.Windows.ViewModels
 {
     using System;
+    using TalroDor.Data.Services;
     using System.Collections.Concurrent;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

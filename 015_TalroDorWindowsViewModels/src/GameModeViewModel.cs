@@ -19,6 +19,7 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 using GameModeConfiguration = TalroDor.Windows.ViewModels.Enums.GameModeConfiguration;
+using TalroDor.Data.Services;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -12,6 +12,7 @@ using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Data.Services;
 
 namespace TalroDor.Windows.ViewModels
 {

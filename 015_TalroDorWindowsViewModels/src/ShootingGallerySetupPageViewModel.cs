@@ -33,6 +33,7 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.EventArguments;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Data.Services;
 
 #endregion
 
