@@ -11,6 +11,7 @@ using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Data.Services;
+using TalroDor.Common.EventArguments;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -20,6 +20,7 @@ using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 using GameModeConfiguration = TalroDor.Windows.ViewModels.Enums.GameModeConfiguration;
 using TalroDor.Data.Services;
+using TalroDor.Common.EventArguments;
 
 namespace TalroDor.Windows.ViewModels
 {

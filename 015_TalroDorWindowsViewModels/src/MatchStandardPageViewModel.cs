@@ -21,6 +21,7 @@ using PelbeNo.Common.Utility;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.Services;
+using TalroDor.Common.EventArguments;
 
 namespace TalroDor.Windows.ViewModels
 {
