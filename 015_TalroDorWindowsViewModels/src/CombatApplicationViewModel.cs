@@ -221,10 +221,10 @@ namespace TalroDor.Windows.ViewModels
 
             Add(new AdvancedArmoryPageViewModel());
             Add(new SettingsPageViewModel());
-            Add(new MatchSetupGameModePageViewModel(false, Enums.GameModeCategory.TacticalGameMode));
-            Add(new MatchSetupCustomPageViewModel(false, Enums.GameModeCategory.TacticalCustom));
-            Add(new MatchSetupGameModePageViewModel(false, Enums.GameModeCategory.DraveZoGameMode));
-            Add(new MatchSetupCustomPageViewModel(false, Enums.GameModeCategory.DraveZoCustom));
+            Add(new MatchSetupGameModePageViewModel(false, PelbeNo.Common.Enums.GameModeCategory.TacticalGameMode));
+            Add(new MatchSetupCustomPageViewModel(false, PelbeNo.Common.Enums.GameModeCategory.TacticalCustom));
+            Add(new MatchSetupGameModePageViewModel(false, PelbeNo.Common.Enums.GameModeCategory.DraveZoGameMode));
+            Add(new MatchSetupCustomPageViewModel(false, PelbeNo.Common.Enums.GameModeCategory.DraveZoCustom));
 
             // The target score page is created first because the target setup page takes it in its
             // constructor. Both are added so each appears as its own page.
@@ -236,10 +236,10 @@ namespace TalroDor.Windows.ViewModels
             Add(new SessionManagementPageViewModel());
             Add(new EquipmentAssignmentPageViewModel());
             Add(new MatchSetupHighVolumePageViewModel());
-            Add(new SetupRankedMatchPageViewModel(Enums.GameModeCategory.TacticalGameMode));
-            Add(new SetupRankedMatchPageViewModel(Enums.GameModeCategory.TacticalCustom));
-            Add(new SetupRankedMatchPageViewModel(Enums.GameModeCategory.DraveZoGameMode));
-            Add(new SetupRankedMatchPageViewModel(Enums.GameModeCategory.DraveZoCustom));
+            Add(new SetupRankedMatchPageViewModel(PelbeNo.Common.Enums.GameModeCategory.TacticalGameMode));
+            Add(new SetupRankedMatchPageViewModel(PelbeNo.Common.Enums.GameModeCategory.TacticalCustom));
+            Add(new SetupRankedMatchPageViewModel(PelbeNo.Common.Enums.GameModeCategory.DraveZoGameMode));
+            Add(new SetupRankedMatchPageViewModel(PelbeNo.Common.Enums.GameModeCategory.DraveZoCustom));
             Add(new ReportABugPageViewModel());
             Add(new TutorialsPageViewModel());
             Add(new LoginPageViewModel());
@@ -658,9 +658,9 @@ namespace TalroDor.Windows.ViewModels
             if (CurrentPageViewModel is MatchPageViewModel mpv)
             {
                 return mpv.IsLiveMatch &&
-                       (mpv.State == Enums.MatchPlayState.Ready ||
-                        mpv.State == Enums.MatchPlayState.Countdown ||
-                        mpv.State == Enums.MatchPlayState.Running);
+                       (mpv.State == PelbeNo.Common.Enums.MatchPlayState.Ready ||
+                        mpv.State == PelbeNo.Common.Enums.MatchPlayState.Countdown ||
+                        mpv.State == PelbeNo.Common.Enums.MatchPlayState.Running);
             }
 
             if (CurrentPageViewModel is MatchHighVolumePageViewModel)
