@@ -857,7 +857,7 @@ namespace TalroDor.Desktop.ViewModels
 
             GatewayPaymentSource = facility?.GatewayPaymentSource ?? GatewayPaymentSource.Windows;
 
-            CurrencyType = facility?.CurrencyType ?? CurrencyType.UnitedStatesDollar;
+            CurrencyType = facility?.CurrencyType ?? CurrencyType.Usd;
 
             ReceiptViewModel.CompanyName = facility?.Company.Name ?? customer.Name;
 

@@ -15,6 +15,7 @@ using TalroDor.Web.Data.Models;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
+using PelbeNo.IO.Star;
 using Languages = PelbeNo.Common.Languages;
 
 namespace TalroDor.Desktop.ViewModels.Printers
