@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Input;
 using PelbeNo.Common;
+using Container = PelbeNo.Common.Container;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.Commands;

@@ -229,11 +229,11 @@ namespace TalroDor.Desktop.ViewModels
             {
                 var show = _showService.GetShow(showId);
                 var soundOutputDeviceId = _audioService.GetOutputDeviceId(systemInformation.SoundOutputDeviceId);
-                Match.ShowEventService = new ShowEventService(null, show, soundOutputDeviceId);
+                Match.ShowEventService = new ShowEventService((MatchPageViewModel)null, show, soundOutputDeviceId);
             }
             else
             {
-                Match.ShowEventService = new ShowEventService(null, null, null);
+                Match.ShowEventService = new ShowEventService((MatchPageViewModel)null, null, null);
             }
             
             Container.SetObject(Match.ShowEventService);

@@ -8,6 +8,7 @@ using System.Windows.Input;
 using TalroDor.Common.Services;
 using TalroDor.Desktop.ViewModels.Helpers;
 using PelbeNo.Common;
+using Container = PelbeNo.Common.Container;
 using PelbeNo.Common.Enums;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.ViewModels;

@@ -50,12 +50,12 @@ namespace TalroDor.Desktop.ViewModels
             HasProcessed = true;
         }
 
-        public decimal DenominationValue { get => GetValue<CashDenominationViewModel, decimal>(c => c.DenominationValue); set => SetValue(c => c.DenominationValue, value); }
+        public decimal DenominationValue { get => GetValue<CashDenominationViewModel, decimal>(c => c.DenominationValue); set => SetValue<CashDenominationViewModel, decimal>(c => c.DenominationValue, value); }
 
-        public ICommand SelectCashDenominationCommand { get => GetValue<CashDenominationViewModel, ICommand>(c => c.SelectCashDenominationCommand); set => SetValue(c => c.SelectCashDenominationCommand, value); }
+        public ICommand SelectCashDenominationCommand { get => GetValue<CashDenominationViewModel, ICommand>(c => c.SelectCashDenominationCommand); set => SetValue<CashDenominationViewModel, ICommand>(c => c.SelectCashDenominationCommand, value); }
 
-        public string DisplayName { get => GetValue<CashDenominationViewModel, string>(c => c.DisplayName); set => SetValue(c => c.DisplayName, value); }
+        public string DisplayName { get => GetValue<CashDenominationViewModel, string>(c => c.DisplayName); set => SetValue<CashDenominationViewModel, string>(c => c.DisplayName, value); }
 
-        public bool ShowCalculatorOnSelect { get => GetValue<CashDenominationViewModel, bool>(c => c.ShowCalculatorOnSelect); set => SetValue(c => c.ShowCalculatorOnSelect, value); }
+        public bool ShowCalculatorOnSelect { get => GetValue<CashDenominationViewModel, bool>(c => c.ShowCalculatorOnSelect); set => SetValue<CashDenominationViewModel, bool>(c => c.ShowCalculatorOnSelect, value); }
     }
 }

@@ -12,6 +12,7 @@ using TalroDor.Web.Data.Models;
 using TalroDor.Web.Data.TransferModels;
 using POSLink;
 using PelbeNo.Common;
+using Container = PelbeNo.Common.Container;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Interfaces;
@@ -1198,7 +1199,7 @@ namespace TalroDor.Desktop.ViewModels
             if (orderItem.MembershipAutoDiscountId != null && orderItem.MembershipAutoDiscountId != Guid.Empty)
             {
                 var membershipDiscount = orderItem.DiscountViewModels.FirstOrDefault(x => x.Id == orderItem.MembershipAutoDiscountId);
-                if (membershipDiscount != null && membershipDiscount.Value > orderItem.DiscountAmount)
+                if (membershipDiscount != null && (decimal)membershipDiscount.Value > orderItem.DiscountAmount)
                 {
                     orderItem.ApplyDiscount(membershipDiscount);
                 }

@@ -10,6 +10,7 @@ using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Printers;
 using TalroDor.Web.Data.TransferModels;
 using PelbeNo.Common;
+using Container = PelbeNo.Common.Container;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;

@@ -8,6 +8,7 @@ using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using PelbeNo.Common;
+using Container = PelbeNo.Common.Container;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;

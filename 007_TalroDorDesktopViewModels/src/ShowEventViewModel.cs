@@ -226,10 +226,10 @@ namespace TalroDor.Desktop.ViewModels {
                     case ShowEventNumericType eventType:
                         Configure(eventType);
                         break;
-                    case ShowEventNullType eventType:
+                    case ShowEventDropdownType eventType:
                         Configure(eventType);
                         break;
-                    case ShowEventDropdownType eventType:
+                    case ShowEventNullType eventType:
                         Configure(eventType);
                         break;
                 }

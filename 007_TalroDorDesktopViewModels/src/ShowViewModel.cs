@@ -10,6 +10,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using PelbeNo.Common;
+using Container = PelbeNo.Common.Container;
 using PelbeNo.Common.Enums;
 using PelbeNo.Windows.Collections;
 using PelbeNo.Windows.Commands;

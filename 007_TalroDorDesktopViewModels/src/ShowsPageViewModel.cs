@@ -10,6 +10,7 @@ using TalroDor.Data;
 using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.Shows;
 using PelbeNo.Common;
+using Container = PelbeNo.Common.Container;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Collections;
 using PelbeNo.Windows.Commands;
