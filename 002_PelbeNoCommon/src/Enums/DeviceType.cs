@@ -967,6 +967,7 @@ namespace PelbeNo.Common.Enums
         Zapper_2p = 2585,
         ZigBee = 2586,
         Zigbee = ZigBee,
+        ZigbeeTcp = CCMEthernet,
         ZigbeeBridgeMode = 2587,
         ZigbeeCommandModuleAdapter = 2588,
         ZigbeeCommandModuleMicro = 2589,

@@ -98,5 +98,6 @@ namespace PelbeNo.Common.Enums
         TournamentTutorial = 49,
         Training = 50,
         Virtual = 51,
+        Pro = 52,
     }
 }

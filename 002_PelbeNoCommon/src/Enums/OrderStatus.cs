@@ -61,6 +61,8 @@ namespace PelbeNo.Common.Enums
         Pending = 14,
         Reconciled = 15,
         Unconfirmed = 16,
+        Ready = 17,
+        PaidAndFinished = 18,
         Unpaid = UnPaid,
     }
 }

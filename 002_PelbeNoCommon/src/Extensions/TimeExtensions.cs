@@ -5,6 +5,15 @@ namespace PelbeNo.Common.Extensions
     public static class TimeExtensions
     {
         /// <summary>
+        /// Midnight of the last day on or before this date that falls on startOfWeek.
+        /// </summary>
+        public static DateTime StartOfWeek(this DateTime dateTime, DayOfWeek startOfWeek)
+        {
+            int days = (7 + (dateTime.DayOfWeek - startOfWeek)) % 7;
+            return dateTime.Date.AddDays(-days);
+        }
+
+        /// <summary>
         /// Shows only the two largest units: 1 day 5 h 30 m gives "1d 5h", and 90 s gives "1m 30s".
         /// </summary>
         public static string ToShortLetterFormat(this TimeSpan timeSpan)

@@ -8,5 +8,6 @@ namespace PelbeNo.Common.Interfaces
         NotApplicable,
         Entry,
         Exit,
+        Undefined,
     }
 }

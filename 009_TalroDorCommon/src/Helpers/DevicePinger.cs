@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using PelbeNo.IO.Ports;
+using ClientPing = PelbeNo.IO.Ports.Zigbee.Hail.Messages.ClientPing;
 
 namespace TalroDor.Common.Helpers {
     /// <summary>

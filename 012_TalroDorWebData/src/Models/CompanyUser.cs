@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using TalroDor.Common.Interfaces;
+using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 
 namespace TalroDor.Web.Data.Models
 {

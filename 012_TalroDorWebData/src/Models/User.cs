@@ -1,4 +1,5 @@
 using TalroDor.Common.Interfaces;
+using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 using TalroDor.Web.Common.Attributes;
 using TalroDor.Web.Data.Models.Identity;
 using Microsoft.AspNet.Identity.EntityFramework;
@@ -69,6 +70,12 @@ namespace TalroDor.Web.Data.Models
         public string ConcurrencyStamp { get; set; }
 
         public DateTime? LockoutEnd { get; set; }
+
+        DateTimeOffset? IUser.LockoutEnd
+        {
+            get { return LockoutEnd; }
+            set { LockoutEnd = value?.UtcDateTime; }
+        }
 
         #endregion
     }

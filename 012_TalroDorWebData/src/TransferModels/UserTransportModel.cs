@@ -1,4 +1,5 @@
 using TalroDor.Common.Interfaces;
+using TalroDor.Web.FrostyApi.Data.Common.Interfaces;
 using TalroDor.Web.Data.Models;
 
 namespace TalroDor.Web.Data.TransferModels

@@ -1,5 +1,6 @@
 using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.TransferModels;
 using System;
 using System.Collections.Generic;

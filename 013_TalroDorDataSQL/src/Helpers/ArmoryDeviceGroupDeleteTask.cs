@@ -1,6 +1,7 @@
 namespace TalroDor.Data.SQL.Helpers
 {
 	using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 	using TalroDor.Web.Data.TransferModels;
 
 	using System;

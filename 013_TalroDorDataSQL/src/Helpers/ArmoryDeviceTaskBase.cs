@@ -3,6 +3,7 @@ namespace TalroDor.Data.SQL.Helpers
 	using TalroDor.Data.Services;
 	using TalroDor.Web.Data.Client;
 	using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 	using System;
 	using System.Threading.Tasks;

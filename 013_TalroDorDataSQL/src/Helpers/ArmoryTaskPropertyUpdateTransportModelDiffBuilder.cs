@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.TransferModels;
 
 namespace TalroDor.Data.SQL.Helpers

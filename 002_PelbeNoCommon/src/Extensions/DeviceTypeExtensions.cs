@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using PelbeNo.Common.Attributes;
+using PelbeNo.Common.Enums;
+
+namespace PelbeNo.Common.Extensions
+{
+    public static class DeviceTypeExtensions
+    {
+        /// <summary>
+        /// Device types whose enum member carries HostDeviceAttribute.
+        /// </summary>
+        public static IEnumerable<DeviceType> AllHostDeviceTypes => HostDeviceTypesWith(null);
+
+        public static IEnumerable<DeviceType> AllTacticalHostDeviceTypes => HostDeviceTypesWith(typeof(TacticalAttribute));
+
+        public static IEnumerable<DeviceType> AllApocalypseHostDeviceTypes => HostDeviceTypesWith(typeof(ApocalypseAttribute));
+
+        public static IEnumerable<DeviceType> AllDraveZoHostDeviceTypes => HostDeviceTypesWith(typeof(DraveZoAttribute));
+
+        /// <summary>
+        /// The display name of the device type, or its member name where it has none.
+        /// </summary>
+        public static string ToName(this DeviceType deviceType)
+        {
+            return deviceType.ToDisplayName(deviceType.ToString());
+        }
+
+        private static IEnumerable<DeviceType> HostDeviceTypesWith(Type modeAttribute)
+        {
+            return typeof(DeviceType).GetFields(BindingFlags.Public | BindingFlags.Static)
+                .Where(field => field.IsDefined(typeof(HostDeviceAttribute), false) && (modeAttribute == null || field.IsDefined(modeAttribute, false)))
+                .Select(field => (DeviceType)field.GetValue(null))
+                .Distinct()
+                .ToList();
+        }
+    }
+}
