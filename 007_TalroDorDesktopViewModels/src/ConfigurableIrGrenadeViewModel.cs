@@ -3,6 +3,7 @@ using TalroDor.Data;
 using TalroDor.Data.SQL.EventArguments;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
+using TalroDor.Desktop.ViewModels.Interfaces;
 using System;
 using System.Linq;
 using System.Threading;

@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using TalroDor.Desktop.ViewModels.Helpers;
+using TalroDor.Desktop.ViewModels.Interfaces;
 using TalroDor.Desktop.ViewModels.MatchEvents;
 using TalroDor.Desktop.ViewModels.Shows;
 using TalroDor.Mobile.Common.Data;
