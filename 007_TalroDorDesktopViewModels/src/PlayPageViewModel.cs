@@ -177,6 +177,7 @@ namespace TalroDor.Desktop.ViewModels
             _armoryService = Container.GetObject<IArmoryService>();
             _notificationService = Container.GetObject<PelbeNo.Common.Interfaces.INotificationService>();
             PrintViewModel = new PrintViewModel(this);
+            PrintCommand = PrintViewModel.PrintCommand;
             // Set before the background load is queued, so the flag is already true when that work
             // begins.
             _isInitalizing = true;
