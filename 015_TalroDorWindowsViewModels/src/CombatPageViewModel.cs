@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using TalroDor.Common.Entities;
 using TalroDor.Common.Extensions;
 using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.Enums;
@@ -11,6 +10,8 @@ using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Data.Services;
+using TalroDor.Common.EventArguments;
 
 namespace TalroDor.Windows.ViewModels
 {
