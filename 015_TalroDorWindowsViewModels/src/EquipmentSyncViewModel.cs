@@ -306,7 +306,7 @@ namespace TalroDor.Windows.ViewModels
             // hostname and power loaded by LoadSystemInformation, so that must run first.
             if (this.RfidCommunicator.ConnectionState != RfidConnectionState.Opened)
             {
-                ThreadPool.QueueUserWorkItem(p => this.RfidCommunicator.OpenPort(this._entryRfidHostname, this._entryPower));
+                ThreadPool.QueueUserWorkItem(p => this.RfidCommunicator.OpenPort());
             }
         }
 

@@ -80,7 +80,7 @@ namespace TalroDor.Windows.ViewModels
         {
             // Runs on the calling thread and reports only success or failure; on failure the
             // entered text is kept so it can be resent.
-            var result = _emailService.SendBugReport(Name, GetFacilityName(), Email, Phone, Description);
+            var result = _emailService.SendBugReport(GetFacilityName(), Email, Phone, Description);
 
             if (result)
             {

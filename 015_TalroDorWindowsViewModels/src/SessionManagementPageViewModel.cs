@@ -95,7 +95,7 @@ namespace TalroDor.Windows.ViewModels
                 return;
             }
 
-            var reservations = (await WebApiService.GetFacilityReservations(SelectedSession.FacilitySessionId, SelectedSession.SessionDateTimeUtc, SelectedSession.SessionMode))
+            var reservations = (await WebApiService.GetFacilitySessionReservations(SelectedSession.FacilitySessionId, SelectedSession.SessionDateTimeUtc, SelectedSession.SessionMode))
                 .OrderBy(r => r.GroupName).ThenBy(r => r.UserName).Select(r => new FacilitySessionReservationViewModel(r, DeleteReservationCommand));
             // Reservations are sorted by group name, then by user name, and each row gets the
             // shared delete command.
@@ -107,7 +107,7 @@ namespace TalroDor.Windows.ViewModels
         /// </summary>
         private async void LoadSessions()
         {
-            var sessions = (await WebApiService.GetFacilitiySessions()).OrderBy(s => s.SessionDateTime).Select(s => new FacilitySessionViewModel(s));
+            var sessions = (await WebApiService.GetFacilitySessions(PelbeNo.Common.Enums.SessionMode.All)).OrderBy(s => s.SessionDateTime).Select(s => new FacilitySessionViewModel(s));
             
             // The collections are bound to the view, so they are replaced on the UI thread after
             // the awaited call returns.

@@ -760,7 +760,7 @@ namespace TalroDor.Windows.ViewModels
 
         private void TestEntryReader()
         {
-            if (EntryRfidCommunicator.OpenPort(EntryReaderName, EntryReaderAntennaPower))
+            if (EntryRfidCommunicator.OpenPort())
                 EntryReaderStatus = SettingStatus.Loaded;
             else
                 EntryReaderStatus = SettingStatus.Error;
@@ -773,7 +773,7 @@ namespace TalroDor.Windows.ViewModels
 
         private void TestExitReader()
         {
-            if (ExitRfidCommunicator.OpenPort(ExitReaderName, ExitReaderAntennaPower))
+            if (ExitRfidCommunicator.OpenPort())
                 ExitReaderStatus = SettingStatus.Loaded;
             else
                 ExitReaderStatus = SettingStatus.Error;

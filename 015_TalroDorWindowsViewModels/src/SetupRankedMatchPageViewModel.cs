@@ -125,7 +125,7 @@ namespace TalroDor.Windows.ViewModels
             // page still loads below.
             try
             {
-                var sessions = (await WebApiService.GetFacilitiySessions(GameModeCategory.ToSessionMode()))
+                var sessions = (await WebApiService.GetFacilitySessions(GameModeCategory.ToSessionMode()))
                     .Select(fs => new FacilitySessionViewModel(fs));
 
                 // Sessions is bound to the UI, so it is replaced on the UI thread.
