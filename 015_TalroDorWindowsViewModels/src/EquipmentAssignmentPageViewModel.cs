@@ -9,7 +9,7 @@ namespace TalroDor.Windows.ViewModels
     public class EquipmentAssignmentPageViewModel : CombatPageViewModel<EquipmentAssignmentPageViewModel>
     {
         public EquipmentAssignmentPageViewModel()
-            : base(DisplayResources.EquipmentAssignment, DisplayResources.RankedGames, "BasicFeature")
+            : base(DisplayResources.EquipmentAssignment, DisplayResources.RankedGames, "EquipmentAssignmentPageViewModel")
         {
         }
     }
