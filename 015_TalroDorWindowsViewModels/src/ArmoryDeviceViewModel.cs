@@ -2,6 +2,7 @@ using System;
 using System.Linq.Expressions;
 using System.Windows.Input;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common;
 using PelbeNo.Common.Attributes;

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Timers;
 using TalroDor.Web.Data.Client.Enums;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common;
 using PelbeNo.Common.Languages;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TalroDor.Web.Data.Client.Enums;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Languages;
 using PelbeNo.Common.Enums;

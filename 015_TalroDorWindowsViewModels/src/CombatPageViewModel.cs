@@ -3,6 +3,7 @@ using System.Windows.Input;
 using TalroDor.Common.Extensions;
 using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common;

@@ -8,6 +8,7 @@ using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Enums;
 using TalroDor.Web.Data.TransferModels;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;

@@ -7,6 +7,7 @@ using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Windows.ViewModels.Models;
 using TalroDor.Windows.ViewModels.ValidationRules;
@@ -18,7 +19,7 @@ using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
-using GameModeConfiguration = TalroDor.Windows.ViewModels.Enums.GameModeConfiguration;
+using GameModeConfiguration = TalroDor.Common.Enums.GameModeConfiguration;
 using TalroDor.Data.Services;
 using TalroDor.Common.EventArguments;
 

@@ -185,7 +185,7 @@ namespace TalroDor.Windows.ViewModels
          // A new match entry always starts as Initializing.
          var retVal = new MatchHostDeviceViewModel(hostDevice, team)
          {
-            MatchDeviceStatus = Enums.MatchDeviceStatus.Initializing
+            MatchDeviceStatus = TalroDor.Common.Enums.MatchDeviceStatus.Initializing
          };
 
          return retVal;

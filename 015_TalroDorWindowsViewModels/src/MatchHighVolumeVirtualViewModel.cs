@@ -4,6 +4,7 @@ using System.Threading;
 using System.Windows.Input;
 using TalroDor.Windows.ViewModels.Device;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Helpers;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;

@@ -13,6 +13,7 @@ using PelbeNo.Windows.Extensions;
 using PelbeNo.Common.Utility;
 using PelbeNo.Common.Languages;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -1,5 +1,6 @@
 using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using PelbeNo.Common;
 using PelbeNo.Common.Languages;
 using PelbeNo.Common.Enums;

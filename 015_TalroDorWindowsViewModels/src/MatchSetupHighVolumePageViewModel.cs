@@ -1,4 +1,5 @@
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.ViewModels;
 using PelbeNo.Common.Enums;

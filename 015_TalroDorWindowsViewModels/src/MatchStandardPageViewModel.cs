@@ -8,6 +8,7 @@ using System.Windows.Input;
 using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Windows.ViewModels.MatchEvents;

@@ -23,7 +23,7 @@ namespace TalroDor.Windows.ViewModels
 
 		#region Constructors
 
-		public MatchTeamViewModel(TeamViewModel team, int teamCount, Enums.Views currentView, bool displayFakeHeartRate)
+		public MatchTeamViewModel(TeamViewModel team, int teamCount, TalroDor.Common.Enums.Views currentView, bool displayFakeHeartRate)
 			: this(team, true, RelayCommand.DisabledCommand)
 		{
 			DisplayFakeHeartRate = displayFakeHeartRate;
@@ -60,7 +60,7 @@ namespace TalroDor.Windows.ViewModels
 			}
 		}
 
-		public MatchTeamViewModel(IMatchTeam matchTeam, int teamCount, Enums.Views currentView, bool displayFakeHeartRate)
+		public MatchTeamViewModel(IMatchTeam matchTeam, int teamCount, TalroDor.Common.Enums.Views currentView, bool displayFakeHeartRate)
 			: this()
 		{
 			Name = matchTeam.Name;
@@ -258,9 +258,9 @@ namespace TalroDor.Windows.ViewModels
 
 		#region Summary Properties
 
-		public Enums.Views CurrentView
+		public TalroDor.Common.Enums.Views CurrentView
 		{
-			get { return GetValue<Enums.Views>(c => c.CurrentView); }
+			get { return GetValue<TalroDor.Common.Enums.Views>(c => c.CurrentView); }
 			set { SetValue(c => c.CurrentView, value); }
 		}
 
@@ -319,7 +319,7 @@ namespace TalroDor.Windows.ViewModels
 		{
 			// Sorting only happens on the leaderboard view; in other views device order and
 			// Position stay as they were.
-			if (MatchHostDevices == null || CurrentView != Enums.Views.Leaderboard)
+			if (MatchHostDevices == null || CurrentView != TalroDor.Common.Enums.Views.Leaderboard)
 			{
 				return;
 			}
@@ -342,7 +342,7 @@ namespace TalroDor.Windows.ViewModels
 		/// current; the first device is selected after sorting so it is the top of the new order,
 		/// or null when the team is empty.
 		/// </summary>
-		public void ChangeCurrentView(Enums.Views view)
+		public void ChangeCurrentView(TalroDor.Common.Enums.Views view)
 		{
 			CurrentView = view;
 			Sort();

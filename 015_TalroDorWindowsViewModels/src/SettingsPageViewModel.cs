@@ -22,8 +22,10 @@ using PelbeNo.Windows.ViewModels;
 using TalroDor.Common;
 using TalroDor.Web.Data.Client;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Extensions;
+using TalroDor.Common.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Windows.ViewModels.Interfaces;
 

@@ -22,6 +22,8 @@ using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Interfaces;
 
 using TalroDor.Windows.ViewModels.Enums;
+
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
 
 namespace TalroDor.Windows.ViewModels

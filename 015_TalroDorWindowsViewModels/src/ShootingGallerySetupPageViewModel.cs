@@ -2,6 +2,7 @@
 
 using TalroDor.Comparers.Interfaces;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Factory;

@@ -11,6 +11,7 @@ using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Common;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using System.Collections;
 
 namespace TalroDor.Windows.ViewModels

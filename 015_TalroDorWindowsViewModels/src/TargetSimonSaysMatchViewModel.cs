@@ -26,7 +26,7 @@ namespace TalroDor.Windows.ViewModels
             SequencesCompleted = targetMatch.SequencesCompleted;
         }
 
-        public TargetSimonSaysMatchViewModel(short sessionId, string playerName, Enums.TargetMatchLevel level,
+        public TargetSimonSaysMatchViewModel(short sessionId, string playerName, TalroDor.Common.Enums.TargetMatchLevel level,
                                              IEnumerable<TargetViewModel> targets)
             : base(sessionId, playerName, level, targets)
         {
@@ -40,9 +40,9 @@ namespace TalroDor.Windows.ViewModels
 
         #region <GameMode>
 
-        public override Enums.TargetGameMode GameMode
+        public override TalroDor.Common.Enums.TargetGameMode GameMode
         {
-            get { return Enums.TargetGameMode.SimonSays; }
+            get { return TalroDor.Common.Enums.TargetGameMode.SimonSays; }
         }
 
         #endregion
@@ -92,15 +92,15 @@ namespace TalroDor.Windows.ViewModels
             {
                 switch (Level)
                 {
-                    case Enums.TargetMatchLevel.Level1:
+                    case TalroDor.Common.Enums.TargetMatchLevel.Level1:
                         return 550;
-                    case Enums.TargetMatchLevel.Level2:
+                    case TalroDor.Common.Enums.TargetMatchLevel.Level2:
                         return 450;
-                    case Enums.TargetMatchLevel.Level3:
+                    case TalroDor.Common.Enums.TargetMatchLevel.Level3:
                         return 350;
-                    case Enums.TargetMatchLevel.Level4:
+                    case TalroDor.Common.Enums.TargetMatchLevel.Level4:
                         return 250;
-                    case Enums.TargetMatchLevel.Level5:
+                    case TalroDor.Common.Enums.TargetMatchLevel.Level5:
                         return 150;
                     default:
                         throw new ArgumentException("Invalid Level");

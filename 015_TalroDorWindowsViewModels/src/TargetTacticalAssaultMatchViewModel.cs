@@ -29,7 +29,7 @@ namespace TalroDor.Windows.ViewModels
             TotalGoodGuys = targetMatch.TotalGoodGuys;
         }
 
-        public TargetTacticalAssaultMatchViewModel(short sessionId, string playerName, Enums.TargetMatchLevel level,
+        public TargetTacticalAssaultMatchViewModel(short sessionId, string playerName, TalroDor.Common.Enums.TargetMatchLevel level,
                                                    IEnumerable<TargetViewModel> targets)
             : base(sessionId, playerName, level, targets)
         {
@@ -43,9 +43,9 @@ namespace TalroDor.Windows.ViewModels
 
         #region <GameMode>
 
-        public override Enums.TargetGameMode GameMode
+        public override TalroDor.Common.Enums.TargetGameMode GameMode
         {
-            get { return Enums.TargetGameMode.TacticalAssault; }
+            get { return TalroDor.Common.Enums.TargetGameMode.TacticalAssault; }
         }
 
         #endregion

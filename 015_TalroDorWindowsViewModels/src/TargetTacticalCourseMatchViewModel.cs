@@ -27,7 +27,7 @@ namespace TalroDor.Windows.ViewModels
             TotalGoodGuys = targetMatch.TotalGoodGuys;
         }
 
-        public TargetTacticalCourseMatchViewModel(short sessionId, string playerName, Enums.TargetMatchLevel level,
+        public TargetTacticalCourseMatchViewModel(short sessionId, string playerName, TalroDor.Common.Enums.TargetMatchLevel level,
                                                   System.Collections.Generic.IEnumerable<TargetViewModel> targets)
             : base(sessionId, playerName, level, targets)
         {
@@ -41,9 +41,9 @@ namespace TalroDor.Windows.ViewModels
 
         #region <GameMode>
 
-        public override Enums.TargetGameMode GameMode
+        public override TalroDor.Common.Enums.TargetGameMode GameMode
         {
-            get { return Enums.TargetGameMode.TacticalCourse; }
+            get { return TalroDor.Common.Enums.TargetGameMode.TacticalCourse; }
         }
 
         #endregion

@@ -5,6 +5,7 @@ using PelbeNo.IO.Ports.RS485.Target.Commands;
 using PelbeNo.IO.Ports.RS485.Target.Enums;
 using PelbeNo.IO.Ports.RS485.Target.Messages;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 
 namespace TalroDor.Windows.ViewModels

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows.Input;
 using System.Windows.Media;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;

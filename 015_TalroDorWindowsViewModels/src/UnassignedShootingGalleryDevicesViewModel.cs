@@ -1,4 +1,5 @@
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using System;
 using System.Collections.Generic;

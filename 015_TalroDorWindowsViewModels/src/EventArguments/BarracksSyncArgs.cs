@@ -1,6 +1,7 @@
 namespace TalroDor.Windows.ViewModels.EventArguments
 {
     using TalroDor.Windows.ViewModels.Enums;
+    using TalroDor.Common.Enums;
 
     /// <summary>
     /// Sync state snapshot for listeners; only the state is stored and IsRunning is derived from

@@ -4,6 +4,8 @@ using System.Threading;
 
 using TalroDor.Windows.ViewModels.Enums;
 
+using TalroDor.Common.Enums;
+
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 

@@ -2,6 +2,8 @@ using System;
 
 using TalroDor.Windows.ViewModels.Enums;
 
+using TalroDor.Common.Enums;
+
 using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Extensions

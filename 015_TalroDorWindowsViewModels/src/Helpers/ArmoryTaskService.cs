@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Web.Data.Models;
 using TalroDor.Web.Data.TransferModels;

@@ -1,6 +1,7 @@
 using System;
 using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 

@@ -1,4 +1,5 @@
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using System.Threading;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Utility;

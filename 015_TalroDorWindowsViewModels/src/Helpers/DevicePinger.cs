@@ -6,6 +6,7 @@ using PelbeNo.Common;
 using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;
 

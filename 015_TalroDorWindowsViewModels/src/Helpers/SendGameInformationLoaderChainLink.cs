@@ -1,6 +1,7 @@
 using System;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;
 

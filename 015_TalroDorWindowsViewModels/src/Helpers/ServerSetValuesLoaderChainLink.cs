@@ -1,5 +1,6 @@
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;
 

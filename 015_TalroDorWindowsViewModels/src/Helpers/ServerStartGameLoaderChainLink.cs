@@ -3,6 +3,7 @@ using TalroDor.Gameplay;
 using System.Windows;
 using TalroDor.Windows.Common;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Helpers

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Interfaces
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Interfaces

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Interfaces

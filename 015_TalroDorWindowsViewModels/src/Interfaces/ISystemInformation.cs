@@ -1,5 +1,6 @@
 using System;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 

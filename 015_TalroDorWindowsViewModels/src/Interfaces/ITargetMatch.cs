@@ -1,5 +1,6 @@
 using System;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Interfaces
 {
