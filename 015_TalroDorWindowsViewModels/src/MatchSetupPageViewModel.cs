@@ -10,7 +10,7 @@ using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 using PelbeNo.Common.Utility;
 using PelbeNo.IO.Ports;
-using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using TalroDor.Common.Enums;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.EventArguments;

@@ -1,6 +1,7 @@
 namespace TalroDor.Windows.ViewModels.Helpers
 {
     using System;
+    using TalroDor.Data.Services;
     using System.Threading.Tasks;
 
     using TalroDor.Web.Data.Client;

@@ -1,4 +1,5 @@
 using System;
+using TalroDor.Data.Services;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
