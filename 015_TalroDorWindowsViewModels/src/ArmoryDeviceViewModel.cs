@@ -17,6 +17,7 @@ using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.ViewModels;
 using PelbeNo.IO.Ports.UsbDevice;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -29,6 +29,7 @@ namespace TalroDor.Windows.ViewModels
 
     using EventArguments;
     using Extensions;
+    using TalroDor.Common.Interfaces;
 
     public class EquipmentSyncViewModel : BaseViewModel<EquipmentSyncViewModel>
     {

@@ -17,6 +17,7 @@ using PelbeNo.Common.Languages;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -10,6 +10,7 @@ using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Extensions;
 using System.Windows.Input;
 using PelbeNo.Windows.Commands;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

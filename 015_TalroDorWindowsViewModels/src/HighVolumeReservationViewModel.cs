@@ -7,6 +7,7 @@ using PelbeNo.Windows.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using TalroDor.Windows.ViewModels.Interfaces;
 using System.Windows.Input;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -22,6 +22,7 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -26,6 +26,8 @@ using PelbeNo.Windows.ViewModels;
 using PelbeNo.IO.Ports.Zigbee;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using TalroDor.Common.Interfaces;
+using PelbeNo.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

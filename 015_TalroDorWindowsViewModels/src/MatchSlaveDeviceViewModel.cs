@@ -11,6 +11,7 @@ using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using PelbeNo.Windows.ViewModels;
 using SubType = PelbeNo.Common.Enums.SubType;
+using PelbeNo.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -13,6 +13,8 @@ using PelbeNo.Common.Enums;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Data.Services;
+using TalroDor.Common.Interfaces;
+using IMatchEvent = TalroDor.Windows.ViewModels.Interfaces.IMatchEvent;
 
 namespace TalroDor.Windows.ViewModels
 {

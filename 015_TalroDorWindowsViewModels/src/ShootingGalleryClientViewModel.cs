@@ -17,6 +17,7 @@ namespace TalroDor.Windows.ViewModels
 
     using PelbeNo.Common;
     using IP = PelbeNo.IO.Ports.IP;
+    using TalroDor.Common.Interfaces;
 
     #endregion
 

@@ -25,6 +25,7 @@ using TalroDor.Windows.ViewModels.Enums;
 
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

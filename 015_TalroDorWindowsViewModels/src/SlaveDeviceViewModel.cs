@@ -13,6 +13,7 @@ using TalroDor.Common;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using System.Collections;
+using PelbeNo.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -13,6 +13,7 @@ using PelbeNo.IO.Ports.RS485.Target.Enums;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

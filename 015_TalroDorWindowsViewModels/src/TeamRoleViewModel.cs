@@ -14,6 +14,7 @@ using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Common.Enums;
 using PelbeNo.Windows.Extensions;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail;
+using TalroDor.Common.Interfaces;
 
 
 namespace TalroDor.Windows.ViewModels.Interfaces

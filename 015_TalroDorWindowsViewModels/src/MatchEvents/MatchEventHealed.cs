@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels.MatchEvents
 {

@@ -1,4 +1,6 @@
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
+using IMatchEvent = TalroDor.Windows.ViewModels.Interfaces.IMatchEvent;
 
 namespace TalroDor.Windows.ViewModels.MatchEvents
 {

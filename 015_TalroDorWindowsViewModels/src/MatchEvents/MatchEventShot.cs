@@ -5,6 +5,7 @@ using PelbeNo.Common.Helpers;
 using PelbeNo.Common.Languages;
 using PelbeNo.Common.Utility;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels.MatchEvents
 {
