@@ -10,6 +10,7 @@ using PelbeNo.IO.Ports.UsbDevice.Commands;
 using PelbeNo.IO.Ports.UsbDevice.Messages;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -1,6 +1,7 @@
 namespace TalroDor.Windows.ViewModels {
     using System.Threading;
     using TalroDor.Windows.ViewModels.Helpers;
+    using TalroDor.Common.Helpers;
     using global::PelbeNo.IO.Ports;
     using global::PelbeNo.IO.Ports.UsbDevice;
     using global::PelbeNo.IO.Ports.UsbDevice.Commands;

@@ -12,6 +12,7 @@ using TalroDor.Windows.ViewModels.Helpers;
 using PelbeNo.IO.Ports.UsbDevice;
 using PelbeNo.IO.Ports.UsbDevice.Enums;
 using PelbeNo.Windows.Enums;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

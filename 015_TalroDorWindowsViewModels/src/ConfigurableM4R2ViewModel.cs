@@ -14,6 +14,7 @@ using PelbeNo.IO.Ports.UsbDevice.Enums;
 using PelbeNo.IO.Ports.UsbDevice.Messages;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -13,6 +13,7 @@ using PelbeNo.IO.Ports.UsbDevice.Messages;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using TalroDor.Windows.ViewModels.Helpers;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -10,6 +10,7 @@ using PelbeNo.Windows;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using TalroDor.Windows.ViewModels.Helpers;
+using TalroDor.Common.Helpers;
 namespace TalroDor.Windows.ViewModels
 {
     /// <summary>

@@ -30,6 +30,7 @@ namespace TalroDor.Windows.ViewModels
     using EventArguments;
     using Extensions;
     using TalroDor.Common.Interfaces;
+    using TalroDor.Common.EventArguments;
 
     public class EquipmentSyncViewModel : BaseViewModel<EquipmentSyncViewModel>
     {

@@ -35,6 +35,8 @@ using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.EventArguments;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Data.Services;
+using TalroDor.Common.Helpers;
+using TalroDor.Data.Transports;
 
 #endregion
 

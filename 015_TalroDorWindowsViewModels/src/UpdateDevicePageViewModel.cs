@@ -27,6 +27,7 @@ using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Helpers;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -17,6 +17,8 @@ using TalroDor.Web.Data.Client;
 using PelbeNo.Common;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Utility;
+using TalroDor.Common.EventArguments;
+using TalroDor.Data.Transports;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

@@ -6,6 +6,7 @@ using PelbeNo.Common.Utility;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using PelbeNo.Common.Enums;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

@@ -10,6 +10,7 @@ using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using PelbeNo.Common.Enums;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

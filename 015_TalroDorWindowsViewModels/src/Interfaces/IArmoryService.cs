@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TalroDor.Windows.ViewModels.Helpers;
+using TalroDor.Data.Transports;
 
 namespace TalroDor.Windows.ViewModels.Interfaces
 {

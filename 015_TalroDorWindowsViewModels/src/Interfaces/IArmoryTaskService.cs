@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using TalroDor.Windows.ViewModels.EventArguments;
+using TalroDor.Common.EventArguments;
 
 namespace TalroDor.Windows.ViewModels.Interfaces
 {
