@@ -32,6 +32,7 @@ using PelbeNo.Windows.Services;
 using PelbeNo.Windows.ViewModels;
 using PelbeNo.Common.Languages;
 using TalroDor.Data.Services;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

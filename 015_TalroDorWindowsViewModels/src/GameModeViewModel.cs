@@ -22,6 +22,7 @@ using PelbeNo.Windows.ViewModels;
 using GameModeConfiguration = TalroDor.Common.Enums.GameModeConfiguration;
 using TalroDor.Data.Services;
 using TalroDor.Common.EventArguments;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -28,6 +28,7 @@ using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using TalroDor.Common.Interfaces;
 using PelbeNo.Common.Interfaces;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -7,6 +7,7 @@ using TalroDor.Windows.ViewModels.MatchEvents;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

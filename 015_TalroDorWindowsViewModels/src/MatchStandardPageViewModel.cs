@@ -23,6 +23,7 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.Services;
 using TalroDor.Common.EventArguments;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -29,6 +29,7 @@ using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Common.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

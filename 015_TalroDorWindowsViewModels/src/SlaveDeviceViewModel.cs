@@ -14,6 +14,7 @@ using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using System.Collections;
 using PelbeNo.Common.Interfaces;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -8,6 +8,7 @@ using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

@@ -9,6 +9,7 @@ using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {
