@@ -55,11 +55,6 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
         public short AmountHealed { get { return GetValue(c => c.AmountHealed); } set { SetValue(c => c.AmountHealed, value, c => c.Message); } }
         public DeviceHitLocation HitLocation { get { return GetValue(c => c.HitLocation); } set { SetValue(c => c.HitLocation, value, c => c.Message); } }
         public DeviceType ShooterDeviceType { get { return GetValue(c => c.ShooterDeviceType); } set { SetValue(c => c.ShooterDeviceType, value); } }
-        /// <summary>
-        /// Explicit interface view of HitLocation as a raw short, matching the cast back in the
-        /// copy constructor.
-        /// </summary>
-        short IMatchEventHealed.HitLocation { get { return (short)HitLocation; } }
 
          public MatchHostDeviceViewModel ShooterHostDevice
         {

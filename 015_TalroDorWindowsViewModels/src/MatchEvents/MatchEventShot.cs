@@ -42,7 +42,7 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
             AmountDamaged = matchEventShot.AmountDamaged;
             HitLocation = (DeviceHitLocation)matchEventShot.HitLocation;
             ShooterDeviceType = (DeviceType)matchEventShot.ShooterDeviceType;
-            ShooterMatchHostDeviceId = matchEventShot.ShooterMatchHostDeviceId;
+            ShooterMatchHostDeviceId = matchEventShot.ShooterMatchHostDeviceId ?? Guid.Empty;
         }
 
         #endregion
@@ -90,8 +90,8 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
             set { SetValue(c => c.ShooterDeviceType, value); }
         }
 
-        Int16 IMatchEventShot.ShooterDeviceType { get { return (Int16)ShooterDeviceType; } }
-        Int16 IMatchEventShot.HitLocation { get { return (Int16)HitLocation; } }
+        // The shared contract keeps the shooter optional.
+        Guid? IMatchEventShot.ShooterMatchHostDeviceId { get { return ShooterMatchHostDeviceId; } }
 
         /// <summary>
         /// Gets or sets the device that performed the shot.
