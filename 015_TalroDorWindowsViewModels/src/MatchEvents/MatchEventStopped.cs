@@ -1,6 +1,7 @@
 using System;
 using PelbeNo.Common.Languages;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels.MatchEvents
 {
