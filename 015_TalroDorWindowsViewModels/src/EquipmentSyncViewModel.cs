@@ -29,6 +29,8 @@ namespace TalroDor.Windows.ViewModels
 
     using EventArguments;
     using Extensions;
+    using TalroDor.Common.Interfaces;
+    using TalroDor.Common.EventArguments;
 
     public class EquipmentSyncViewModel : BaseViewModel<EquipmentSyncViewModel>
     {
@@ -306,7 +308,7 @@ namespace TalroDor.Windows.ViewModels
             // hostname and power loaded by LoadSystemInformation, so that must run first.
             if (this.RfidCommunicator.ConnectionState != RfidConnectionState.Opened)
             {
-                ThreadPool.QueueUserWorkItem(p => this.RfidCommunicator.OpenPort(this._entryRfidHostname, this._entryPower));
+                ThreadPool.QueueUserWorkItem(p => this.RfidCommunicator.OpenPort());
             }
         }
 

@@ -8,6 +8,7 @@ using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Enums;
 using TalroDor.Web.Data.TransferModels;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
@@ -16,6 +17,7 @@ using PelbeNo.Common.Languages;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -7,6 +7,7 @@ using PelbeNo.Windows.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using TalroDor.Windows.ViewModels.Interfaces;
 using System.Windows.Input;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -185,7 +186,7 @@ namespace TalroDor.Windows.ViewModels
          // A new match entry always starts as Initializing.
          var retVal = new MatchHostDeviceViewModel(hostDevice, team)
          {
-            MatchDeviceStatus = Enums.MatchDeviceStatus.Initializing
+            MatchDeviceStatus = TalroDor.Common.Enums.MatchDeviceStatus.Initializing
          };
 
          return retVal;

@@ -22,7 +22,10 @@ using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Interfaces;
 
 using TalroDor.Windows.ViewModels.Enums;
+
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -11,7 +11,10 @@ using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Common;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using System.Collections;
+using PelbeNo.Common.Interfaces;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

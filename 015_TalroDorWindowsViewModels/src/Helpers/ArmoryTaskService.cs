@@ -1,4 +1,5 @@
 using System;
+using TalroDor.Data.Services;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,6 +9,7 @@ using System.Threading.Tasks;
 using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Web.Data.Models;
 using TalroDor.Web.Data.TransferModels;
@@ -15,6 +17,8 @@ using TalroDor.Web.Data.Client;
 using PelbeNo.Common;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Utility;
+using TalroDor.Common.EventArguments;
+using TalroDor.Data.Transports;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

@@ -1,10 +1,12 @@
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using System.Threading;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Utility;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using PelbeNo.Common.Enums;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {
