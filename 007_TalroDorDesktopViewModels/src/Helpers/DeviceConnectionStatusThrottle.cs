@@ -1,5 +1,6 @@
 using System;
 using TalroDor.Common.Enums;
+using PelbeNo.Common.Enums;
 using TalroDor.Desktop.ViewModels.EventArguments;
 
 namespace TalroDor.Desktop.ViewModels.Helpers
