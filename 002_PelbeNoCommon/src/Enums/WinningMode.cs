@@ -207,5 +207,6 @@ namespace PelbeNo.Common.Enums
         TheAlamo = 91,
         TimedSetting = 92,
         WhackAHuman = 93,
+        MostJoysticksInBucketsNeutralHQ = 94,
     }
 }

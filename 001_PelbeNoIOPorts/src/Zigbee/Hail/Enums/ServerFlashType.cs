@@ -15,6 +15,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         Heartbeat = 6,
         HeartbeatOneTime = 7,
         AlternatePulsate = 8,
-        SolidOn = 9
+        SolidOn = 9,
+        SelectTargetColor2 = 10
     }
 }
