@@ -77,5 +77,6 @@ namespace PelbeNo.Common.Enums
         TrainingTournament = 39,
         Weapons = 40,
         Zombie = 41,
+        Custom = 42,
     }
 }

@@ -73,5 +73,6 @@ namespace PelbeNo.Common.Enums
         RespawnFunction = 21,
         Unknown = 22,
         ZombieMode = 23,
+        Shooter = 24,
     }
 }

@@ -121,5 +121,27 @@ namespace PelbeNo.Common.Enums
         Straive90 = 0x130000,
         Sword = 0x140000,
         Weapon = 0x150000,
+
+        // Members ArmoryService maps to device types with HasFlag, so each holds one bit of its
+        // own above the 16 device bits (bit 20 is also part of SA100 to Weapon above).
+        DeviceTypeOnInfusionPump = 1 << 20,
+        DeviceTypeOnED230Bluetooth = 1 << 21,
+        PulseOx = 1 << 22,
+        DeviceTypeOnDevicesOfTypeRemoteIrPhilipsMonitor = 1 << 23,
+        DeviceTypeOnTalrodorComponentTouchscreen = 1 << 24,
+        IrThermometer = 1 << 25,
+        UniversalQuickInfusion = 1 << 26,
+        Propaq = 1 << 27,
+        PropaqEncore = 1 << 28,
+        NonTalrodorComponentTouchscreen = 1 << 29,
+        DeviceTypeOnInfusionPumpAgilia = 1 << 30,
+        Ed971 = 1 << 31,
+
+        /// <summary>
+        /// The 16 device bits and every type ArmoryService maps (the seeded roles' types)
+        /// </summary>
+        ALL_HOST_DEVICE_TYPES = All | DeviceTypeOnInfusionPump | DeviceTypeOnED230Bluetooth | PulseOx | DeviceTypeOnDevicesOfTypeRemoteIrPhilipsMonitor
+            | DeviceTypeOnTalrodorComponentTouchscreen | IrThermometer | UniversalQuickInfusion | Propaq | PropaqEncore
+            | NonTalrodorComponentTouchscreen | DeviceTypeOnInfusionPumpAgilia | Ed971,
     }
 }

@@ -21,6 +21,15 @@ namespace PelbeNo.Common.Extensions
         public static IEnumerable<DeviceType> AllDraveZoHostDeviceTypes => HostDeviceTypesWith(typeof(DraveZoAttribute));
 
         /// <summary>
+        /// Device types whose enum member carries AssignableLocalId.
+        /// </summary>
+        public static IEnumerable<DeviceType> AllAssignableLocalIdDeviceTypes => typeof(DeviceType).GetFields(BindingFlags.Public | BindingFlags.Static)
+            .Where(member => member.IsDefined(typeof(AssignableLocalId), false))
+            .Select(member => (DeviceType)member.GetValue(null))
+            .Distinct()
+            .ToList();
+
+        /// <summary>
         /// The display name of the device type, or its member name where it has none.
         /// </summary>
         public static string ToName(this DeviceType deviceType)

@@ -19,7 +19,7 @@ namespace TalroDor.Data.SQL.Helpers
         private readonly List<ArmoryTaskPropertyUpdateTransportModel> _armoryTaskPropertyUpdateTransportModels;
         private readonly XmlSerializer _xmlSerializer = new XmlSerializer(typeof(List<ArmoryTaskPropertyUpdateTransportModel>));
 
-        public ArmoryDeviceDeviceInfoUpdatedTask(ArmoryDevice armoryDevice, bool isDiscrepency, List<ArmoryTaskPropertyUpdateTransportModel> armoryTaskPropertyUpdateTransportModels) : base(ArmoryTaskType.Update, armoryDevice.FacilityId)
+        public ArmoryDeviceDeviceInfoUpdatedTask(ArmoryDevice armoryDevice, bool isDiscrepency, List<ArmoryTaskPropertyUpdateTransportModel> armoryTaskPropertyUpdateTransportModels) : base(ArmoryTaskType.ClientInfoUpdate, armoryDevice.FacilityId)
         {
             IsDiscrepency = isDiscrepency;
             _armoryTaskPropertyUpdateTransportModels = armoryTaskPropertyUpdateTransportModels;
@@ -34,7 +34,7 @@ namespace TalroDor.Data.SQL.Helpers
         {
             // Rejects stored tasks of any other type, or ones with no device Id, before the blob
             // is parsed.
-            if (TaskType != ArmoryTaskType.Update || !ArmoryDeviceId.HasValue)
+            if (TaskType != ArmoryTaskType.ClientInfoUpdate || !ArmoryDeviceId.HasValue)
             {
                 throw new InvalidOperationException();
             }

@@ -17,7 +17,7 @@ using TalroDor.Web.FrostyApi.Data.Common.Enums;
 	{
 		private readonly ArmoryDeviceGroup _armoryDeviceGroup;
 
-		public ArmoryDeviceGroupAddTask(ArmoryDeviceGroup armoryDeviceGroup, Guid facilityId) : base(ArmoryTaskType.AddGroup, facilityId)
+		public ArmoryDeviceGroupAddTask(ArmoryDeviceGroup armoryDeviceGroup, Guid facilityId) : base(ArmoryTaskType.GroupAdd, facilityId)
 		{
 			_armoryDeviceGroup = armoryDeviceGroup;
 			BarracksId = armoryDeviceGroup.Id;
@@ -29,7 +29,7 @@ using TalroDor.Web.FrostyApi.Data.Common.Enums;
 		/// </summary>
 		public ArmoryDeviceGroupAddTask(ArmoryTask task) : base(task)
 		{
-			if (TaskType != ArmoryTaskType.AddGroup || BarracksId == null)
+			if (TaskType != ArmoryTaskType.GroupAdd || BarracksId == null)
 			{
 				throw new InvalidOperationException();
 			}

@@ -12,14 +12,14 @@ using TalroDor.Web.FrostyApi.Data.Common.Enums;
 	/// </summary>
 	public class ArmoryDeviceGroupDeleteTask : ArmoryDeviceTaskBase
 	{
-		public ArmoryDeviceGroupDeleteTask(Guid barracksId, Guid facilityid) : base(ArmoryTaskType.DeleteGroup, facilityid)
+		public ArmoryDeviceGroupDeleteTask(Guid barracksId, Guid facilityid) : base(ArmoryTaskType.GroupDelete, facilityid)
 		{
 			BarracksId = barracksId;
 		}
 
 		public ArmoryDeviceGroupDeleteTask(ArmoryTask task) : base(task)
 		{
-			if (TaskType != ArmoryTaskType.DeleteGroup || BarracksId == null)
+			if (TaskType != ArmoryTaskType.GroupDelete || BarracksId == null)
 			{
 				throw new InvalidOperationException();
 			}

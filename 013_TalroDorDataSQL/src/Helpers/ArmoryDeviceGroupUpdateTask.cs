@@ -21,7 +21,7 @@ using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 		public ArmoryDeviceGroupUpdateTask(ArmoryDeviceGroup armoryDeviceGroup, 
 			List<ArmoryTaskGroupPropertyUpdateTransportModel> armoryTaskPropertyUpdateTransportModels) : 
-			base(ArmoryTaskType.UpdateGroup, armoryDeviceGroup.FacilityId)
+			base(ArmoryTaskType.GroupUpdate, armoryDeviceGroup.FacilityId)
 		{
 			_armoryTaskPropertyUpdateTransportModels = armoryTaskPropertyUpdateTransportModels;
 			BarracksId = armoryDeviceGroup.Id;
@@ -44,7 +44,7 @@ using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 		public ArmoryDeviceGroupUpdateTask(ArmoryTask task) : base(task)
 		{
-			if (TaskType != ArmoryTaskType.UpdateGroup || BarracksId == null)
+			if (TaskType != ArmoryTaskType.GroupUpdate || BarracksId == null)
 			{
 				throw new InvalidOperationException();
 			}

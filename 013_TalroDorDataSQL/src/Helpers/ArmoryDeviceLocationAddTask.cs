@@ -18,7 +18,7 @@ using TalroDor.Web.FrostyApi.Data.Common.Enums;
 		private readonly ArmoryDevice _device;
 
 		public ArmoryDeviceLocationAddTask(ArmoryDevice armoryDevice, 
-			Guid facilityId) : base(ArmoryTaskType.AddLocation, facilityId)
+			Guid facilityId) : base(ArmoryTaskType.LocationAdd, facilityId)
 		{
 			_device = armoryDevice;
 			ArmoryDeviceId = armoryDevice.Id;
@@ -30,7 +30,7 @@ using TalroDor.Web.FrostyApi.Data.Common.Enums;
 		/// </summary>
 		public ArmoryDeviceLocationAddTask(ArmoryTask task) : base(task)
 		{
-			if (TaskType != ArmoryTaskType.AddLocation || ArmoryDeviceId == null)
+			if (TaskType != ArmoryTaskType.LocationAdd || ArmoryDeviceId == null)
 			{
 				throw new InvalidOperationException();
 			}

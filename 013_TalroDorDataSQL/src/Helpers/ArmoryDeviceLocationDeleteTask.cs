@@ -12,14 +12,14 @@ using TalroDor.Web.FrostyApi.Data.Common.Enums;
 	/// </summary>
 	public class ArmoryDeviceLocationDeleteTask : ArmoryDeviceTaskBase
 	{
-		public ArmoryDeviceLocationDeleteTask(Guid barracksId, Guid facilityId) : base(ArmoryTaskType.DeleteLocation, facilityId)
+		public ArmoryDeviceLocationDeleteTask(Guid barracksId, Guid facilityId) : base(ArmoryTaskType.LocationDelete, facilityId)
 		{
 			BarracksId = barracksId;
 		}
 
 		public ArmoryDeviceLocationDeleteTask(ArmoryTask task) : base(task)
 		{
-			if (TaskType != ArmoryTaskType.DeleteLocation || BarracksId == null)
+			if (TaskType != ArmoryTaskType.LocationDelete || BarracksId == null)
 			{
 				throw new InvalidOperationException();
 			}

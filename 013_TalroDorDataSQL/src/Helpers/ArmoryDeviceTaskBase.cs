@@ -74,17 +74,17 @@ using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 			switch (armoryTask.TaskType)
 			{
-				case ArmoryTaskType.AddLocation:
+				case ArmoryTaskType.LocationAdd:
 					return new ArmoryDeviceLocationAddTask(armoryTask);
-				case ArmoryTaskType.DeleteLocation:
+				case ArmoryTaskType.LocationDelete:
 					return new ArmoryDeviceLocationDeleteTask(armoryTask);
-				case ArmoryTaskType.UpdateDevice:
+				case ArmoryTaskType.ClientInfoUpdate:
 					return new ArmoryDeviceDeviceInfoUpdatedTask(armoryTask);
-				case ArmoryTaskType.AddGroup:
+				case ArmoryTaskType.GroupAdd:
 					return new ArmoryDeviceGroupAddTask(armoryTask);
-				case ArmoryTaskType.UpdateGroup:
+				case ArmoryTaskType.GroupUpdate:
 					return new ArmoryDeviceGroupUpdateTask(armoryTask);
-				case ArmoryTaskType.DeleteGroup:
+				case ArmoryTaskType.GroupDelete:
 					return new ArmoryDeviceGroupDeleteTask(armoryTask);
 				default:
 					throw new ArgumentOutOfRangeException();

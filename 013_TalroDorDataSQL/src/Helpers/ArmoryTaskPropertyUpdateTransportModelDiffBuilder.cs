@@ -23,22 +23,22 @@ namespace TalroDor.Data.SQL.Helpers
         /// </summary>
         public List<ArmoryTaskPropertyUpdateTransportModel> Build(ArmoryDevice oldArmoryDevice, ArmoryDevice newArmoryDevice)
         {
-            Check(oldArmoryDevice.ArmoryDeviceGroupId, newArmoryDevice.ArmoryDeviceGroupId, ArmoryDevicePropertyChangedFlag.ArmoryDeviceGroupId);
-            Check(oldArmoryDevice.DeviceName, newArmoryDevice.DeviceName, ArmoryDevicePropertyChangedFlag.DeviceName);
+            Check(oldArmoryDevice.ArmoryDeviceGroupId, newArmoryDevice.ArmoryDeviceGroupId, ArmoryDevicePropertyChangedFlag.GroupId);
+            Check(oldArmoryDevice.DeviceName, newArmoryDevice.DeviceName, ArmoryDevicePropertyChangedFlag.Name);
             Check(oldArmoryDevice.DeviceType, newArmoryDevice.DeviceType, ArmoryDevicePropertyChangedFlag.DeviceType);
             Check(oldArmoryDevice.ApplicationVersion, newArmoryDevice.ApplicationVersion, ArmoryDevicePropertyChangedFlag.ApplicationVersion);
             Check(oldArmoryDevice.BootloaderVersion, newArmoryDevice.BootloaderVersion, ArmoryDevicePropertyChangedFlag.BootloaderVersion);
-            Check(oldArmoryDevice.CommunicationProcessorVersion, newArmoryDevice.CommunicationProcessorVersion, ArmoryDevicePropertyChangedFlag.CommunicationProcessorVersion);
+            Check(oldArmoryDevice.CommunicationProcessorVersion, newArmoryDevice.CommunicationProcessorVersion, ArmoryDevicePropertyChangedFlag.ComProcessorVersion);
             Check(oldArmoryDevice.GraphicsVersion, newArmoryDevice.GraphicsVersion, ArmoryDevicePropertyChangedFlag.GraphicsVersion);
             Check(oldArmoryDevice.AudioVersion, newArmoryDevice.AudioVersion, ArmoryDevicePropertyChangedFlag.AudioVersion);
             Check(oldArmoryDevice.ZigbeeAddress, newArmoryDevice.ZigbeeAddress, ArmoryDevicePropertyChangedFlag.ZigbeeAddress);
             Check(oldArmoryDevice.ZigbeeChannel, newArmoryDevice.ZigbeeChannel, ArmoryDevicePropertyChangedFlag.ZigbeeChannel);
             Check(oldArmoryDevice.InfraredAddress, newArmoryDevice.InfraredAddress, ArmoryDevicePropertyChangedFlag.InfraredAddress);
             Check(oldArmoryDevice.MacAddress, newArmoryDevice.MacAddress, ArmoryDevicePropertyChangedFlag.MacAddress);
-            Check(oldArmoryDevice.Rs485Address, newArmoryDevice.Rs485Address, ArmoryDevicePropertyChangedFlag.Rs485Address);
+            Check(oldArmoryDevice.Rs485Address, newArmoryDevice.Rs485Address, ArmoryDevicePropertyChangedFlag.Rs485);
             Check(oldArmoryDevice.RfidAddress, newArmoryDevice.RfidAddress, ArmoryDevicePropertyChangedFlag.RfidAddress);
             Check(oldArmoryDevice.Mileage, newArmoryDevice.Mileage, ArmoryDevicePropertyChangedFlag.Mileage);
-            Check(oldArmoryDevice.AntennaPower, newArmoryDevice.AntennaPower, ArmoryDevicePropertyChangedFlag.AntennaPower);
+            Check(oldArmoryDevice.AntennaPower, newArmoryDevice.AntennaPower, ArmoryDevicePropertyChangedFlag.RfidAntennaPower);
             Check(oldArmoryDevice.RfidMode, newArmoryDevice.RfidMode, ArmoryDevicePropertyChangedFlag.RfidMode);
             Check(oldArmoryDevice.BarracksLocalId, newArmoryDevice.BarracksLocalId, ArmoryDevicePropertyChangedFlag.BarracksLocalId);
 
