@@ -4,6 +4,7 @@ namespace TalroDor.Desktop.ViewModels
     using System.Linq;
     using System.Windows.Input;
 
+    using PelbeNo.Common.Enums;
     using PelbeNo.Windows.Commands;
     using PelbeNo.Windows.ViewModels;
 
@@ -153,9 +154,9 @@ namespace TalroDor.Desktop.ViewModels
             var gunId = (byte)(SelectedTeam.Players.Max(x => x.GunId) + 1);
             var matchPlayer = new BattleQuestMatchPlayerViewModel(newGamePlayer) { GunId = gunId };
             SelectedTeam.AddPlayer(matchPlayer);
-            // A match in the Ready state has not been loaded yet, so the player is loaded only
+            // A match in the NeedsLoad state has not been loaded yet, so the player is loaded only
             // into a match already past that state.
-            if (AutoAssignAndLoad && Parent.Match.State != BattleQuestMatchState.Ready)
+            if (AutoAssignAndLoad && Parent.Match.State != MatchStateV3.NeedsLoad)
             {
                 Parent.LoadSinglePlayer(matchPlayer);
             }

@@ -1,4 +1,6 @@
 using TalroDor.Common.Enums;
+using TalroDor.Common.Extensions;
+using TalroDor.Desktop.ViewModels.Extensions;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using TalroDor.Desktop.ViewModels.MatchEventsBq;
@@ -21,6 +23,7 @@ using PelbeNo.IO.Ports.Zigbee.Hail.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using Languages = PelbeNo.Common.Languages;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -1,13 +1,23 @@
 using System;
+using System.Linq;
 
 using PelbeNo.Common.Attributes;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
+using PelbeNo.IO.Ports;
 
 namespace TalroDor.Desktop.ViewModels.Extensions
 {
     public  static class DeviceTypeExtensions
     {
+        /// <summary>
+        /// The smart devices, which keep their own kill and hit totals and so take the host peer
+        /// reports (the same kinds as MatchHostDeviceViewModel.IsSmartDevice).
+        /// </summary>
+        public static readonly DeviceType[] PeerReportDeviceTypes = { DeviceType.Laser, DeviceType.IcDuino, DeviceType.InvictusWeapon, DeviceType.Hades };
+
+        public static bool IsPeerReportDevice(this DeviceType deviceType) => PeerReportDeviceTypes.Contains(deviceType);
+
         /// <summary>
         /// Several device kinds share one host kind, as with HawketPro and HawketSA. Any kind not
         /// listed throws, so a new DeviceType value must be added here before it reaches this call.
