@@ -227,7 +227,7 @@ namespace TalroDor.Desktop.ViewModels
                                    0,
                                    (short)x.Kills,
                                    (short)x.Hits,
-                                   (short)0).SendRepeated(repeatInMilliseconds: 50, repeatTimes: 3)
+                                   (short)0).SendRepeated(50, 3)
                                );
             });
         }
@@ -245,7 +245,7 @@ namespace TalroDor.Desktop.ViewModels
             ThreadPool.QueueUserWorkItem((s) =>
             {
                 // The stop broadcast is repeated ten times, 20 ms apart.
-                new ServerStopGame().SendRepeated(repeatInMilliseconds: 20, repeatTimes: 10);
+                new ServerStopGame().SendRepeated(20, 10);
             });
         }
 

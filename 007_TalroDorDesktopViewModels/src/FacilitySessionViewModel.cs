@@ -13,6 +13,7 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Desktop.ViewModels.Interfaces;
+using Match = TalroDor.Data.Match;
 
 namespace TalroDor.Desktop.ViewModels
 {

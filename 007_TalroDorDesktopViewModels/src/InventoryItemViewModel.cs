@@ -7,6 +7,8 @@ using TalroDor.Web.Data.Enums;
 using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.Models;
 using Order = TalroDor.Web.Data.Models.Order;
+using Discount = TalroDor.Data.Discount;
+using InventoryItem = TalroDor.Data.InventoryItem;
 
 namespace TalroDor.Desktop.ViewModels;
 

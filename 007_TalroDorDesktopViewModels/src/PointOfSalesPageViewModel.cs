@@ -33,6 +33,13 @@ using PelbeNo.Windows.EventArguments;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.Utility;
 using PelbeNo.Web.Common.Helpers;
+using Discount = TalroDor.Data.Discount;
+using DiscountFacility = TalroDor.Data.DiscountFacility;
+using DiscountInventoryCategory = TalroDor.Data.DiscountInventoryCategory;
+using DiscountInventoryItem = TalroDor.Data.DiscountInventoryItem;
+using InventoryCategory = TalroDor.Data.InventoryCategory;
+using InventoryItem = TalroDor.Data.InventoryItem;
+using InventoryItemFacility = TalroDor.Data.InventoryItemFacility;
 
 namespace TalroDor.Desktop.ViewModels
 {
