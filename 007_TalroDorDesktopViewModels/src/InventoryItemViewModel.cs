@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
+using PelbeNo.Common.Enums;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Web.Data.Enums;
 using TalroDor.Web.FrostyApi.Data.Common.Enums;
