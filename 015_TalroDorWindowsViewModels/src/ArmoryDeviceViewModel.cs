@@ -2,6 +2,7 @@ using System;
 using System.Linq.Expressions;
 using System.Windows.Input;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common;
 using PelbeNo.Common.Attributes;
@@ -16,6 +17,7 @@ using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.ViewModels;
 using PelbeNo.IO.Ports.UsbDevice;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

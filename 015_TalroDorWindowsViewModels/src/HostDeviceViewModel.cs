@@ -1,5 +1,6 @@
 using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Windows.ViewModels.Interfaces;
@@ -21,6 +22,7 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

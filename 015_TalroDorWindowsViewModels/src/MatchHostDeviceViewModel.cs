@@ -9,6 +9,7 @@ using System.Windows.Input;
 using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Windows.ViewModels.Interfaces;
@@ -25,6 +26,9 @@ using PelbeNo.Windows.ViewModels;
 using PelbeNo.IO.Ports.Zigbee;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using TalroDor.Common.Interfaces;
+using PelbeNo.Common.Interfaces;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -8,6 +8,7 @@ using System.Windows.Input;
 using TalroDor.Common.Services;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Windows.ViewModels.MatchEvents;
@@ -22,6 +23,7 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.Services;
 using TalroDor.Common.EventArguments;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {

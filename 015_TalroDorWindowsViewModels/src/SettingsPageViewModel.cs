@@ -1,4 +1,5 @@
 using System;
+using TalroDor.Data.Services;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -22,10 +23,13 @@ using PelbeNo.Windows.ViewModels;
 using TalroDor.Common;
 using TalroDor.Web.Data.Client;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Extensions;
+using TalroDor.Common.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -760,7 +764,7 @@ namespace TalroDor.Windows.ViewModels
 
         private void TestEntryReader()
         {
-            if (EntryRfidCommunicator.OpenPort(EntryReaderName, EntryReaderAntennaPower))
+            if (EntryRfidCommunicator.OpenPort())
                 EntryReaderStatus = SettingStatus.Loaded;
             else
                 EntryReaderStatus = SettingStatus.Error;
@@ -773,7 +777,7 @@ namespace TalroDor.Windows.ViewModels
 
         private void TestExitReader()
         {
-            if (ExitRfidCommunicator.OpenPort(ExitReaderName, ExitReaderAntennaPower))
+            if (ExitRfidCommunicator.OpenPort())
                 ExitReaderStatus = SettingStatus.Loaded;
             else
                 ExitReaderStatus = SettingStatus.Error;

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Input;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Web.Data.TransferModels;
 using PelbeNo.Common;
@@ -125,7 +126,7 @@ namespace TalroDor.Windows.ViewModels
             // page still loads below.
             try
             {
-                var sessions = (await WebApiService.GetFacilitiySessions(GameModeCategory.ToSessionMode()))
+                var sessions = (await WebApiService.GetFacilitySessions(GameModeCategory.ToSessionMode()))
                     .Select(fs => new FacilitySessionViewModel(fs));
 
                 // Sessions is bound to the UI, so it is replaced on the UI thread.

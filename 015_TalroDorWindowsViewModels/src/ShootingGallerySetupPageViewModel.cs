@@ -2,6 +2,7 @@
 
 using TalroDor.Comparers.Interfaces;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Factory;
@@ -34,6 +35,8 @@ using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.EventArguments;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Data.Services;
+using TalroDor.Common.Helpers;
+using TalroDor.Data.Transports;
 
 #endregion
 

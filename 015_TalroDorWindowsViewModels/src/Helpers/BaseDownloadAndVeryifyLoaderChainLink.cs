@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.IO.Ports.Zigbee.Hail;
@@ -9,6 +10,7 @@ using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using PelbeNo.Common.Enums;
+using TalroDor.Common.Helpers;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

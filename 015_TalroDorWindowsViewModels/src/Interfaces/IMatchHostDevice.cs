@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using TalroDor.Windows.ViewModels.Enums;
+using TalroDor.Common.Enums;
 using PelbeNo.Common.Enums;
+using PelbeNo.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels.Interfaces
 {

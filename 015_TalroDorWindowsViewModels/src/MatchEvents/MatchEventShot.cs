@@ -5,6 +5,7 @@ using PelbeNo.Common.Helpers;
 using PelbeNo.Common.Languages;
 using PelbeNo.Common.Utility;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels.MatchEvents
 {
@@ -41,7 +42,7 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
             AmountDamaged = matchEventShot.AmountDamaged;
             HitLocation = (DeviceHitLocation)matchEventShot.HitLocation;
             ShooterDeviceType = (DeviceType)matchEventShot.ShooterDeviceType;
-            ShooterMatchHostDeviceId = matchEventShot.ShooterMatchHostDeviceId;
+            ShooterMatchHostDeviceId = matchEventShot.ShooterMatchHostDeviceId ?? Guid.Empty;
         }
 
         #endregion
@@ -89,8 +90,8 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
             set { SetValue(c => c.ShooterDeviceType, value); }
         }
 
-        Int16 IMatchEventShot.ShooterDeviceType { get { return (Int16)ShooterDeviceType; } }
-        Int16 IMatchEventShot.HitLocation { get { return (Int16)HitLocation; } }
+        // The shared contract keeps the shooter optional.
+        Guid? IMatchEventShot.ShooterMatchHostDeviceId { get { return ShooterMatchHostDeviceId; } }
 
         /// <summary>
         /// Gets or sets the device that performed the shot.
