@@ -117,7 +117,7 @@ namespace TalroDor.Desktop.ViewModels
                 FacilitySessionDateTime = DateTime.UtcNow,
                 FacilitySessionReservationId = FacilitySessionReservationId,
                 NumberOfTimesApplied = AppliedCoupons.Count(x => x.Code == NewCouponCode),
-                Type = DiscountCodeType.DiscountCoupon,
+                Type = DiscountCodeType.Coupon,
                 PlayerId = 4,
                 RedeemCode = NewCouponCode,
                 ItemPrice = ItemPrice

@@ -30,7 +30,7 @@ public abstract class IceSubPageViewModel<TViewModel> : BaseViewModel<TViewModel
 
 	public ICommand ChangeSubPageCommand { get; set; }
 
-	public virtual MenuDisplayIcon DisplayIcon => MenuDisplayIcon.NONE;
+	public virtual MenuDisplayIcon DisplayIcon => MenuDisplayIcon.None;
 	public abstract string DisplayName { get; }
 	protected IEventHub EventHub { get; set; }
 	protected ILicenseProvider LicenseProvider { get; set; }

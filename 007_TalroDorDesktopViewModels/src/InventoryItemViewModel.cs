@@ -151,5 +151,5 @@ public class InventoryItemViewModel : BaseViewModel<InventoryItemViewModel>
 	/// 2.50. Other types give 0. Nothing stops a flat value above Price making PriceWithDiscount
 	/// negative.
 	/// </summary>
-	public decimal AutoDiscountValue => AutoDiscount == null ? 0.0m : AutoDiscount.Type == DiscountType.FlatPrice ? (decimal)AutoDiscount.Value : AutoDiscount.Type == DiscountType.Percentage ? (decimal)AutoDiscount.Value / 100 * Price : 0.0m;
+	public decimal AutoDiscountValue => AutoDiscount == null ? 0.0m : AutoDiscount.Type == DiscountType.Fixed ? (decimal)AutoDiscount.Value : AutoDiscount.Type == DiscountType.Percentage ? (decimal)AutoDiscount.Value / 100 * Price : 0.0m;
 }

@@ -127,7 +127,7 @@ namespace TalroDor.Desktop.ViewModels
                     Id = discount.Id,
                     Name = discount.Name,
                     Value = (double)orderItemTransportModel.OrderItem.DiscountAmount,
-                    Type = DiscountType.Static
+                    Type = DiscountType.Fixed
                 };
 
                 SelectedDiscountViewModel = new DiscountViewModel(ctsDiscount, null);
@@ -317,7 +317,7 @@ namespace TalroDor.Desktop.ViewModels
                     decimal cappedSubTotal = ItemPrice * Quantity;
                     decimal amount;
 
-                    if (SelectedDiscountViewModel.Type == DiscountType.Static)
+                    if (SelectedDiscountViewModel.Type == DiscountType.Fixed)
                         amount = (decimal)SelectedDiscountViewModel.Value * (IsCompletedOrder ? 1 : Quantity);
                     else
                     {

@@ -225,7 +225,7 @@ namespace TalroDor.Desktop.ViewModels
         }
 
         public bool ShowSessionCategory => SelectedInventoryCategory != null &&
-                                           SelectedInventoryCategory.Type == InventoryCategoryType.Sessions;
+                                           SelectedInventoryCategory.Type == InventoryCategoryType.Session;
 
         public OrderViewModel OrderViewModel
         {
@@ -590,7 +590,7 @@ namespace TalroDor.Desktop.ViewModels
 
             // Picking the Sessions category, or typing "sessions", shows unpaid reservations
             // instead of inventory. The search text is already lowercase from its setter.
-            if (hasSelectedCategory && SelectedInventoryCategory.Type == InventoryCategoryType.Sessions ||
+            if (hasSelectedCategory && SelectedInventoryCategory.Type == InventoryCategoryType.Session ||
                 hasSearchText && SearchInventoryItemsText.ToLower() == "sessions")
             {
                 FilterSessionReservations();
@@ -776,7 +776,7 @@ namespace TalroDor.Desktop.ViewModels
             InventoryCategories.ClearAndAddRange(inventoryCategories
                 .Select(x => new InventoryCategoryViewModel(x, FilterCategoryCommand))
                 .ToList()
-                .OrderByDescending(x => x.Type == InventoryCategoryType.Sessions)
+                .OrderByDescending(x => x.Type == InventoryCategoryType.Session)
                 .ThenBy(x => x.Name));
 
             InventoryItems.ClearAndAddRange(inventoryItems

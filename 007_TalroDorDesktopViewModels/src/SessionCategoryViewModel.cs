@@ -59,7 +59,7 @@ namespace TalroDor.Desktop.ViewModels
             if (discount == null)
                 return default(decimal);
 
-            if (discount.Type == DiscountType.Flat)
+            if (discount.Type == DiscountType.Fixed)
                 return (decimal)discount.Value;
 
             // Value is used as a fraction of Price, so 0.2 on a 50 price gives 10.
@@ -73,10 +73,10 @@ namespace TalroDor.Desktop.ViewModels
         {
             // A membership item in the same order counts as membership even if the player is not
             // yet a member on the session date.
-            var alreadyAttached = reservation.OrderItem.Order.OrderItems.Any(o => o.InventoryItem.InventoryCategory.Type == InventoryCategoryType.MembershipCategory);
+            var alreadyAttached = reservation.OrderItem.Order.OrderItems.Any(o => o.InventoryItem.InventoryCategory.Type == InventoryCategoryType.Membership);
 
             //If the player's status is active at the time of their reservation they get the membership discount. If they are buying a membership at this time then they would still recieve it as well.
-            var isCurrentMember = reservation.Player.IsCurrentMember(reservation.SessionDate, throwIfMissing: false);
+            var isCurrentMember = reservation.Player.IsCurrentMember(reservation.SessionDate, false);
 
             //First, if there is no membership discount, return the auto discount.
             if (memberDiscount == null || !(isCurrentMember || alreadyAttached))

@@ -37,6 +37,14 @@ namespace TalroDor.Data
         public string SoundFilePath { get; set; }
         public bool ShouldSoundRepeat { get; set; }
 
+        // Set only on the event-type configurations the show editor lists; not stored.
+        [NotMapped]
+        public int SortOrder { get; set; }
+        [NotMapped]
+        public string DisplayPrefix { get; set; }
+        [NotMapped]
+        public string DisplaySuffix { get; set; }
+
         int IShowEvent.EventType => (int)EventType;
     }
 }

@@ -23,5 +23,11 @@ namespace TalroDor.Web.FrostyApi.Data.Common.Enums
         Membership,
         [Display(ResourceType = typeof(DisplayResources), Name = "GiftTicket")]
         GiftTicket,
+        // Kinds the desktop point of sale tests for (hidden, domes, time extension and person items).
+        Custom,
+        NonInventoried,
+        Domes,
+        TimeExtension,
+        Person,
     }
 }
