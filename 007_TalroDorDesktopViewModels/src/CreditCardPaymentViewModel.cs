@@ -9,7 +9,7 @@ namespace TalroDor.Desktop.ViewModels
 	public class CreditCardPaymentViewModel : BasePaymentViewModel, PelbeNo.IO.Star.ICreditCardPayment
 	{
 		public CreditCardPaymentViewModel(System.Windows.Input.ICommand selectPaymentCommand, System.Windows.Input.ICommand deleteSplitPaymentCommand)
-				: base(selectPaymentCommand, deleteSplitPaymentCommand, PelbeNo.Common.Enums.TransactionType.CreditCard)
+				: base(selectPaymentCommand, deleteSplitPaymentCommand, PelbeNo.Common.Enums.TransactionType.CREDIT_CARD)
 		{
 		}
 

@@ -8,7 +8,7 @@ namespace TalroDor.Desktop.ViewModels;
 
 public class InventoryCategoryViewModel : BaseViewModel<InventoryCategoryViewModel>
 {
-	public InventoryCategoryViewModel(InventoryCategory category, ICommand filterCategoryCommand)
+	public InventoryCategoryViewModel(TalroDor.Data.InventoryCategory category, ICommand filterCategoryCommand)
 	{
 		this.Id = category.Id;
 		CompanyId = category.CompanyId;

@@ -11,5 +11,11 @@ namespace PelbeNo.IO.Star
         /// Read only; the printed item amount comes from here.
         /// </summary>
         decimal SubTotal { get; }
+        // Read by the desktop receipt printer (TalroDor.Desktop.ViewModels ReceiptPrinterHelper).
+        int Quantity { get; }
+        decimal ItemPrice { get; }
+        decimal DiscountAmount { get; }
+        string DiscountNameDisplay { get; }
+        decimal AllocatedTax { get; }
     }
 }

@@ -25,5 +25,14 @@ namespace PelbeNo.IO.Star
         /// Printed in enumeration order, one line per item.
         /// </summary>
         IEnumerable<IOrderItem> OrderItems { get; set; }
+        // Read by the desktop receipt printer (TalroDor.Desktop.ViewModels ReceiptPrinterHelper).
+        decimal FacilityTaxPercentage { get; }
+        string FacilityPhoneNumber { get; }
+        decimal DiscountAmount { get; }
+        int OrderNumber { get; }
+        bool IsRefund { get; }
+        DateTime? RefundedDateTime { get; }
+        IEnumerable<IBasePayment> AppliedPayments { get; }
+        string Cashier { get; }
     }
 }

@@ -357,7 +357,7 @@ namespace TalroDor.Desktop.ViewModels.Printers
                     receiptString.Append(creditCardPayment.ApplicationCryptogramType.ToUpper() + ": ").AppendFormat("{0,22}", creditCardPayment.ApplicationCryptogramValue).Append(CommandSet.NewLine);
 
                 // print masked expiration if the entry method was typed manually
-                if (creditCardPayment.CreditCardEntryMethodType == CreditCardEntryMethodType.ManualEntry)
+                if (creditCardPayment.CreditCardEntryMethodType == CreditCardEntryMethodType.Manual)
                     receiptString.Append("EXP: ").AppendFormat("{0,22}", "****").Append(CommandSet.NewLine);
 
                 receiptString.Append(Languages.DisplayResources.Entry.ToUpper() + ": ").AppendFormat("{0,22}", creditCardPayment.CreditCardEntryMethodType.ToDisplayName()).Append(CommandSet.NewLine);
@@ -377,7 +377,7 @@ namespace TalroDor.Desktop.ViewModels.Printers
                     creditCardPayment.CreditCardVerificationMethod == CreditCardVerificationMethod.PinOnly)
                     receiptString.Append(Languages.DisplayResources.PinVerified).Append(CommandSet.NewLine);
                 else if (creditCardPayment.CreditCardVerificationMethod == CreditCardVerificationMethod.SignatureCaptured ||
-                    creditCardPayment.Total >= 25 && creditCardPayment.CreditCardEntryMethodType == CreditCardEntryMethodType.ManualEntry) // don't print if pin is not used and less than 25 dollars
+                    creditCardPayment.Total >= 25 && creditCardPayment.CreditCardEntryMethodType == CreditCardEntryMethodType.Manual) // don't print if pin is not used and less than 25 dollars
                     receiptString.Append(Languages.DisplayResources.SignatureCaptured).Append(CommandSet.NewLine);
                 else
                     receiptString.Append(Languages.DisplayResources.NoSignatureRequired).Append(CommandSet.NewLine);

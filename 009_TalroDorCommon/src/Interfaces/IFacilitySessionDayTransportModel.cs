@@ -15,7 +15,7 @@ namespace TalroDor.Common.Interfaces
         DateTime SessionDateTime { get; }
         DateTime SessionDateTimeLocal { get; }
         int AssignedSlots { get; }
-        int MaximumSlots { get; }
+        int MaximumSlots { get; set; }
         SessionMode SessionMode { get; }
         TimeZoneInfo TimeZoneInfo { get; }
         TimeSpan SessionDuration { get; }
