@@ -52,21 +52,21 @@ namespace TalroDor.Desktop.ViewModels
             // before it is shown.
             switch (Type)
             {
-                case DamageTypeV3.SubmachineFull: return (GetDisplayDamage(1) + " Ammo");
-                case DamageTypeV3.RifleFull: return (GetDisplayDamage(5) + " Ammo");
-                case DamageTypeV3.SubmachinePart: return (GetDisplayDamage(1));
-                case DamageTypeV3.RiflePart: return (GetDisplayDamage(5));
-                case DamageTypeV3.Grenade: return (GetDisplayDamage(10));
-                case DamageTypeV3.Cannon: return (GetDisplayDamage(25));
+                case DamageTypeV3.Ammo: return (GetDisplayDamage(1) + " Ammo");
+                case DamageTypeV3.Ammo5: return (GetDisplayDamage(5) + " Ammo");
+                case DamageTypeV3.Damage1: return (GetDisplayDamage(1));
+                case DamageTypeV3.Damage5: return (GetDisplayDamage(5));
+                case DamageTypeV3.Damage10: return (GetDisplayDamage(10));
+                case DamageTypeV3.Damage25: return (GetDisplayDamage(25));
                 // A zero value means that side is unaffected; with both zero the text is empty.
-                case DamageTypeV3.Hazzard:
+                case DamageTypeV3.ReviveKill:
                     if (EnemyValue == 0)
                         return (FriendlyValue == 0) ? "" : "Revive";
                     else if (FriendlyValue == 0)
                         return "Eliminate";
                     else
                         return ("Revive / Eliminate");
-                case DamageTypeV3.Static: return (GetDisplayDamage(1) + "ms stun");
+                case DamageTypeV3.Stun: return (GetDisplayDamage(1) + "ms stun");
                 default:
                     throw new ArgumentOutOfRangeException(nameof(Type));
             }

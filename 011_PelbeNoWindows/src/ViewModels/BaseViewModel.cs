@@ -36,6 +36,19 @@ namespace PelbeNo.Windows.ViewModels {
     }
 
     /// <summary>
+    /// The calling property's own value (the form the Battle Quest view models use).
+    /// </summary>
+    protected TValue GetValue<TValue>([CallerMemberName] string propertyName = null) {
+      lock (_propertyValuesLock) {
+        return _propertyValues.TryGetValue(propertyName, out var value) && value != null ? (TValue)value : default(TValue);
+      }
+    }
+
+    protected void SetValue<TValue>(TValue value, Expression<Func<T, object>> dependentProperty = null, [CallerMemberName] string propertyName = null) {
+      SetValue(propertyName, value, dependentProperty == null ? new string[0] : new[] { dependentProperty.GetName() });
+    }
+
+    /// <summary>
     /// dependentProperties names other properties to notify, such as values computed from this one.
     /// </summary>
     protected void SetValue<TValue>(Expression<Func<T, TValue>> propertySelector, TValue value, params Expression<Func<T, object>>[] dependentProperties) {
