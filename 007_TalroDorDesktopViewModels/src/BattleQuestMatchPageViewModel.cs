@@ -1,4 +1,6 @@
 using TalroDor.Common.Enums;
+using TalroDor.Common.Extensions;
+using TalroDor.Desktop.ViewModels.Extensions;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using TalroDor.Desktop.ViewModels.MatchEventsBq;
@@ -21,6 +23,7 @@ using PelbeNo.IO.Ports.Zigbee.Hail.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using Languages = PelbeNo.Common.Languages;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -224,7 +227,7 @@ namespace TalroDor.Desktop.ViewModels
                                    0,
                                    (short)x.Kills,
                                    (short)x.Hits,
-                                   (short)0).SendRepeated(repeatInMilliseconds: 50, repeatTimes: 3)
+                                   (short)0).SendRepeated(50, 3)
                                );
             });
         }
@@ -242,7 +245,7 @@ namespace TalroDor.Desktop.ViewModels
             ThreadPool.QueueUserWorkItem((s) =>
             {
                 // The stop broadcast is repeated ten times, 20 ms apart.
-                new ServerStopGame().SendRepeated(repeatInMilliseconds: 20, repeatTimes: 10);
+                new ServerStopGame().SendRepeated(20, 10);
             });
         }
 

@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
+using PelbeNo.Common.Enums;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Web.Data.Enums;
 using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using TalroDor.Web.Data.Models;
 using Order = TalroDor.Web.Data.Models.Order;
+using Discount = TalroDor.Data.Discount;
+using InventoryItem = TalroDor.Data.InventoryItem;
 
 namespace TalroDor.Desktop.ViewModels;
 
@@ -148,5 +151,5 @@ public class InventoryItemViewModel : BaseViewModel<InventoryItemViewModel>
 	/// 2.50. Other types give 0. Nothing stops a flat value above Price making PriceWithDiscount
 	/// negative.
 	/// </summary>
-	public decimal AutoDiscountValue => AutoDiscount == null ? 0.0m : AutoDiscount.Type == DiscountType.FlatPrice ? (decimal)AutoDiscount.Value : AutoDiscount.Type == DiscountType.Percentage ? (decimal)AutoDiscount.Value / 100 * Price : 0.0m;
+	public decimal AutoDiscountValue => AutoDiscount == null ? 0.0m : AutoDiscount.Type == DiscountType.Fixed ? (decimal)AutoDiscount.Value : AutoDiscount.Type == DiscountType.Percentage ? (decimal)AutoDiscount.Value / 100 * Price : 0.0m;
 }

@@ -33,6 +33,13 @@ using PelbeNo.Windows.EventArguments;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.Utility;
 using PelbeNo.Web.Common.Helpers;
+using Discount = TalroDor.Data.Discount;
+using DiscountFacility = TalroDor.Data.DiscountFacility;
+using DiscountInventoryCategory = TalroDor.Data.DiscountInventoryCategory;
+using DiscountInventoryItem = TalroDor.Data.DiscountInventoryItem;
+using InventoryCategory = TalroDor.Data.InventoryCategory;
+using InventoryItem = TalroDor.Data.InventoryItem;
+using InventoryItemFacility = TalroDor.Data.InventoryItemFacility;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -218,7 +225,7 @@ namespace TalroDor.Desktop.ViewModels
         }
 
         public bool ShowSessionCategory => SelectedInventoryCategory != null &&
-                                           SelectedInventoryCategory.Type == InventoryCategoryType.Sessions;
+                                           SelectedInventoryCategory.Type == InventoryCategoryType.Session;
 
         public OrderViewModel OrderViewModel
         {
@@ -583,7 +590,7 @@ namespace TalroDor.Desktop.ViewModels
 
             // Picking the Sessions category, or typing "sessions", shows unpaid reservations
             // instead of inventory. The search text is already lowercase from its setter.
-            if (hasSelectedCategory && SelectedInventoryCategory.Type == InventoryCategoryType.Sessions ||
+            if (hasSelectedCategory && SelectedInventoryCategory.Type == InventoryCategoryType.Session ||
                 hasSearchText && SearchInventoryItemsText.ToLower() == "sessions")
             {
                 FilterSessionReservations();
@@ -769,7 +776,7 @@ namespace TalroDor.Desktop.ViewModels
             InventoryCategories.ClearAndAddRange(inventoryCategories
                 .Select(x => new InventoryCategoryViewModel(x, FilterCategoryCommand))
                 .ToList()
-                .OrderByDescending(x => x.Type == InventoryCategoryType.Sessions)
+                .OrderByDescending(x => x.Type == InventoryCategoryType.Session)
                 .ThenBy(x => x.Name));
 
             InventoryItems.ClearAndAddRange(inventoryItems
