@@ -31,6 +31,8 @@ namespace TalroDor.Windows.ViewModels
         public short TeamDamage { get; set; }
         public string ZigbeeAddress { get; private set; }
         public string PlayerName { get; private set; }
+        public short GunId { get; set; }
+        public short Index { get; set; }
         
         #endregion
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using PelbeNo.Common.Enums;
@@ -44,6 +45,15 @@ namespace TalroDor.Windows.ViewModels
             {
                 OnPropertyChanged<MatchScoreAlamoViewModel, int>(c => c.TexansRemaining);
             }
+        }
+
+        /// <summary>
+        /// The Texans win while any of them is alive; else every other team wins.
+        /// </summary>
+        public override IEnumerable<MatchTeamViewModel> GetMatchWinners()
+        {
+            var texansWin = Texans.MatchHostDevices.Any(x => x.RoleType == RoleType.Texan && !x.IsDead);
+            return Teams.Where(x => (x == Texans) == texansWin).ToList();
         }
 
         /// <summary>

@@ -131,6 +131,8 @@ namespace TalroDor.Windows.ViewModels
         }
 
         public string ZigbeeAddress { get; set; }
+        public short GunId { get; set; }
+        public short Index { get; set; }
 
         #endregion
 

@@ -131,6 +131,10 @@ namespace TalroDor.Windows.ViewModels
             }
         }
 
+        public short GunId { get; set; }
+
+        public short Index { get; set; }
+
         /// <summary>
         /// Only the value read back is remapped. The stored value stays VestTest or VestTestV2, so
         /// if the player mode returns to Normal, this getter again returns the original vest type.
