@@ -6,7 +6,6 @@ using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common;
 using PelbeNo.Common.Attributes;
-using PelbeNo.Common.Delegates;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Helpers;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalroDor.Web.Data.Client.Enums;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;

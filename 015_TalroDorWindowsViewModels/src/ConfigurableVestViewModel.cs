@@ -4,7 +4,6 @@ using PelbeNo.IO.Ports;
 using PelbeNo.IO.Ports.UsbDevice;
 using PelbeNo.IO.Ports.UsbDevice.Commands;
 using PelbeNo.IO.Ports.UsbDevice.Enums;
-using PelbeNo.IO.Ports.UsbDevice.Interfaces;
 using PelbeNo.IO.Ports.UsbDevice.Messages;
 using PelbeNo.Windows;
 using PelbeNo.Windows.Commands;

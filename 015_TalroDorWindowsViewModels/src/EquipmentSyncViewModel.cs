@@ -22,7 +22,6 @@ namespace TalroDor.Windows.ViewModels
     using PelbeNo.IO.Ports.RFID.EventArguments;
     using PelbeNo.IO.Ports.UsbDevice.Hid.Messages;
     using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
-    using PelbeNo.IO.Ports.Zigbee.Hail.Events;
     using PelbeNo.Windows.Commands;
     using PelbeNo.Windows.Extensions;
     using PelbeNo.Windows.ViewModels;

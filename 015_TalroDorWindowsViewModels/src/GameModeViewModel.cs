@@ -9,8 +9,6 @@ using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
-using TalroDor.Windows.ViewModels.Models;
-using TalroDor.Windows.ViewModels.ValidationRules;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using TalroDor.Common.Extensions;

@@ -14,7 +14,6 @@ using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Windows.ViewModels.MatchEvents;
-using TalroDor.Windows.ViewModels.UtilityObjects;
 using PelbeNo.Common;
 using PelbeNo.Common.Attributes;
 using PelbeNo.Common.Enums;

@@ -12,7 +12,6 @@ using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Windows.ViewModels.MatchEvents;
-using TalroDor.Windows.ViewModels.Utility;
 
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using TalroDor.Windows.ViewModels.Constants;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.IP;

@@ -10,15 +10,12 @@ using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Web.Data.TransferModels;
 using PelbeNo.Common;
 using PelbeNo.Common.Languages;
-using PelbeNo.Common.Processor;
 using PelbeNo.Common.Services;
 using PelbeNo.Common.Utility;
-using PelbeNo.Common.Validation;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
-using PelbeNo.Windows.ViewModels.BarGauge;
 using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels

@@ -1,6 +1,5 @@
 using TalroDor.Web.Data.Client.Helpers.Abstracts;
 using TalroDor.Windows.ViewModels.Extensions;
-using TalroDor.Windows.ViewModels.Factories;
 using TalroDor.Windows.ViewModels.Interfaces;
 using System;
 using System.Collections.Generic;

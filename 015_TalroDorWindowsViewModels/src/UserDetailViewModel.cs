@@ -5,7 +5,6 @@ using System.Windows.Media;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.ViewModels;
 using System.Windows.Input;
-using TalroDor.Windows.ViewModels.Filters;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -1,5 +1,4 @@
 using TalroDor.Web.Data.Client.Helpers.Abstracts;
-using TalroDor.Windows.ViewModels.Factories;
 using System;
 using System.Windows;
 using PelbeNo.Common.Enums;

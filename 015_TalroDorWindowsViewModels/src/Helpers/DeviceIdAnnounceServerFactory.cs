@@ -7,7 +7,6 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
-using PelbeNo.IO.Ports.Zigbee.Hail.Settings;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TalroDor.Windows.ViewModels.Interfaces;
-using TalroDor.Windows.ViewModels.Interfaces.StartSession;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 

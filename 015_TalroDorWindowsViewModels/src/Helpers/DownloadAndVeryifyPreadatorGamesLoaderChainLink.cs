@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Remoting.Contexts;
 using System.Windows;
-using TalroDor.Common.Messages;
 using TalroDor.Common;
 using TalroDor.Web.Data;
 using TalroDor.Windows.ViewModels.Interfaces;
@@ -13,7 +12,6 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Interfaces;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
-using PelbeNo.IO.Ports.Zigbee.Hail.Responses;
 using PelbeNo.Windows;
 
 namespace TalroDor.Windows.ViewModels.Helpers

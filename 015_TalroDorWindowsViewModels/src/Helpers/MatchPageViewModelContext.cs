@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TalroDor.Windows.ViewModels.Device;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;

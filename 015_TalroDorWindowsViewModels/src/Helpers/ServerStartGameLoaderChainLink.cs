@@ -1,7 +1,5 @@
 using TalroDor.Web.Data;
-using TalroDor.Gameplay;
 using System.Windows;
-using TalroDor.Windows.Common;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using PelbeNo.Common.Enums;
