@@ -32,6 +32,7 @@ using PelbeNo.Windows.ViewModels;
 using PelbeNo.Common.Languages;
 using TalroDor.Data.Services;
 using TalroDor.Common.Helpers;
+using TalroDor.Common.EventArguments;
 
 namespace TalroDor.Windows.ViewModels
 {
