@@ -6,6 +6,7 @@ using PelbeNo.Common;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.ViewModels;
+using PelbeNo.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {

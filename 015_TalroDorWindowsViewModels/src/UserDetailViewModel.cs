@@ -1,4 +1,5 @@
 using TalroDor.Web.Common.Enums;
+using TalroDor.Common.Enums;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Media;

@@ -56,19 +56,19 @@ namespace TalroDor.Windows.ViewModels.Extensions
             }
         }
 
-        public static Web.Data.Enums.SessionMode ToSessionMode(this GameModeCategory gameModeCateogry)
+        public static PelbeNo.Common.Enums.SessionMode ToSessionMode(this GameModeCategory gameModeCateogry)
         {
             // Custom and game-mode categories of the same family map to one session mode.
             switch (gameModeCateogry)
             {
                 case GameModeCategory.TacticalCustom:
                 case GameModeCategory.TacticalGameMode:
-                    return Web.Data.Enums.SessionMode.Tactical;
+                    return PelbeNo.Common.Enums.SessionMode.Tactical;
                 case GameModeCategory.HighVolume:
-                    return Web.Data.Enums.SessionMode.ApocalypseMission;
+                    return PelbeNo.Common.Enums.SessionMode.Apocalypse;
                 case GameModeCategory.DraveZoCustom:
                 case GameModeCategory.DraveZoGameMode:
-                    return Web.Data.Enums.SessionMode.DraveZo;
+                    return PelbeNo.Common.Enums.SessionMode.DraveZo;
                 default:
                     throw new ArgumentOutOfRangeException("gameModeCateogry");
             }

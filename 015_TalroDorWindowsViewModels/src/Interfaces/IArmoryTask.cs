@@ -1,5 +1,6 @@
 using System;
 using TalroDor.Web.Data.Enums;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 
 namespace TalroDor.Windows.ViewModels.Interfaces
 {
