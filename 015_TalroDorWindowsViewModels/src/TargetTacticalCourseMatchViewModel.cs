@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;
+using TalroDor.Data.Interfaces;
 
 #pragma warning disable 1591
 
