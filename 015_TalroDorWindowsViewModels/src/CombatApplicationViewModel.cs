@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
 using TalroDor.Common.Services;
-using TalroDor.Windows.ViewModels.Common;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
@@ -33,6 +32,7 @@ using PelbeNo.Windows.ViewModels;
 using PelbeNo.Common.Languages;
 using TalroDor.Data.Services;
 using TalroDor.Common.Helpers;
+using TalroDor.Common.EventArguments;
 
 namespace TalroDor.Windows.ViewModels
 {

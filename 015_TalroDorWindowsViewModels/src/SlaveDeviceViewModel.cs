@@ -1,6 +1,5 @@
 using TalroDor.Web.Data.Client.Helpers.Abstracts;
 using TalroDor.Windows.ViewModels.Extensions;
-using TalroDor.Windows.ViewModels.Factories;
 using TalroDor.Windows.ViewModels.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -130,6 +129,10 @@ namespace TalroDor.Windows.ViewModels
                 SetValue(c => c.DeviceId, value);
             }
         }
+
+        public short GunId { get; set; }
+
+        public short Index { get; set; }
 
         /// <summary>
         /// Only the value read back is remapped. The stored value stays VestTest or VestTestV2, so

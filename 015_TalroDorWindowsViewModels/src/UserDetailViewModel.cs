@@ -1,11 +1,11 @@
 using TalroDor.Web.Common.Enums;
+using TalroDor.Common.Enums;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Media;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.ViewModels;
 using System.Windows.Input;
-using TalroDor.Windows.ViewModels.Filters;
 
 namespace TalroDor.Windows.ViewModels
 {
