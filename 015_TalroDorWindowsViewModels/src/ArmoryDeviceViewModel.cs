@@ -104,6 +104,8 @@ namespace TalroDor.Windows.ViewModels
             }
         }
 
+        public string GroupName => Group != null ? Group.Name : null;
+
         public DeviceType DeviceType
         {
             get { return GetValue(c => c.DeviceType); }

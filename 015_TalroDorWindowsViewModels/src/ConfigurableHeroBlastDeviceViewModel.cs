@@ -68,7 +68,7 @@ namespace TalroDor.Windows.ViewModels {
             this.CurrentSettingStatus = SettingStatus.Saving;
             // The bind covers the send and wait, so a restart acknowledgement that arrives during
             // the wait is delivered.
-            ThreadPool.QueueUserWorkItem(x => EventHubBinder<ClientAcknowledgeConsoleDeviceApplicationRestartComplete>.Bind(this.SendEraseDeviceSettingCommand, this.OnClientAcknowledgeConsoleDeviceApplicationRestartComplete));
+            ThreadPool.QueueUserWorkItem(x => EventHubBinder<ClientAcknowledgeConsoleDeviceRestartComplete>.Bind(this.SendEraseDeviceSettingCommand, this.OnClientAcknowledgeConsoleDeviceRestartComplete));
             RelayCommand.FireCanExecuteChanged();
         }
 
@@ -83,7 +83,7 @@ namespace TalroDor.Windows.ViewModels {
             this.CurrentSettingStatus = SettingStatus.Failed;
         }
 
-        private void OnClientAcknowledgeConsoleDeviceApplicationRestartComplete(ClientAcknowledgeConsoleDeviceApplicationRestartComplete obj) {
+        private void OnClientAcknowledgeConsoleDeviceRestartComplete(ClientAcknowledgeConsoleDeviceRestartComplete obj) {
             if (!this.IsComPortMatch(((DeviceMessage)obj).ComPort))
                 return;
             _autoResetEvent.Set();

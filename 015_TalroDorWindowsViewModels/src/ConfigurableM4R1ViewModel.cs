@@ -104,7 +104,7 @@ namespace TalroDor.Windows.ViewModels
 			SetMessageFactory();
 			// The erase, reset and wait block for up to several seconds, so they run on a pool
 			// thread rather than the caller's thread.
-			ThreadPool.QueueUserWorkItem(s => EventHubBinder<ClientAcknowledgeConsoleDeviceApplicationRestartComplete>.Bind(EraseDeviceSettingsAndReset, OnClientAcknowledgeConsoleDeviceApplicationRestartComplete));
+			ThreadPool.QueueUserWorkItem(s => EventHubBinder<ClientAcknowledgeConsoleDeviceRestartComplete>.Bind(EraseDeviceSettingsAndReset, OnClientAcknowledgeConsoleDeviceRestartComplete));
 			RelayCommand.FireCanExecuteChanged();
 		}
 
@@ -150,7 +150,7 @@ namespace TalroDor.Windows.ViewModels
 			ThreadPool.QueueUserWorkItem(s => EventHubBinder<ClientRequestCO2CapacityResponse>.Bind(SendMagazineCapacityRequest, OnClientRequestCapacityResponse));
 		}
 
-		private void OnClientAcknowledgeConsoleDeviceApplicationRestartComplete(ClientAcknowledgeConsoleDeviceApplicationRestartComplete obj)
+		private void OnClientAcknowledgeConsoleDeviceRestartComplete(ClientAcknowledgeConsoleDeviceRestartComplete obj)
 		{
 			// Messages arrive through a shared hub, so messages from other devices' ports are
 			// ignored.

@@ -171,7 +171,7 @@ namespace TalroDor.Windows.ViewModels
             SetMessageFactory();
             // The reset exchange runs on a pool thread because SendResetDevice blocks for up to 3
             // seconds waiting for the restart acknowledgement.
-            ThreadPool.QueueUserWorkItem(x => EventHubBinder<ClientAcknowledgeConsoleDeviceApplicationRestartComplete>.Bind(SendResetDevice, OnClientAcknowledgeConsoleDeviceApplicationRestartComplete));
+            ThreadPool.QueueUserWorkItem(x => EventHubBinder<ClientAcknowledgeConsoleDeviceRestartComplete>.Bind(SendResetDevice, OnClientAcknowledgeConsoleDeviceRestartComplete));
             RelayCommand.FireCanExecuteChanged();
         }
 
@@ -197,7 +197,7 @@ namespace TalroDor.Windows.ViewModels
             ThreadPool.QueueUserWorkItem(s => EventHubBinder<ClientRequestDeviceSubTypeResponse>.Bind(SendLoadSubTypeRequest, OnClientRequestDeviceSubTypeResponse));
         }
 
-        void OnClientAcknowledgeConsoleDeviceApplicationRestartComplete(ClientAcknowledgeConsoleDeviceApplicationRestartComplete obj)
+        void OnClientAcknowledgeConsoleDeviceRestartComplete(ClientAcknowledgeConsoleDeviceRestartComplete obj)
         {
             if (!IsComPortMatch(obj.ComPort))
             {

@@ -236,7 +236,7 @@ namespace TalroDor.Windows.ViewModels
 
             ThreadPool.QueueUserWorkItem(x =>
                                          {
-                                             EventHubBinder<ClientAcknowledgeConsoleDeviceApplicationRestartComplete>.Bind(EraseDeviceSettingsAndReset, OnClientAcknowledgeConsoleDeviceApplicationRestartComplete);
+                                             EventHubBinder<ClientAcknowledgeConsoleDeviceRestartComplete>.Bind(EraseDeviceSettingsAndReset, OnClientAcknowledgeConsoleDeviceRestartComplete);
                                          });
 
             RelayCommand.FireCanExecuteChanged();
@@ -279,7 +279,7 @@ namespace TalroDor.Windows.ViewModels
                                          });
         }
 
-        private void OnClientAcknowledgeConsoleDeviceApplicationRestartComplete(ClientAcknowledgeConsoleDeviceApplicationRestartComplete obj)
+        private void OnClientAcknowledgeConsoleDeviceRestartComplete(ClientAcknowledgeConsoleDeviceRestartComplete obj)
         {
             if (!IsComPortMatch(obj.ComPort))
             {

@@ -101,7 +101,7 @@ namespace TalroDor.Windows.ViewModels
 
             // Erasing settings restarts the device application; the refresh only runs once the
             // restart is acknowledged within 3000 ms.
-            ThreadPool.QueueUserWorkItem(x => EventHubBinder<ClientAcknowledgeConsoleDeviceApplicationRestartComplete>.Bind(SendEraseDeviceSettingCommand, OnClientAcknowledgeConsoleDeviceApplicationRestartComplete));
+            ThreadPool.QueueUserWorkItem(x => EventHubBinder<ClientAcknowledgeConsoleDeviceRestartComplete>.Bind(SendEraseDeviceSettingCommand, OnClientAcknowledgeConsoleDeviceRestartComplete));
             RelayCommand.FireCanExecuteChanged();
         }
         private void SendEraseDeviceSettingCommand()
@@ -114,7 +114,7 @@ namespace TalroDor.Windows.ViewModels
             }
             CurrentSettingStatus = SettingStatus.TimedOut;
         }
-        private void OnClientAcknowledgeConsoleDeviceApplicationRestartComplete(ClientAcknowledgeConsoleDeviceApplicationRestartComplete obj)
+        private void OnClientAcknowledgeConsoleDeviceRestartComplete(ClientAcknowledgeConsoleDeviceRestartComplete obj)
         {
             // Acknowledgments from other ports are ignored, so only this vest can release the
             // wait.

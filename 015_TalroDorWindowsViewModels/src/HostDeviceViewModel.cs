@@ -23,6 +23,7 @@ using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Common.Interfaces;
+using IPingableDevice = TalroDor.Windows.ViewModels.Interfaces.IPingableDevice;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -5,6 +5,7 @@ namespace TalroDor.Windows.ViewModels {
     using System.Windows.Input;
     using TalroDor.Common.Helpers;
     using TalroDor.Windows.ViewModels.EventArguments;
+    using TalroDor.Data.SQL.EventArguments;
     using TalroDor.Windows.ViewModels.Helpers;
     using global::PelbeNo.Common;
     using global::PelbeNo.Common.Utility;

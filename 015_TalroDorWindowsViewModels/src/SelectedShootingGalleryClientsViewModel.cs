@@ -50,7 +50,7 @@ namespace TalroDor.Windows.ViewModels
         /// Each pair yields its client first, then its equipment, in list order. A side that is not
         /// set is skipped, so an empty pair contributes nothing.
         /// </summary>
-        public IEnumerable<Interfaces.IShootingGalleryDevice> ShootingGalleryDevices
+        public IEnumerable<TalroDor.Common.Interfaces.IShootingGalleryDevice> ShootingGalleryDevices
         {
             get
             {

@@ -8,6 +8,7 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

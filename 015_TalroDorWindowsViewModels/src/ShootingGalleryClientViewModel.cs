@@ -55,7 +55,7 @@ namespace TalroDor.Windows.ViewModels
             EditNameCommand = new RelayCommand(EditName, CanEditName);
             DoneEditNameCommand = new RelayCommand(DoneEditName, CanDoneEditName);
 
-            _eventHub.Subscribe<Windows.ViewModels.EventArguments.ArmorySynchronizeOccurredEventArgs>(OnArmorySynchronizeOccurredEventArgs);
+            _eventHub.Subscribe<TalroDor.Data.SQL.EventArguments.ArmorySynchronizeOccurredEventArgs>(OnArmorySynchronizeOccurredEventArgs);
 
             // Publishing is turned on only after the constructor has set Name, and this is the
             // field's first assignment. So the initial Name assignment sees the default false and
@@ -260,7 +260,7 @@ namespace TalroDor.Windows.ViewModels
         /// A device found in the add-or-update list takes priority. The delete list is checked only
         /// when this client's Id is absent from it.
         /// </summary>
-        private void OnArmorySynchronizeOccurredEventArgs(Windows.ViewModels.EventArguments.ArmorySynchronizeOccurredEventArgs obj)
+        private void OnArmorySynchronizeOccurredEventArgs(TalroDor.Data.SQL.EventArguments.ArmorySynchronizeOccurredEventArgs obj)
         {
             var firstOrDefault = obj.DevicesToAddOrUpdate.FirstOrDefault(FirstOrDefaultPredicate);
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Windows.Input;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.Commands;

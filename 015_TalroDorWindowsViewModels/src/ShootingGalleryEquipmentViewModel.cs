@@ -19,6 +19,7 @@ using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.ViewModels;
 
 using TalroDor.Windows.ViewModels.EventArguments;
+using TalroDor.Data.SQL.EventArguments;
 using TalroDor.Windows.ViewModels.Interfaces;
 
 using TalroDor.Windows.ViewModels.Enums;
@@ -231,6 +232,10 @@ namespace TalroDor.Windows.ViewModels
         }
 
         public byte TeamNumber { get; set; }
+
+        public short GunId { get; set; }
+
+        public short Index { get; set; }
 
         public bool CanEditDeviceName
         {

@@ -1,12 +1,13 @@
 #region Using Directives
 
-using TalroDor.Comparers.Interfaces;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.EventArguments;
+using TalroDor.Data.SQL.EventArguments;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

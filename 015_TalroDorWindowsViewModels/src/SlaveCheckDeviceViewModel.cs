@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Linq.Expressions;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.Windows.ViewModels;

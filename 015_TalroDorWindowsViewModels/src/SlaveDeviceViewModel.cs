@@ -1,4 +1,3 @@
-using TalroDor.Web.Data.Client.Helpers.Abstracts;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
 using System;

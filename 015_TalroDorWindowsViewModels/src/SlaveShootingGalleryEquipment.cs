@@ -47,5 +47,20 @@ namespace TalroDor.Windows.ViewModels
 		{
 			get; private set;
 		}
+
+		public short GunId
+		{
+			get { return _deviceData.GunId; }
+		}
+
+		public short Index
+		{
+			get { return _deviceData.Index; }
+		}
+
+		public string PlayerName
+		{
+			get { return _deviceData.PlayerName; }
+		}
 	}
 }

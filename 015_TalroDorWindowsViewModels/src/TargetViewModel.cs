@@ -65,7 +65,7 @@ namespace TalroDor.Windows.ViewModels
         {
             // Update also sets Offline, so a device loaded from storage starts offline until its
             // connection is confirmed.
-            ConnectionStatus = Enums.DeviceConnectionStatus.Offline;
+            ConnectionStatus = DeviceConnectionStatus.Offline;
             Update(target);
         }
 
@@ -85,7 +85,7 @@ namespace TalroDor.Windows.ViewModels
             SelectedTargetType = AvailableTargetTypes.First();
             BarracksId = barracksId;
             FacilityId = facilityId;
-            ConnectionStatus = Enums.DeviceConnectionStatus.SyncedAndReady;
+            ConnectionStatus = DeviceConnectionStatus.SyncedAndReady;
             DeleteCommand = deleteTargetCommand;
 
             // The ping command makes the device beep rather than calling Ping.
@@ -167,13 +167,13 @@ namespace TalroDor.Windows.ViewModels
         {
             get
             {
-                return ConnectionStatus == Enums.DeviceConnectionStatus.SyncedAndReady;
+                return ConnectionStatus == DeviceConnectionStatus.SyncedAndReady;
             }
         }
 
-        public virtual Enums.DeviceConnectionStatus ConnectionStatus
+        public virtual DeviceConnectionStatus ConnectionStatus
         {
-            get { return GetValue<Enums.DeviceConnectionStatus>(c => c.ConnectionStatus); }
+            get { return GetValue<DeviceConnectionStatus>(c => c.ConnectionStatus); }
             set { SetValue(c => c.ConnectionStatus, value); }
         }
 
@@ -643,7 +643,7 @@ namespace TalroDor.Windows.ViewModels
             SelectedTargetType = armoryDevice.TargetType != null ?
                 AvailableTargetTypes.First(t => t.Value == armoryDevice.TargetType.Value) :
                 AvailableTargetTypes.First();
-            ConnectionStatus = Enums.DeviceConnectionStatus.Offline;
+            ConnectionStatus = DeviceConnectionStatus.Offline;
             // An empty player name falls back to the device name, which makes DeviceNameDisplay
             // show only the version.
             PlayerName = string.IsNullOrEmpty(armoryDevice.PlayerName) ? armoryDevice.DeviceName : armoryDevice.PlayerName;

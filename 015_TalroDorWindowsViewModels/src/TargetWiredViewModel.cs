@@ -7,6 +7,7 @@ using PelbeNo.IO.Ports.RS485.Target.Messages;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -8,7 +8,10 @@ using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
+using IPingableDevice = TalroDor.Windows.ViewModels.Interfaces.IPingableDevice;
 using Hail = PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using DeviceConnectionStatus = PelbeNo.Common.Enums.DeviceConnectionStatus;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -1,6 +1,6 @@
 namespace TalroDor.Windows.ViewModels.EventArguments {
     using System;
-    using TalroDor.Windows.ViewModels.Interfaces;
+    using TalroDor.Common.Interfaces;
     using global::PelbeNo.IO.Ports.UsbDevice;
     using global::PelbeNo.Common.Utility;
 

@@ -1,4 +1,3 @@
-using TalroDor.Web.Data.Client.Helpers.Abstracts;
 using System;
 using System.Windows;
 using PelbeNo.Common.Enums;
@@ -82,6 +81,13 @@ namespace TalroDor.Windows.ViewModels.EventArguments
         public string FileVersion { get; private set; }
         public string AudioVersion { get; private set; }
         public long? Mileage { get; private set; }
+        public string MacAddress { get; private set; }
+        public short LocalId { get; private set; }
+
+        public void UpdateLocalId(short localId)
+        {
+            LocalId = localId;
+        }
     }
 
 }

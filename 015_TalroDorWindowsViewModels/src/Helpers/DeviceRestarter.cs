@@ -25,8 +25,8 @@ namespace TalroDor.Windows.ViewModels.Helpers
             _serverRestartConsoleDevice = new ServerRestartConsoleDevice(_serialPortCommunicator);
 
             // Subscribed for the object's whole lifetime; only Dispose removes the handler.
-            _eventHub.Subscribe<ClientAcknowledgeConsoleDeviceApplicationRestartComplete>(
-                OnClientAcknowledgeConsoleDeviceApplicationRestartComplete);
+            _eventHub.Subscribe<ClientAcknowledgeConsoleDeviceRestartComplete>(
+                OnClientAcknowledgeConsoleDeviceRestartComplete);
         }
 
         public void Send()
@@ -40,8 +40,8 @@ namespace TalroDor.Windows.ViewModels.Helpers
                 throw new CombatWindowsViewModelsException("failed to reset device");
         }
 
-        private void OnClientAcknowledgeConsoleDeviceApplicationRestartComplete(
-            ClientAcknowledgeConsoleDeviceApplicationRestartComplete obj)
+        private void OnClientAcknowledgeConsoleDeviceRestartComplete(
+            ClientAcknowledgeConsoleDeviceRestartComplete obj)
         {
             // Acknowledgements from other ports are ignored, so a restart finishing on a different
             // console never releases this wait.
@@ -67,8 +67,8 @@ namespace TalroDor.Windows.ViewModels.Helpers
                 if (disposing)
                 {
                     _autoResetEvent.Dispose();
-                    _eventHub.Unsubscribe<ClientAcknowledgeConsoleDeviceApplicationRestartComplete>(
-                        OnClientAcknowledgeConsoleDeviceApplicationRestartComplete);
+                    _eventHub.Unsubscribe<ClientAcknowledgeConsoleDeviceRestartComplete>(
+                        OnClientAcknowledgeConsoleDeviceRestartComplete);
                 }
                 _disposed = true;
             }
