@@ -49,6 +49,19 @@ namespace TalroDor.Data
 		public short SetLocalId {get; set;}
 		public short BarracksLocalId {get; set;}
 
+		// The role and shooting gallery columns were dropped from ArmoryDevices (Migration3, Migration79):
+		// the older program's devices carry them in memory only.
+		[NotMapped]
+		public Guid? GameModeTeamRoleId { get; set; }
+		[NotMapped]
+		public Guid? CustomGameModeTeamRoleId { get; set; }
+		[NotMapped]
+		public Guid? HighVolumeGameModeTeamRoleId { get; set; }
+		[NotMapped]
+		public bool IsShootingGalleryEquipment { get; set; }
+		[NotMapped]
+		public short ShootingGalleryTeamColorId { get; set; }
+
 		/// <summary>
 		/// Merges a device report into this record: most text, id and optional fields are copied
 		/// only when the source has a value, so blanks never erase stored data.

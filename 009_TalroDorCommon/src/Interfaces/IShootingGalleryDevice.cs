@@ -20,5 +20,7 @@ namespace TalroDor.Common.Interfaces
         /// Compares the group id given with the device's own ArmoryDeviceGroupId.
         /// </summary>
         bool ArmoryDeviceGroupIdEquals(Guid armoryDeviceGroupId);
+
+        void UpdateDevice(IArmoryDevice device);
     }
 }
