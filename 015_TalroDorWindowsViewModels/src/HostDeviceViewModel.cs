@@ -23,7 +23,6 @@ using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Common.Interfaces;
-using IPingableDevice = TalroDor.Windows.ViewModels.Interfaces.IPingableDevice;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -503,6 +502,30 @@ namespace TalroDor.Windows.ViewModels
 		public void UpdateVersion(ClientStatusResponse message)
 		{
 			Version = message.VersionString;
+		}
+
+		DeviceConnectionStatus IPingableDevice.DeviceConnectionStatus
+		{
+			get => InternalConnectionStatus;
+			set => InternalConnectionStatus = value;
+		}
+
+		public Boolean WaitingOnStatus { get; set; }
+
+		public String CurrentZigbeeAddress => ZigbeeAddress;
+
+		public void SetDeviceConnectionStatus(DeviceConnectionStatus status) => InternalConnectionStatus = status;
+
+		/// <summary>
+		/// The host synced status: the version comes from the entry the device sent about itself.
+		/// </summary>
+		void IPingableDevice.UpdateVersion(ClientHostSyncedStatusResponse message, List<IArmoryDevice> armoryDevices)
+		{
+			var sender = message.DeviceStatuses.OfType<ClientHostSyncedStatusResponse.DeviceStatus>().FirstOrDefault(x => x.IsSender);
+			if (sender != null)
+			{
+				Version = sender.VersionString;
+			}
 		}
 		#endregion
 

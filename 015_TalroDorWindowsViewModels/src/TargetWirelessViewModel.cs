@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Input;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.RS485.Target.Enums;
@@ -9,7 +11,6 @@ using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Common.Interfaces;
-using IPingableDevice = TalroDor.Windows.ViewModels.Interfaces.IPingableDevice;
 using Hail = PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using DeviceConnectionStatus = PelbeNo.Common.Enums.DeviceConnectionStatus;
 
@@ -266,6 +267,36 @@ namespace TalroDor.Windows.ViewModels
         public void UpdateVersion(ClientStatusResponse message)
         {
             Version = message.Version;
+        }
+
+        DeviceConnectionStatus IPingableDevice.DeviceConnectionStatus
+        {
+            get { return InternalConnectionStatus; }
+            set { InternalConnectionStatus = value; }
+        }
+
+        public bool WaitingOnStatus { get; set; }
+
+        string IPingableDevice.CurrentZigbeeAddress
+        {
+            get { return Address; }
+        }
+
+        public void SetDeviceConnectionStatus(DeviceConnectionStatus status)
+        {
+            InternalConnectionStatus = status;
+        }
+
+        /// <summary>
+        /// The host synced status: the version comes from the entry the target sent about itself.
+        /// </summary>
+        void IPingableDevice.UpdateVersion(ClientHostSyncedStatusResponse message, List<IArmoryDevice> armoryDevices)
+        {
+            var sender = message.DeviceStatuses.OfType<ClientHostSyncedStatusResponse.DeviceStatus>().FirstOrDefault(x => x.IsSender);
+            if (sender != null)
+            {
+                Version = sender.Version;
+            }
         }
 
         /// <summary>
