@@ -64,7 +64,7 @@ namespace TalroDor.Windows.ViewModels
         private bool _isCreatingMatch;
         private short _sessionId;
 
-        private ISystemInformation _systemInformation;
+        private TalroDor.Data.SystemInformation _systemInformation;
 
         private ZigbeeCommandQue _zigbeeCommandQue;
 

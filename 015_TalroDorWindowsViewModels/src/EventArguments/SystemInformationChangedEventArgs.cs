@@ -1,5 +1,5 @@
 using System;
-using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Data;
 
 namespace TalroDor.Windows.ViewModels.EventArguments
 {
@@ -9,13 +9,13 @@ namespace TalroDor.Windows.ViewModels.EventArguments
     /// </summary>
     public class SystemInformationChangedEventArgs : EventArgs
     {
-        public SystemInformationChangedEventArgs(object sender, ISystemInformation systemInformation)
+        public SystemInformationChangedEventArgs(object sender, SystemInformation systemInformation)
         {
             Sender = sender;
             SystemInformation = systemInformation;
         }
 
-        public ISystemInformation SystemInformation { get; private set; }
+        public SystemInformation SystemInformation { get; private set; }
         
         public object Sender { get; private set; }
     }
