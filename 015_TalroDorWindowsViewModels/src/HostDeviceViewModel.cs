@@ -12,6 +12,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
+using PelbeNo.Common.Interfaces;
 using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports.Zigbee;
 using PelbeNo.IO.Ports.Zigbee.Hail;
@@ -338,10 +339,10 @@ namespace TalroDor.Windows.ViewModels
 		#region ILoadableDevice
 
 		/// <summary>
-		/// Explicit implementation: the ID comes from the first slave device that can shoot 10-bit,
+		/// The ID comes from the first slave device that can shoot 10-bit,
 		/// or 0 when none can; the value is narrowed from Int32 to Int16 by the cast.
 		/// </summary>
-		Int16 ILoadableDevice.Assigned10BitId
+		public Int16 Assigned10BitId
 		{
 			get
 			{
@@ -485,6 +486,33 @@ namespace TalroDor.Windows.ViewModels
 		public Boolean IsMedic() => HostDevicePlayerMode.IsHostDevicePlayerModeMedic();
 
 		public Boolean IsRolePlayerModeNotNormal() => HostDevicePlayerMode != HostDevicePlayerMode.Normal;
+
+		/// <summary>
+		/// The shared ILoadableDevice's gun ID is this device's 10-bit ID unless one is set.
+		/// </summary>
+		public Int16 GunId
+		{
+			get => _gunId ?? Assigned10BitId;
+			set => _gunId = value;
+		}
+		private Int16? _gunId;
+
+		public Int16 Index { get; set; }
+		public Boolean IsReloadingMission { get; set; }
+		public Int32 DeviceRequestAttempts { get; set; }
+
+		// This program keeps no magazine, easy reload or start-dead setting: the shared members
+		// that ask for them answer with none.
+		Boolean ILoadableDevice.IsMedic => IsMedic();
+		Byte ILoadableDevice.GetMaxRespawnCount() => (Byte)Math.Min(GetMaxRespawnCount(), Byte.MaxValue);
+		Int16 ILoadableDevice.GetRespawnHealth() => GetHealth();
+		TeamColor ILoadableDevice.GetTeamColor() => Color;
+		Byte ILoadableDevice.GetMagazineAmmoValue() => (Byte)Math.Max(GetAmmoValue(), (Int16)0);
+		IHostDeviceAmmo ILoadableDevice.GetHostDeviceAmmoSettings(Byte dbMagazineCapacity) => null;
+		Boolean ILoadableDevice.EnableSmgEasyReload => false;
+		IEnumerable<ISlaveDevice> ILoadableDevice.SlaveDeviceShooters => SlaveDevices.Where(x => x.CanShoot);
+		Boolean ILoadableDevice.IsSmartDevice => false;
+		Boolean ILoadableDevice.CanStartDead => false;
 
 		/// <summary>
 		/// Devices without a wireless address are skipped, since the request is sent to that

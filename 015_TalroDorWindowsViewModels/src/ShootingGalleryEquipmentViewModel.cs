@@ -9,6 +9,7 @@ using System.Windows.Media;
 
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
+using PelbeNo.Common.Interfaces;
 using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports;
 using PelbeNo.IO.Ports.Zigbee.Hail;
@@ -208,6 +209,22 @@ namespace TalroDor.Windows.ViewModels
         {
             return false;
         }
+
+        public bool IsReloadingMission { get; set; }
+
+        public int DeviceRequestAttempts { get; set; }
+
+        // The shared ILoadableDevice members this equipment has no setting for answer with none.
+        bool ILoadableDevice.IsMedic => IsMedic();
+        byte ILoadableDevice.GetMaxRespawnCount() => (byte)GetMaxRespawnCount();
+        short ILoadableDevice.GetRespawnHealth() => GetHealth();
+        TeamColor ILoadableDevice.GetTeamColor() => TeamColor;
+        byte ILoadableDevice.GetMagazineAmmoValue() => (byte)GetAmmoValue();
+        IHostDeviceAmmo ILoadableDevice.GetHostDeviceAmmoSettings(byte dbMagazineCapacity) => null;
+        bool ILoadableDevice.EnableSmgEasyReload => false;
+        IEnumerable<ISlaveDevice> ILoadableDevice.SlaveDeviceShooters => Enumerable.Empty<ISlaveDevice>();
+        bool ILoadableDevice.IsSmartDevice => false;
+        bool ILoadableDevice.CanStartDead => false;
 
         public GunOutputMode GunOutputMode
         {

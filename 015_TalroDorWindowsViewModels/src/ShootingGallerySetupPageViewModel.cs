@@ -17,6 +17,7 @@ using System.Threading;
 using System.Windows.Input;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
+using PelbeNo.Common.Interfaces;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
 using PelbeNo.Common.Utility;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using PelbeNo.Common.Enums;
+using PelbeNo.Common.Interfaces;
 using PelbeNo.IO.Ports.RS485.Target.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
@@ -321,9 +322,9 @@ namespace TalroDor.Windows.ViewModels
             get { return false; }
         }
 
-        public Hail.GunOutputMode GunOutputMode
+        public GunOutputMode GunOutputMode
         {
-            get { return Hail.GunOutputMode.Unknown; }
+            get { return GunOutputMode.Unknown; }
         }
 
         public short GetAmmoValue()
@@ -365,5 +366,24 @@ namespace TalroDor.Windows.ViewModels
         {
             return false;
         }
+
+        public short GunId { get; set; }
+
+        public short Index { get; set; }
+
+        public bool IsReloadingMission { get; set; }
+
+        public int DeviceRequestAttempts { get; set; }
+
+        bool ILoadableDevice.IsMedic => false;
+        byte ILoadableDevice.GetMaxRespawnCount() => 0;
+        short ILoadableDevice.GetRespawnHealth() => 0;
+        TeamColor ILoadableDevice.GetTeamColor() => TeamColor.NoTeam;
+        byte ILoadableDevice.GetMagazineAmmoValue() => 0;
+        IHostDeviceAmmo ILoadableDevice.GetHostDeviceAmmoSettings(byte dbMagazineCapacity) => null;
+        bool ILoadableDevice.EnableSmgEasyReload => false;
+        IEnumerable<ISlaveDevice> ILoadableDevice.SlaveDeviceShooters => Enumerable.Empty<ISlaveDevice>();
+        bool ILoadableDevice.IsSmartDevice => false;
+        bool ILoadableDevice.CanStartDead => false;
     }
 }

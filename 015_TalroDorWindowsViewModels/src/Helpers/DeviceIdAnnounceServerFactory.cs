@@ -3,6 +3,7 @@ using System.Linq;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;
+using PelbeNo.Common.Interfaces;
 using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;

@@ -1,4 +1,5 @@
 using TalroDor.Windows.ViewModels.Interfaces;
+using PelbeNo.Common.Interfaces;
 namespace TalroDor.Windows.ViewModels.Helpers
 {
     /// <summary>Defines tools to assist building strategies.</summary>
