@@ -7,6 +7,7 @@ using System.Timers;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 using PelbeNo.Common;
 using PelbeNo.Common.Languages;
 using PelbeNo.IO.Ports.RS485.Target.Enums;
@@ -59,6 +60,7 @@ namespace TalroDor.Windows.ViewModels
         {
             // The copy constructor leaves the fire-speed timer null and Targets unset, so a match
             // built from a saved record must not be started; it only shows stored values.
+            Id = targetMatch.Id;
             PlayerName = targetMatch.PlayerName;
             Level = targetMatch.Level;
             SpeedSeconds = targetMatch.SpeedSeconds;
@@ -215,6 +217,9 @@ namespace TalroDor.Windows.ViewModels
         #endregion
 
         #region Match
+
+        /// <summary>The match's id: the stored one, or a new one for a match played here.</summary>
+        public Guid Id { get; private set; } = Guid.NewGuid();
 
         /// <summary>Gets or sets when the match was created on.</summary>
         public DateTime Created

@@ -481,6 +481,13 @@ namespace TalroDor.Windows.ViewModels
                 SyncStatus = SyncStatus.Unsynced;
         }
 
+        /// <summary>
+        /// A reservation gets its team colour only as a host device on a team, and this program sends no preload.
+        /// </summary>
+        TeamColor IReservation.TeamColor => TeamColor.None;
+
+        void IReservation.SendActivePreloadInformation(bool sendBeep) { }
+
 
         /// <summary>
         /// Checks to see if the CardId is a match for RFID searching.

@@ -30,7 +30,7 @@ namespace TalroDor.Windows.ViewModels
             SessionDateTimeUtc = model.SessionDateTime;
             // The stored time is UTC; only the display is converted to local time, e.g. 18:30 UTC
             // shows in the local zone as "hh:mm tt".
-            StartTimeDisplay = SessionDateTimeUtc.ToLocalTimeWithDaylightSavings().ToString(@"hh\:mm tt"); 
+            StartTimeDisplay = SessionDateTimeUtc.ConvertTimeFromUtc(TimeZoneInfo.Local).ToString(@"hh\:mm tt"); 
             
 
             FacilitySessionId = model.SessionId;

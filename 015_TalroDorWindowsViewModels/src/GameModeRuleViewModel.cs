@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Data;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -22,6 +23,16 @@ namespace TalroDor.Windows.ViewModels
             {
                 _gameModeRuleViewModels.Add(modeRule);
             }
+        }
+
+        /// <summary>
+        /// Builds a stored rule with the rules of <paramref name="allRules"/> nested under it.
+        /// </summary>
+        public GameModeRuleViewModel(GameModeRule gameModeRule, IEnumerable<GameModeRule> allRules)
+        {
+            Rule = gameModeRule.Rule;
+            OrderIndex = gameModeRule.OrderIndex;
+            _gameModeRuleViewModels = allRules.Where(x => x.ParentGameModeRuleId == gameModeRule.Id).Select(x => new GameModeRuleViewModel(x, allRules)).ToList();
         }
 
         public string Rule { get; private set; }

@@ -21,6 +21,8 @@ using GameModeConfiguration = TalroDor.Common.Enums.GameModeConfiguration;
 using TalroDor.Data.Services;
 using TalroDor.Common.EventArguments;
 using TalroDor.Common.Helpers;
+using TalroDor.Common.Interfaces;
+using TalroDor.Data;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -74,7 +76,8 @@ namespace TalroDor.Windows.ViewModels
             Category = gameMode.Category;
             ShowTeamName = gameMode.ShowTeamName;
             Description = gameMode.Description;
-            Rules = gameMode.Rules.Select(x => new GameModeRuleViewModel(x));
+            var rules = (gameMode as GameMode)?.GameModeRules ?? new GameModeRule[0];
+            Rules = rules.Where(x => !x.ParentGameModeRuleId.HasValue).OrderBy(x => x.OrderIndex).Select(x => new GameModeRuleViewModel(x, rules));
 
             if (IsCustomOrHighVolume)
             {
@@ -93,7 +96,7 @@ namespace TalroDor.Windows.ViewModels
             // reads the whole sequence first. Teams with unlimited slots come first, then larger
             // MaximumDevices, so the numbers may no longer run 1, 2, 3 in the list. UpdateTeamIds
             // renumbers them in list order.
-            Teams.AddRange(gameMode.Teams.Select(x => new TeamViewModel(teamNumber++, this, x)).OrderByDescending(x => x.HasUnlimitedDeviceSlots).ThenByDescending(x => x.MaximumDevices));
+            Teams.AddRange(gameMode.GameModeTeams.Select(x => new TeamViewModel(teamNumber++, this, x)).OrderByDescending(x => x.HasUnlimitedDeviceSlots).ThenByDescending(x => x.MaximumDevices));
 
             // The seasonal monster team is added only to non-custom, non-high-volume modes, and
             // only when the system is configured for Halloween. It takes the number after the last
@@ -213,9 +216,9 @@ namespace TalroDor.Windows.ViewModels
             set { SetValue(c => c.Teams, value); }
         }
 
-        IEnumerable<IGameModeTeam> IGameMode.Teams
+        ICollection<IGameModeTeam> IGameMode.GameModeTeams
         {
-            get { return Teams; }
+            get { return Teams.ToList<IGameModeTeam>(); }
         }
 
         public ICommand AddTeamCommand
@@ -239,11 +242,6 @@ namespace TalroDor.Windows.ViewModels
         }
 
         public IEnumerable<GameModeRuleViewModel> Rules { get; private set; }
-
-        IEnumerable<IGameModeRule> IGameMode.Rules
-        {
-            get { return Rules; }
-        }
         
         #endregion
 

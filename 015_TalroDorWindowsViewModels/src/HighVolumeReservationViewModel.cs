@@ -174,6 +174,13 @@ namespace TalroDor.Windows.ViewModels
       }
 
       /// <summary>
+      /// A reservation gets its team only when it is added to one, and this program sends no preload.
+      /// </summary>
+      TeamColor IReservation.TeamColor => TeamColor.None;
+
+      void IReservation.SendActivePreloadInformation(bool sendBeep) { }
+
+      /// <summary>
       /// Writes this player's id, name and level onto the shared host device object, so every view
       /// of that device sees the player.
       /// </summary>

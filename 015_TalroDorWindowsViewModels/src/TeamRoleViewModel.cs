@@ -555,7 +555,7 @@ namespace TalroDor.Windows.ViewModels
 
         #region IGameModeTeamRole Members
 
-        public Guid GameModeTeamId => Team.Id;
+        public Guid? GameModeTeamId => Team.Id;
 
         #region Guid Id
 

@@ -56,7 +56,7 @@ namespace TalroDor.Windows.ViewModels
             // Roles with unlimited slots come first, then by player mode and name. Swap and
             // AddCustomRole take the first matching role, so this order decides where devices
             // land.
-            foreach (var role in team.Roles.Select(x => new TeamRoleViewModel(this, x)).OrderByDescending(x => x.HasUnlimitedDeviceSlots).ThenBy(x => x.PlayerMode).ThenBy(x => x.Name))
+            foreach (var role in team.GameModeTeamRoles.Select(x => new TeamRoleViewModel(this, x)).OrderByDescending(x => x.HasUnlimitedDeviceSlots).ThenBy(x => x.PlayerMode).ThenBy(x => x.Name))
             {
                 AddRole(role);
             }
@@ -253,7 +253,7 @@ namespace TalroDor.Windows.ViewModels
             set => SetValue(c => c.Roles, value);
         }
 
-        IEnumerable<IGameModeTeamRole> IGameModeTeam.Roles => Roles;
+        ICollection<IGameModeTeamRole> IGameModeTeam.GameModeTeamRoles => Roles.ToList<IGameModeTeamRole>();
 
         public ObservableCollection<HostDeviceViewModel> TeamHostDevices
         {

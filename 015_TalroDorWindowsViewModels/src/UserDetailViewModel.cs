@@ -39,10 +39,10 @@ namespace TalroDor.Windows.ViewModels
                 case LicenseFeatureGrouping.Management:
                     ForegroundBrush = ManagementBrush;
                     break;
-                case LicenseFeatureGrouping.TacticalSimulation:
+                case LicenseFeatureGrouping.Tactical:
                     ForegroundBrush = TacticalBrush;
                     break;
-                case LicenseFeatureGrouping.ApocalypseSimulation:
+                case LicenseFeatureGrouping.Apocalypse:
                     ForegroundBrush = ApocalypseBrush;
                     break;
                 default:
