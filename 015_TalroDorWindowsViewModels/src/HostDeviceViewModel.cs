@@ -503,6 +503,30 @@ namespace TalroDor.Windows.ViewModels
 		{
 			Version = message.VersionString;
 		}
+
+		DeviceConnectionStatus IPingableDevice.DeviceConnectionStatus
+		{
+			get => InternalConnectionStatus;
+			set => InternalConnectionStatus = value;
+		}
+
+		public Boolean WaitingOnStatus { get; set; }
+
+		public String CurrentZigbeeAddress => ZigbeeAddress;
+
+		public void SetDeviceConnectionStatus(DeviceConnectionStatus status) => InternalConnectionStatus = status;
+
+		/// <summary>
+		/// The host synced status: the version comes from the entry the device sent about itself.
+		/// </summary>
+		void IPingableDevice.UpdateVersion(ClientHostSyncedStatusResponse message, List<IArmoryDevice> armoryDevices)
+		{
+			var sender = message.DeviceStatuses.OfType<ClientHostSyncedStatusResponse.DeviceStatus>().FirstOrDefault(x => x.IsSender);
+			if (sender != null)
+			{
+				Version = sender.VersionString;
+			}
+		}
 		#endregion
 
 		#region IArmoryDevice
