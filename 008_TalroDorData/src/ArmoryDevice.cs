@@ -61,6 +61,9 @@ namespace TalroDor.Data
 		public bool IsShootingGalleryEquipment { get; set; }
 		[NotMapped]
 		public short ShootingGalleryTeamColorId { get; set; }
+		// Its column went in Migration79 as well, so a client's pairing with its host lives only as long as this object.
+		[NotMapped]
+		public Guid? PairedArmoryDeviceId { get; set; }
 
 		/// <summary>
 		/// Merges a device report into this record: most text, id and optional fields are copied

@@ -96,17 +96,31 @@ namespace TalroDor.Data
 		/// Last member; any new event belongs after this one for the same reason.
 		/// </summary>
 		[Display(ResourceType = typeof(DisplayResources), Name = nameof(DisplayResources.TimeElapsedRepeating))]
-		TimeElapsedRepeating
+		TimeElapsedRepeating,
+
+		// The show editor's actions and the match show triggers the desktop program names; they have no
+		// label resource yet, so lists show the member name.
+		TimerPause, TimerStop, TimerStart, MatchReset, MatchDuration, TieBreakerDuration,
+		MatchWinner, MatchLoser, MatchTie, MatchPlayerKills, DisableScoring, EnableScoring,
+		SwitchBrackets, TimeExpired, MonitorPlayerAFK, MonitorPlayerDisconnected, HealthUpdated, PlayerRespawn,
+		PlayerKillDeath, PlayerDeath, PlayerKill, PlayerChange, ChangePlayerName, DisconnectAllPlayers,
+		DisconnectPlayer, RestartServer, RestartRound, PostMatchScore, EnableEquipment, DisableEquipment,
+		ExecuteCommand, Delay, ReloadPage, ChangeShow, EightNozzleLights, LightingShow,
+		BatteryLevel, InfraredCheck, TargetHit, PlayerShot, PlayerHit, TeamEliminated,
+		Proximity, TargetDestroyed, BaseCaptured, TeamScored, TeamRespawn, FlagCaptured,
+		FlagReturned, TurfWarScoreOneFromWinning, HostDeviceIsHitOnVest
 	}
 
 	/// <summary>
-	/// Order gives No=0, Never=1, Once=2, Always=3; reordering changes any stored values.
+	/// Order gives No=0, Never=1, Once=2, Always=3, Online=4, Assigned=5; reordering changes any stored values.
 	/// </summary>
 	public enum MobileDeviceAcceptedStatus
 	{
 		No,
 		Never,
 		Once,
-		Always
+		Always,
+		Online,
+		Assigned
 	}
 }

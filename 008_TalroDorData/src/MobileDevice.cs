@@ -20,5 +20,13 @@ namespace TalroDor.Data
         public int? Height { get; set; }
         public int? Width { get; set; }
         public int? Dpi { get; set; }
+
+        /// <summary>
+        /// Whether a phone that is neither online nor assigned may connect: only one accepted once or always.
+        /// </summary>
+        public bool ProcessConnection()
+        {
+            return Status == MobileDeviceAcceptedStatus.Once || Status == MobileDeviceAcceptedStatus.Always;
+        }
     }
 }

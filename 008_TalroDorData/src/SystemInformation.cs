@@ -1,6 +1,7 @@
 using TalroDor.Common.Enums;
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 using PelbeNo.Common.Enums;
 
 namespace TalroDor.Data
@@ -126,5 +127,18 @@ namespace TalroDor.Data
 		public DeviceHealthLoadingMode DeviceHealthLoadingMode { get; set; }
 		public bool ExportMatchSpreadsheet { get; set; }
 		public bool AutomaticRespawnPodEnabled { get; set; }
+
+		// The older program's RFID gate and sync settings: Migration2 moved the antenna power to each
+		// ArmoryDevice and Migration4 dropped ManualDeviceSync, so these are not stored.
+		[NotMapped]
+		public string EntryRfidHostname { get; set; }
+		[NotMapped]
+		public string ExitRfidHostname { get; set; }
+		[NotMapped]
+		public double EnterAntennaPower { get; set; }
+		[NotMapped]
+		public double ExitAntennaPower { get; set; }
+		[NotMapped]
+		public bool ManualDeviceSync { get; set; }
 	}
 }
