@@ -43,6 +43,9 @@ namespace TalroDor.Web.Data.Models
         public string HostDeviceName { get; set; }
         public bool EnableSmgEasyReload { get; set; }
 
+        [NotMapped]
+        public string PhoneConnectionId { get; set; }
+
         /// <summary>
         /// Passes the team id through unchanged, so null means unassigned.
         /// </summary>

@@ -206,6 +206,11 @@ namespace TalroDor.Web.Data.TransferModels
 
         public string HostDeviceName { get; set; }
 
+        /// <summary>
+        /// The hub connection of the phone that holds this reservation; the web API does not send it.
+        /// </summary>
+        public string PhoneConnectionId { get; set; }
+
         public TransactionType TransactionType { get; private set; }
 
         public TransactionPaymentSource TransactionPaymentSource { get; private set; }

@@ -41,6 +41,14 @@ namespace TalroDor.Data.SQL.EventArguments
             };
         }
 
+        public static ArmorySynchronizeOccurredEventArgs CreateForDeviceDelete(object sender, Guid deviceId)
+        {
+            return new ArmorySynchronizeOccurredEventArgs(sender)
+            {
+                DevicesToDelete = new[] { deviceId }
+            };
+        }
+
         public static ArmorySynchronizeOccurredEventArgs CreateForDeviceAddOrUpdate(object sender, ArmoryDevice armoryDevice)
         {
             return new ArmorySynchronizeOccurredEventArgs(sender)
