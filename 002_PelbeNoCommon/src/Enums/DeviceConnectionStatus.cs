@@ -59,5 +59,9 @@ namespace PelbeNo.Common.Enums
         Unready = 19,
         Unsupported = 20,
         Waiting = 21,
+        SyncedToHost = 22,
+        SyncedToHostByAddress = 23,
+        SyncedToAnotherHostByAddress = 24,
+        UnexpectedDisconnect = 25,
     }
 }

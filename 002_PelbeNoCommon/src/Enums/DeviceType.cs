@@ -481,7 +481,7 @@ namespace PelbeNo.Common.Enums
         EntityBravo = 2123,
         EquinoxETP = 2124,
         EquipmentServer = 2125,
-        EthernetCcm = 2126,
+        EthernetCcm = CCMEthernet,
         EthernetCommandCenter = 2127,
         EthernetCommandCenterModule = 2128,
         ExtremeDedUsbHid = 2129,
@@ -869,7 +869,7 @@ namespace PelbeNo.Common.Enums
         SpeedTrap = 2487,
         SportSwiper = 2488,
         SrrfRadio = 2489,
-        StarEmvReader = 2490,
+        StarEmvReader = EMVReader,
         StealthTriggerL785 = 2491,
         Straive5 = 2492,
         Straive9 = 2493,
@@ -994,5 +994,20 @@ namespace PelbeNo.Common.Enums
         irm4r2_785nm = IRM4R2_785nm,
         pShotMax = 2600,
         talroDorProxyHost = 2601,
+        Matrix = 2602,
+        Receiver = 2603,
+
+        // Other names of members above: the MagTek swiper in ICE mode, the respawn pod and the
+        // wired target.
+        KioskMagTekFinancial = CardSwiperIceMode,
+        CardReader = CardSwiperIceMode,
+        [Display(Name = nameof(DisplayResources.RespawnPod), ResourceType = typeof(DisplayResources))]
+        [ConsoleSupport]
+        [Invisible]
+        Respawn_Pod = RespawnPod,
+        [Display(Name = nameof(DisplayResources.IRTargetWired), ResourceType = typeof(DisplayResources))]
+        [HostDevice]
+        [Target]
+        WiredTarget = IRTargetWired,
     }
 }

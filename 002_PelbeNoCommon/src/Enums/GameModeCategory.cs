@@ -78,5 +78,17 @@ namespace PelbeNo.Common.Enums
         Weapons = 40,
         Zombie = 41,
         Custom = 42,
+
+        [Display(Name = nameof(DisplayResources.Tactical), ResourceType = typeof(DisplayResources))]
+        Tactical = 43,
+
+        [Display(Name = nameof(DisplayResources.DraveZo), ResourceType = typeof(DisplayResources))]
+        DraveZo = 44,
+
+        [Display(Name = nameof(DisplayResources.Traditional), ResourceType = typeof(DisplayResources))]
+        Traditional = 45,
+
+        [Display(Name = nameof(DisplayResources.MissionCard), ResourceType = typeof(DisplayResources))]
+        MissionCard = 46,
     }
 }

@@ -19,8 +19,12 @@ namespace PelbeNo.Common.Extensions
         public static string ToDisplayName(this Enum value, string defaultValue)
         {
             // A value that matches no declared member, such as an undefined cast or a combined
-            // flags value, finds no member and falls back to defaultValue.
-            var member = value.GetType().GetMember(value.ToString());
+            // flags value, finds no member and falls back to defaultValue. Where several names share
+            // the value, the one that carries a Display attribute is read.
+            var member = value.GetType().GetFields(BindingFlags.Public | BindingFlags.Static)
+                .Where(field => value.Equals(field.GetValue(null)))
+                .OrderBy(field => field.IsDefined(typeof(DisplayAttribute), false) ? 0 : 1)
+                .ToArray();
 
             if (member.Length == 0)
                 return defaultValue;

@@ -9,5 +9,8 @@ namespace PelbeNo.Common.Interfaces
         Entry,
         Exit,
         Undefined,
+        ReadersMode,
+        PlayersMode,
+        None = NotApplicable,
     }
 }

@@ -5335,5 +5335,14 @@ namespace PelbeNo.Common.Languages {
                 return ResourceManager.GetString("Zombie", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mission Card.
+        /// </summary>
+        public static string MissionCard {
+            get {
+                return ResourceManager.GetString("MissionCard", resourceCulture);
+            }
+        }
     }
 }

@@ -91,5 +91,20 @@ namespace PelbeNo.Common.Updater
         ///     Waiting for the user to acknowledge the new version from the server.
         /// </summary>
         RequestAcknowledgement,
+
+        // The launcher's names for the states above.
+        Pinging = Waiting,
+        SiteOffline = UpdateLocation404,
+        DownloadingDambuster = DownloadingProductInformation,
+        Downloading = DownloadingInformationFiles,
+        AuthenticatingToken = DownloadingInformationFilesComplete,
+        Patching = LoadingInformationFiles,
+        FinishingPatch = LoadingInformationFilesComplete,
+        ApplyUpdate = DownloadingUpdateObjects,
+        Updating = ExecutingFileMove,
+        HandlingCustomActions = ExecutingActions,
+        UpToDate = NoUpdateNeeded,
+        Error = Failed,
+        UpdateRequired = RequestAcknowledgement,
     }
 }

@@ -13,6 +13,12 @@ namespace PelbeNo.IO.Ports.UsbDevice.Enums
         /// <summary>
         /// Send Command to set to stun.
         /// </summary>
-        Stun = 0x07F9
+        Stun = 0x07F9,
+
+        /// <summary>
+        /// The settings screen's names for the two local ids.
+        /// </summary>
+        Red = Kill,
+        OffRed = Stun
     }
 }

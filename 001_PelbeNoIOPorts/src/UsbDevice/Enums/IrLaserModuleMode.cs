@@ -18,6 +18,9 @@ namespace PelbeNo.IO.Ports.UsbDevice.Enums
         /// <summary>
         /// 785 nm laser module.
         /// </summary>
-        Laser785nm
+        Laser785nm,
+
+        _980 = Laser980nm,
+        _785 = Laser785nm
     }
 }

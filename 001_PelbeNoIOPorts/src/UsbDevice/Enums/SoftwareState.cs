@@ -7,6 +7,14 @@ namespace PelbeNo.IO.Ports.UsbDevice.Enums
     {
         Application,
 
-        Bootloader
+        Bootloader,
+
+        // Other names the callers reset with: "reset 0" restarts the application, "reset 1"
+        // enters the boot loader.
+        Normal = Application,
+        ApplicationMode = Application,
+        Program = Application,
+        Unspecified = Application,
+        AppBootLoadMode = Bootloader
     }
 }

@@ -28,6 +28,8 @@ namespace PelbeNo.IO.Ports.UsbDevice.Enums
 
         GraphicsBootloader = 0x40,
 
-        CANModem = 0x80
+        CANModem = 0x80,
+
+        Graphics = GraphicsImage
     }
 }

@@ -7,6 +7,12 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 	{
 		NoChange = 0,
 		Off = 2,
-		On = 3
+		On = 3,
+
+		// The host's names: a target that accepts a hit has its IR on, an unlit one has it off.
+		// Each value is a command byte, so a new one takes a code after the last known (30).
+		AcceptOnce = On,
+		Unlit = Off,
+		Lit = 31
 	}
 }

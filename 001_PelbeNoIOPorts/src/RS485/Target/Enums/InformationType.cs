@@ -8,6 +8,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		BootloaderVersion = 18,
 		ApplicationVersion = 19,
 		Checksum = 20,
-		OperationMode = 23
+		OperationMode = 23,
+		ClientApplicationVersion = ApplicationVersion
 	}
 }

@@ -10,6 +10,13 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		Blink = 5,
 		Racetrack = 6,
 		Alternate = 7,
-		Solid = 8
+		Solid = 8,
+
+		// The host's names; new codes follow IRState.Lit, as all share one command byte space.
+		Disable = Off,
+		Lit = Solid,
+		Flash = 32,
+		Flicker = 33,
+		FadeInOut = 34
 	}
 }

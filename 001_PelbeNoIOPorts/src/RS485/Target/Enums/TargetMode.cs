@@ -6,6 +6,11 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 	public enum TargetMode : byte
 	{
 		Normal = 12,
-		Discover = 13
+		Discover = 13,
+
+		/// <summary>
+		/// A target synced to the host runs in normal mode.
+		/// </summary>
+		Synced = Normal
 	}
 }

@@ -51,6 +51,8 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
     {
         Nothing = 0,
         DisplayShield = 1 << 0,
-        DisplayFlashlight = 1 << 1
+        DisplayFlashlight = 1 << 1,
+        InvictusShield = DisplayShield,
+        FlashlightEnabled = DisplayFlashlight
     }
 }

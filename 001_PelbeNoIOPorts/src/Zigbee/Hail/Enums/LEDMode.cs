@@ -4,6 +4,11 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
     {
         Off = 0,
         Solid = 1,
-        Blink = 2
+        Blink = 2,
+
+        // The host's names: lit for a time, flashing a number of times.
+        Disabled = Off,
+        On = Solid,
+        Flash = Blink
     }
 }

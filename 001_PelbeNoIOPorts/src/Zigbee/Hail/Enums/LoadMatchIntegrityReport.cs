@@ -9,6 +9,12 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         NoGameConfigurationReceived = 1,
         NoAnnounceReceived = 2,
         HaveNotReceivedAllRecords = 3,
-        CrcFailure = 4
+        CrcFailure = 4,
+
+        /// <summary>
+        /// A host that misses records or ids asks for the ids again.
+        /// </summary>
+        ResendIds = HaveNotReceivedAllRecords,
+        HostReset = 5
     }
 }

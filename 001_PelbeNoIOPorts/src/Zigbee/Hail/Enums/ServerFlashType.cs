@@ -16,6 +16,10 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         HeartbeatOneTime = 7,
         AlternatePulsate = 8,
         SolidOn = 9,
-        SelectTargetColor2 = 10
+        SelectTargetColor2 = 10,
+
+        // Jail break's convict flash, named Disappear in the other version of that screen.
+        Disappear = SelectTargetColor2,
+        TurnOff = Off
     }
 }

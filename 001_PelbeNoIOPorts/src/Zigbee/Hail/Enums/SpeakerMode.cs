@@ -7,6 +7,11 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         /// </summary>
         Off = 0,
         Solid = 1,
-        Beeping = 2
+        Beeping = 2,
+
+        // The host's names: a tone held for a time, beeps a number of times.
+        Disabled = Off,
+        Repeated = Solid,
+        Beep = Beeping
     }
 }

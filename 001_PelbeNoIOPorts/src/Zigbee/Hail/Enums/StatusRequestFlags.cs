@@ -15,7 +15,13 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         RespondInGame = 1 << 3,
         AllSyncedStatus = RespondNotSynced | RespondSynced,
         AllGameStatus = RespondNotInGame | RespondInGame,
-        All = AllSyncedStatus | AllGameStatus
+        All = AllSyncedStatus | AllGameStatus,
+
+        // What a target's status reply carries.
+        BatteryLevel = 1 << 4,
+        Sensors = 1 << 5,
+        SignalStrength = 1 << 6,
+        DeviceVersion = 1 << 7
     }
 
     [Flags]
