@@ -10,7 +10,10 @@ namespace PelbeNo.Windows.EventArguments
     /// </summary>
     public class PageNavigationEventArgs : EventArgs
     {
-        public PageNavigationEventArgs(object sender, IPageViewModel page, PageNavigationFunction navigationFunction)
+        /// <summary>
+        /// Without a function the page is added and shown.
+        /// </summary>
+        public PageNavigationEventArgs(object sender, IPageViewModel page, PageNavigationFunction navigationFunction = PageNavigationFunction.AddAndSelect)
         {
             Sender = sender;
             Page = page;

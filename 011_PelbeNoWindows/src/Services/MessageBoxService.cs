@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Windows;
 using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.Enums;
@@ -35,6 +36,15 @@ namespace PelbeNo.Windows.Services
             box.NoText = _noText ?? box.NoText;
             box.ShowDialog();
             return box.Result;
+        }
+
+        public CustomMessageBoxResult ShowMessage(string message, string caption, CustomMessageBoxButtons buttons, CustomMessageBoxImage image)
+            => Show(message, caption, buttons, image);
+
+        public void ShowError(string message, string caption, string details, string source)
+        {
+            Trace.TraceError("{0}: {1}\n{2}", source, message, details);
+            Show(string.IsNullOrEmpty(details) ? message : message + "\n\n" + details, caption, CustomMessageBoxButtons.OK, CustomMessageBoxImage.Error);
         }
 
         public CustomMessageBoxResult ShowOptioned(string caption, IEnumerable<IMessageBoxOption> options, CustomMessageBoxButtons buttons)

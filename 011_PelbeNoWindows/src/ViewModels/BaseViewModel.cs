@@ -36,6 +36,13 @@ namespace PelbeNo.Windows.ViewModels {
     }
 
     /// <summary>
+    /// The form with no parameter, () => Property, names the property the same way.
+    /// </summary>
+    protected TValue GetValue<TValue>(Expression<Func<TValue>> propertySelector) {
+      return GetValue<TValue>(propertySelector.GetName());
+    }
+
+    /// <summary>
     /// The calling property's own value (the form the Battle Quest view models use).
     /// </summary>
     protected TValue GetValue<TValue>([CallerMemberName] string propertyName = null) {
@@ -53,6 +60,12 @@ namespace PelbeNo.Windows.ViewModels {
     /// </summary>
     protected void SetValue<TValue>(Expression<Func<T, TValue>> propertySelector, TValue value, params Expression<Func<T, object>>[] dependentProperties) {
       SetValue<T, TValue>(propertySelector, value, dependentProperties);
+    }
+    protected void SetValue<TValue>(Expression<Func<TValue>> propertySelector, TValue value, params Expression<Func<T, object>>[] dependentProperties) {
+      SetValue(propertySelector.GetName(), value, dependentProperties.Select(dp => dp.GetName()).ToArray());
+    }
+    protected void SetValue<TValue>(Expression<Func<TValue>> propertySelector, TValue value, Expression<Func<object>> dependentProperty) {
+      SetValue(propertySelector.GetName(), value, new[] { dependentProperty.GetName() });
     }
     protected void SetValue<TObject, TValue>(Expression<Func<TObject, TValue>> propertySelector, TValue value, params Expression<Func<TObject, object>>[] dependentProperties) {
       string propertyName = propertySelector.GetName();
@@ -97,6 +110,9 @@ namespace PelbeNo.Windows.ViewModels {
     }
     protected void OnPropertyChanged<TValue>(Expression<Func<T, TValue>> propertySelector) {
       OnPropertyChanged<T, TValue>(propertySelector);
+    }
+    protected void OnPropertyChanged<TValue>(Expression<Func<TValue>> propertySelector) {
+      OnPropertyChanged(propertySelector.GetName());
     }
     protected void OnPropertyChanged<TObject, TValue>(Expression<Func<TObject, TValue>> propertySelector) {
       OnPropertyChanged(propertySelector.GetName());
