@@ -7,6 +7,7 @@ using System.Timers;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Data.Interfaces;
 using TalroDor.Common.Interfaces;
 using PelbeNo.Common;
 using PelbeNo.Common.Languages;

@@ -4,6 +4,8 @@ using System.Linq;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
+using TalroDor.Data.Interfaces;
 using PelbeNo.Common.Languages;
 using PelbeNo.Common.Enums;
 

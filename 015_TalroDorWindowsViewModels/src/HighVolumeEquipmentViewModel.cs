@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using PelbeNo.Common.Enums;
 using PelbeNo.Windows.ViewModels;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
@@ -143,6 +145,39 @@ namespace TalroDor.Windows.ViewModels
       public void UpdateVersion( ClientStatusResponse message )
       {
          Version = message.VersionString;
+      }
+
+      /// <summary>
+      /// The version comes from the status entry of the device that sent the message.
+      /// </summary>
+      public void UpdateVersion( ClientHostSyncedStatusResponse message, List<IArmoryDevice> armoryDevices = null )
+      {
+         var sender = message.DeviceStatuses.OfType<ClientHostSyncedStatusResponse.DeviceStatus>().LastOrDefault( x => x.IsSender );
+         if( sender != null )
+            Version = sender.VersionString;
+      }
+
+      string IPingableDevice.CurrentZigbeeAddress => ZigbeeAddress;
+
+      DeviceConnectionStatus IPingableDevice.DeviceConnectionStatus
+      {
+         get { return InternalConnectionStatus; }
+         set { InternalConnectionStatus = value; }
+      }
+
+      public bool WaitingOnStatus { get; set; }
+
+      public void SetDeviceConnectionStatus( DeviceConnectionStatus status )
+      {
+         InternalConnectionStatus = status;
+      }
+
+      string IReservationDevice.GroupName => HostDevice?.GroupName;
+
+      public bool IsSelected
+      {
+         get { return GetValue( c => c.IsSelected ); }
+         set { SetValue( c => c.IsSelected, value ); }
       }
       /// <summary>
       /// Sets both properties so the public status changes even when it is InQueue or the new value

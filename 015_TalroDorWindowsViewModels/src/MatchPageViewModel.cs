@@ -171,7 +171,7 @@ namespace TalroDor.Windows.ViewModels
         long IMatch.ActualDuration => (long)MatchStopwatch.Elapsed.TotalMilliseconds;
         bool IMatch.Uploaded => false;
         IEnumerable<IMatchTeam> IMatch.MatchTeams => Teams;
-        IEnumerable<IMatchEvent> IMatch.MatchEvents => MatchEvents;
+        IEnumerable<TalroDor.Common.Interfaces.IMatchEvent> IMatch.MatchEvents => MatchEvents;
         DateTime? IMatch.FacilitySessionDateTime => null;
 
         protected ZigbeeCommand ZigbeeStopMatchCommand => new ServerStopGame(MatchSessionId);

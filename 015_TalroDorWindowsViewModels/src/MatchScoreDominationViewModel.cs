@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Windows.ViewModels.MatchEvents;
 using PelbeNo.IO.Ports.Zigbee;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
@@ -60,7 +61,7 @@ namespace TalroDor.Windows.ViewModels
 			return false;
 		}
 
-		public bool StartDominationBox(MatchHostDeviceViewModel shooter, MatchHostDeviceViewModel dominationBox, IMatchEvent matchEvent)
+		public bool StartDominationBox(MatchHostDeviceViewModel shooter, MatchHostDeviceViewModel dominationBox, MatchEventBase matchEvent)
 		{
 			var teamViewModel = shooter.Parent;
 			if (!CanTakeOverDominationBox(teamViewModel, dominationBox))

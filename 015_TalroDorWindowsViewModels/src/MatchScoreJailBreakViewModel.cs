@@ -8,6 +8,7 @@ using System.Windows.Threading;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Windows.ViewModels.MatchEvents;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
@@ -114,7 +115,7 @@ namespace TalroDor.Windows.ViewModels
             }
         }
 
-        public bool StartDominationBox(MatchHostDeviceViewModel shooter, MatchHostDeviceViewModel dominationBox, IMatchEvent matchEvent)
+        public bool StartDominationBox(MatchHostDeviceViewModel shooter, MatchHostDeviceViewModel dominationBox, MatchEventBase matchEvent)
         {
             // A convict counts only once, and only after the warm-up has opened the tubes. Later
             // hits by an escaped shooter return false.

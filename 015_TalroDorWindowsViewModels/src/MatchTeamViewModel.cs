@@ -12,6 +12,7 @@ using PelbeNo.Windows.ViewModels;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
+using IMatchHostDevice = TalroDor.Common.Interfaces.IMatchHostDevice;
 
 namespace TalroDor.Windows.ViewModels
 {

@@ -14,7 +14,8 @@ using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Data.Services;
 using TalroDor.Common.Interfaces;
-using IMatchEvent = TalroDor.Windows.ViewModels.Interfaces.IMatchEvent;
+using IMatchEvent = TalroDor.Common.Interfaces.IMatchEvent;
+using IMatch = TalroDor.Windows.ViewModels.Interfaces.IMatch;
 
 namespace TalroDor.Windows.ViewModels
 {

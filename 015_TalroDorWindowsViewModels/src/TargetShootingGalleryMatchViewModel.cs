@@ -4,6 +4,7 @@ using System.Threading;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Data.Interfaces;
 using PelbeNo.Common.Languages;
 using PelbeNo.IO.Ports.RS485.Target.Enums;
 using PelbeNo.Common.Enums;

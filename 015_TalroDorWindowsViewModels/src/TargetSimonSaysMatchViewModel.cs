@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Data.Interfaces;
 using PelbeNo.Common.Enums;
 
 #pragma warning disable 1591

@@ -4,6 +4,7 @@ using System.Threading;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
+using PelbeNo.Common.Interfaces;
 using PelbeNo.Common.Utility;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.Common.Enums;

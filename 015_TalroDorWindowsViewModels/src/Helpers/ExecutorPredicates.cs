@@ -1,6 +1,7 @@
 using TalroDor.Windows.ViewModels.Helpers;
 using PelbeNo.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
+using PelbeNo.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

@@ -1,5 +1,6 @@
 using System;
 using TalroDor.Windows.ViewModels.Interfaces;
+using PelbeNo.Common.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;

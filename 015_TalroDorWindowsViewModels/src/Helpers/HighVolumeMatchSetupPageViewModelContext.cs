@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TalroDor.Windows.ViewModels.Interfaces;
+using PelbeNo.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels.Helpers
 {

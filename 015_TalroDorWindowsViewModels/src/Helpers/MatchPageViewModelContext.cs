@@ -4,6 +4,7 @@ using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
+using PelbeNo.Common.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 
+using PelbeNo.Common.Interfaces;
+
 namespace TalroDor.Windows.ViewModels.Interfaces
 {
     /// <summary>

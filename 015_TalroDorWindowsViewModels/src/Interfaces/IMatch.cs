@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using PelbeNo.Common.Enums;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels.Interfaces
 {

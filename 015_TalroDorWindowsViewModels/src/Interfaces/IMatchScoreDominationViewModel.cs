@@ -1,3 +1,5 @@
+using TalroDor.Windows.ViewModels.MatchEvents;
+
 namespace TalroDor.Windows.ViewModels.Interfaces
 {
     /// <summary>
@@ -8,6 +10,6 @@ namespace TalroDor.Windows.ViewModels.Interfaces
         /// <summary>
         /// The return value reports whether domination started.
         /// </summary>
-        bool StartDominationBox(MatchHostDeviceViewModel shooter, MatchHostDeviceViewModel dominationBox, IMatchEvent matchEvent);
+        bool StartDominationBox(MatchHostDeviceViewModel shooter, MatchHostDeviceViewModel dominationBox, MatchEventBase matchEvent);
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PelbeNo.Common.Enums;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels.Interfaces
 {

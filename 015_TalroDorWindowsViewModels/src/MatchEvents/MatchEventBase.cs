@@ -4,6 +4,7 @@ using System.Linq;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.Windows.ViewModels;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels.MatchEvents
 {

@@ -1,6 +1,6 @@
 using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Common.Interfaces;
-using IMatchEvent = TalroDor.Windows.ViewModels.Interfaces.IMatchEvent;
+using IMatchEvent = TalroDor.Common.Interfaces.IMatchEvent;
 
 namespace TalroDor.Windows.ViewModels.MatchEvents
 {
