@@ -388,5 +388,6 @@ namespace PelbeNo.Common.Enums
         ZombieMonsterHunt = 179,
         ZombieMutual = 180,
         Zombies = 181,
+        Playsets = 182,
     }
 }

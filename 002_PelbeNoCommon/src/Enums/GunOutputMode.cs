@@ -70,6 +70,7 @@ namespace PelbeNo.Common.Enums
         HitStopStart = 21,
         HitStopStartEnd = 22,
         MultiHitStopStartEnd = 23,
+        ShootingGallery = 24,
         Indoor = Easy,
         Outdoor = Medium,
         Custom = Hard,

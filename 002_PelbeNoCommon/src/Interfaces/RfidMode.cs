@@ -12,5 +12,10 @@ namespace PelbeNo.Common.Interfaces
         ReadersMode,
         PlayersMode,
         None = NotApplicable,
+
+        /// <summary>
+        /// A new hallway reader starts reading in inventory (readers) mode.
+        /// </summary>
+        Inventory = ReadersMode,
     }
 }

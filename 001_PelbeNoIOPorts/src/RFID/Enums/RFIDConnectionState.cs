@@ -6,6 +6,7 @@ namespace PelbeNo.IO.Ports.RFID.Enums
 	public enum RfidConnectionState
 	{
 		Disconnected,
-		Connected
+		Connected,
+		Opened = Connected
 	}
 }

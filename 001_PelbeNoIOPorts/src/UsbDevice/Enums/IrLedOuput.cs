@@ -23,6 +23,7 @@ namespace PelbeNo.IO.Ports.UsbDevice.Enums
         /// <summary>
         /// High output.
         /// </summary>
-        High = 3
+        High = 3,
+        Off = None
     }
 }

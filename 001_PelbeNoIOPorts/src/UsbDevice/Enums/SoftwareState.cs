@@ -15,6 +15,7 @@ namespace PelbeNo.IO.Ports.UsbDevice.Enums
         ApplicationMode = Application,
         Program = Application,
         Unspecified = Application,
+        Main = Application,
         AppBootLoadMode = Bootloader
     }
 }

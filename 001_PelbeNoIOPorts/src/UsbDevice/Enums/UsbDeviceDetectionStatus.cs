@@ -28,6 +28,8 @@ namespace PelbeNo.IO.Ports.UsbDevice.Enums
         /// <summary>
         /// Updating Eeprom.
         /// </summary>
-        UpdatingEeprom
+        UpdatingEeprom,
+
+        Processing
     }
 }

@@ -9,6 +9,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		ApplicationVersion = 19,
 		Checksum = 20,
 		OperationMode = 23,
-		ClientApplicationVersion = ApplicationVersion
+		ClientApplicationVersion = ApplicationVersion,
+		AppVersion = ApplicationVersion
 	}
 }

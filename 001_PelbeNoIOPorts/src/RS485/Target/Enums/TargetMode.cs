@@ -11,6 +11,7 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		/// <summary>
 		/// A target synced to the host runs in normal mode.
 		/// </summary>
-		Synced = Normal
+		Synced = Normal,
+		Ready = Normal
 	}
 }

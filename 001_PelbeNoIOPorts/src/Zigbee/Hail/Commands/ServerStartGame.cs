@@ -19,6 +19,13 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Commands
         {
             CountdownMilliseconds = countdownMilliseconds;
         }
+        /// <summary>
+        /// Starts at once, with no countdown.
+        /// </summary>
+        public ServerStartGame(short sessionId) : this(sessionId, 0) { }
+
+        public ServerStartGame(string destinationAddress) : this(destinationAddress, 0) { }
+
         public short SessionId { get; set; }
         public int CountdownMilliseconds { get; set; }
         /// <summary>

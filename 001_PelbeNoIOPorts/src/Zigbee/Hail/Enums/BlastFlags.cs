@@ -11,6 +11,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         ArmBeep = 1,
         UseSiren = 2,
         CanDisarm = 4,
-        CanDisarmAnyPhase = 8
+        CanDisarmAnyPhase = 8,
+        HOOTER = UseSiren
     }
 }

@@ -17,6 +17,13 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         ServerDamage = 8,
         ServerHeal = 9,
         ServerShock = 10,
-        SyncChanged = 11
+        SyncChanged = 11,
+
+        // The peer report's names for the events above.
+        GameEnded = EndGame,
+        MatchEnded = EndGame,
+        Shot = HitDamaged,
+        Killed = HitKilled,
+        Report = HitHealed
     }
 }

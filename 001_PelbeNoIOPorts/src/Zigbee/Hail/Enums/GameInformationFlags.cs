@@ -53,6 +53,8 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         DisplayShield = 1 << 0,
         DisplayFlashlight = 1 << 1,
         InvictusShield = DisplayShield,
-        FlashlightEnabled = DisplayFlashlight
+        FlashlightEnabled = DisplayFlashlight,
+        InvictusWeaponShieldEnabled = DisplayShield,
+        InvictusWeaponFlashlightEnabled = DisplayFlashlight
     }
 }

@@ -15,6 +15,9 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         /// A host that misses records or ids asks for the ids again.
         /// </summary>
         ResendIds = HaveNotReceivedAllRecords,
+        ServerPlayerIdMissing = HaveNotReceivedAllRecords,
+        ResendRequested = HaveNotReceivedAllRecords,
+        Normal = Success,
         HostReset = 5
     }
 }

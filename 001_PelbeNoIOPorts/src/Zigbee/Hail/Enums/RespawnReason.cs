@@ -9,6 +9,11 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         Invalid = 0,
         Timer = 1,
         RespawnBox = 2,
-        Server = 3
+        Server = 3,
+
+        /// <summary>
+        /// A player respawned by bumping into the respawn box's beacon.
+        /// </summary>
+        BeaconBump = RespawnBox
     }
 }

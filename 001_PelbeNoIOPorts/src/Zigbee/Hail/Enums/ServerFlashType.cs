@@ -18,8 +18,21 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         SolidOn = 9,
         SelectTargetColor2 = 10,
 
-        // Jail break's convict flash, named Disappear in the other version of that screen.
+        // The names the two versions of the score screens give the same flashes: where one sends
+        // IdleFlashing or Default the other sends TurnOff or Location; jail break's convict flash
+        // is Disappear in one and SelectTargetColor2 in the other.
         Disappear = SelectTargetColor2,
-        TurnOff = Off
+        TurnOff = Off,
+        IdleFlashing = Off,
+        Default = Off,
+        Location = Off,
+        // ServerFlash builds its segments from the type, so the score screens' other flashes take
+        // the one-time pattern nearest their names.
+        FlashPretty3 = PulsateOneTime,
+        LightUp = PulsateOneTime,
+        ShowCurrentHealth = HeartbeatOneTime,
+        Respawn = HeartbeatOneTime,
+        HostDeviceConnected = CircleOneTime,
+        Present = CircleOneTime
     }
 }

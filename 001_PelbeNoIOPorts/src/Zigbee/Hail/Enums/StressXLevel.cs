@@ -52,6 +52,8 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         /// CurrentLevel is 255, far outside 0 through 15, so it cannot be mistaken for a real shock
         /// level.
         /// </summary>
-        CurrentLevel = 255
+        CurrentLevel = 255,
+
+        Max = ShockLevel15
     }
 }
