@@ -12,6 +12,7 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Controls;
+using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 
 namespace TalroDor.Windows.ViewModels
@@ -23,7 +24,7 @@ namespace TalroDor.Windows.ViewModels
         IArmoryDeviceGroup
     {
         public static IEnumerable<Brush> AvailableColors { get {
-             return TeamColorUtility.TeamColorDictionary.Values;
+             return TeamColorUtility.TeamColorToBrushDictionary.Values;
         }}
 
         public Brush ColorBrush

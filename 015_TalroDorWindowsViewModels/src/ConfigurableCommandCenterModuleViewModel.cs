@@ -273,7 +273,7 @@ namespace TalroDor.Windows.ViewModels
         /// </summary>
         private void SetMessageFactory()
         {
-            _messageFactory = new CcmMessageFactory(DeviceInformation.ComPort);
+            _messageFactory = new CcmMessageFactory(SerialPortCommunicator ?? (IFentetroCommunicator)TcpCommunicator);
             if (SerialPortCommunicator != null)
             {
                 ((IFentetroCommunicator)SerialPortCommunicator).ChangeMessageFactory(_messageFactory);

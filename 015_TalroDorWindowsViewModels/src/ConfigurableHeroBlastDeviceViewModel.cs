@@ -101,7 +101,7 @@ namespace TalroDor.Windows.ViewModels {
         }
 
         private void SetMessageFactory() {
-            this.SerialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(DeviceInformation.ComPort));
+            this.SerialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(DeviceInformation.ComPort, SerialPortCommunicator));
         }
 
         private void SendWriteZigbeeChannelCommand() {

@@ -49,8 +49,8 @@ namespace TalroDor.Windows.ViewModels
 
 		public int[] AvaialbleMagazineCapacities
 		{
-			get { return GetValue(c => c.AvaialbleMagazineCapacities); }
-			set { SetValue(c => c.AvaialbleMagazineCapacities, value); }
+			get { return GetValue(() => AvaialbleMagazineCapacities); }
+			set { SetValue(() => AvaialbleMagazineCapacities, value); }
 		}
 
 		public override bool CanRefresh
@@ -60,22 +60,22 @@ namespace TalroDor.Windows.ViewModels
 
 		public bool HasMagazine
 		{
-			get { return GetValue(c => c.HasMagazine); }
-			set { SetValue(c => c.HasMagazine, value); }
+			get { return GetValue(() => HasMagazine); }
+			set { SetValue(() => HasMagazine, value); }
 		}
 
 		public string MagazineStatus
 		{
-			get { return GetValue(x => x.MagazineStatus); }
-			set { SetValue(x => x.MagazineStatus, value); }
+			get { return GetValue(() => MagazineStatus); }
+			set { SetValue(() => MagazineStatus, value); }
 		}
 
 		public int? SelectedMagazineCapacity
 		{
-			get { return GetValue(c => c.SelectedMagazineCapacity); }
+			get { return GetValue(() => SelectedMagazineCapacity); }
 			set
 			{
-				SetValue(c => c.SelectedMagazineCapacity, value);
+				SetValue(() => SelectedMagazineCapacity, value);
 				// Picking a value writes it to the device. SetCapacity marks the status Loading
 				// before assigning, so values that come from the device are not written straight
 				// back.
@@ -284,7 +284,7 @@ namespace TalroDor.Windows.ViewModels
 		private void SetMessageFactory()
 		{
 			// message factory will not parse messages well if only a single byte is requested at a time, so increase the minimum bytes
-			SerialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(DeviceInformation.ComPort));
+			SerialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(DeviceInformation.ComPort, SerialPortCommunicator));
 		}
 
 		/// <summary>

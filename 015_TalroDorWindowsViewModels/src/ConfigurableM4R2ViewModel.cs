@@ -393,7 +393,7 @@ namespace TalroDor.Windows.ViewModels
 
         void SetMessageFactory()
         {
-            SerialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(DeviceInformation.ComPort));
+            SerialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(DeviceInformation.ComPort, SerialPortCommunicator));
         }
 
         void SetUsbOperation()

@@ -36,14 +36,14 @@ namespace TalroDor.Windows.ViewModels
 
         public string DisplayChangeMode
         {
-            get { return GetValue(x => x.DisplayChangeMode); }
-            set { SetValue(x => x.DisplayChangeMode, value); }
+            get { return GetValue(() => DisplayChangeMode); }
+            set { SetValue(() => DisplayChangeMode, value); }
         }
 
         public string CurrentMode
         {
-            get { return GetValue(c => c.CurrentMode); }
-            set { SetValue(c => c.CurrentMode, value); }
+            get { return GetValue(() => CurrentMode); }
+            set { SetValue(() => CurrentMode, value); }
         }
         #endregion
 

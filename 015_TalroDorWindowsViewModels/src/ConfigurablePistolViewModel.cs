@@ -422,7 +422,7 @@ namespace TalroDor.Windows.ViewModels
 
         private void SetMessageFactory()
         {
-            SerialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(DeviceInformation.ComPort));
+            SerialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(DeviceInformation.ComPort, SerialPortCommunicator));
         }
 
         private void SetUsbOperation()

@@ -213,7 +213,7 @@ namespace TalroDor.Windows.ViewModels
 
         private void SetMessageFactory()
         {
-            SerialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(DeviceInformation.ComPort));
+            SerialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(DeviceInformation.ComPort, SerialPortCommunicator));
         }
 
         protected override string GetSelectedZigbeeChannel()

@@ -7,6 +7,7 @@ using TalroDor.Web.Data;
 using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Enums;
 using TalroDor.Web.Data.TransferModels;
+using TalroDor.Web.FrostyApi.Data.Common.Enums;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
@@ -249,7 +250,7 @@ namespace TalroDor.Windows.ViewModels
 		{
 			switch (convertDeviceResponse.ConvertDeviceRequestStatus)
 			{
-				case ConvertDeviceRequestStatus.Pending:
+				case ConvertDeviceRequestStatus.PendingApproval:
 					return DisplayResources.ConvertDeviceRequestIsPending;
 
 				case ConvertDeviceRequestStatus.Approved:
@@ -258,10 +259,10 @@ namespace TalroDor.Windows.ViewModels
 				case ConvertDeviceRequestStatus.Denied:
 					return DisplayResources.ConvertDeviceRequestDenied;
 
-				case ConvertDeviceRequestStatus.Completed:
+				case ConvertDeviceRequestStatus.Complete:
 					return DisplayResources.ConvertDeviceRequestCompleted;
 
-				case ConvertDeviceRequestStatus.RequestNotFound:
+				case ConvertDeviceRequestStatus.NotFound:
 					return DisplayResources.CovnertDeviceRequestNotFound;
 			}
 			throw new ArgumentOutOfRangeException();
@@ -378,7 +379,7 @@ namespace TalroDor.Windows.ViewModels
 				IsSendRequestVisible = !IsConvertDeviceVisible;
 				// A new request is allowed only when none is approved or pending. Denied,
 				// Completed and RequestNotFound permit resending.
-				IsSendRequestEnabled = response.ConvertDeviceRequestStatus != ConvertDeviceRequestStatus.Approved && response.ConvertDeviceRequestStatus != ConvertDeviceRequestStatus.Pending;
+				IsSendRequestEnabled = response.ConvertDeviceRequestStatus != ConvertDeviceRequestStatus.Approved && response.ConvertDeviceRequestStatus != ConvertDeviceRequestStatus.PendingApproval;
 				DisplayRequestComments = string.IsNullOrEmpty(response.Message) ? string.Empty : response.Message;
 				RelayCommand.FireCanExecuteChanged();
 			}

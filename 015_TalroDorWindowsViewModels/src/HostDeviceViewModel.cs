@@ -24,6 +24,8 @@ using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Common.Interfaces;
+using TalroDor.Common.Helpers;
+using Languages = PelbeNo.Common.Languages;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -722,7 +724,7 @@ namespace TalroDor.Windows.ViewModels
 		/// Replaces the whole list with the sub-devices the device reports, each linked back to
 		/// this host device.
 		/// </summary>
-		public void UpdateSlaveDevices(IEnumerable<IDeviceData> reportedSlaveDevices) => SlaveDevices.ClearAndAddRange(reportedSlaveDevices.Select(x => new SlaveDeviceViewModel(this, x.DeviceId, x.DeviceType, x.SubType)));
+		public void UpdateSlaveDevices(IEnumerable<ISlaveDeviceData> reportedSlaveDevices) => SlaveDevices.ClearAndAddRange(reportedSlaveDevices.Select(x => new SlaveDeviceViewModel(this, x.DeviceId, x.DeviceType, (x as ClientDeviceRegistration.SlaveDevice)?.SubType ?? SubType.Normal)));
 		#region Protected Methods
 		/// <summary>
 		/// Unlike SendStatusRequest, this does not check ZigbeeAddress for null before sending.

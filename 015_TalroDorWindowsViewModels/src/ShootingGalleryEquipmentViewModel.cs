@@ -17,6 +17,7 @@ using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Controls;
+using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 
 using TalroDor.Windows.ViewModels.EventArguments;
@@ -98,7 +99,7 @@ namespace TalroDor.Windows.ViewModels
         {
             get
             {
-                return TeamColorUtility.TeamColorDictionary.Values;
+                return TeamColorUtility.TeamColorToBrushDictionary.Values;
             }
         }
 
@@ -386,7 +387,7 @@ namespace TalroDor.Windows.ViewModels
             _shouldPublish = true;
         }
 
-        public void UpdateSlaveDevices(IEnumerable<IDeviceData> slaveDevices)
+        public void UpdateSlaveDevices(IEnumerable<ISlaveDeviceData> slaveDevices)
         {
             // Select runs lazily. Each time the collection is enumerated it builds new wrappers,
             // using the TeamNumber in effect at that moment.

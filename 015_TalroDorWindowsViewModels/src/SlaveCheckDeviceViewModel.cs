@@ -22,7 +22,7 @@ namespace TalroDor.Windows.ViewModels
 		/// Used for devices a host reports that match no armory device, so the name is a
 		/// placeholder and no Zigbee address is known.
 		/// </summary>
-		public SlaveCheckDeviceViewModel(SlaveCheckGroupViewModel group, IDeviceData device)
+		public SlaveCheckDeviceViewModel(SlaveCheckGroupViewModel group, ISlaveDeviceData device)
 			: this()
 		{
 			Group = group;

@@ -8,6 +8,7 @@ using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Common.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail;
+using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 
 namespace TalroDor.Windows.ViewModels
@@ -23,7 +24,7 @@ namespace TalroDor.Windows.ViewModels
 		/// Wraps one unknown device in its own group with no team and no hosts, so it never gets
 		/// polled.
 		/// </summary>
-		public SlaveCheckGroupViewModel(IDeviceData unknownDevice)
+		public SlaveCheckGroupViewModel(ISlaveDeviceData unknownDevice)
 		{
 			Name = PelbeNo.Common.Languages.DisplayResources.Unknown;
 			TeamColor = TeamColor.None;

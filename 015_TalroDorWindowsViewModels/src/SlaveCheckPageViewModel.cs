@@ -200,7 +200,7 @@ namespace TalroDor.Windows.ViewModels
 		/// The new unknown group is not added to Groups, so later answers never find this device by
 		/// address.
 		/// </summary>
-		private SlaveCheckDeviceViewModel CreateUnknownSlaveDevice(IDeviceData deviceData)
+		private SlaveCheckDeviceViewModel CreateUnknownSlaveDevice(ISlaveDeviceData deviceData)
 		{
 			var unknownSlaveDevice = new SlaveCheckGroupViewModel(deviceData);
 			return unknownSlaveDevice.Devices.First();

@@ -1,17 +1,18 @@
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail;
+using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 
 namespace TalroDor.Windows.ViewModels
 {
 	/// <summary>
-	/// Wraps device data from another source and adds team and damage values; id, type and subtype
+	/// Wraps a registered slave device and adds team and damage values; id, type and subtype
 	/// are read live from the wrapped data.
 	/// </summary>
 	public class SlaveShootingGalleryEquipment : IDeviceData
 	{
-		readonly IDeviceData _deviceData;
+		readonly ISlaveDeviceData _deviceData;
 
-		public SlaveShootingGalleryEquipment(IDeviceData deviceData, byte teamNumber, short normalDamage, short teamDamage)
+		public SlaveShootingGalleryEquipment(ISlaveDeviceData deviceData, byte teamNumber, short normalDamage, short teamDamage)
 		{
 			_deviceData = deviceData;
 			TeamDamage = teamDamage;
@@ -35,7 +36,7 @@ namespace TalroDor.Windows.ViewModels
 
 		public SubType SubType
 		{
-			get { return _deviceData.SubType; }
+			get { return (_deviceData as ClientDeviceRegistration.SlaveDevice)?.SubType ?? SubType.Normal; }
 		}
 
 		public short TeamDamage
@@ -48,19 +49,22 @@ namespace TalroDor.Windows.ViewModels
 			get; private set;
 		}
 
+		/// <summary>
+		/// A registration reports no gun id, index or player name for a slave device.
+		/// </summary>
 		public short GunId
 		{
-			get { return _deviceData.GunId; }
+			get { return 0; }
 		}
 
 		public short Index
 		{
-			get { return _deviceData.Index; }
+			get { return 0; }
 		}
 
 		public string PlayerName
 		{
-			get { return _deviceData.PlayerName; }
+			get { return null; }
 		}
 	}
 }

@@ -28,6 +28,7 @@ using PelbeNo.Windows.ViewModels;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Common.Helpers;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -479,7 +480,7 @@ namespace TalroDor.Windows.ViewModels
             // and bootloader versions.
             DeviceSoftwareVersion = IsUpdatableDeviceType(deviceInformation.DeviceType) ? _deviceSoftwareInformation.SoftwareVersion : DefaultVersion;
             DeviceBootloaderVersion = IsUpdatableDeviceType(deviceInformation.DeviceType) ? _deviceSoftwareInformation.BootloaderVersion : DefaultVersion;
-            DeviceGraphicsVersion = deviceInformation.GraphicsVerison;
+            DeviceGraphicsVersion = deviceInformation.GraphicsImageVersion;
             DeviceAudioVersion = deviceInformation.AudioVersion;
             DeviceComProcessorVersion = deviceInformation.ComProcessorVersion;
             // Set last, because its setter renames the page and refreshes the type-dependent flags
@@ -732,7 +733,7 @@ namespace TalroDor.Windows.ViewModels
                 return;
 
             if (DeviceType == DeviceType.CommandCenter || DeviceType == DeviceType.CommandCenterHail)
-                _serialPortCommunicator.ChangeMessageFactory(new CcmMessageFactory(ComPort));
+                _serialPortCommunicator.ChangeMessageFactory(new CcmMessageFactory(_serialPortCommunicator));
             else
                 _serialPortCommunicator.ChangeMessageFactory(new UpdateDeviceMessageFactory(ComPort));
         }
@@ -741,7 +742,7 @@ namespace TalroDor.Windows.ViewModels
         {
             // Switches the port to host settings messages so that ServerInfoCommand is framed and
             // answered in that format.
-            _serialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(_deviceSoftwareInformation.ComPort));
+            _serialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(_deviceSoftwareInformation.ComPort, _serialPortCommunicator));
             new ServerInfoCommand(_serialPortCommunicator).Send();
             // Waits at most 3000 ms for OnClientInfoResponse to signal. If no matching response
             // arrives, the wait simply times out and the Zigbee address is left as it was.

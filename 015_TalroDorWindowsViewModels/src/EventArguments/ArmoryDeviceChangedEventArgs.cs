@@ -80,7 +80,7 @@ namespace TalroDor.Windows.ViewModels.EventArguments {
                 this.SetDeviceType(deviceSoftwareInformation.DeviceType);
                 this.SetSoftwareVersion(deviceSoftwareInformation.SoftwareVersion);
                 this.SetBootloaderVersion(deviceSoftwareInformation.BootloaderVersion);
-                this.SetGraphicsVerison(deviceSoftwareInformation.GraphicsVerison);
+                this.SetGraphicsVerison(deviceSoftwareInformation.GraphicsImageVersion);
                 this.SetAudioVersion(deviceSoftwareInformation.AudioVersion);
                 this.SetComProcessorVersion(deviceSoftwareInformation.ComProcessorVersion);
                 return this;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using TalroDor.Windows.ViewModels.Extensions;
+using TalroDor.Common.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Interfaces;
