@@ -17,6 +17,8 @@ using PelbeNo.Windows.ViewModels;
 using PelbeNo.IO.Ports.UsbDevice;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using TalroDor.Common.Interfaces;
+using PelbeNo.IO.Ports.RS485.Target.Commands;
+using PelbeNo.IO.Ports.RS485.Target.Enums;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -198,6 +200,18 @@ namespace TalroDor.Windows.ViewModels
             // A device can be pinged when it has a Zigbee address. A device with only an RS-485
             // address can be pinged only if it is a Target. An empty string counts as no address.
             get { return (HasZigbeeAddress || (HasRs485Address && DeviceType == DeviceType.Target)); }
+        }
+
+        /// <summary>
+        /// Beeps over Zigbee; a target with only an RS-485 address blinks with its IR off instead,
+        /// so it can be found without registering hits.
+        /// </summary>
+        private void Ping()
+        {
+            if (HasZigbeeAddress)
+                new ServerBeep(ZigbeeAddress).Send();
+            else if (HasRs485Address && DeviceType == DeviceType.Target)
+                new ServerTargetAdjust(Rs485Address) { IRState = IRState.Off, LEDMode = LEDMode.Blink, LEDParameter = 1, SpeakerMode = SpeakerMode.Beep, SpeakerParamater = 1 }.Send();
         }
 
         /// <summary>

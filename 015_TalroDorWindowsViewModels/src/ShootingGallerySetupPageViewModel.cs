@@ -5,6 +5,7 @@ using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Data.SQL.EventArguments;
 using TalroDor.Windows.ViewModels.Extensions;
+using TalroDor.Common.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Common.Interfaces;
@@ -762,7 +763,7 @@ namespace TalroDor.Windows.ViewModels
                     // DistinctBy guards ToDictionary against a device that appears in more than
                     // one list.
                     var existingDevices =
-                        ShootingGalleryDevices.DistinctBy(
+                        ShootingGalleryDevices.DistinctByCustom(
                             x => x.Id).ToDictionary(x => x.Id);
 
 

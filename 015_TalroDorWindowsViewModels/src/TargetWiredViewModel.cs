@@ -26,7 +26,7 @@ namespace TalroDor.Windows.ViewModels
         }
 
         public TargetWiredViewModel(int assignedOrder, string name, string address, ICommand deleteTargetCommand, Guid facilityId, Guid groupId)
-            : base(Guid.NewGuid(), assignedOrder, name, address, deleteTargetCommand, facilityId: facilityId, groupId: groupId)
+            : base(Guid.NewGuid(), assignedOrder, name, address, deleteTargetCommand, barracksId: null, facilityId: facilityId, groupId: groupId)
         {
             Rs485Address = address;
             Address = address;

@@ -28,6 +28,7 @@ using PelbeNo.Windows.ViewModels;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Common.Helpers;
+using TalroDor.Common.EventArguments;
 using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Windows.ViewModels
@@ -331,7 +332,7 @@ namespace TalroDor.Windows.ViewModels
                     if (updatesRequired.HasFlag(UpdatesRequiredFlags.Bootloader))
                         return
                             DisplayResources.RequiresUpdateBootloaderDisplayString.FormatWith(
-                                RetrieveUpdateFileService.GetLatestAvailableBootloaderVersion(DeviceType).ToStringWithModifier());
+                                RetrieveUpdateFileService.GetLatestAvailableApplicationBootloaderVersion(DeviceType).ToStringWithModifier());
                     if (updatesRequired.HasFlag(UpdatesRequiredFlags.Application))
                         return
                             DisplayResources.RequiresUpdateSoftwareDisplayString.FormatWith(
@@ -341,7 +342,7 @@ namespace TalroDor.Windows.ViewModels
                     if (updatesRequired.HasFlag(UpdatesRequiredFlags.Graphics))
                         return
                             DisplayResources.RequiresUpdateGraphicsDisplayString.FormatWith(
-                                RetrieveUpdateFileService.GetLatestAvailableGraphicsVersion(DeviceType).ToStringWithModifier());
+                                RetrieveUpdateFileService.GetLatestAvailableGraphicsImageVersion(DeviceType).ToStringWithModifier());
                     if (updatesRequired.HasFlag(UpdatesRequiredFlags.Audio))
                         return
                             DisplayResources.RequiresUpdateAudioDisplayString.FormatWith(
