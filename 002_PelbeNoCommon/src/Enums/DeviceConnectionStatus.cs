@@ -63,5 +63,13 @@ namespace PelbeNo.Common.Enums
         SyncedToHostByAddress = 23,
         SyncedToAnotherHostByAddress = 24,
         UnexpectedDisconnect = 25,
+
+        // The high volume and live-load screens' names: a device ready for a game, in one, or
+        // back out of one.
+        Ready = SyncedAndReady,
+        Available = SyncedAndReady,
+        NotInGame = SyncedAndReady,
+        Playing = SyncedAndInGame,
+        Reloaded = SyncedAndInGame,
     }
 }

@@ -996,6 +996,7 @@ namespace PelbeNo.Common.Enums
         talroDorProxyHost = 2601,
         Matrix = 2602,
         Receiver = 2603,
+        PopUpTarget = 2604,
 
         // Other names of members above: the MagTek swiper in ICE mode, the respawn pod and the
         // wired target.

@@ -90,5 +90,19 @@ namespace PelbeNo.Common.Enums
 
         [Display(Name = nameof(DisplayResources.MissionCard), ResourceType = typeof(DisplayResources))]
         MissionCard = 46,
+        Training = 47,
+        Team = 48,
+        NoTeam = 49,
+        Solo = 50,
+        Halloween = 51,
+        Mission = 52,
+        Scenario = 53,
+        Scenarios = 54,
+        Attack = 55,
+        MeShoot = 56,
+        Arcade = 57,
+        PrideChase = 58,
+        MirageM60 = 59,
+        Firefight = 60,
     }
 }

@@ -137,6 +137,14 @@ namespace PelbeNo.Common.Enums
         DeviceTypeOnInfusionPumpAgilia = 1 << 30,
         Ed971 = 1 << 31,
 
+        // The game mode screen's names: its domination tube is the domination box, its speed
+        // trap and batting cage roles are the two targets, and laser tag roles take the player
+        // devices.
+        DominationTube = DominationBox,
+        SpeedTrap = IRTargetWireless,
+        BattingCage = IRTargetWired,
+        LaserTag = PlayerDevices,
+
         /// <summary>
         /// The 16 device bits and every type ArmoryService maps (the seeded roles' types)
         /// </summary>

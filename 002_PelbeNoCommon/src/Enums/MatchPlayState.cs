@@ -42,5 +42,15 @@ namespace PelbeNo.Common.Enums
         Ready = 9,
         Stopped = 10,
         Tied = 11,
+
+        // The match screens' other names for the states above.
+        Inactive = WaitingOnStart,
+        MatchCountdown = Countdown,
+        Starting = Countdown,
+        MatchActive = Running,
+        Playing = Running,
+        Active = Running,
+        Finished = Completed,
+        CompleteCorrect = Completed,
     }
 }

@@ -99,5 +99,6 @@ namespace PelbeNo.Common.Enums
         Training = 50,
         Virtual = 51,
         Pro = 52,
+        Specop = 53,
     }
 }

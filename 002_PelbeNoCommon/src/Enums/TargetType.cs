@@ -26,5 +26,8 @@ namespace PelbeNo.Common.Enums
         Good = GoodGuy,
         Negative = GoodGuy,
         Positive = BadGuy,
+        Team = 2,
+        Solo = 3,
+        Pedestal = 4,
     }
 }

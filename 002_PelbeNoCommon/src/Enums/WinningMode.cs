@@ -208,5 +208,8 @@ namespace PelbeNo.Common.Enums
         TimedSetting = 92,
         WhackAHuman = 93,
         MostJoysticksInBucketsNeutralHQ = 94,
+        SniperPoints = 95,
+        ZombieInfectionSurvival = 96,
+        Team = 97,
     }
 }

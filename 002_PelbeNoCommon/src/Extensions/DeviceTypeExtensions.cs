@@ -48,6 +48,24 @@ namespace PelbeNo.Common.Extensions
                 .Any(field => field.IsDefined(attributeType, false));
         }
 
+        /// <summary>
+        /// A device shoots when its IR id can be assigned (guns, grenades, bombs, pods), the battery
+        /// pack aside; in a player mode other than the normal one the zombie bite shoots too.
+        /// </summary>
+        public static bool CanShoot(this DeviceType deviceType, bool specialPlayerMode = false)
+        {
+            return deviceType != DeviceType.PGGun2Battery && deviceType.HasAttribute(typeof(AssignableLocalId))
+                || specialPlayerMode && deviceType == DeviceType.ZombieBite;
+        }
+
+        /// <summary>
+        /// The shooters that take game information V2 carry the 10-bit IR ids.
+        /// </summary>
+        public static bool CanShoot10Bit(this DeviceType deviceType, bool specialPlayerMode = false)
+        {
+            return deviceType.CanShoot(specialPlayerMode) && deviceType.HasAttribute(typeof(GameInfoV2Support));
+        }
+
         private static IEnumerable<DeviceType> HostDeviceTypesWith(Type modeAttribute)
         {
             return typeof(DeviceType).GetFields(BindingFlags.Public | BindingFlags.Static)

@@ -13,6 +13,10 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		// Each value is a command byte, so a new one takes a code after the last known (30).
 		AcceptOnce = On,
 		Unlit = Off,
-		Lit = 31
+		Lit = 31,
+		PulseFiveHertz = 39,
+		ToggleOn = On,
+		LeaveOn = NoChange,
+		InActive = NoChange
 	}
 }

@@ -12,11 +12,17 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		Alternate = 7,
 		Solid = 8,
 
-		// The host's names; new codes follow IRState.Lit, as all share one command byte space.
+		// The host's names; new codes are numbered after the known ones (30) and apart from the
+		// IRState and other mode codes, as all share one command byte space.
 		Disable = Off,
 		Lit = Solid,
 		Flash = 32,
 		Flicker = 33,
-		FadeInOut = 34
+		FadeInOut = 34,
+		Pulse = 36,
+		DoubleFlash = 37,
+		FlickerRed = 38,
+		On = Solid,
+		InActive = NoChange
 	}
 }

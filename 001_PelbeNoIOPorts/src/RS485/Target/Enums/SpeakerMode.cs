@@ -10,9 +10,19 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		Beep = 4,
 		Constant = 9,
 
-		// The host's names; a new code follows LEDMode.FadeInOut in the shared command byte space.
+		// The host's names; new codes are numbered after the known ones (30) and apart from the
+		// IRState and other mode codes, as all share one command byte space.
 		DisableForCommand = Off,
 		Tone = Constant,
-		On = 35
+		On = 35,
+		OneSecondBeep = 40,
+		BellPatternOne = 41,
+		Sound_200ms_Alarm = 42,
+		Siren = 43,
+		Knock = 44,
+		Disabled = Off,
+		Sound = Constant,
+		RepeatingBeep = Beep,
+		InActive = NoChange
 	}
 }

@@ -12,6 +12,13 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         Damage10    = 4,
         Damage25    = 5,
         ReviveKill  = 6,
-        Stun        = 7
+        Stun        = 7,
+
+        // The Battle Quest roles' damage kinds.
+        Light       = 8,
+        Medic       = 9,
+        Commando    = 10,
+        Heavy       = 11,
+        Titan       = 12
     }
 }

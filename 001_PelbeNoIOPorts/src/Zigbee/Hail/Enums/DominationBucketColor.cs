@@ -27,6 +27,14 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         Yellow = 15,
         Purple = 16,
         Orange = 17,
-        Gray = 18
+        Gray = 18,
+
+        // The score screens' names: a deactivated box goes dark, the normal colour is white, and
+        // the first team's colour is red.
+        Black = Off,
+        None = Off,
+        Inactive = Off,
+        Normal = White,
+        TeamOne = Red
     }
 }

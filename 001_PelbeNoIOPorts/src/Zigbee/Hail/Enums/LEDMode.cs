@@ -6,6 +6,11 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         Solid = 1,
         Blink = 2,
 
+        /// <summary>
+        /// The shooting gallery client drives the LEDs itself.
+        /// </summary>
+        Isolated = 3,
+
         // The host's names: lit for a time, flashing a number of times.
         Disabled = Off,
         On = Solid,

@@ -8,10 +8,12 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         Off = 0,
         Solid = 1,
         Beeping = 2,
+        StartupTone = 3,
 
         // The host's names: a tone held for a time, beeps a number of times.
         Disabled = Off,
         Repeated = Solid,
-        Beep = Beeping
+        Beep = Beeping,
+        SingleBeep = Beeping
     }
 }

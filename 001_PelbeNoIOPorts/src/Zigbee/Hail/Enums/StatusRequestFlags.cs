@@ -21,7 +21,11 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         BatteryLevel = 1 << 4,
         Sensors = 1 << 5,
         SignalStrength = 1 << 6,
-        DeviceVersion = 1 << 7
+        DeviceVersion = 1 << 7,
+        BatteryAndStatus = BatteryLevel | Sensors,
+        VersionAndDateTime = DeviceVersion,
+        IncludeApplicationVersion = DeviceVersion,
+        IncludeCommunicationStatus = SignalStrength
     }
 
     [Flags]
