@@ -42,6 +42,14 @@ namespace TalroDor.Common.Extensions
         }
 
         /// <summary>
+        /// Hands the id to the function, so a call can read left to right: facilityId.Pipe(service.GetGroups).
+        /// </summary>
+        public static TResult Pipe<TResult>(this Guid value, Func<Guid, TResult> function)
+        {
+            return function(value);
+        }
+
+        /// <summary>
         /// Every nullable overload below returns false for null.
         /// </summary>
         public static bool IsSolrotraFacility(this Guid? facilityId)
