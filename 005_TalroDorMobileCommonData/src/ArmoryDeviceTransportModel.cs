@@ -69,6 +69,11 @@ namespace TalroDor.Mobile.Common.Data
         /// Not filled by the copying constructor and not used in equality.
         /// </summary>
         public Guid AssignedRoleId { get; set; }
+        public Guid? CustomGameModeTeamRoleId { get; set; }
+        public Guid? GameModeTeamRoleId { get; set; }
+        public Guid? HighVolumeGameModeTeamRoleId { get; set; }
+        public bool IsShootingGalleryEquipment { get; set; }
+        public short ShootingGalleryTeamColorId { get; set; }
 
 
         /// <summary>

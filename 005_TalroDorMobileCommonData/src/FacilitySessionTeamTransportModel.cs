@@ -46,12 +46,20 @@ namespace TalroDor.Mobile.Common.Data
         }
 
         public Guid FacilitySessionTeamId { get; set; }
+        /// <summary>
+        /// The hub's name for FacilitySessionTeamId.
+        /// </summary>
+        public Guid Id => FacilitySessionTeamId;
         public Guid FacilitySessionId { get; set; }
         public string Name { get; set; }
         /// <summary>
         /// PhoneUsername is not set by this constructor.
         /// </summary>
         public string PhoneUsername { get; set; }
+        /// <summary>
+        /// Connection id of the phone that picked this team.
+        /// </summary>
+        public string PhoneConnectionId { get; set; }
         public TeamColor ColorTypeId { get; set; }
         public DateTime SessionDate { get; set; }
         public IList<FacilitySessionPlayer> Players { get; set; }

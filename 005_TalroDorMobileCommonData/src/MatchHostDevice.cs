@@ -39,6 +39,7 @@ namespace TalroDor.Mobile.Common.Data
         public string HostDeviceName { get; set; }
         public short RespawnTime { get; set; }
         public short RespawnHealth { get; set; }
+        public short StartingHealth { get; set; }
         /// <summary>
         /// The heart-rate figures and RankedPlayerId are nullable, so null stays distinct from 0
         /// when no value is known.

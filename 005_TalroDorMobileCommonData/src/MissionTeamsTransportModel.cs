@@ -18,6 +18,11 @@ namespace TalroDor.Mobile.Common.Data
         public string MissionName { get; set; }
         public bool RequiresAccessories { get; set; }
         public bool RequiresAdditionalRoleAssignments { get; set; }
+        public Guid SessionId { get; set; }
+        /// <summary>
+        /// The ActivityPlayerType the teams' players are entered as.
+        /// </summary>
+        public short ActivityPlayerTypeId { get; set; }
     }
 
     public class MissionTeamTransportModel
@@ -34,6 +39,11 @@ namespace TalroDor.Mobile.Common.Data
 
         public string Name { get; set; }
         public Guid GameModeTeamId { get; set; }
+        /// <summary>
+        /// The hub's name for GameModeTeamId.
+        /// </summary>
+        public Guid Id => GameModeTeamId;
+        public List<FacilitySessionPlayer> Players { get; set; }
         /// <summary>
         /// Takes the first team of the first selected option. It gives null if any step is missing.
         /// The FirstOrDefault on SelectedOptions relies on the element type, which must be a struct

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Mobile.Common.Data
 {
@@ -142,6 +143,16 @@ namespace TalroDor.Mobile.Common.Data
                 .SelectMany(x => x.Value)
                 .Where(x => roleId == null || x.AssignedRoleId == roleId).ToList() ?? new List<FacilitySessionPlayerTransportModel>();
             
+        }
+
+        /// <summary>
+        /// The phone user of the mission team that holds the device among its host devices, or null.
+        /// </summary>
+        public string GetHostDeviceUsername(IArmoryDevice device)
+        {
+            return this.MissionTeamOption?
+                .FirstOrDefault(t => t.HostDevices?.Any(h => h.HostAddress == device.ZigbeeAddress) ?? false)?
+                .PhoneUsername;
         }
 
         /// <summary>
