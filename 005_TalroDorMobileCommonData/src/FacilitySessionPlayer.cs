@@ -31,6 +31,7 @@ namespace TalroDor.Mobile.Common.Data
         public short HostDeviceTypeId { get; set; }
         public DeviceType HostDeviceType { get; set; }
         public string HostDeviceName { get; set; }
+        public string PhoneConnectionId { get; set; }
     }
 
     /// <summary>
