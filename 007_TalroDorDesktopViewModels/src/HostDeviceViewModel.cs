@@ -9,6 +9,7 @@ using System.Windows.Data;
 using TalroDor.Common.Helpers;
 using TalroDor.Common.Interfaces;
 using TalroDor.Data;
+using MatchHostDevice = TalroDor.Data.MatchHostDevice;
 using PelbeNo.Common;
 using PelbeNo.Common.Attributes;
 using PelbeNo.Common.Enums;

@@ -5,6 +5,7 @@ using TalroDor.Common.Helpers;
 using TalroDor.Common.Interfaces;
 using TalroDor.Common.Services;
 using TalroDor.Data;
+using MatchHostDevice = TalroDor.Data.MatchHostDevice;
 using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;

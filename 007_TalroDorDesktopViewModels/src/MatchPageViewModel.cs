@@ -1,6 +1,7 @@
 using TalroDor.Common.Enums;
 using TalroDor.Common.Helpers;
 using TalroDor.Data;
+using Match = TalroDor.Data.Match;
 using MatchEventShot = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventShot;
 using MatchEventKilled = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventKilled;
 using MatchEventHealed = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventHealed;
