@@ -53,70 +53,70 @@ namespace TalroDor.Desktop.ViewModels
         //commands
         public BattleQuestGameListViewModel Parent
         {
-            get { return GetValue<BattleQuestGameListViewModel>(x => { return x.Parent; }); }
+            get { return GetValue<BattleQuestGameListViewModel>(x => x.Parent); }
             set { SetValue(x => x.Parent, value); }
         }
         public bool AreShowsEnabled => _licenseProvider.IsFeatureEnabled("Shows");
         public ICommand SetVisibleGameCommand
         {
-            get { return GetValue<ICommand>(x => { return x.SetVisibleGameCommand; }); }
+            get { return GetValue<ICommand>(x => x.SetVisibleGameCommand); }
             set { SetValue(x => x.SetVisibleGameCommand, value); }
         }
         public ICommand OpenGameLoaderCommand
         {
-            get { return GetValue<ICommand>(x => { return x.OpenGameLoaderCommand; }); }
+            get { return GetValue<ICommand>(x => x.OpenGameLoaderCommand); }
             set { SetValue(x => x.OpenGameLoaderCommand, value); }
         }
         public ICommand AddPlayerCommand
         {
-            get { return GetValue<ICommand>(x => { return x.AddPlayerCommand; }); }
+            get { return GetValue<ICommand>(x => x.AddPlayerCommand); }
             set { SetValue(x => x.AddPlayerCommand, value); }
         }
         public ICommand ResetCommand
         {
-            get { return GetValue<ICommand>(x => { return x.ResetCommand; }); }
+            get { return GetValue<ICommand>(x => x.ResetCommand); }
             set { SetValue(x => x.ResetCommand, value); }
         }
         public ICommand AutoTeamCommand
         {
-            get { return GetValue<ICommand>(x => { return x.AutoTeamCommand; }); }
+            get { return GetValue<ICommand>(x => x.AutoTeamCommand); }
             set { SetValue(x => x.AutoTeamCommand, value); }
         }
         public ICommand DeleteSelectedCommand
         {
-            get { return GetValue<ICommand>(x => { return x.DeleteSelectedCommand; }); }
+            get { return GetValue<ICommand>(x => x.DeleteSelectedCommand); }
             set { SetValue(x => x.DeleteSelectedCommand, value); }
         }
         public ICommand CopyPlayersCommand
         {
-            get { return GetValue<ICommand>(x => { return x.CopyPlayersCommand; }); }
+            get { return GetValue<ICommand>(x => x.CopyPlayersCommand); }
             set { SetValue(x => x.CopyPlayersCommand, value); }
         }
         public ICommand RandomizeSelectedPlayerNamesCommand
         {
-            get { return GetValue<ICommand>(x => { return x.RandomizeSelectedPlayerNamesCommand; }); }
+            get { return GetValue<ICommand>(x => x.RandomizeSelectedPlayerNamesCommand); }
             set { SetValue(x => x.RandomizeSelectedPlayerNamesCommand, value); }
         }
         public ICommand SetSelectedPlayersRoleCommand
         {
-            get { return GetValue<ICommand>(x => { return x.SetSelectedPlayersRoleCommand; }); }
+            get { return GetValue<ICommand>(x => x.SetSelectedPlayersRoleCommand); }
             set { SetValue(x => x.SetSelectedPlayersRoleCommand, value); }
         }
         //commands
 
         public BattleQuestImportPlayersViewModel ImportPlayers
         {
-            get { return GetValue<BattleQuestImportPlayersViewModel>(x => { return x.ImportPlayers; }); }
+            get { return GetValue<BattleQuestImportPlayersViewModel>(x => x.ImportPlayers); }
             set { SetValue(x => x.ImportPlayers, value); }
         }
         public bool IsSelected
         {
-            get { return GetValue<bool>(x => { return x.IsSelected; }); }
+            get { return GetValue<bool>(x => x.IsSelected); }
             set { SetValue(x => x.IsSelected, value); }
         }
         public bool? IsAllPlayersSelected
         {
-            get { return GetValue<bool?>(x => { return x.IsAllPlayersSelected; }); }
+            get { return GetValue<bool?>(x => x.IsAllPlayersSelected); }
             set
             {
                 SetValue(x => x.IsAllPlayersSelected, value);
@@ -125,12 +125,12 @@ namespace TalroDor.Desktop.ViewModels
         }
         public String Name
         {
-            get { return GetValue<String>(x => { return x.Name; }); }
+            get { return GetValue<String>(x => x.Name); }
             set { SetValue(x => x.Name, value); }
         }
         public GameModeType Type
         {
-            get { return GetValue<GameModeType>(x => { return x.Type; }); }
+            get { return GetValue<GameModeType>(x => x.Type); }
             set
             {
                 SetValue(x => x.Type, value);
@@ -139,7 +139,7 @@ namespace TalroDor.Desktop.ViewModels
         }
         public double DurationMinutes
         {
-            get { return GetValue<double>(x => { return x.DurationMinutes; }); }
+            get { return GetValue<double>(x => x.DurationMinutes); }
             set { SetValue(x => x.DurationMinutes, value); }
         }
         /// <summary>
@@ -148,22 +148,22 @@ namespace TalroDor.Desktop.ViewModels
         public int DurationSeconds => (int) Math.Round(DurationMinutes * 60);
         public ObservableCollection<BattleQuestGamePlayerViewModel> Players
         {
-            get { return GetValue<ObservableCollection<BattleQuestGamePlayerViewModel>>(x => { return x.Players; }); }
+            get { return GetValue<ObservableCollection<BattleQuestGamePlayerViewModel>>(x => x.Players); }
             set { SetValue(x => x.Players, value); }
         }
         public ObservableCollection<PlayPageShowViewModel> AvailableShows
         {
-            get { return GetValue<ObservableCollection<PlayPageShowViewModel>>(x => { return x.AvailableShows; }); }
+            get { return GetValue<ObservableCollection<PlayPageShowViewModel>>(x => x.AvailableShows); }
             set { SetValue(x => x.AvailableShows, value); }
         }
         public ObservableCollection<BattleQuestRoleViewModel> AvailableRoles
         {
-            get { return GetValue<ObservableCollection<BattleQuestRoleViewModel>>(x => { return x.AvailableRoles; }); }
+            get { return GetValue<ObservableCollection<BattleQuestRoleViewModel>>(x => x.AvailableRoles); }
             set { SetValue(x => x.AvailableRoles, value); }
         }
         public Guid ShowId
         {
-            get { return GetValue<Guid>(x => { return x.ShowId; }); }
+            get { return GetValue<Guid>(x => x.ShowId); }
             set { SetValue(x => x.ShowId, value); }
         }
 

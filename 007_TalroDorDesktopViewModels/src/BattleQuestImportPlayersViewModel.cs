@@ -49,14 +49,14 @@ namespace TalroDor.Desktop.ViewModels
         public bool CanImport => !IsImportRunning && ((IsClipboardChecked && !string.IsNullOrWhiteSpace(ClipboardData)) || (IsSessionChecked && SessionDataSelected));
         public bool SessionDataSelected => SelectedSession != null && SelectedSession.Players.Any(x => x.IsSelected);
         public bool DialogIsOpen { get => GetValue<bool>(); set => SetValue(value); }
-        public bool IsLoadingSessions  { get => GetValue<bool>(); set => SetValue(value, x => CanImport, x => CanChangeSession, x => CanChangeSessionDate); }
+        public bool IsLoadingSessions  { get => GetValue<bool>(); set => SetValue(() => IsLoadingSessions, value, x => x.CanImport, x => x.CanChangeSession, x => x.CanChangeSessionDate); }
         public bool CanChangeSessionDate => !IsLoadingSessions && IsSessionChecked;
         public ICommand LoadImportSessionsCommand { get => GetValue<ICommand>(); set => SetValue(value); }
         public ObservableCollection<BattleQuestUnrankedSession> Sessions { get => GetValue<ObservableCollection<BattleQuestUnrankedSession>>(); set => SetValue(value, x => CanChangeSession); }
         public BattleQuestUnrankedSession SelectedSession { get => GetValue<BattleQuestUnrankedSession>(); set => SetValue(value); }
         public bool CanChangeSession => !IsLoadingSessions && Sessions.Any() && IsSessionChecked;
         public bool IsClipboardChecked { get => GetValue<bool>(); set => SetValue(value, x => CanImport); }
-        public bool IsSessionChecked { get => GetValue<bool>(); set => SetValue(value, x => CanChangeSession, x => CanChangeSessionDate); }
+        public bool IsSessionChecked { get => GetValue<bool>(); set => SetValue(() => IsSessionChecked, value, x => x.CanChangeSession, x => x.CanChangeSessionDate); }
         public bool IsImportRunning { get => GetValue<bool>(); set => SetValue(value, x => CanImport); }
         public string ClipboardData { get => GetValue<string>(); set => SetValue(value, x => CanImport); }
         public bool SkipDuplicates { get => GetValue<bool>(); set => SetValue(value); }

@@ -223,7 +223,7 @@ namespace TalroDor.Desktop.ViewModels
                                .ToList()
                                .ForEach(x => new ServerHostPeerReportEvent(
                                    x.AssignedEquipment.HostAddress,
-                                   CommandEventType.GameEnded,
+                                   CommandEventType.EndGame,
                                    0,
                                    (short)x.Kills,
                                    (short)x.Hits,
@@ -236,7 +236,7 @@ namespace TalroDor.Desktop.ViewModels
         {
             ThreadPool.QueueUserWorkItem((s) =>
             {
-                new ServerStartGame((short)SessionId).SendRepeated();
+                new ServerStartGame((short)SessionId, 0).SendRepeated();
             });
         }
 
@@ -245,7 +245,7 @@ namespace TalroDor.Desktop.ViewModels
             ThreadPool.QueueUserWorkItem((s) =>
             {
                 // The stop broadcast is repeated ten times, 20 ms apart.
-                new ServerStopGame().SendRepeated(20, 10);
+                new ServerStopGame((short)SessionId).SendRepeated(20, 10);
             });
         }
 

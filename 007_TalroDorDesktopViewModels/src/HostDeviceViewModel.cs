@@ -37,6 +37,7 @@ using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using TalroDor.Desktop.ViewModels.Mobile.Services;
 using TalroDor.Mobile.Common.Data;
+using PelbeNo.IO.Ports;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -760,9 +761,9 @@ namespace TalroDor.Desktop.ViewModels
                 new ServerTargetAdjust(Rs485Address)
                 {
                     IRState = IRState.LeaveOn,
-                    LEDMode = LEDMode.FlickerRed,
+                    LEDMode = PelbeNo.IO.Ports.RS485.Target.Enums.LEDMode.FlickerRed,
                     LEDParameter = 1,
-                    SpeakerMode = SpeakerMode.Knock,
+                    SpeakerMode = PelbeNo.IO.Ports.RS485.Target.Enums.SpeakerMode.Knock,
                     SpeakerParamater = 1
                 }.Send();
             }
@@ -842,7 +843,7 @@ namespace TalroDor.Desktop.ViewModels
             // The address check comes first, so a MAC device with no RS485 address is never sent a
             // ping.
             if (String.IsNullOrEmpty(CurrentZigbeeAddress)) return;
-            if (DeviceType == DeviceType.MAC) new ServerPing(Rs485Address, 1).Send();
+            if (DeviceType == DeviceType.MAC) new PelbeNo.IO.Ports.RS485.Target.Commands.ServerPing(Rs485Address, 1).Send();
             else new ServerStatusRequest(CurrentZigbeeAddress, StatusRequestFlags.BatteryAndStatus | StatusRequestFlags.VersionAndDateTime).Send();
         }
 

@@ -6,6 +6,7 @@ using TalroDor.Common.Interfaces;
 using TalroDor.Common.Services;
 using TalroDor.Data;
 using MatchHostDevice = TalroDor.Data.MatchHostDevice;
+using MatchDeviceStatus = TalroDor.Common.Enums.MatchDeviceStatus;
 using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
@@ -39,6 +40,8 @@ using PelbeNo.Web.Common.Helpers;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Helpers;
 using PelbeNo.Windows.ViewModels;
+using Container = PelbeNo.Common.Container;
+using PelbeNo.IO.Ports;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -906,6 +909,22 @@ namespace TalroDor.Desktop.ViewModels
 		}
 
 		/// <summary>
+		/// A paintball host reports its ammo and shot count itself; a negative ammo value means the
+		/// report has no ammo data, and the counts stay as they were.
+		/// </summary>
+		public void UpdateStatus(MatchEventReportStatusPG statusReport)
+		{
+			if (statusReport == null || statusReport.CurrentAmmo < 0)
+			{
+				return;
+			}
+
+			LatestStatusReceivedTime = DateTime.Now;
+			TotalAmmo = statusReport.CurrentAmmo;
+			TotalShotsFiredAfterReloadGame = statusReport.TotalShotCount;
+		}
+
+		/// <summary>
 		/// A null report is ignored. Otherwise the report clears the host-device error flag and
 		/// refreshes every slave device before the totals are summed.
 		/// </summary>
@@ -1338,11 +1357,11 @@ namespace TalroDor.Desktop.ViewModels
             var invictusFlags = (GameInformationV2InvictusFlags)0;
             if (Parent.SystemInformation.InvictusFlashlightEnabled)
             {
-                invictusFlags |= GameInformationV2InvictusFlags.InvictusWeaponFlashlightEnabled;
+                invictusFlags |= GameInformationV2InvictusFlags.DisplayFlashlight;
             }
             if (Parent.SystemInformation.InvictusShieldEnabled)
             {
-                invictusFlags |= GameInformationV2InvictusFlags.InvictusWeaponShieldEnabled;
+                invictusFlags |= GameInformationV2InvictusFlags.DisplayShield;
             }
 
             return invictusFlags;

@@ -2,6 +2,7 @@ using TalroDor.Common.Enums;
 using TalroDor.Common.Helpers;
 using TalroDor.Data;
 using Match = TalroDor.Data.Match;
+using MatchTeam = TalroDor.Data.MatchTeam;
 using MatchEventShot = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventShot;
 using MatchEventKilled = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventKilled;
 using MatchEventHealed = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventHealed;
@@ -10,6 +11,7 @@ using MatchEventStarted = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventStar
 using MatchEventStopped = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventStopped;
 using MatchEventForcedRespawn = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventForcedRespawn;
 using MatchEventForcedKilled = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventForcedKilled;
+using MatchEventForcedHealed = TalroDor.Desktop.ViewModels.MatchEvents.MatchEventForcedHealed;
 using SystemInformation = TalroDor.Data.SystemInformation;
 using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
@@ -646,7 +648,7 @@ namespace TalroDor.Desktop.ViewModels
             }
             else
             {
-                this.ShowEventService = new ShowEventService(this);
+                this.ShowEventService = new ShowEventService(this, null, null);
 
                 Container.SetObject(this.ShowEventService);
             }
@@ -803,7 +805,7 @@ namespace TalroDor.Desktop.ViewModels
             catch (Exception error)
             {
                 SmtpHelper.InstanceSmtp.SendException(error, "error@company.example", "Error on MatchPageViewModel.SaveThread");
-                ErrorService.Instance.SendException(error, message: "Error on MatchPageViewModel.SaveThread");
+                ErrorService.Instance.SendException(error, info: "Error on MatchPageViewModel.SaveThread");
                 // The gate is released on failure too, so later saves are not stuck behind this
                 // one.
                 SaveThreadFree.Set();

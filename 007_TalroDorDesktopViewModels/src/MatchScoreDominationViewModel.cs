@@ -44,13 +44,13 @@ namespace TalroDor.Desktop.ViewModels
 
 		public ObservableCollection<ScoreDominationViewModel> LeftScores
 		{
-			get { return GetValue(c => c.LeftScores); }
-			set { SetValue(c => c.LeftScores, value); }
+			get { return GetValue(() => LeftScores); }
+			set { SetValue(() => LeftScores, value); }
 		}
 		public ObservableCollection<ScoreDominationViewModel> RightScores
 		{
-			get { return GetValue(c => c.RightScores); }
-			set { SetValue(c => c.RightScores, value); }
+			get { return GetValue(() => RightScores); }
+			set { SetValue(() => RightScores, value); }
 		}
 		/// <summary>
 		/// Union removes duplicates by reference. Each team gets its own score object, so no

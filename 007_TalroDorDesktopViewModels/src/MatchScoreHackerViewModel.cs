@@ -136,7 +136,7 @@ namespace TalroDor.Desktop.ViewModels
         public ScoreHackerViewModel ScoreHackerViewModel
         {
             get { return GetValue<MatchScoreHackerViewModel, ScoreHackerViewModel>(c => c.ScoreHackerViewModel); }
-            set { SetValue(c => c.ScoreHackerViewModel, value); }
+            set { SetValue(() => ScoreHackerViewModel, value); }
         }
 
         #endregion

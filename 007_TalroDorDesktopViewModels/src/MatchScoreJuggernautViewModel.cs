@@ -16,6 +16,7 @@ using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Desktop.ViewModels.Shows;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -45,8 +46,8 @@ namespace TalroDor.Desktop.ViewModels
 
         public IList<MatchHostDeviceViewModel> Juggernauts
         {
-            get { return GetValue(c => c.Juggernauts); }
-            set { SetValue(c => c.Juggernauts, value); }
+            get { return GetValue(() => Juggernauts); }
+            set { SetValue(() => Juggernauts, value); }
         }
 
         #endregion

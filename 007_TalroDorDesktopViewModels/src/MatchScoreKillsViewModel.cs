@@ -37,8 +37,8 @@ namespace TalroDor.Desktop.ViewModels
 
         public bool WinByKills
         {
-            get { return GetValue(c => c.WinByKills); }
-            set { SetValue(c => c.WinByKills, value); }
+            get { return GetValue(() => WinByKills); }
+            set { SetValue(() => WinByKills, value); }
         }
 
         #endregion

@@ -45,8 +45,8 @@ namespace TalroDor.Desktop.ViewModels
 
         public int RemainingPlayers
         {
-            get { return GetValue(c => c.RemainingPlayers); }
-            set { SetValue(c => c.RemainingPlayers, value); }
+            get { return GetValue(() => RemainingPlayers); }
+            set { SetValue(() => RemainingPlayers, value); }
         }
 
         #endregion

@@ -53,14 +53,14 @@ namespace TalroDor.Desktop.ViewModels
 
         public ObservableCollection<ScorePlatoonViewModel> LeftScores
         {
-            get => GetValue(c => c.LeftScores);
-            set => SetValue(c => c.LeftScores, value);
+            get => GetValue(() => LeftScores);
+            set => SetValue(() => LeftScores, value);
         }
 
         public ObservableCollection<ScorePlatoonViewModel> RightScores
         {
-            get => GetValue(c => c.RightScores);
-            set => SetValue(c => c.RightScores, value);
+            get => GetValue(() => RightScores);
+            set => SetValue(() => RightScores, value);
         }
 
         /// <summary>

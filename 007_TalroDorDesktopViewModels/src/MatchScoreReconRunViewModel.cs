@@ -11,6 +11,7 @@ using PelbeNo.Common;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Windows.ViewModels;
 using PelbeNo.IO.Ports.Zigbee.Hail.Extensions;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -48,14 +49,14 @@ namespace TalroDor.Desktop.ViewModels
 
         public ObservableCollection<ScoreIntViewModel> LeftScores
         {
-            get { return GetValue(c => c.LeftScores); }
-            set { SetValue(c => c.LeftScores, value); }
+            get { return GetValue(() => LeftScores); }
+            set { SetValue(() => LeftScores, value); }
         }
 
         public ObservableCollection<ScoreIntViewModel> RightScores
         {
-            get { return GetValue(c => c.RightScores); }
-            set { SetValue(c => c.RightScores, value); }
+            get { return GetValue(() => RightScores); }
+            set { SetValue(() => RightScores, value); }
         }
 
         public bool StartDominationBox(MatchHostDeviceViewModel shooter, MatchHostDeviceViewModel dominationBox,

@@ -88,7 +88,7 @@ namespace TalroDor.Desktop.ViewModels
         public ScoreRushViewModel ScoreRushViewModel
         {
             get { return GetValue<MatchScoreRushViewModel, ScoreRushViewModel>(c => c.ScoreRushViewModel); }
-            set { SetValue(c => c.ScoreRushViewModel, value); }
+            set { SetValue(() => ScoreRushViewModel, value); }
         }
 
         #endregion

@@ -65,16 +65,16 @@ namespace TalroDor.Desktop.ViewModels
 
         public ICommand ToggleSoundCommand
         {
-            get { return GetValue(c => c.ToggleSoundCommand); }
-            set { SetValue(c => c.ToggleSoundCommand, value); }
+            get { return GetValue(() => ToggleSoundCommand); }
+            set { SetValue(() => ToggleSoundCommand, value); }
         }
 
         private IEnumerable<string> AllMacAddresses => _matchShootingGalleryClients.Values.Select(x => x.MacAddress);
 
         public bool IsMuted
         {
-            get { return GetValue(c => c.IsMuted); }
-            set { SetValue(c => c.IsMuted, value); }
+            get { return GetValue(() => IsMuted); }
+            set { SetValue(() => IsMuted, value); }
         }
 
         public MatchShootingGalleryClientTargetContext Generate()

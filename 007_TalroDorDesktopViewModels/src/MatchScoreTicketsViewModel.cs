@@ -39,13 +39,13 @@ public class MatchScoreTicketsViewModel : MatchScoreViewModel
     public ObservableCollection<ScoreIntViewModel> LeftScores
     {
         get => GetValue<MatchScoreTicketsViewModel, ObservableCollection<ScoreIntViewModel>>(c => c.LeftScores);
-        set => SetValue(c => c.LeftScores, value);
+        set => SetValue(() => LeftScores, value);
     }
 
     public ObservableCollection<ScoreIntViewModel> RightScores
     {
         get => GetValue<MatchScoreTicketsViewModel, ObservableCollection<ScoreIntViewModel>>(c => c.RightScores);
-        set => SetValue(c => c.RightScores, value);
+        set => SetValue(() => RightScores, value);
     }
 
     public IEnumerable<ScoreIntViewModel> Scores => LeftScores.Union(RightScores);
@@ -53,7 +53,7 @@ public class MatchScoreTicketsViewModel : MatchScoreViewModel
     public int StartingTickets
     {
         get => GetValue<MatchScoreTicketsViewModel, int>(c => c.StartingTickets);
-        set => SetValue(c => c.StartingTickets, value);
+        set => SetValue(() => StartingTickets, value);
     }
 
     public override IEnumerable<MatchTeamViewModel> GetMatchWinners()

@@ -118,25 +118,25 @@ namespace TalroDor.Desktop.ViewModels
 		/// Changing the active mole also raises the change notice for CurrentMoleName, which is
 		/// derived from it.
 		/// </summary>
-		public MatchDeviceMole ActiveMatchDeviceMole { get => GetValue(c => c.ActiveMatchDeviceMole); set => SetValue(c => c.ActiveMatchDeviceMole, value, c => c.CurrentMoleName); }
+		public MatchDeviceMole ActiveMatchDeviceMole { get => GetValue(() => ActiveMatchDeviceMole); set => SetValue(() => ActiveMatchDeviceMole, value, () => CurrentMoleName); }
 
-		public string CapturedByPlayerName { get => GetValue(c => c.CapturedByPlayerName); set => SetValue(c => c.CapturedByPlayerName, value); }
+		public string CapturedByPlayerName { get => GetValue(() => CapturedByPlayerName); set => SetValue(() => CapturedByPlayerName, value); }
 
-		public string CapturedLocation { get => GetValue(c => c.CapturedLocation); set => SetValue(c => c.CapturedLocation, value); }
+		public string CapturedLocation { get => GetValue(() => CapturedLocation); set => SetValue(() => CapturedLocation, value); }
 
-		public Brush CapturedTeamColor { get => GetValue(c => c.CapturedTeamColor); set => SetValue(c => c.CapturedTeamColor, value); }
+		public Brush CapturedTeamColor { get => GetValue(() => CapturedTeamColor); set => SetValue(() => CapturedTeamColor, value); }
 
 		public TeamColor CapturedTeamColorEnum { get; set; }
 
 		public string CurrentMoleName => ActiveMatchDeviceMole == null ? string.Empty : ActiveMatchDeviceMole.Name;
 
-		public bool HasActiveDominationTube { get => GetValue(c => c.HasActiveDominationTube); set => SetValue(c => c.HasActiveDominationTube, value); }
+		public bool HasActiveDominationTube { get => GetValue(() => HasActiveDominationTube); set => SetValue(() => HasActiveDominationTube, value); }
 
-		public bool HasCapturedDominationTube { get => GetValue(c => c.HasCapturedDominationTube); set => SetValue(c => c.HasCapturedDominationTube, value); }
+		public bool HasCapturedDominationTube { get => GetValue(() => HasCapturedDominationTube); set => SetValue(() => HasCapturedDominationTube, value); }
 
-		public ObservableCollection<ScoreIntViewModel> LeftScores { get => GetValue(c => c.LeftScores); set => SetValue(c => c.LeftScores, value); }
+		public ObservableCollection<ScoreIntViewModel> LeftScores { get => GetValue(() => LeftScores); set => SetValue(() => LeftScores, value); }
 
-		public ObservableCollection<ScoreIntViewModel> RightScores { get => GetValue(c => c.RightScores); set => SetValue(c => c.RightScores, value); }
+		public ObservableCollection<ScoreIntViewModel> RightScores { get => GetValue(() => RightScores); set => SetValue(() => RightScores, value); }
 
 		public override IEnumerable<MatchTeamViewModel> GetMatchWinners()
 		{

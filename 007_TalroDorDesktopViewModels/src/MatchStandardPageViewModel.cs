@@ -512,7 +512,7 @@ namespace TalroDor.Desktop.ViewModels
                 // Smart devices also get an end-of-match report with their kills and hits, sent
                 // three times.
                 TeamHostDevices.Where(x => x.IsSmartDevice).ToList()
-                    .ForEach(x => new ServerHostPeerReportEvent(x.ZigbeeAddress, CommandEventType.MatchEnded, 0, x.Kills, x.Hits, 0).SendRepeated(100, 3));
+                    .ForEach(x => new ServerHostPeerReportEvent(x.ZigbeeAddress, CommandEventType.EndGame, 0, x.Kills, x.Hits, 0).SendRepeated(100, 3));
 
                 ScoreViewModel.Stop();
                 CanPrint = GetCanPrint();

@@ -17,6 +17,7 @@ using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {

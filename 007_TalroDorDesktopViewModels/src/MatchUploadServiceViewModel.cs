@@ -15,6 +15,7 @@ using TalroDor.Web.Data.Client;
 using TalroDor.Web.Data.Models;
 using PelbeNo.Common;
 using Match = TalroDor.Data.Match;
+using MatchEventRespawn = TalroDor.Web.Data.Models.MatchEventRespawn;
 // ReSharper disable FunctionNeverReturns
 
 namespace TalroDor.Desktop.ViewModels
@@ -474,7 +475,7 @@ namespace TalroDor.Desktop.ViewModels
             if (matchHostDevice.DeviceType == DeviceType.Launcher || matchHostDevice.DeviceType == DeviceType.BLE_Launcher_Plus)
             {
                 // Get the sum of the shot counts from the slave devices
-                var totalShots = (short)matchHostDevice.MatchSlaveDevices.Sum(x => Math.Max(0, x.ShotCount));
+                var totalShots = (short)matchHostDevice.MatchSlaveDevices.Sum(x => Math.Max(0, (int)x.ShotCount));
 
                 var matchPlayerDevice = new MatchPlayerDevice
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using PelbeNo.Common.Interfaces;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -11,7 +12,7 @@ namespace TalroDor.Desktop.ViewModels
         /// Maximum refresh is the minimum times 1.25, truncated: 20 devices give 1000 ms, so 1250
         /// ms.
         /// </summary>
-        public static short GetMaximumRefreshTime(this IEnumerable<HostDeviceViewModel> loadableDevices)
+        public static short GetMaximumRefreshTime(this IEnumerable<ILoadableDevice> loadableDevices)
         {
             var result = (short)(loadableDevices.GetMinimumRefreshTime() * MaximumMillisecondsFactor);
             return result;
@@ -21,7 +22,7 @@ namespace TalroDor.Desktop.ViewModels
         /// 50 ms per device, never below 500 ms: 4 devices give 200, raised to 500. The short cast
         /// wraps at 32767, so about 656 or more devices give a wrong value.
         /// </summary>
-        public static short GetMinimumRefreshTime(this IEnumerable<HostDeviceViewModel> loadableDevices)
+        public static short GetMinimumRefreshTime(this IEnumerable<ILoadableDevice> loadableDevices)
         {
             var calculatedMilliseconds = (short)(loadableDevices.Count() * MinimumMillisecondsFactor);
             var result = Math.Max(calculatedMilliseconds, BaseMinimumMilliseconds);

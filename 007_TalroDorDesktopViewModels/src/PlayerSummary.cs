@@ -18,7 +18,7 @@ namespace TalroDor.Desktop.ViewModels
     /// </summary>
     public class PlayerSummary : IEquatable<PlayerSummary>
     {
-        private readonly AccuracyHelper _accuracyHelper = new AccuracyHelper();
+        private readonly TalroDor.Web.Data.Helpers.AccuracyHelper _accuracyHelper = new TalroDor.Web.Data.Helpers.AccuracyHelper(0, 0);
         private readonly CaptureTubeBonus _captureTubeBonus;
         /// <summary>
         /// Fallback identity unique to this instance, so a device with no ranked id, address or
@@ -27,7 +27,7 @@ namespace TalroDor.Desktop.ViewModels
         private readonly string _defaultIdentity = Guid.NewGuid().ToString();
         private readonly Dictionary<string, int> _dominateDictionary = new Dictionary<string, int>();
         private readonly IList<DominationKill> _dominateList = new List<DominationKill>();
-        private readonly KillDeathRatio _killDeathRatio = new KillDeathRatio();
+        private readonly KillDeathRatio _killDeathRatio = new KillDeathRatio(0, 0);
         private readonly MatchEventSummary _matchEventSummary;
         private readonly MatchHostDevice _matchHostDevice;
         private readonly MatchTeam _matchTeam;

@@ -12,7 +12,7 @@ namespace TalroDor.Desktop.ViewModels
   public class TeamSummary
   {
     private readonly MatchTeam _matchTeam;
-    private readonly AccuracyHelper _accuracyHelper = new AccuracyHelper(0, 0);
+    private readonly TalroDor.Web.Data.Helpers.AccuracyHelper _accuracyHelper = new TalroDor.Web.Data.Helpers.AccuracyHelper(0, 0);
     private readonly KillDeathRatio _killDeathRatio = new KillDeathRatio(0, 0);
 
     public TeamSummary(MatchEventSummary matchEventSummary, MatchTeam matchTeam)

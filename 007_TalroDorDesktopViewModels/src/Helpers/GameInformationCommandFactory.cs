@@ -12,6 +12,7 @@ using PelbeNo.Common.Utility;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using PelbeNo.IO.Ports;
 
 namespace TalroDor.Desktop.ViewModels.Helpers
 {
@@ -277,12 +278,12 @@ namespace TalroDor.Desktop.ViewModels.Helpers
 
             if (_systemInformation.InvictusFlashlightEnabled)
             {
-                invictusFlags |= GameInformationV2InvictusFlags.FlashlightEnabled;
+                invictusFlags |= GameInformationV2InvictusFlags.DisplayFlashlight;
             }
 
             if (_systemInformation.InvictusShieldEnabled)
             {
-                invictusFlags |= GameInformationV2InvictusFlags.InvictusShield;
+                invictusFlags |= GameInformationV2InvictusFlags.DisplayShield;
             }
 
             return invictusFlags;

@@ -71,7 +71,7 @@ namespace TalroDor.Desktop.ViewModels.Helpers
         public void Activate()
         {
             // Sent up to 10 times, 5 ms apart.
-            _activateServerDominationBucketConfig.SendRepeated(MaximumRepetitions: 10, DelayBetweenRepetitionsMilliseconds: 5);
+            _activateServerDominationBucketConfig.SendRepeated(5, 10);
         }
 
         private bool IsOnShootersTeam(MatchHostDeviceViewModel matchHostDeviceViewModel)

@@ -101,6 +101,14 @@ namespace TalroDor.Desktop.ViewModels.MatchEvents
             AddNotificationMessage(new NotificationKillMessageViewModel(shooterHostDevice, hostDevice, deviceType));
         }
 
+        /// <summary>
+        /// Tells the match that the shooter scored for the game mode, in the shooter's team colour.
+        /// </summary>
+        public void ScoreNotificationMessage(MatchHostDeviceViewModel shooter)
+        {
+            AddNotificationMessage(new ScoreNotificationMessageViewModel(shooter.PlayerName, shooter.Parent?.ColorBrush, shooter.GameModeType, shooter.WinningMode));
+        }
+
         protected void AddNotificationMessage(INotificationMessage message)
         {
             Match?.AddNotification(message);

@@ -59,7 +59,7 @@ namespace TalroDor.Desktop.ViewModels.MatchEvents
                     ShooterHostDevice.DeviceType == DeviceType.Banner ||
                     ShooterHostDevice.DeviceType == DeviceType.ScreamingTarget ||
                     ShooterHostDevice.DeviceType == DeviceType.ScreamingTargetShell)
-                        (new ServerHostPeerReportEvent(ShooterHostDevice.ZigbeeAddress, CommandEventType.Report, (int)HostDevice.GunId, ShooterHostDevice.Kills, ShooterHostDevice.Hits)).Send();
+                        (new ServerHostPeerReportEvent(ShooterHostDevice.ZigbeeAddress, CommandEventType.HitHealed, (int)HostDevice.GunId, ShooterHostDevice.Kills, ShooterHostDevice.Hits, 0)).Send();
 
             });
 

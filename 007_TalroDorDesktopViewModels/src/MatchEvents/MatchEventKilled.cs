@@ -7,6 +7,7 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using DeviceTypeExtensions = TalroDor.Desktop.ViewModels.Extensions.DeviceTypeExtensions;
 
 namespace TalroDor.Desktop.ViewModels.MatchEvents
 {
@@ -233,7 +234,7 @@ namespace TalroDor.Desktop.ViewModels.MatchEvents
             if (!DeviceTypeExtensions.PeerReportDeviceTypes.Contains(ShooterHostDevice.DeviceType)) return;
             // Kills is read after MarkKilledSomeone has run, so the gear receives the updated
             // count, including this kill.
-            new ServerHostPeerReportEvent(ShooterHostDevice.ZigbeeAddress, CommandEventType.Killed, (int)HostDevice.GunId, ShooterHostDevice.Kills, ShooterHostDevice.Hits, 0).Send();
+            new ServerHostPeerReportEvent(ShooterHostDevice.ZigbeeAddress, CommandEventType.HitKilled, (int)HostDevice.GunId, ShooterHostDevice.Kills, ShooterHostDevice.Hits, 0).Send();
         }
 
         /// <summary>

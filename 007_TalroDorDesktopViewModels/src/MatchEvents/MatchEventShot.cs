@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using TalroDor.Common.Interfaces;
 using TalroDor.Data;
 using TalroDor.Desktop.ViewModels.Interfaces;
@@ -8,6 +9,7 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using DeviceTypeExtensions = TalroDor.Desktop.ViewModels.Extensions.DeviceTypeExtensions;
 
 namespace TalroDor.Desktop.ViewModels.MatchEvents
 {
@@ -173,7 +175,7 @@ namespace TalroDor.Desktop.ViewModels.MatchEvents
             if (!DeviceTypeExtensions.PeerReportDeviceTypes.Contains(ShooterHostDevice.DeviceType)) return;
             // Hits is read after MarkHitSomeone, so the report carries the count including this
             // shot.
-            new ServerHostPeerReportEvent(ShooterHostDevice.ZigbeeAddress, CommandEventType.Shot, (int)HostDevice.GunId, ShooterHostDevice.Kills, ShooterHostDevice.Hits, 0).Send();
+            new ServerHostPeerReportEvent(ShooterHostDevice.ZigbeeAddress, CommandEventType.HitDamaged, (int)HostDevice.GunId, ShooterHostDevice.Kills, ShooterHostDevice.Hits, 0).Send();
         }
 
         // <summary>
