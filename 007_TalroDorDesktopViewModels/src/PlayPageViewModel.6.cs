@@ -22,6 +22,7 @@ using PelbeNo.Windows.ViewModels;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using TalroDor.Desktop.ViewModels.Extensions;
+using Match = TalroDor.Data.Match;
 
 namespace TalroDor.Desktop.ViewModels
 {

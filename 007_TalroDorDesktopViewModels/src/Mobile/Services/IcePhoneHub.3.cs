@@ -16,6 +16,8 @@ using System.Windows;
 using TalroDor.Web.Data.TransferModels;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
+using GameMode = TalroDor.Mobile.Common.Data.GameMode;
+using FacilitySessionTeamTransportModel = TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel;
 
 namespace TalroDor.Desktop.ViewModels.Mobile.Services
 {

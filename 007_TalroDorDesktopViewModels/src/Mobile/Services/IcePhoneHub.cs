@@ -23,6 +23,9 @@ using TalroDor.Common.Interfaces;
 using static TalroDor.Data.Services.IAutomationService;
 using TalroDor.Web.Data.Models;
 using TalroDor.Data.Services;
+using LoginTransportModel = TalroDor.Mobile.Common.Data.LoginTransportModel;
+using FacilitySessionTeamTransportModel = TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel;
+using MissionCard = TalroDor.Mobile.Common.Data.MissionCard;
 
 namespace TalroDor.Desktop.ViewModels.Mobile.Services
 {
