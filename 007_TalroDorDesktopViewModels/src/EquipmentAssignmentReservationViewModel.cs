@@ -17,6 +17,7 @@ using PelbeNo.Windows.Commands;
 using UTC = PelbeNo.Common.Enums.TeamColor;
 using TalroDor.Web.Data.TransferModels;
 using TalroDor.Web.Data.Models;
+using PelbeNo.IO.Ports;
 
 namespace TalroDor.Desktop.ViewModels
 {

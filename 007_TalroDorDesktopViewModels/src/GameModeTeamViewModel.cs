@@ -92,6 +92,9 @@ namespace TalroDor.Desktop.ViewModels
 
         public int DeviceErrorCount => Roles.Sum(x => x.DeviceErrorCount);
 
+        /// <summary>A team with a role for bells or domination boxes (the objective team), which the mission editor keeps.</summary>
+        public bool AllowsBellsOrDominationBoxes => Roles.Any(x => (x.HostDeviceTypes & (HostDeviceTypes.Bell | HostDeviceTypes.DominationBox)) != 0);
+
         public bool IsDirty { get => GetValue(c => c.IsDirty); set => SetValue(c => c.IsDirty, value); }
 
         #endregion

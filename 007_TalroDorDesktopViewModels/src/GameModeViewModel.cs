@@ -759,7 +759,7 @@ namespace TalroDor.Desktop.ViewModels
         private int GetNextUnusedTeamNumber()
         {
             // Smallest free number in 1..255. Min throws when all 255 numbers are in use.
-            return Enumerable.Range(1, 255).Except(Teams.Select(x => x.TeamNumber).ToList()).Min();
+            return Enumerable.Range(1, 255).Except(Teams.Select(x => (int)x.TeamNumber).ToList()).Min();
         }
 
         private void UpdateWeaponDamage()

@@ -12,6 +12,7 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports.Services;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.Windows.ViewModels;
+using PelbeNo.IO.Ports;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -187,7 +188,7 @@ namespace TalroDor.Desktop.ViewModels
 			hostDevice.PlayerName = UserName;
 			hostDevice.Level = UserLevel;
 			
-			var deviceViewModel = new MatchHostDeviceViewModel(hostDevice, team)
+			var deviceViewModel = new MatchHostDeviceViewModel(hostDevice, team, team.GameModeType, WinningMode.Manual)
 			{
 				MatchDeviceStatus = MatchDeviceStatus.Ready
 			};

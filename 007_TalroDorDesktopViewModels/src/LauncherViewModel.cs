@@ -37,6 +37,7 @@ using PelbeNo.Windows.Services;
 using PelbeNo.Windows.Utility;
 using PelbeNo.Windows.ViewModels;
 using LicenseFeatureGrouping = TalroDor.Common.Enums.LicenseFeatureGrouping;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {

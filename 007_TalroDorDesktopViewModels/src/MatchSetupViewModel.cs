@@ -26,6 +26,7 @@ using GameMode = TalroDor.Data.GameMode;
 using Match = TalroDor.Data.Match;
 using MissionCardGroup = TalroDor.Mobile.Common.Data.MissionCardGroup;
 using TargetMatchLevel = TalroDor.Common.Enums.TargetMatchLevel;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -28,6 +28,7 @@ using DeviceType = PelbeNo.Common.Enums.DeviceType;
 using TalroDor.Common.Extensions;
 using TalroDor.Web.Data.TransferModels;
 using PelbeNo.Common.Extensions;
+using UiThread = PelbeNo.Windows.Utility.UiThread;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -15,6 +15,7 @@ namespace TalroDor.Desktop.ViewModels
     using TalroDor.Desktop.ViewModels;
     using TalroDor.Common.Extensions;
     using PelbeNo.Common.Extensions;
+    using Container = PelbeNo.Common.Container;
 
     public partial class PlayPageViewModel : IcePageViewModel<PlayPageViewModel>, IPlayPage
     {

@@ -185,14 +185,14 @@ namespace TalroDor.Desktop.ViewModels.Helpers
             var toReturn = new List<DeviceType>();
 
             var originalSlave = new SlaveDeviceViewModel(new HostDeviceViewModel(), deviceType);
-            var originalData = originalSlave.AddDeviceModes().UpdateDamage(isFriendlyFire: false, updateTeamColors: true).GetDeviceData();
+            var originalData = originalSlave.AddDeviceModes().UpdateDamage(false, DifficultyFlag.None).GetDeviceData();
 
             var deviceTypes = EnumHelper.GetEnumsWithAttribute<DeviceType>(typeof(LiveLoadSupportAttribute));
 
             foreach (var type in deviceTypes.Where(x => x != deviceType))
             {
                 var checkedSlave = new SlaveDeviceViewModel(new HostDeviceViewModel(), type);
-                var checkedData = checkedSlave.AddDeviceModes().UpdateDamage(isFriendlyFire: false, updateTeamColors: true).GetDeviceData();
+                var checkedData = checkedSlave.AddDeviceModes().UpdateDamage(false, DifficultyFlag.None).GetDeviceData();
 
                 // A missing gun ID on the checked side gives null, which never equals a damage
                 // value, so the type is rejected.
@@ -260,7 +260,7 @@ namespace TalroDor.Desktop.ViewModels.Helpers
                                                                            && x.AllHostDevicesFromStandardOrSpecialPlayerRoles.Any())
                                                                    .Select(x => x.TeamColor.ToDominationBucketColor());
             else
-                return new[] { DominationBucketColor.RED };
+                return new[] { DominationBucketColor.Red };
 
         }
 

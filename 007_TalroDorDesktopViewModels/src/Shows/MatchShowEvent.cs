@@ -42,7 +42,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
         /// Numeric trigger. Only BatteryLevel uses maxValue, for percentage parameters; MatchStart
         /// and InfraredCheck compare against the raw value, and other event types do nothing here.
         /// </summary>
-        public void Fire(int value, int? maxValue)
+        public void Fire(int value, int? maxValue = null)
         {
             switch(_event.EventType)
             {

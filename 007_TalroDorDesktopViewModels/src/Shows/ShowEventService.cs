@@ -120,7 +120,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 		public void OnCountdownStart(MatchPageViewModel match)
 		{
 			_events
-				.Where(x => x.Type == ShowEventType.CountdownStarted)
+				.Where(x => x.Type == ShowEventType.CountdownStart)
 				.ForEach(x => x.Fire());
 		}
 
@@ -131,7 +131,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 		public void OnCountdownEnd(MatchPageViewModel match)
 		{
 			_events
-				.Where(x => x.Type == ShowEventType.CountdownEnded)
+				.Where(x => x.Type == ShowEventType.CountdownEnd)
 				.ForEach(x => x.Fire());
 		}
 
@@ -141,7 +141,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 		public void OnMatchStart()
 		{
 			_events
-				.Where(x => x.Type == ShowEventType.MatchStarted)
+				.Where(x => x.Type == ShowEventType.MatchStart)
 				.ForEach(x => x.Fire());
 		}
 
@@ -168,11 +168,11 @@ namespace TalroDor.Desktop.ViewModels.Shows
 			// case fire, and they receive 1. An empty sequence fires nothing.
 			if (matchTeamViewModels.Count() > 1)
 				_events
-					.Where(x => x.Type == ShowEventType.MatchTie && x.ParameterValue?.ToLower() == "tie")
+					.Where(x => x.Type == ShowEventType.WinnerChosen && x.ParameterValue?.ToLower() == "tie")
 					.ForEach(x => x.Fire(1));
 			else if (matchTeamViewModels.Any(x => x.Winner))
 				_events
-					.Where(x => x.Type == ShowEventType.MatchTie)
+					.Where(x => x.Type == ShowEventType.WinnerChosen)
 					.ForEach(x => x.Fire(matchTeamViewModels.First()));
 		}
 
@@ -185,7 +185,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 			// mode.
 			if (_match.GameModeType == GameModeType.JailBreak)
 			{
-				_events.Where(x => x.Type == ShowEventType.JailBreakActivated)
+				_events.Where(x => x.Type == ShowEventType.JailBreakPrisonersActivated)
 					.ForEach(x => x.Fire());
 			}
 		}
@@ -199,7 +199,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 			MatchTeamViewModel team = HostDeviceTeam(shooter);
 
 			_events
-				.Where(x => x.Type == ShowEventType.JailBreakPrisonerEscapes)
+				.Where(x => x.Type == ShowEventType.JailbreakEscape)
 				.ForEach(x => x.Fire(team));
 		}
 
@@ -227,7 +227,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 			if (scoreTeam.Score == 5)
 			{
 				_events
-					.Where(x => x.Type == ShowEventType.TurfWarScoreOneFromWinning)
+					.Where(x => x.Type == ShowEventType.TenTicketsRemaining)
 					.ForEach(x => x.Fire(team));
 			}
 		}
@@ -266,7 +266,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 		{
 			MatchTeamViewModel team = HostDeviceTeam(shooter);
 			_events
-				.Where(x => x.Type == ShowEventType.ReconRunTeamPointScoreChanged)
+				.Where(x => x.Type == ShowEventType.ReconRunScore)
 				.ForEach(x => x.FireDeviceSpecific(team, target));
 		}
 
@@ -280,7 +280,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 			MatchTeamViewModel team = HostDeviceTeam(shooter);
 
 			_events
-				.Where(x => x.Type == ShowEventType.DominationTubeTakeover)
+				.Where(x => x.Type == ShowEventType.DominationTakeover)
 				.ForEach(x => x.FireDeviceSpecific(team, target));
 		}
 
@@ -303,7 +303,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 		public void OnRoundAdvanced(MatchTeamViewModel team, MatchHostDeviceViewModel target)
 		{
 			_events
-				.Where(x => x.Type == ShowEventType.LastManStandingRoundAdvanced)
+				.Where(x => x.Type == ShowEventType.RoundAdvanced)
 				.ForEach(x => x.FireDeviceSpecific(team, target));
 		}
 
@@ -314,7 +314,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 		public void OnTargetActivated(MatchHostDeviceViewModel target)
 		{
 			_events
-				.Where(x => x.Type == ShowEventType.TargetObjectiveActivated)
+				.Where(x => x.Type == ShowEventType.TargetActivated)
 				.ForEach(x => x.FireDeviceSpecific(target));
 		}
 
@@ -328,7 +328,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 			MatchTeamViewModel team = HostDeviceTeam(shooter);
 
 			_events
-				.Where(x => x.Type == ShowEventType.TargetObjectiveTakenByOtherTeam)
+				.Where(x => x.Type == ShowEventType.TargetCaptured)
 				.ForEach(x => x.FireDeviceSpecific(team, target));
 		}
 
@@ -339,7 +339,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 		public void OnTargetDeactivated(MatchHostDeviceViewModel target)
 		{
 			_events
-				.Where(x => x.Type == ShowEventType.TargetObjectiveDeactivated)
+				.Where(x => x.Type == ShowEventType.TargetDeactivated)
 				.ForEach(x => x.FireDeviceSpecific(target));
 		}
 
@@ -392,7 +392,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 				_judgeDreddsActive.Add(judge.Id);
 
 				_events
-					.Where(x => x.Type == ShowEventType.DetonatorHuntJudgeActivated)
+					.Where(x => x.Type == ShowEventType.JudgeDreddActivated)
 					.ForEach(x => x.FireDeviceSpecific(judge));
 			}
 		}
@@ -407,7 +407,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 			if (_match.Started.HasValue)
 			{
 				_events
-					.Where(x => x.Type == ShowEventType.MatchEnded)
+					.Where(x => x.Type == ShowEventType.MatchEnd)
 					.ForEach(x => x.Fire());
 			}
 		}
@@ -440,7 +440,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 			}
 
 			_events
-				.Where(x => x.Type == ShowEventType.HostDeviceIsHit)
+				.Where(x => x.Type == ShowEventType.Hit)
 				.ForEach(x => x.Fire(shooterTeam));
 		}
 
@@ -457,43 +457,43 @@ namespace TalroDor.Desktop.ViewModels.Shows
 			// Only one branch fires per kill, in this priority order. Each branch also requires
 			// that an event of its type exists, so a kill falls through to the next kind when the
 			// venue configured none.
-			if (!_firstPlayerKilled && _events.Any(x => x.Type == ShowEventType.HostDeviceKilledFirst))
+			if (!_firstPlayerKilled && _events.Any(x => x.Type == ShowEventType.FirstKill))
 			{
 				_firstPlayerKilled = true;
 
 				_events
-					.Where(x => x.Type == ShowEventType.HostDeviceKilledFirst)
+					.Where(x => x.Type == ShowEventType.FirstKill)
 					.ForEach(x => x.Fire(team));
 			}
 			else if (ev.HostDevice.Parent.TeamHostDevices != null && ev.HostDevice.Parent.TeamHostDevices
-				.All(x => x.IsDead || x.IsPermanantlyDead) && _events.Any(x => x.Type == ShowEventType.TeamIsEliminated))
+				.All(x => x.IsDead || x.IsPermanantlyDead) && _events.Any(x => x.Type == ShowEventType.WholeTeamKilled))
 			{
 				_events
-					.Where(x => x.Type == ShowEventType.TeamIsEliminated)
+					.Where(x => x.Type == ShowEventType.WholeTeamKilled)
 					.ForEach(x => x.Fire(deadPlayerTeam));
 			}
-			else if (ev.HostDevice.IsCarryingFlag && _events.Any(x => x.Type == ShowEventType.PlayerCarryingFlagIsKilled))
+			else if (ev.HostDevice.IsCarryingFlag && _events.Any(x => x.Type == ShowEventType.KillFlagCarrier))
 			{
 				_events
-					.Where(x => x.Type == ShowEventType.PlayerCarryingFlagIsKilled)
+					.Where(x => x.Type == ShowEventType.KillFlagCarrier)
 					.ForEach(x => x.Fire(team));
 			}
-			else if (ev.HostDevice.IsPermanantlyDead && _events.Any(x => x.Type == ShowEventType.PlayerIsPermKilled))
+			else if (ev.HostDevice.IsPermanantlyDead && _events.Any(x => x.Type == ShowEventType.PlayerEliminated))
 			{
 				_events
-					.Where(x => x.Type == ShowEventType.PlayerIsPermKilled)
+					.Where(x => x.Type == ShowEventType.PlayerEliminated)
 					.ForEach(x => x.Fire(deadPlayerTeam));
 			}
-			else if (ev.ShooterHostDevice.KillStreak > 0 && _events.Any(x => x.Type == ShowEventType.PlayerKillStreak && ev.ShooterHostDevice.KillStreak.ToString() == x.ParameterValue))
+			else if (ev.ShooterHostDevice.KillStreak > 0 && _events.Any(x => x.Type == ShowEventType.KillStreak && ev.ShooterHostDevice.KillStreak.ToString() == x.ParameterValue))
 			{
 				_events
-					.Where(x => x.Type == ShowEventType.PlayerKillStreak)
+					.Where(x => x.Type == ShowEventType.KillStreak)
 					.ForEach(x => x.Fire(ev.ShooterHostDevice.KillStreak));
 			}
-			else if (!ev.HostDevice.IsPermanantlyDead || _events.All(x => x.Type != ShowEventType.PlayerIsPermKilled))
+			else if (!ev.HostDevice.IsPermanantlyDead || _events.All(x => x.Type != ShowEventType.PlayerEliminated))
 			{
 				_events
-					.Where(x => x.Type == ShowEventType.HostDeviceIsKilled)
+					.Where(x => x.Type == ShowEventType.Kill)
 					.ForEach(x => x.Fire(team));
 			}
 		}
@@ -541,14 +541,14 @@ namespace TalroDor.Desktop.ViewModels.Shows
 			int remainingSeconds = ((int)timer.RemainingTimeSpan.TotalSeconds);
 
 			// game timer now has a parameter for displaying a message for X time left
-			foreach (MatchShowEvent ev in _events.Where(x => x.Type == ShowEventType.GameTimeElapsed))
+			foreach (MatchShowEvent ev in _events.Where(x => x.Type == ShowEventType.TimeElapsed))
 			{
 				// The parameter must parse as a positive integer, otherwise the event never fires
 				// from the timer.
 				if (int.TryParse(ev.ParameterValue, out int pv) && pv > 0 && elapsedSeconds == pv) ev.Fire();
 			}
 
-			foreach (MatchShowEvent ev in _events.Where(x => x.Type == ShowEventType.IntervalEvent))
+			foreach (MatchShowEvent ev in _events.Where(x => x.Type == ShowEventType.TimeElapsedRepeating))
 			{
 				// Fires at every multiple of the parameter, e.g. a parameter of 30 fires at 30, 60
 				// and 90 seconds.
@@ -558,7 +558,7 @@ namespace TalroDor.Desktop.ViewModels.Shows
 				}
 			}
 
-			foreach (MatchShowEvent ev in _events.Where(x => x.Type == ShowEventType.GameTimeRemaining))
+			foreach (MatchShowEvent ev in _events.Where(x => x.Type == ShowEventType.TimeRemaining))
 			{
 				if (int.TryParse(ev.ParameterValue, out int pv) && pv > 0 && remainingSeconds == pv) ev.Fire();
 			}
