@@ -37,7 +37,6 @@ using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using TalroDor.Desktop.ViewModels.Mobile.Services;
 using TalroDor.Mobile.Common.Data;
-using PelbeNo.IO.Ports;
 
 namespace TalroDor.Desktop.ViewModels
 {

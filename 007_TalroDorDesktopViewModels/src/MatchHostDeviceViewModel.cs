@@ -41,7 +41,6 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Helpers;
 using PelbeNo.Windows.ViewModels;
 using Container = PelbeNo.Common.Container;
-using PelbeNo.IO.Ports;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -12,7 +12,6 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Interfaces;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.Windows.ViewModels;
-using PelbeNo.IO.Ports;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -12,7 +12,6 @@ using PelbeNo.Common.Utility;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
-using PelbeNo.IO.Ports;
 
 namespace TalroDor.Desktop.ViewModels.Helpers
 {

@@ -14,7 +14,6 @@ using PelbeNo.Common.Interfaces;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.Windows.ViewModels;
 using PelbeNo.Web.Common;
-using PelbeNo.IO.Ports;
 
 namespace TalroDor.Desktop.ViewModels.Helpers
 {
