@@ -88,8 +88,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public ICommand ClearSyncCommand
         {
-            get { return GetValue<ICommand>(c => c.ClearSyncCommand); }
-            set { SetValue(c => c.ClearSyncCommand, value); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.ClearSyncCommand); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.ClearSyncCommand, value); }
         }
 
         /// <summary>
@@ -97,8 +97,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public ICommand StartManualSyncCommand
         {
-            get { return GetValue<ICommand>(c => c.StartManualSyncCommand); }
-            set { SetValue(c => c.StartManualSyncCommand, value); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.StartManualSyncCommand); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.StartManualSyncCommand, value); }
         }
 
         /// <summary>
@@ -106,8 +106,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public ICommand ToggleSelectedCommand
         {
-            get { return GetValue<ICommand>(c => c.ToggleSelectedCommand); }
-            set { SetValue(c => c.ToggleSelectedCommand, value); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.ToggleSelectedCommand); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.ToggleSelectedCommand, value); }
         }
 
         /// <summary>
@@ -115,8 +115,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public ICommand ToggleHandicapCommand
         {
-            get { return GetValue<ICommand>(c => c.ToggleHandicapCommand); }
-            set { SetValue(c => c.ToggleHandicapCommand, value); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.ToggleHandicapCommand); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.ToggleHandicapCommand, value); }
         }
 
         /// <summary>
@@ -124,8 +124,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public ICommand ToggleSmgEasyReloadCommand
         {
-            get { return GetValue<ICommand>(c => c.ToggleSmgEasyReloadCommand); }
-            set { SetValue(c => c.ToggleSmgEasyReloadCommand, value); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.ToggleSmgEasyReloadCommand); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.ToggleSmgEasyReloadCommand, value); }
         }
 
         /// <summary>
@@ -133,8 +133,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public ICommand AssignDevicesCommand
         {
-            get { return GetValue<ICommand>(c => c.AssignDevicesCommand); }
-            set { SetValue(c => c.AssignDevicesCommand, value); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.AssignDevicesCommand); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, ICommand>(c => c.AssignDevicesCommand, value); }
         }
 
         /// <summary>
@@ -142,8 +142,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public bool IsSelected
         {
-            get { return GetValue<bool>(c => c.IsSelected); }
-            set { SetValue(c => c.IsSelected, value); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, bool>(c => c.IsSelected); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, bool>(c => c.IsSelected, value); }
         }
 
         /// <summary>
@@ -151,8 +151,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public bool CanAdjustHandicap
         {
-            get { return GetValue<bool>(c => c.CanAdjustHandicap); }
-            set { SetValue(c => c.CanAdjustHandicap, value); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, bool>(c => c.CanAdjustHandicap); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, bool>(c => c.CanAdjustHandicap, value); }
         }
 
         /// <summary>
@@ -160,8 +160,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public bool TogglingHandicap
         {
-            get { return GetValue<bool>(c => c.TogglingHandicap); }
-            set { SetValue(c => c.TogglingHandicap, value); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, bool>(c => c.TogglingHandicap); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, bool>(c => c.TogglingHandicap, value); }
         }
 
         /// <summary>
@@ -169,8 +169,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public bool TogglingSmgEasyReload
         {
-            get { return GetValue<bool>(c => c.TogglingSmgEasyReload); }
-            set { SetValue(c => c.TogglingSmgEasyReload, value); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, bool>(c => c.TogglingSmgEasyReload); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, bool>(c => c.TogglingSmgEasyReload, value); }
         }
 
         /// <summary>
@@ -178,8 +178,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public EquipmentAssignmentTeamViewModel Team
         {
-            get { return GetValue<EquipmentAssignmentTeamViewModel>(c => c.Team); }
-            set { SetValue(c => c.Team, value); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, EquipmentAssignmentTeamViewModel>(c => c.Team); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, EquipmentAssignmentTeamViewModel>(c => c.Team, value); }
         }
 
         /// <summary>
@@ -187,10 +187,10 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public string PreviousSessionHostDeviceName
         {
-            get { return GetValue<string>(c => c.PreviousSessionHostDeviceName); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, string>(c => c.PreviousSessionHostDeviceName); }
             // The third argument also raises a change for ShowPreviousSessionDevice, which depends
             // on all three previous-session values.
-            set { SetValue(c => c.PreviousSessionHostDeviceName, value, c => c.ShowPreviousSessionDevice); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, string>(c => c.PreviousSessionHostDeviceName, value, c => c.ShowPreviousSessionDevice); }
         }
 
         /// <summary>
@@ -198,8 +198,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public DeviceType? PreviousSessionHostDeviceType
         {
-            get { return GetValue<DeviceType?>(c => c.PreviousSessionHostDeviceType); }
-            set { SetValue(c => c.PreviousSessionHostDeviceType, value, c => c.ShowPreviousSessionDevice); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, DeviceType?>(c => c.PreviousSessionHostDeviceType); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, DeviceType?>(c => c.PreviousSessionHostDeviceType, value, c => c.ShowPreviousSessionDevice); }
         }
 
         /// <summary>
@@ -207,8 +207,8 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public TeamColor? PreviousSessionTeamColor
         {
-            get { return GetValue<TeamColor?>(c => c.PreviousSessionTeamColor); }
-            set { SetValue(c => c.PreviousSessionTeamColor, value, c => c.ShowPreviousSessionDevice); }
+            get { return GetValue<EquipmentAssignmentReservationViewModel, TeamColor?>(c => c.PreviousSessionTeamColor); }
+            set { SetValue<EquipmentAssignmentReservationViewModel, TeamColor?>(c => c.PreviousSessionTeamColor, value, c => c.ShowPreviousSessionDevice); }
         }
 
         /// <summary>
@@ -246,7 +246,7 @@ namespace TalroDor.Desktop.ViewModels
 
         private void OnPlayerPictureDownloadCompletedEventArgs(PlayerPictureDownloadCompletedEventArgs obj)
         {
-            OnPropertyChanged(x => x.FaceImageSource);
+            OnPropertyChanged(nameof(FaceImageSource));
         }
 
         public override void ClearTeam()

@@ -37,7 +37,7 @@ namespace TalroDor.Desktop.ViewModels
     /// once the devices are loaded, creates the match page (or the target score page for target
     /// missions).
     /// </summary>
-    public class MatchSetupViewModel : BaseViewModel<MatchSetupViewModel>
+    public class MatchSetupViewModel : IcePageViewModel<MatchSetupViewModel>
     {
         private readonly IEventHub _eventHub = Container.GetObject<IEventHub>();
         private readonly ISystemInformationService _systemInformationService = Container.GetObject<ISystemInformationService>();
@@ -49,7 +49,9 @@ namespace TalroDor.Desktop.ViewModels
         private DevicePinger _devicePinger;
         private MatchSetupViewModel _activeMatch;
 
+        // The alternate window shows a loaded match's setup (its rules) as a page until the match starts.
         private MatchSetupViewModel(MatchSetupMode matchSetupMode, GamePlayItemViewModel selectedGamePlay, FacilitySessionViewModel selectedSession)
+            : base(string.Empty, PelbeNo.Windows.Enums.IcePageType.MatchSetup)
         {
             SelectedMatchSetupMode = matchSetupMode;
             SelectedGamePlay = selectedGamePlay;
@@ -129,6 +131,9 @@ namespace TalroDor.Desktop.ViewModels
         public bool IsFirstPosition { get => GetValue(c => c.IsFirstPosition); set => SetValue(c => c.IsFirstPosition, value); }
 
         public bool IsLastPosition { get => GetValue(c => c.IsLastPosition); set => SetValue(c => c.IsLastPosition, value); }
+
+        /// <summary>Position in the play page's queue (0 is first).</summary>
+        public int Order { get => GetValue(c => c.Order); set => SetValue(c => c.Order, value); }
 
         public bool IsLoadingMatch
         {
@@ -439,13 +444,15 @@ namespace TalroDor.Desktop.ViewModels
             if (_devicePinger?.IsStarted == true) _devicePinger.Stop();
         }
 
-        public void PageLoaded()
+        public override void PageLoaded()
         {
+            base.PageLoaded();
             SetupSubscriptions(_activeMatch);
         }
 
-        public void PageUnloaded()
+        public override void PageUnloaded()
         {
+            base.PageUnloaded();
             SerialCommandCenterModuleManager.Instance.CommunicatorsUpdated -= OnCommunicatorsUpdated;
         }
 
@@ -461,6 +468,54 @@ namespace TalroDor.Desktop.ViewModels
         public void ClearAndAddUnassignedHostDeviceGroupsClone(IEnumerable<HostDeviceGroupViewModel> availableHostDeviceGroups)
         {
             SelectedMission?.ClearAndAddHostDeviceGroups(availableHostDeviceGroups.Select(x => x.Clone()).ToList());
+        }
+
+        // The armory changed while the page is open: each queued or history mission keeps its own
+        // copies of the groups and devices, so it takes the change on its copies.
+        public void AddHostDeviceGroup(HostDeviceGroupViewModel hostDeviceGroup) => SelectedMission?.AddGroup(hostDeviceGroup);
+
+        public void UpdateOrAddGroup(HostDeviceGroupViewModel hostDeviceGroup)
+        {
+            var group = SelectedMission?.UnassignedHostDeviceGroups.FirstOrDefault(x => x.Id == hostDeviceGroup.Id);
+            if (group != null) group.UpdateDetails(hostDeviceGroup);
+            else AddHostDeviceGroup(hostDeviceGroup);
+        }
+
+        public void AddHostDevice(HostDeviceViewModel hostDevice)
+        {
+            var group = SelectedMission?.UnassignedHostDeviceGroups.FirstOrDefault(x => x.Id == hostDevice.ArmoryDeviceGroupId);
+            if (group == null || SelectedMission.AllUnassignedAndAssignedHostDevices.Any(x => x.Id == hostDevice.Id)) return;
+
+            var copy = hostDevice.Clone();
+            group.HostDevices.AddOnUi(copy);
+            copy.UpdateGroupDetails(group);
+        }
+
+        public void UpdateOrAddHostDevice(ArmoryDevice armoryDevice)
+        {
+            var hostDevice = SelectedMission?.AllUnassignedAndAssignedHostDevices.FirstOrDefault(x => x.Id == armoryDevice.Id);
+            if (hostDevice == null)
+            {
+                AddHostDevice(new HostDeviceViewModel(armoryDevice));
+                return;
+            }
+
+            // An unassigned device whose group changed moves to the mission's copy of the new group.
+            var oldGroup = SelectedMission.UnassignedHostDeviceGroups.FirstOrDefault(x => x.HostDevices.Contains(hostDevice));
+            hostDevice.UpdateDetails(armoryDevice, true);
+            if (oldGroup == null || oldGroup.Id == armoryDevice.ArmoryDeviceGroupId) return;
+
+            oldGroup.HostDevices.RemoveOnUi(hostDevice);
+            AddHostDevice(hostDevice);
+        }
+
+        public void RemoveHostDevice(Guid hostDeviceId)
+        {
+            var hostDevice = SelectedMission?.AllUnassignedAndAssignedHostDevices.FirstOrDefault(x => x.Id == hostDeviceId);
+            if (hostDevice == null) return;
+
+            SelectedMission.UnassignedHostDeviceGroups.FirstOrDefault(x => x.HostDevices.Contains(hostDevice))?.HostDevices.RemoveOnUi(hostDevice);
+            if (hostDevice.HasRole) hostDevice.RemoveFromRole();
         }
 
         public void RemoveGroup(Guid groupId)

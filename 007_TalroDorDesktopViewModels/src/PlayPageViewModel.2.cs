@@ -36,7 +36,7 @@ namespace TalroDor.Desktop.ViewModels
             {
                 // HideSetupScreen depends on this flag, so the setup screen hides and shows with
                 // the popup.
-                SetValue(value, new[] { nameof(HideSetupScreen) });
+                SetValue(nameof(IsMissionPopupOpen), value, new[] { nameof(HideSetupScreen) });
 
                 // Adding-mission state is cleared only once no selection path is still active, so
                 // closing the popup while the icon picker or a selection is in progress keeps the
@@ -158,7 +158,7 @@ namespace TalroDor.Desktop.ViewModels
         public GamePlayItemViewModel SelectedGamePlayItemViewModel
         {
             get => GetValue<GamePlayItemViewModel>();
-            set => SetValue(value, new[]
+            set => SetValue(nameof(SelectedGamePlayItemViewModel), value, new[]
             {
                 nameof(HasSelectedGamePlay),
                 nameof(SelectedGameModeCategory),
@@ -181,7 +181,7 @@ namespace TalroDor.Desktop.ViewModels
         public FacilitySessionViewModel SelectedSession
         {
             get => GetValue<FacilitySessionViewModel>();
-            set => SetValue(value, new[]
+            set => SetValue(nameof(SelectedSession), value, new[]
             {
                 nameof(HasSelectedSession),
                 nameof(CanChangeMission)
@@ -210,7 +210,7 @@ namespace TalroDor.Desktop.ViewModels
         public bool HasDeviceError
         {
             get => GetValue<bool>();
-            set => SetValue(value, new[]
+            set => SetValue(nameof(HasDeviceError), value, new[]
             {
                 nameof(ShowLoadButtonErrorMessage),
             });
@@ -286,7 +286,7 @@ namespace TalroDor.Desktop.ViewModels
         {
             get => GetValue<bool>();
             // These derived flags depend on content loading, so they are refreshed with it.
-            set => SetValue(value, new[]
+            set => SetValue(nameof(IsLoadingContent), value, new[]
             {
                 nameof(IsEnabled),
                 nameof(CanChangeMission),
@@ -299,7 +299,7 @@ namespace TalroDor.Desktop.ViewModels
             get => GetValue<bool>();
             // Session assignment, mission changes and mode changes are all locked while a match is
             // loaded.
-            set => SetValue(value, new[]
+            set => SetValue(nameof(IsMatchLoaded), value, new[]
             {
                 nameof(CanAssignSession),
                 nameof(CanChangeMission),
@@ -396,7 +396,7 @@ namespace TalroDor.Desktop.ViewModels
         public bool ShowSwapEquipmentPopup
         {
             get => GetValue<bool>();
-            set => SetValue(value, new[]
+            set => SetValue(nameof(ShowSwapEquipmentPopup), value, new[]
             {
                 nameof(HasPopupOpen),
             });
@@ -450,7 +450,7 @@ namespace TalroDor.Desktop.ViewModels
             get => GetValue<MatchSetupModeViewModel>();
             set
             {
-                SetValue(value, new[]
+                SetValue(nameof(SelectedMatchSetupModeViewModel), value, new[]
                 {
                     nameof(AvailableHostDeviceGroups),
                     nameof(IsMissingSession),

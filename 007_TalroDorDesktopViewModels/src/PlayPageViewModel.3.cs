@@ -175,17 +175,17 @@ namespace TalroDor.Desktop.ViewModels
         {
             SelectModeCommand = new RelayCommand(SelectMode, CanSelectMode);
             SelectGamePlayCommand = new RelayCommand<GamePlayItemViewModel>(SelectGamePlay, CanSelectGamePlay);
-            SelectSessionCommand = new AsyncRelayCommand(LoadSessionCommandTask, CanSelectSession);
+            SelectSessionCommand = new AsyncRelayCommand(Do_OnSelectSelectSession, CanDo_OnSelectSelectSession);
             SelectMissionCommand = new RelayCommand(SelectMission, CanSelectMission);
-            MoveMissionUpCommand = new RelayCommand(MoveMissionUp, CanMoveMission);
-            MoveMissionDownCommand = new RelayCommand(MoveMissionDown, CanMoveMission);
-            DeleteMissionCommand = new RelayCommand(DeleteMission, CanDeleteMission);
-            AddMissionCommand = new RelayCommand(AddMission, CanAddMission);
-            DuplicateMissionCommand = new RelayCommand(DuplicateMission, CanDuplicateMission);
-            RefreshSessionsCommand = new RelayCommand(RefreshSessionsCommandExecute, CanExecuteRefreshSessionsCommand);
-            CreateSessionsInBarracksCommand = new RelayCommand(CreateSessionInBarracks, CanCreateSessionInBarracks);
-            SwapTeamsCommand = new RelayCommand(SwapTeams, CanSwapTeams);
-            WeaponCheckCommand = new RelayCommand(WeaponCheck, CanWeaponCheck);
+            MoveMissionUpCommand = new RelayCommand(Do_OnMoveUpQueuedMission, CanDo_OnMoveUpQueuedMission);
+            MoveMissionDownCommand = new RelayCommand(Do_OnMoveDownQueuedMission, CanDo_OnMoveDownQueuedMission);
+            DeleteMissionCommand = new RelayCommand(Do_OnDeletedQueuedMission, CanDo_OnDeletedQueuedMission);
+            AddMissionCommand = new RelayCommand(Do_OnAddMission, CanDo_OnAddMission);
+            DuplicateMissionCommand = new RelayCommand(Do_OnDuplicateMissionAdd, CanDo_OnDuplicateMissionAdd);
+            RefreshSessionsCommand = new RelayCommand(Do_OnRefreshMissions, CanDo_OnRefreshMissions);
+            CreateSessionsInBarracksCommand = new RelayCommand(CreateSessionInBarracks);
+            SwapTeamsCommand = new RelayCommand(Do_OnSwapTeams, CanDo_OnSwapTeams);
+            WeaponCheckCommand = new RelayCommand(Do_OnChangeWeaponTest, CanDo_OnChangeWeaponTest);
             PlayVideoCommand = new RelayCommand(PlayVideo, CanPlayVideo);
             AutoAssignCommand = new RelayCommand(AutoAssign, _ => CanAutoAssign());
             ResetCommand = new RelayCommand(_ => Reset(), _ => CanReset());
@@ -193,11 +193,11 @@ namespace TalroDor.Desktop.ViewModels
             FindDevicesCommand = new RelayCommand(_ => FindDevices(), _ => CanFindDevices());
             AssignLivePlayerCommand = new RelayCommand(x => AssignLivePlayer(x as HostDeviceViewModel));
             HostDeviceSelectedCommand = new RelayCommand(x => HostDeviceSelected(x as HostDeviceViewModel));
-            SelectLivePlayerAssignmentRoleCommand = new RelayCommand(SelectLivePlayerAssignmentRole);
+            SelectLivePlayerAssignmentRoleCommand = new RelayCommand(Do_OnLivePlayerTeamRoleChange);
             StopLiveLoadCommand = new RelayCommand(_ => StopLiveLoad());
-            SwapEquipmentCommand = new RelayCommand(SwapLivePlayer);
+            SwapEquipmentCommand = new RelayCommand(Do_OnOpenSwapEquipmentPopup);
             StopSwapPlayerLoadCommand = new RelayCommand(_ => StopSwapPlayerLoad());
-            SwapLiveMissionGearCommand = new RelayCommand(SwapLiveMissionGear);
+            SwapLiveMissionGearCommand = new RelayCommand(Do_OnSwapGear);
         }
 
         #region Live Loading

@@ -29,6 +29,7 @@ using TalroDor.Common.Extensions;
 using TalroDor.Web.Data.TransferModels;
 using PelbeNo.Common.Extensions;
 using UiThread = PelbeNo.Windows.Utility.UiThread;
+using Match = TalroDor.Data.Match;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -251,7 +251,7 @@ namespace TalroDor.Desktop.ViewModels
             // Zigbee address, or of a type the live role does not accept, are left out.
             if (SelectedMatchSetupMode == MatchSetupMode.Ranked)
             {
-                var details = await WebApiService.GetFacilitySessionDetails(SelectedSession.FacilitySessionId, SelectedSession.DateTimeUtc, GetSessionModeOrDefault());
+                var details = await WebApiService.GetFacilitySessionDetails(SelectedSession.FacilitySessionId, SelectedSession.DateTimeUtc, GetSessionModeOrDefault(SessionMode.Team));
                 var facilitySessionTeams = details.GetTeams(true).ToList();
 
                 var availableLivePlayers = facilitySessionTeams

@@ -209,7 +209,7 @@ namespace TalroDor.Desktop.ViewModels
             });
             // This is evaluated while the pool-thread work may already be running, so code reached
             // from that work can still see IsLiveLoadEnabled at its default value.
-            IsLiveLoadEnabled = LicenseProvider.IsFeatureEnabled(nameof(Frame.ScreenManagement.SessionManagementUnrankedPageViewModel));
+            IsLiveLoadEnabled = LicenseProvider.IsFeatureEnabled(nameof(SessionManagementUnrankedPageViewModel));
             // Both workers allow cancellation and do nothing until started elsewhere; DoWork
             // forwards the event args so each thread method can read the argument and honour
             // cancellation.

@@ -196,7 +196,7 @@ namespace TalroDor.Desktop.ViewModels
 
         private async void FindDevices()
         {
-            var devices = await TcpDeviceFinder.Find();
+            var devices = await TcpDeviceFinder.FindDevices();
             foreach (var tcpDeviceFindResult in devices)
             {
                 // Only EMV readers are taken from the scan; other device types in the results are
