@@ -9,5 +9,13 @@ namespace PelbeNo.Common.Interfaces
         Entry,
         Exit,
         Undefined,
+        ReadersMode,
+        PlayersMode,
+        None = NotApplicable,
+
+        /// <summary>
+        /// A new hallway reader starts reading in inventory (readers) mode.
+        /// </summary>
+        Inventory = ReadersMode,
     }
 }
