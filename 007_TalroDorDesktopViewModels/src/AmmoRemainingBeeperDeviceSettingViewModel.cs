@@ -3,6 +3,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using TalroDor.Desktop.ViewModels.Helpers;
 using PelbeNo.Common.Enums;
+using PelbeNo.IO.Ports.Services;
 using PelbeNo.IO.Ports.UsbDevice.Messages;
 using PelbeNo.Windows.Enums;
 
@@ -19,6 +20,10 @@ namespace TalroDor.Desktop.ViewModels
         private const int MaxAmmoRemainingBeeper = 254;
         private readonly DeviceType[] _gammingDeviceTypes = {DeviceType.GamingPistol, DeviceType.JungleTagPistol, DeviceType.LtgPistol,
                                                              DeviceType.BattleTagPistol};
+
+        public AmmoRemainingBeeperDeviceSettingViewModel(ISerialPortService serialPortService) : base(serialPortService)
+        {
+        }
 
         public byte AmmoRemainingBeeper
         {

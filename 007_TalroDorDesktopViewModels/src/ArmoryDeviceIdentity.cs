@@ -107,6 +107,19 @@ namespace TalroDor.Desktop.ViewModels
             return isMatch;
         }
 
+        /// <summary>
+        /// Same order as for an armory device view model: id, then Zigbee, infrared, MAC and
+        /// RS-485 addresses.
+        /// </summary>
+        public bool IsMatch(PairableHostArmoryDeviceViewModel pairableHostArmoryDeviceViewModel)
+        {
+            return !NullableHelper.IsEmpty(_id) && _id.Equals(pairableHostArmoryDeviceViewModel.Id)
+                   || AddressesAreNotNullEmptyAndEqual(_zigbeeAddress, pairableHostArmoryDeviceViewModel.ZigbeeAddress)
+                   || AddressesAreNotNullEmptyAndEqual(_infraredAddress, pairableHostArmoryDeviceViewModel.InfraredAddress)
+                   || AddressesAreNotNullEmptyAndEqual(_macAddress, pairableHostArmoryDeviceViewModel.MacAddress)
+                   || AddressesAreNotNullEmptyAndEqual(_rs485Address, pairableHostArmoryDeviceViewModel.Rs485Address);
+        }
+
         public bool IsMatch(HostDeviceViewModel hostDeviceViewModel)
         {
             var isMatch = !NullableHelper.IsEmpty(_id) && _id.Equals(hostDeviceViewModel.Id);

@@ -829,7 +829,7 @@ namespace TalroDor.Desktop.ViewModels
         {
             // Devices without valid identity addresses are dropped before matching, because they
             // could not be matched to a stored device later.
-            if (!device.HasValidIdentityAddresses()) return;
+            if (!ArmoryDeviceIdentity.HasValidIdentityAddresses(device)) return;
 
             UiThread.Invoke(() =>
             {
@@ -850,7 +850,7 @@ namespace TalroDor.Desktop.ViewModels
 
         private void AddDeviceFromUsb(IUsbArmoryDevice device, ArmoryDeviceViewModel deviceViewModel)
         {
-            if (!device.HasValidIdentityAddresses()) return;
+            if (!ArmoryDeviceIdentity.HasValidIdentityAddresses(device)) return;
             UiThread.Invoke(() =>
             {
                 var match = FindArmoryDevice(deviceViewModel.ToArmoryDevice());

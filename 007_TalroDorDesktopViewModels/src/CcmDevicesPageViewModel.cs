@@ -22,6 +22,7 @@ using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.Utility;
 using PelbeNo.Windows.ViewModels;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -308,6 +309,16 @@ namespace TalroDor.Desktop.ViewModels
                     ethernetCcmDeviceViewModel.Disconnect();
                 }
             }
+        }
+
+        /// <summary>
+        /// Searches the network for Ethernet command center modules and adds each one found on
+        /// the UI thread.
+        /// </summary>
+        private async System.Threading.Tasks.Task FindEthernetCcms()
+        {
+            foreach (var tcpDeviceFindResult in await this.TcpDeviceFinder.FindDevices(DeviceType.EthernetCcm))
+                await UiThread.Invoke(() => this.AddEthernetCcm(tcpDeviceFindResult));
         }
 
         private void AddEthernetCcm(ITcpDeviceFindResult tcpDeviceFindResult)

@@ -64,8 +64,8 @@ namespace TalroDor.Desktop.ViewModels
 
         public string MagazineStatus
         {
-            get { return GetValue(x => x.MagazineStatus); }
-            set { SetValue(x => x.MagazineStatus, value); }
+            get { return GetValue<Co2CapacityDeviceSettingViewModel, string>(x => x.MagazineStatus); }
+            set { SetValue<Co2CapacityDeviceSettingViewModel, string>(x => x.MagazineStatus, value); }
         }
 
         /// <summary>
@@ -74,10 +74,10 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public int? SelectedMagazineCapacity
         {
-            get { return GetValue(x => x.SelectedMagazineCapacity); }
+            get { return GetValue<Co2CapacityDeviceSettingViewModel, int?>(x => x.SelectedMagazineCapacity); }
             set
             {
-                if (GetValue(x => x.SelectedMagazineCapacity) == value)
+                if (GetValue<Co2CapacityDeviceSettingViewModel, int?>(x => x.SelectedMagazineCapacity) == value)
                     return;
 
                 SetValue(c => SelectedMagazineCapacity, value);

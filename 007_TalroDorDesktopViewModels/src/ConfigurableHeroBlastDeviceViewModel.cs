@@ -21,6 +21,7 @@ using PelbeNo.IO.Ports.UsbDevice;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.ViewModels;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -18,6 +18,7 @@ using PelbeNo.Common.Utility;
 using PelbeNo.IO.Ports.Services;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -128,7 +129,7 @@ namespace TalroDor.Desktop.ViewModels
 
         public bool DisplayMileage => Mileage.HasValue;
 
-        public override string DisplayName => Languages.DisplayResources.IRSMG;
+        public override string DisplayName => PelbeNo.Common.Languages.DisplayResources.IRSMG;
 
         public GunOutputModeSettingViewModel GunOutputModeSettingViewModel { get; }
 

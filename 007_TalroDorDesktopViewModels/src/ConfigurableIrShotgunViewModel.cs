@@ -19,6 +19,7 @@ using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using SettingStatus = PelbeNo.Windows.Enums.SettingStatus;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {

@@ -25,6 +25,7 @@ using PelbeNo.IO.Ports.UsbDevice.Utility;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.ViewModels;
+using Container = PelbeNo.Common.Container;
 
 #endregion
 

@@ -268,7 +268,7 @@ namespace TalroDor.Desktop.ViewModels
         private void RefreshDevice()
         {
             // Statuses are reset on the calling thread before the background work is queued.
-            _deviceSettingsCollection.SetAllSettingStatuses();
+            _deviceSettingsCollection.SetAllSettingStatuses(SettingStatus.Processing);
             ThreadPool.QueueUserWorkItem(RefreshDeviceThread);
         }
 
@@ -307,7 +307,7 @@ namespace TalroDor.Desktop.ViewModels
         private void ResetDevice(object o)
         {
             // Statuses are reset here, then the erase and reread run on a thread pool thread.
-            _deviceSettingsCollection.SetAllSettingStatuses();
+            _deviceSettingsCollection.SetAllSettingStatuses(SettingStatus.Processing);
             ThreadPool.QueueUserWorkItem(ResetDeviceThread);
         }
 
@@ -325,7 +325,7 @@ namespace TalroDor.Desktop.ViewModels
                 throw new CombatDesktopException($"failed {nameof(_serialPortService.SendServerSetUsbOperation)}");
             }
             // This reset is sent only after USB operation mode has been accepted.
-            if (!_serialPortService.SendServerReset(SoftwareState.Normal))
+            if (!_serialPortService.SendServerReset(SoftwareState.Application))
             {
                 throw new CombatDesktopException($"failed {nameof(_serialPortService.SendServerReset)}");
             }

@@ -24,6 +24,7 @@ namespace TalroDor.Desktop.ViewModels
 	using PelbeNo.Windows;
 	using PelbeNo.Windows.Commands;
 	using PelbeNo.Windows.Enums;
+	using Container = PelbeNo.Common.Container;
 
 	/// <summary>
 	/// View model for one connected unit: each setting is its own child view model, and edits here

@@ -211,19 +211,19 @@ namespace TalroDor.Desktop.ViewModels
             // reaches Launch.
             switch (convertDeviceRequestStatus)
             {
-                case TalroDor.Web.Data.Enums.ConvertDeviceRequestStatus.Pending:
+                case TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Pending:
                     return DisplayResources.ConvertDeviceRequestIsPending;
 
-                case TalroDor.Web.Data.Enums.ConvertDeviceRequestStatus.Open:
+                case TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Open:
                     return DisplayResources.ConversionAvailableX.FormatWith(convertDeviceResponse.NumberOfConversionsRemaining);
 
-                case TalroDor.Web.Data.Enums.ConvertDeviceRequestStatus.Denied:
+                case TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Denied:
                     return DisplayResources.ConvertDeviceRequestDenied;
 
-                case TalroDor.Web.Data.Enums.ConvertDeviceRequestStatus.Complete:
+                case TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Complete:
                     return DisplayResources.ConvertDeviceRequestCompleted;
 
-                case TalroDor.Web.Data.Enums.ConvertDeviceRequestStatus.NotFound:
+                case TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.NotFound:
                     return DisplayResources.CovnertDeviceRequestNotFound;
 
                 default:
@@ -368,9 +368,9 @@ namespace TalroDor.Desktop.ViewModels
             ResetToDefault();
             var convertDeviceResponse = await _webApiService.GetConvertDeviceRequest();
             DisplayStatusText = GetDisplayRequestMessageFromResponse(convertDeviceResponse);
-            IsConvertDeviceVisible = convertDeviceResponse.ConvertDeviceRequestStatus == TalroDor.Web.Data.Enums.ConvertDeviceRequestStatus.Open;
+            IsConvertDeviceVisible = convertDeviceResponse.ConvertDeviceRequestStatus == TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Open;
             IsSendRequestVisible = !IsConvertDeviceVisible;
-            IsSendRequestEnabled = convertDeviceResponse.ConvertDeviceRequestStatus != TalroDor.Web.Data.Enums.ConvertDeviceRequestStatus.Open && convertDeviceResponse.ConvertDeviceRequestStatus != TalroDor.Web.Data.Enums.ConvertDeviceRequestStatus.Pending;
+            IsSendRequestEnabled = convertDeviceResponse.ConvertDeviceRequestStatus != TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Open && convertDeviceResponse.ConvertDeviceRequestStatus != TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Pending;
             // Null server messages become an empty string so the comment area binds to text.
             DisplayRequestComments = string.IsNullOrEmpty(convertDeviceResponse.Message) ? string.Empty : convertDeviceResponse.Message;
             RelayCommand.FireCanExecuteChanged();

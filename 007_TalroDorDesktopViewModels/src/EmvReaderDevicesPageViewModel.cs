@@ -154,7 +154,7 @@ namespace TalroDor.Desktop.ViewModels
 		{
 			// Each result goes through the MAC check in AddEmvReader, so repeated searches from
 			// Refresh add no duplicates.
-			var tcpDeviceFindResults = await TcpDeviceFinder.FindStandAloneEmvReaders();
+			var tcpDeviceFindResults = await TcpDeviceFinder.FindDevices(PelbeNo.Common.Enums.DeviceType.StarEmvReader);
 
 			foreach (var item in tcpDeviceFindResults)
 			{

@@ -66,7 +66,7 @@ namespace TalroDor.Desktop.ViewModels
 
             AllHostDevices = new ConcurrentObservableCollection<ReservationDeviceViewModel>();
             DeviceTypeFilters =
-                new ObservableCollection<SelectableItem<DeviceType>>(DeviceTypeExtensions.AllHostDeviceTypes
+                new ObservableCollection<SelectableItem<DeviceType>>(PelbeNo.Common.Extensions.DeviceTypeExtensions.AllHostDeviceTypes
                     .Select(x => new SelectableItem<DeviceType>(x, false)).ToList());
             GroupFilters = new ObservableCollection<GroupFilter>();
             SelectedGroupFilter = _allGroupFilter;

@@ -26,7 +26,7 @@ namespace TalroDor.Desktop.ViewModels
                     return;
                 }
 
-                SetValue(c => c.IrLedOuput, value);
+                SetValue<IrLedOuputDeviceSettingViewModel, IrLedOuput>(c => c.IrLedOuput, value);
                 // Stored first so the write started here sends the new value.
                 WriteIfToggledStatusToProcessing();
             }

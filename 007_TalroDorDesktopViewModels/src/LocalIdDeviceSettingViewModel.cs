@@ -26,7 +26,7 @@ namespace TalroDor.Desktop.ViewModels
                     return;
                 }
 
-                SetValue(c => c.LocalId, value);
+                SetValue<LocalIdDeviceSettingViewModel, short>(c => c.LocalId, value);
                 // Every change queues a write straight away, without waiting for a toggle.
                 Rewrite();
             }
@@ -42,7 +42,7 @@ namespace TalroDor.Desktop.ViewModels
 
             // Set through SetValue rather than the property, so a value read from the device is
             // not written back.
-            SetValue(c => c.LocalId, result.InfraredId);
+            SetValue<LocalIdDeviceSettingViewModel, short>(c => c.LocalId, result.InfraredId);
         }
 
         protected override void WriteThread(object state)

@@ -27,7 +27,7 @@ namespace TalroDor.Desktop.ViewModels
                 // Unlike the other settings, the write starts before the new value is stored, so
                 // it may send the old size.
                 WriteIfToggledStatusToProcessing();
-                SetValue(c => c.MagazineSize, value);
+                SetValue<MagazineSizeDeviceSettingViewModel, int>(c => c.MagazineSize, value);
             }
         }
 

@@ -18,12 +18,12 @@ namespace TalroDor.Desktop.ViewModels
         #region Properties
         public ClientNameResponse ClientNameResponse
         {
-            get => GetValue<ClientNameResponse>(c => c.ClientNameResponse);
-            set => SetValue(c => c.ClientNameResponse, value);
+            get => GetValue<NameSettingViewModel, ClientNameResponse>(c => c.ClientNameResponse);
+            set => SetValue<NameSettingViewModel, ClientNameResponse>(c => c.ClientNameResponse, value);
         }
         public string Name
         {
-            get => GetValue<string>(c => c.Name);
+            get => GetValue<NameSettingViewModel, string>(c => c.Name);
             set
             {
                 // Assigning the same name again returns early, so no status change is made.
@@ -31,7 +31,7 @@ namespace TalroDor.Desktop.ViewModels
                     return;
                 // Called before the value is stored.
                 WriteIfToggledStatusToProcessing();
-                SetValue(c => c.Name, value);
+                SetValue<NameSettingViewModel, string>(c => c.Name, value);
             }
         }
         #endregion

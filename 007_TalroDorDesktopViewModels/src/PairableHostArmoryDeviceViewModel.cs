@@ -26,14 +26,14 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         public bool IsAssigned
         {
-            get { return GetValue(c => c.IsAssigned); }
-            set { SetValue(c => c.IsAssigned, value); }
+            get { return GetValue<PairableHostArmoryDeviceViewModel, bool>(c => c.IsAssigned); }
+            set { SetValue<PairableHostArmoryDeviceViewModel, bool>(c => c.IsAssigned, value); }
         }
 
         public bool IsSelected
         {
-            get { return GetValue(c => c.IsSelected); }
-            set { SetValue(c => c.IsSelected, value); }
+            get { return GetValue<PairableHostArmoryDeviceViewModel, bool>(c => c.IsSelected); }
+            set { SetValue<PairableHostArmoryDeviceViewModel, bool>(c => c.IsSelected, value); }
         }
 
         public string MacAddress { get; private set; }

@@ -28,17 +28,17 @@ namespace TalroDor.Desktop.ViewModels
 		/// </summary>
 		public int PulseLength
 		{
-			get { return GetValue(c => c.PulseLength); }
+			get { return GetValue<PulseLengthDeviceSettingViewModel, int>(c => c.PulseLength); }
 			set
 			{
 				// The equality check runs on the raw value, so an out-of-range value that clamps
 				// to the stored one still passes it and triggers a write.
-				if (GetValue(x => x.PulseLength) == value) return;
+				if (GetValue<PulseLengthDeviceSettingViewModel, int>(x => x.PulseLength) == value) return;
 				// Clamp to 1..116: for example 200 is stored as 116, and 0 or a negative value as
 				// 1.
 				if (value > MaxPulseLength) value = MaxPulseLength;
 				if (value < 1) value = 1;
-				SetValue(c => c.PulseLength, value);
+				SetValue<PulseLengthDeviceSettingViewModel, int>(c => c.PulseLength, value);
 
 				// Storing the value always comes before the write, because WriteThread reads
 				// PulseLength back when it sends.

@@ -25,12 +25,12 @@ namespace TalroDor.Desktop.ViewModels
 		/// </summary>
 		public int RecoveryMilliseconds
 		{
-			get { return GetValue(c => c.RecoveryMilliseconds); }
+			get { return GetValue<RecoveryMillisecondsSettingViewModel, int>(c => c.RecoveryMilliseconds); }
 			set
 			{
 				// An unchanged value returns early, so no extra write is queued.
-				if (GetValue(x => x.RecoveryMilliseconds) == value) return;
-				SetValue(c => c.RecoveryMilliseconds, value);
+				if (GetValue<RecoveryMillisecondsSettingViewModel, int>(x => x.RecoveryMilliseconds) == value) return;
+				SetValue<RecoveryMillisecondsSettingViewModel, int>(c => c.RecoveryMilliseconds, value);
 
 				// The new value is stored first, because WriteThread reads RecoveryMilliseconds
 				// back when it sends.

@@ -18,6 +18,7 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Enums;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {

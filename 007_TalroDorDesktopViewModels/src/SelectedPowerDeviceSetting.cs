@@ -41,18 +41,18 @@ namespace TalroDor.Desktop.ViewModels
         {
             get
             {
-                return GetValue(c => c.SelectedPowerSetting);
+                return GetValue<SelectedPowerDeviceSetting, string>(c => c.SelectedPowerSetting);
             }
             set
             {
                 // Skipping unchanged values keeps a refresh that reads back the same mode from
                 // starting another write.
-                if (value == GetValue(c => c.SelectedPowerSetting))
+                if (value == GetValue<SelectedPowerDeviceSetting, string>(c => c.SelectedPowerSetting))
                 {
                     return;
                 }
 
-                SetValue(c => c.SelectedPowerSetting, value);
+                SetValue<SelectedPowerDeviceSetting, string>(c => c.SelectedPowerSetting, value);
 
                 // The new value is stored before the write is queued, so the write thread sends
                 // the mode just chosen.

@@ -40,26 +40,26 @@ namespace TalroDor.Desktop.ViewModels
 
         public bool IsInTrouble
         {
-            get { return GetValue(c => c.IsInTrouble); }
-            set { SetValue(c => c.IsInTrouble, value); }
+            get { return GetValue<ShootingGalleryClientViewModel, bool>(c => c.IsInTrouble); }
+            set { SetValue<ShootingGalleryClientViewModel, bool>(c => c.IsInTrouble, value); }
         }
 
         public bool IsSelected
         {
-            get { return GetValue(c => c.IsSelected); }
+            get { return GetValue<ShootingGalleryClientViewModel, bool>(c => c.IsSelected); }
             // The third argument also raises a change notification for CanShowRemoveButton, which
             // depends on IsSelected.
-            set { SetValue(c => c.IsSelected, value, x => CanShowRemoveButton); }
+            set { SetValue<ShootingGalleryClientViewModel, bool>(c => c.IsSelected, value, x => CanShowRemoveButton); }
         }
 
         public string MacAddress { get; }
 
         public PairableHostArmoryDeviceViewModel PairableHostArmoryDeviceViewModel
         {
-            get { return GetValue(c => c.PairableHostArmoryDeviceViewModel); }
+            get { return GetValue<ShootingGalleryClientViewModel, PairableHostArmoryDeviceViewModel>(c => c.PairableHostArmoryDeviceViewModel); }
             set
             {
-                SetValue(c => c.PairableHostArmoryDeviceViewModel, value, x => x.CanShowRemoveButton);
+                SetValue<ShootingGalleryClientViewModel, PairableHostArmoryDeviceViewModel>(c => c.PairableHostArmoryDeviceViewModel, value, x => x.CanShowRemoveButton);
                 // The event is published on every set, including a set to null, so listeners learn
                 // about unpairing as well as pairing.
                 PublishArmoryDeviceChangedEvent();
@@ -77,8 +77,8 @@ namespace TalroDor.Desktop.ViewModels
 
         public ICommand RemovePairableHostArmoryDeviceCommand
         {
-            get { return GetValue(c => c.RemovePairableHostArmoryDeviceCommand); }
-            set { SetValue(c => c.RemovePairableHostArmoryDeviceCommand, value); }
+            get { return GetValue<ShootingGalleryClientViewModel, ICommand>(c => c.RemovePairableHostArmoryDeviceCommand); }
+            set { SetValue<ShootingGalleryClientViewModel, ICommand>(c => c.RemovePairableHostArmoryDeviceCommand, value); }
         }
 
         public void UpdateLastHeartbeat(UdpMessage udpMessage)
@@ -92,8 +92,8 @@ namespace TalroDor.Desktop.ViewModels
 
         public IPAddress IpAddress
         {
-            get { return GetValue(c => c.IpAddress); }
-            set { SetValue(c => c.IpAddress, value); }
+            get { return GetValue<ShootingGalleryClientViewModel, IPAddress>(c => c.IpAddress); }
+            set { SetValue<ShootingGalleryClientViewModel, IPAddress>(c => c.IpAddress, value); }
         }
 
         public bool MacAddressMatches(UdpMessageFromClientMachineEventArgs udpMessageFromClientMachineEventArgs)
@@ -125,14 +125,14 @@ namespace TalroDor.Desktop.ViewModels
 
         public bool HasChanges
         {
-            get { return GetValue(c => c.HasChanges); }
-            set { SetValue(c => c.HasChanges, value); }
+            get { return GetValue<ShootingGalleryClientViewModel, bool>(c => c.HasChanges); }
+            set { SetValue<ShootingGalleryClientViewModel, bool>(c => c.HasChanges, value); }
         }
 
         public ICommand PingCommand
         {
-            get { return GetValue(c => c.PingCommand); }
-            set { SetValue(c => c.PingCommand, value); }
+            get { return GetValue<ShootingGalleryClientViewModel, ICommand>(c => c.PingCommand); }
+            set { SetValue<ShootingGalleryClientViewModel, ICommand>(c => c.PingCommand, value); }
         }
 
         public void UpdatePair(PairableHostArmoryDeviceViewModel pairableHostArmoryDeviceViewModel)

@@ -17,15 +17,15 @@ namespace TalroDor.Desktop.ViewModels
 
         public bool EnableSlamFire
         {
-            get { return GetValue(c => c.EnableSlamFire); }
+            get { return GetValue<SlamFireDeviceSettingViewModel, bool>(c => c.EnableSlamFire); }
             set
             {
                 // Returning early on an unchanged value keeps a repeated set from starting another
                 // serial write.
-                if (GetValue(c => c.EnableSlamFire) == value)
+                if (GetValue<SlamFireDeviceSettingViewModel, bool>(c => c.EnableSlamFire) == value)
                     return;
 
-                SetValue(c => c.EnableSlamFire, value);
+                SetValue<SlamFireDeviceSettingViewModel, bool>(c => c.EnableSlamFire, value);
                 WriteIfToggledStatusToProcessing();
             }
         }
@@ -44,7 +44,7 @@ namespace TalroDor.Desktop.ViewModels
 
             // Writes through SetValue rather than the property so that loading the device value
             // does not write it back to the device.
-            SetValue(c => c.EnableSlamFire, response.Enabled);
+            SetValue<SlamFireDeviceSettingViewModel, bool>(c => c.EnableSlamFire, response.Enabled);
         }
 
         /// <summary>

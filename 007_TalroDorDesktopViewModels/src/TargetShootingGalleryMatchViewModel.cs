@@ -70,8 +70,8 @@ namespace TalroDor.Desktop.ViewModels
         public override string Recap => $"{SuccessfulRounds}/{TotalRounds} {DisplayResources.RoundsCompleted}";
         public int SuccessfulRounds
         {
-            get { return GetValue(c => c.SuccessfulRounds); }
-            private set { SetValue(c => c.SuccessfulRounds, value,c =>c.Recap); }
+            get { return GetValue<TargetShootingGalleryMatchViewModel, int>(c => c.SuccessfulRounds); }
+            private set { SetValue<TargetShootingGalleryMatchViewModel, int>(c => c.SuccessfulRounds, value,c =>c.Recap); }
         }
 
         public override TargetMatch GetTargetMatch()

@@ -67,8 +67,8 @@ namespace TalroDor.Desktop.ViewModels
 
         public double SequencesCompleted
         {
-            get => GetValue(c => c.SequencesCompleted);
-            private set => SetValue(c => c.SequencesCompleted, value, c => c.Recap);
+            get => GetValue<TargetSimonSaysMatchViewModel, double>(c => c.SequencesCompleted);
+            private set => SetValue<TargetSimonSaysMatchViewModel, double>(c => c.SequencesCompleted, value, c => c.Recap);
         }
 
         #endregion

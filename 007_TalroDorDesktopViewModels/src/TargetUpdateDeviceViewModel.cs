@@ -52,7 +52,7 @@ namespace TalroDor.Desktop.ViewModels
             // and every command's CanExecute are refreshed.
             _targetWiredPinger.TargetStatusChanged += (o, eventArgs) =>
             {
-                OnPropertyChanged(x => x.AmountRequiredUpdates);
+                OnPropertyChanged<TargetUpdateDeviceViewModel, int>(x => x.AmountRequiredUpdates);
                 RelayCommand.FireCanExecuteChanged();
             };
 
@@ -103,6 +103,14 @@ namespace TalroDor.Desktop.ViewModels
         {
             base.PageUnloaded();
             _targetWiredPinger.StopPinger();
+        }
+
+        /// <summary>
+        /// Fills Targets with the facility's wired targets from the armory.
+        /// </summary>
+        private void LoadTargets()
+        {
+            AddOrUpdateWiredTargets(_armoryService.GetArmoryDevices(GetFacilityId()));
         }
 
         private void AddOrUpdateWiredTargets(System.Collections.Generic.IEnumerable<TalroDor.Data.ArmoryDevice> armoryDevices)
@@ -340,68 +348,68 @@ namespace TalroDor.Desktop.ViewModels
 
         public ICommand DeleteCommand
         {
-            get { return GetValue(c => c.DeleteCommand); }
-            set { SetValue(c => c.DeleteCommand, value); }
+            get { return GetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.DeleteCommand); }
+            set { SetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.DeleteCommand, value); }
         }
 
         public bool IsAllChecked
         {
-            get { return GetValue(c => c.IsAllChecked); }
-            set { SetValue(c => c.IsAllChecked, value); }
+            get { return GetValue<TargetUpdateDeviceViewModel, bool>(c => c.IsAllChecked); }
+            set { SetValue<TargetUpdateDeviceViewModel, bool>(c => c.IsAllChecked, value); }
         }
 
         public bool IsLit
         {
-            get { return GetValue(c => c.IsLit); }
-            set { SetValue(c => c.IsLit, value); }
+            get { return GetValue<TargetUpdateDeviceViewModel, bool>(c => c.IsLit); }
+            set { SetValue<TargetUpdateDeviceViewModel, bool>(c => c.IsLit, value); }
         }
 
         public bool IsSyncing
         {
-            get { return GetValue(c => c.IsSyncing); }
-            set { SetValue(c => c.IsSyncing, value); }
+            get { return GetValue<TargetUpdateDeviceViewModel, bool>(c => c.IsSyncing); }
+            set { SetValue<TargetUpdateDeviceViewModel, bool>(c => c.IsSyncing, value); }
         }
 
         public ICommand LightLedsCommand
         {
-            get { return GetValue(c => c.LightLedsCommand); }
-            set { SetValue(c => c.LightLedsCommand, value); }
+            get { return GetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.LightLedsCommand); }
+            set { SetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.LightLedsCommand, value); }
         }
 
         public ICommand PingCommand
         {
-            get { return GetValue(c => c.PingCommand); }
-            set { SetValue(c => c.PingCommand, value); }
+            get { return GetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.PingCommand); }
+            set { SetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.PingCommand, value); }
         }
 
         public ICommand SelectAllCommand
         {
-            get { return GetValue(c => c.SelectAllCommand); }
-            set { SetValue(c => c.SelectAllCommand, value); }
+            get { return GetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.SelectAllCommand); }
+            set { SetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.SelectAllCommand, value); }
         }
 
         public ICommand SelectWiredTargetCommand
         {
-            get { return GetValue(c => c.SelectWiredTargetCommand); }
-            set { SetValue(c => c.SelectWiredTargetCommand, value); }
+            get { return GetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.SelectWiredTargetCommand); }
+            set { SetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.SelectWiredTargetCommand, value); }
         }
 
         public ICommand SyncTargetsCommand
         {
-            get { return GetValue(c => c.SyncTargetsCommand); }
-            set { SetValue(c => c.SyncTargetsCommand, value); }
+            get { return GetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.SyncTargetsCommand); }
+            set { SetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.SyncTargetsCommand, value); }
         }
 
         public ConcurrentObservableCollection<TargetWiredViewModel> Targets
         {
-            get { return GetValue(c => c.Targets); }
-            set { SetValue(c => c.Targets, value); }
+            get { return GetValue<TargetUpdateDeviceViewModel, ConcurrentObservableCollection<TargetWiredViewModel>>(c => c.Targets); }
+            set { SetValue<TargetUpdateDeviceViewModel, ConcurrentObservableCollection<TargetWiredViewModel>>(c => c.Targets, value); }
         }
 
         public ICommand UpdateAllCommand
         {
-            get { return GetValue(c => c.UpdateAllCommand); }
-            set { SetValue(c => c.UpdateAllCommand, value); }
+            get { return GetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.UpdateAllCommand); }
+            set { SetValue<TargetUpdateDeviceViewModel, ICommand>(c => c.UpdateAllCommand, value); }
         }
 
         #endregion

@@ -70,7 +70,7 @@ namespace TalroDor.Desktop.ViewModels
             get => this.GetValue(c => c.Version);
             // Setting Version also raises a change for IsOldVersion, because that property is
             // computed from Version.
-            set => this.SetValue(c => c.Version, value, x => x.IsOldVersion);
+            set => this.SetValue<TargetWiredViewModel, Version>(c => c.Version, value, x => x.IsOldVersion);
         }
 
         public override DeviceType DeviceType => DeviceType.TargetWired;

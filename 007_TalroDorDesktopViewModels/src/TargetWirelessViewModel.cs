@@ -306,14 +306,14 @@ namespace TalroDor.Desktop.ViewModels
 
         public DeviceConnectionStatus DeviceConnectionStatus
         {
-            get => this.GetValue(c => c.DeviceConnectionStatus);
-            set => this.SetValue(c => c.DeviceConnectionStatus, value);
+            get => this.GetValue<TargetWirelessViewModel, DeviceConnectionStatus>(c => c.DeviceConnectionStatus);
+            set => this.SetValue<TargetWirelessViewModel, DeviceConnectionStatus>(c => c.DeviceConnectionStatus, value);
         }
 
         public bool WaitingOnStatus
         {
-            get => this.GetValue(c => c.WaitingOnStatus);
-            set => this.SetValue(c => c.WaitingOnStatus, value);
+            get => this.GetValue<TargetWirelessViewModel, bool>(c => c.WaitingOnStatus);
+            set => this.SetValue<TargetWirelessViewModel, bool>(c => c.WaitingOnStatus, value);
         }
     #region ILoadableDevice members
 

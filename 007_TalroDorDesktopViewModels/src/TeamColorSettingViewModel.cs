@@ -21,13 +21,13 @@ namespace TalroDor.Desktop.ViewModels
 
         public TeamColor TeamColor
         {
-            get => this.GetValue(c => c.TeamColor);
+            get => this.GetValue<TeamColorSettingViewModel, TeamColor>(c => c.TeamColor);
             set
             {
                 // Unchanged values return early, so re-assigning the same colour neither notifies
                 // nor triggers a write.
-                if (this.GetValue(x => x.TeamColor) == value) return;
-                this.SetValue(c => c.TeamColor, value);
+                if (this.GetValue<TeamColorSettingViewModel, TeamColor>(x => x.TeamColor) == value) return;
+                this.SetValue<TeamColorSettingViewModel, TeamColor>(c => c.TeamColor, value);
                 // Runs after the value is stored, so that WriteThread sends the new colour.
                 this.WriteIfToggledStatusToProcessing();
             }

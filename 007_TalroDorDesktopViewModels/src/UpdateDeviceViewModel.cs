@@ -250,6 +250,47 @@ namespace TalroDor.Desktop.ViewModels
 
         #endregion
 
+        #region Constructor
+
+        /// <summary>
+        /// Takes the services and communicators the builder gathered; only the communicators that
+        /// were set get a lost-connection handler.
+        /// </summary>
+        protected UpdateDeviceViewModel(Builder builder)
+        {
+            RetrieveUpdateFileService = builder.RetrieveUpdateFileService;
+            _webApiService = builder.WebApiService;
+            _notificationService = builder.NotificationService;
+            SerialPortCommunicator = builder.SerialPortCommunicator;
+            UsbHidCommunicator = builder.UsbHidCommunicator;
+            TcpCommunicator = builder.TcpCommunicator;
+            RfidCommunicator = builder.RfidCommunicator;
+            IpAddress = builder.IpAddress;
+            MacAddress = builder.MacAddress;
+            UnassignDeviceCommand = builder.UnassignDeviceCommand;
+            _autoResetEvent = new AutoResetEvent(false);
+            _autoResetEventServerInfo = new AutoResetEvent(false);
+            ChangeLogVersions = new ConcurrentObservableCollection<ChangeLogVersion>();
+
+            UpdateDeviceInformation(builder.DeviceSoftwareInformation);
+
+            if (SerialPortCommunicator != null) SerialPortCommunicator.LostPortConnection += OnLostSerialPortConnection;
+            if (UsbHidCommunicator != null) UsbHidCommunicator.LostPortConnection += OnLostUsbHidConnection;
+            if (TcpCommunicator != null) TcpCommunicator.LostPortConnection += OnLostTcpCommunicatorConnection;
+
+            UpdateDeviceCommand = new RelayCommand(UpdateDevice, x => CanUpdateDevice());
+            DisconnectDeviceCommand = new RelayCommand(x => DisconnectDevice());
+            ShowChangeLogsCommand = new RelayCommand(ShowChangeLogs, x => CanShowChangeLogs());
+
+            LoadConvertDeviceViewModel();
+            // SendClientInfoRequest waits up to three seconds for the reply, so it runs on a pool
+            // thread; only a convertible serial device is asked for its Zigbee address.
+            if (ConvertDeviceViewModel.IsConvertable && SerialPortCommunicator != null)
+                ThreadPool.QueueUserWorkItem(x => EventHubBinder<ClientInfoResponse>.Bind(SendClientInfoRequest, OnClientInfoResponse));
+        }
+
+        #endregion
+
         #region Public properties
 
         /// <summary>

@@ -19,11 +19,11 @@ namespace TalroDor.Desktop.ViewModels
         {
             get
             {
-                return GetValue(c => c.ZigbeeChannel);
+                return GetValue<ZigbeeChannelDeviceSettingViewModel, string>(c => c.ZigbeeChannel);
             }
             set
             {
-                if (value == GetValue(x => x.ZigbeeChannel))
+                if (value == GetValue<ZigbeeChannelDeviceSettingViewModel, string>(x => x.ZigbeeChannel))
                 {
                     return;
                 }
@@ -32,7 +32,7 @@ namespace TalroDor.Desktop.ViewModels
                 // so the write thread may read either value.
                 WriteIfToggledStatusToProcessing();
 
-                SetValue(c => c.ZigbeeChannel, value);
+                SetValue<ZigbeeChannelDeviceSettingViewModel, string>(c => c.ZigbeeChannel, value);
             }
         }
 
@@ -56,7 +56,7 @@ namespace TalroDor.Desktop.ViewModels
 
             // On a respawn pod, the reset result replaces the write result, so a failed write
             // followed by a good reset still reports Complete.
-            if (SerialPortService.DeviceType == PelbeNo.Common.Enums.DeviceType.Respawn_Pod)
+            if (SerialPortService.DeviceType == PelbeNo.Common.Enums.DeviceType.RespawnPod)
             {
                 success = SerialPortService.SendServerReset();
             }

@@ -40,7 +40,7 @@ namespace TalroDor.Desktop.ViewModels.Helpers
         /// </summary>
         public async void LoadLocalId(TalroDor.Data.ArmoryDevice dbArmoryDevice, Guid facilityId, String uniqueAddress, ISerialPortService serialPortService)
         {
-            ClientInfraredIdResponse clientInfraredIdResponse = serialPortService.SendServerInfraredIdRequest();
+            ClientLocalIdResponse clientInfraredIdResponse = serialPortService.SendServerRequestLocalId();
             if (clientInfraredIdResponse == null)
             {
                 return;
@@ -85,7 +85,7 @@ namespace TalroDor.Desktop.ViewModels.Helpers
 
         private void AssignLocalId(Int16 localId, ISerialPortService serialPortService)
         {
-            serialPortService.SendServerSetInfraredId(localId);
+            serialPortService.SendServerWriteLocalId(localId);
         }
     }
 }
