@@ -413,7 +413,7 @@ namespace TalroDor.Desktop.ViewModels
         {
             // Broadcasts a data-requesting status request three times, 100 ms apart. Replies
             // arrive as events handled elsewhere while FindDeviceStatus is Active.
-            new ServerStatusRequest(registered: false, dataRequesting: true, areYouThere: false, onlyRepeatOnce: true).SendRepeated(delayBetweenSendMs: 100, repeatCount: 3);
+            new ServerStatusRequest(PelbeNo.IO.Ports.Zigbee.Hail.Enums.StatusRequestFlags.All).SendRepeated(millisecondsBetweenCommand: 100, amount: 3);
             // The status goes back to Finished as soon as the sends are done. Replies that arrive
             // later are no longer treated as part of the search.
             FindDeviceStatus = FindDeviceStatus.Finished;

@@ -395,7 +395,7 @@ namespace TalroDor.Desktop.ViewModels
 			// A pause of half a second comes before and after the reset command, which gives 1000
 			// ms of blocking time on this worker thread per reset.
 			Thread.Sleep(500);
-			if (_serialPortService.SendServerReset(SoftwareState.Application) == false)
+			if (_serialPortService.SendServerReset(SoftwareState.Normal) == false)
 			{
 				throw new CombatDesktopException("failed SendServerReset");
 			}

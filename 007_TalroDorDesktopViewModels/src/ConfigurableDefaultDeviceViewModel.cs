@@ -254,7 +254,7 @@ namespace TalroDor.Desktop.ViewModels
             }
             finally
             {
-                _serialPortService.SendServerReset(SoftwareState.Application);
+                _serialPortService.SendServerReset(SoftwareState.Unspecified);
                 // Ends in Busy and then CheckMark or Error, so the UI reflects the reset's
                 // outcome.
                 RefreshDevice();

@@ -277,7 +277,7 @@ namespace TalroDor.Desktop.ViewModels
         private short GetLocalId()
         {
             // A local id of zero or below is reported as 2040, the id the synchronize path maps to
-            // IrGrenadeMode.Kill.
+            // IrGrenadeMode.Red.
             return this.LocalIdDeviceSettingViewModel.LocalId > 0 ? this.LocalIdDeviceSettingViewModel.LocalId : (short)2040;
         }
 
@@ -324,16 +324,16 @@ namespace TalroDor.Desktop.ViewModels
             this.ZigbeeChannelDeviceSettingViewModel.ZigbeeChannel = armoryDevice.ZigbeeChannel;
             this.LocalIdDeviceSettingViewModel.LocalId = armoryDevice.SetLocalId;
 
-            // Local ids 2040 and 2041 map back to the Kill and Stun modes. SetValue is called
+            // Local ids 2040 and 2041 map back to the Red and OffRed modes. SetValue is called
             // directly rather than the IrGrenadeMode setter, so the local id that was just loaded
             // is not written back to the device. Any other id leaves the mode unchanged.
             if (this.LocalIdDeviceSettingViewModel.LocalId == 2040)
             {
-                SetValue(c => c.IrGrenadeMode, IrGrenadeMode.Kill);
+                SetValue(c => c.IrGrenadeMode, IrGrenadeMode.Red);
             }
             if (this.LocalIdDeviceSettingViewModel.LocalId == 2041)
             {
-                SetValue(c => c.IrGrenadeMode, IrGrenadeMode.Stun);
+                SetValue(c => c.IrGrenadeMode, IrGrenadeMode.OffRed);
             }
 
             _shouldPublish = true;

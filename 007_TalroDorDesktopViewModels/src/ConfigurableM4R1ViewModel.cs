@@ -325,7 +325,7 @@ namespace TalroDor.Desktop.ViewModels
                 throw new CombatDesktopException($"failed {nameof(_serialPortService.SendServerSetUsbOperation)}");
             }
             // This reset is sent only after USB operation mode has been accepted.
-            if (!_serialPortService.SendServerReset(SoftwareState.Application))
+            if (!_serialPortService.SendServerReset(SoftwareState.Normal))
             {
                 throw new CombatDesktopException($"failed {nameof(_serialPortService.SendServerReset)}");
             }

@@ -357,7 +357,7 @@ namespace TalroDor.Desktop.ViewModels
 			{
 				throw new CombatDesktopException($"failed {nameof(_serialPortService.SendServerSetUsbOperation)}");
 			}
-			if (!_serialPortService.SendServerReset(SoftwareState.Application))
+			if (!_serialPortService.SendServerReset(SoftwareState.ApplicationMode))
 			{
 				throw new CombatDesktopException($"failed {nameof(_serialPortService.SendServerReset)}");
 			}

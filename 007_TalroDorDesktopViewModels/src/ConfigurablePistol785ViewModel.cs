@@ -382,7 +382,7 @@ namespace TalroDor.Desktop.ViewModels
             if (!_isUsbOperationSet)
                 throw new CombatDesktopException("failed SendServerSetUsbOperation");
 
-            if (!_serialPortService.SendServerReset(SoftwareState.Application))
+            if (!_serialPortService.SendServerReset(SoftwareState.Program))
                 throw new CombatDesktopException("failed SendServerReset");
         }
         #endregion

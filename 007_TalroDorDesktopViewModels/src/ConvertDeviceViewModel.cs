@@ -211,10 +211,10 @@ namespace TalroDor.Desktop.ViewModels
             // reaches Launch.
             switch (convertDeviceRequestStatus)
             {
-                case TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Pending:
+                case TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.PendingApproval:
                     return DisplayResources.ConvertDeviceRequestIsPending;
 
-                case TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Open:
+                case TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Approved:
                     return DisplayResources.ConversionAvailableX.FormatWith(convertDeviceResponse.NumberOfConversionsRemaining);
 
                 case TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Denied:
@@ -368,9 +368,9 @@ namespace TalroDor.Desktop.ViewModels
             ResetToDefault();
             var convertDeviceResponse = await _webApiService.GetConvertDeviceRequest();
             DisplayStatusText = GetDisplayRequestMessageFromResponse(convertDeviceResponse);
-            IsConvertDeviceVisible = convertDeviceResponse.ConvertDeviceRequestStatus == TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Open;
+            IsConvertDeviceVisible = convertDeviceResponse.ConvertDeviceRequestStatus == TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Approved;
             IsSendRequestVisible = !IsConvertDeviceVisible;
-            IsSendRequestEnabled = convertDeviceResponse.ConvertDeviceRequestStatus != TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Open && convertDeviceResponse.ConvertDeviceRequestStatus != TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Pending;
+            IsSendRequestEnabled = convertDeviceResponse.ConvertDeviceRequestStatus != TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.Approved && convertDeviceResponse.ConvertDeviceRequestStatus != TalroDor.Web.FrostyApi.Data.Common.Enums.ConvertDeviceRequestStatus.PendingApproval;
             // Null server messages become an empty string so the comment area binds to text.
             DisplayRequestComments = string.IsNullOrEmpty(convertDeviceResponse.Message) ? string.Empty : convertDeviceResponse.Message;
             RelayCommand.FireCanExecuteChanged();

@@ -111,7 +111,7 @@ namespace TalroDor.Desktop.ViewModels
 			// A unit already in the boot loader must not be reset again.
 			if (_isInBootloader) return;
 
-			SerialPortService.SendServerReset(SoftwareState.Bootloader);
+			SerialPortService.SendServerReset(SoftwareState.AppBootLoadMode);
 		}
 	}
 }

@@ -24,8 +24,8 @@ namespace TalroDor.Desktop.ViewModels
 		public EnumDisplay<IrLaserModuleMode>[] AvailableLaserModes =>
 			new EnumDisplay<IrLaserModuleMode>[]
 			 {
-				 new EnumDisplay<IrLaserModuleMode>(IrLaserModuleMode.Laser980nm, DisplayResources.LaserModule980),
-				 new EnumDisplay<IrLaserModuleMode>(IrLaserModuleMode.Laser785nm, DisplayResources.LaserModule785),
+				 new EnumDisplay<IrLaserModuleMode>(IrLaserModuleMode._980, DisplayResources.LaserModule980),
+				 new EnumDisplay<IrLaserModuleMode>(IrLaserModuleMode._785, DisplayResources.LaserModule785),
 			 };
 
 		/// <summary>
@@ -62,7 +62,7 @@ namespace TalroDor.Desktop.ViewModels
 			{
 				// The reset is sent whenever a mode comes back, even if that mode then fails the
 				// check below.
-				SerialPortService.SendServerReset(SoftwareState.Application);
+				SerialPortService.SendServerReset(SoftwareState.Normal);
 			}
 
 			// A response whose mode equals the enum default counts as Fail.

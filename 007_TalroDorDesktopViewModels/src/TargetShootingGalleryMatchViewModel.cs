@@ -91,9 +91,9 @@ namespace TalroDor.Desktop.ViewModels
                 switch (_runningState)
                 {
                     case RunningState.TurnOnTargets:
-                        foreach (var target in TargetViewModelCollection)
+                        foreach (var targetViewModel in TargetViewModelCollection)
                         {
-                            target.UpdateState(
+                            targetViewModel.UpdateState(
                                 IRState.ToggleOn, LEDMode.Solid,0,
                                 SpeakerMode.Disabled,0,
                                 IRState.ToggleOn,LEDMode.Solid,0,

@@ -12,6 +12,7 @@ using PelbeNo.IO.Ports.RS485.Target.Commands;
 using PelbeNo.IO.Ports.RS485.Target.Enums;
 using PelbeNo.IO.Ports.RS485.Target.Messages;
 using PelbeNo.IO.Ports.UsbDevice.Utility;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {
