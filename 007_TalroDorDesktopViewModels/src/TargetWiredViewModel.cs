@@ -12,6 +12,7 @@ using PelbeNo.IO.Ports.RS485.Target.Commands;
 using PelbeNo.IO.Ports.RS485.Target.Enums;
 using PelbeNo.IO.Ports.RS485.Target.Messages;
 using PelbeNo.IO.Ports.UsbDevice.Utility;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -70,7 +71,7 @@ namespace TalroDor.Desktop.ViewModels
             get => this.GetValue(c => c.Version);
             // Setting Version also raises a change for IsOldVersion, because that property is
             // computed from Version.
-            set => this.SetValue(c => c.Version, value, x => x.IsOldVersion);
+            set => this.SetValue<TargetWiredViewModel, Version>(c => c.Version, value, x => x.IsOldVersion);
         }
 
         public override DeviceType DeviceType => DeviceType.TargetWired;
