@@ -277,12 +277,12 @@ namespace TalroDor.Desktop.ViewModels.Helpers
 
             if (_systemInformation.InvictusFlashlightEnabled)
             {
-                invictusFlags |= GameInformationV2InvictusFlags.FlashlightEnabled;
+                invictusFlags |= GameInformationV2InvictusFlags.DisplayFlashlight;
             }
 
             if (_systemInformation.InvictusShieldEnabled)
             {
-                invictusFlags |= GameInformationV2InvictusFlags.InvictusShield;
+                invictusFlags |= GameInformationV2InvictusFlags.DisplayShield;
             }
 
             return invictusFlags;
