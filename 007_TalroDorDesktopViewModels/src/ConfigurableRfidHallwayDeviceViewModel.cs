@@ -324,9 +324,9 @@ namespace TalroDor.Desktop.ViewModels
                     // the first change that publishes.
                     _shouldPublish = true;
 
-                    // A stored mode of NotApplicable is replaced with ReadersMode, and that setter also
+                    // A stored mode of None is replaced with ReadersMode, and that setter also
                     // pushes the mode to the communicator.
-                    if (SelectedRfidMode == RfidMode.NotApplicable) SelectedRfidMode = RfidMode.ReadersMode;
+                    if (SelectedRfidMode == RfidMode.None) SelectedRfidMode = RfidMode.ReadersMode;
 
                     if (Connected)
                     {
