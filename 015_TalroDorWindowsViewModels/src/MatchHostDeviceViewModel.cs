@@ -127,8 +127,8 @@ namespace TalroDor.Windows.ViewModels
             ZigbeeAddress = matchHostDevice.ZigbeeAddress;
             PlayerName = matchHostDevice.PlayerName;
             RespawnTime = matchHostDevice.RespawnTime;
-            StartingHealth = matchHostDevice.StartingHealth;
-            CurrentHealth = matchHostDevice.StartingHealth;
+            StartingHealth = matchHostDevice.RespawnHealth;
+            CurrentHealth = matchHostDevice.RespawnHealth;
             DeviceType = matchHostDevice.DeviceType;
             Id = matchHostDevice.Id;
             MaxRespawns = matchHostDevice.MaxRespawns;
@@ -832,6 +832,42 @@ namespace TalroDor.Windows.ViewModels
         public bool IsMedic() => PlayerMode.IsHostDevicePlayerModeMedic();
 
         public bool IsRolePlayerModeNotNormal() => PlayerMode != HostDevicePlayerMode.Normal;
+
+        /// <summary>
+        /// This program's game information has no magazines, respawn ammo, membership or start
+        /// dead; unlimited respawns (uint.MaxValue) go out as 255.
+        /// </summary>
+        byte ILoadableDevice.GetMaxRespawnCount() => (byte)Math.Min(GetMaxRespawnCount(), byte.MaxValue);
+
+        bool ILoadableDevice.IsMedic => IsMedic();
+
+        short ILoadableDevice.GetRespawnHealth() => StartingHealth;
+
+        short IMatchHostDevice.RespawnHealth => StartingHealth;
+
+        bool IMatchHostDevice.IsMember => false;
+
+        TeamColor ILoadableDevice.GetTeamColor() => Parent.Color;
+
+        byte ILoadableDevice.GetMagazineAmmoValue() => 0;
+
+        IHostDeviceAmmo ILoadableDevice.GetHostDeviceAmmoSettings(byte dbMagazineCapacity) => null;
+
+        bool ILoadableDevice.EnableSmgEasyReload => false;
+
+        bool ILoadableDevice.CanStartDead => false;
+
+        bool ILoadableDevice.IsSmartDevice => false;
+
+        public IEnumerable<ISlaveDevice> SlaveDeviceShooters => MatchSlaveDevices.Where(d => d.DeviceType.CanShoot(GunMode != HostDevicePlayerMode.Normal));
+
+        public short GunId { get; set; }
+
+        public short Index { get; set; }
+
+        public bool IsReloadingMission { get; set; }
+
+        public int DeviceRequestAttempts { get; set; }
 
         public void AdjustHeartRates(short heartRate)
         {

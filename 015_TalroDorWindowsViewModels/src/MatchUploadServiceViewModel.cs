@@ -319,7 +319,7 @@ namespace TalroDor.Windows.ViewModels
                                   Id = Guid.NewGuid(),
                                   PlayerId = matchHostDevice.RankedPlayerId.Value,
                                   RespawnTime = matchHostDevice.RespawnTime,
-                                  StartingHealth = matchHostDevice.StartingHealth,
+                                  StartingHealth = matchHostDevice.RespawnHealth,
                                   MaximumHeartRate = matchHostDevice.MaximumHeartRate,
                                   MinimumHeartRate = matchHostDevice.MinimumHeartRate,
                                   AverageHeartRate = matchHostDevice.AverageHeartRate,

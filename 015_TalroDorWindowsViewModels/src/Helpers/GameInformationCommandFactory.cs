@@ -62,7 +62,7 @@ namespace TalroDor.Windows.ViewModels.Helpers
                 GameDurationMs = _gameInformationFactoryContext.GetMatchDurationMilliseconds(),
                 RespawnTimeMs = loadableDevice.GetAutoRespawnDurationMilliseconds(),
                 TeamNumber = loadableDevice.GetTeamNumber(),
-                DisplayAsMedic = loadableDevice.IsMedic(),
+                DisplayAsMedic = loadableDevice.IsMedic,
                 GunId = loadableDevice.Assigned10BitId,
                 GameName = Extensions.MatchUtility.MatchDisplayName,
                 PlayerName = loadableDevice.PlayerName,
