@@ -14,7 +14,8 @@ using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Data.Services;
 using TalroDor.Common.Interfaces;
-using IMatchEvent = TalroDor.Windows.ViewModels.Interfaces.IMatchEvent;
+using IMatchEvent = TalroDor.Common.Interfaces.IMatchEvent;
+using IMatch = TalroDor.Windows.ViewModels.Interfaces.IMatch;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -318,7 +319,7 @@ namespace TalroDor.Windows.ViewModels
                                   Id = Guid.NewGuid(),
                                   PlayerId = matchHostDevice.RankedPlayerId.Value,
                                   RespawnTime = matchHostDevice.RespawnTime,
-                                  StartingHealth = matchHostDevice.StartingHealth,
+                                  StartingHealth = matchHostDevice.RespawnHealth,
                                   MaximumHeartRate = matchHostDevice.MaximumHeartRate,
                                   MinimumHeartRate = matchHostDevice.MinimumHeartRate,
                                   AverageHeartRate = matchHostDevice.AverageHeartRate,

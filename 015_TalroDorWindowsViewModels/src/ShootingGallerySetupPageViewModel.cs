@@ -1,12 +1,13 @@
 #region Using Directives
 
-using TalroDor.Comparers.Interfaces;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.EventArguments;
+using TalroDor.Data.SQL.EventArguments;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -16,6 +17,7 @@ using System.Threading;
 using System.Windows.Input;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
+using PelbeNo.Common.Interfaces;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
 using PelbeNo.Common.Utility;
@@ -63,7 +65,7 @@ namespace TalroDor.Windows.ViewModels
         private bool _isCreatingMatch;
         private short _sessionId;
 
-        private ISystemInformation _systemInformation;
+        private TalroDor.Data.SystemInformation _systemInformation;
 
         private ZigbeeCommandQue _zigbeeCommandQue;
 
