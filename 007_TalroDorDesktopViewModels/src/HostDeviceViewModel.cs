@@ -9,6 +9,7 @@ using System.Windows.Data;
 using TalroDor.Common.Helpers;
 using TalroDor.Common.Interfaces;
 using TalroDor.Data;
+using MatchHostDevice = TalroDor.Data.MatchHostDevice;
 using PelbeNo.Common;
 using PelbeNo.Common.Attributes;
 using PelbeNo.Common.Enums;
@@ -759,9 +760,9 @@ namespace TalroDor.Desktop.ViewModels
                 new ServerTargetAdjust(Rs485Address)
                 {
                     IRState = IRState.LeaveOn,
-                    LEDMode = LEDMode.FlickerRed,
+                    LEDMode = PelbeNo.IO.Ports.RS485.Target.Enums.LEDMode.FlickerRed,
                     LEDParameter = 1,
-                    SpeakerMode = SpeakerMode.Knock,
+                    SpeakerMode = PelbeNo.IO.Ports.RS485.Target.Enums.SpeakerMode.Knock,
                     SpeakerParamater = 1
                 }.Send();
             }
@@ -841,7 +842,7 @@ namespace TalroDor.Desktop.ViewModels
             // The address check comes first, so a MAC device with no RS485 address is never sent a
             // ping.
             if (String.IsNullOrEmpty(CurrentZigbeeAddress)) return;
-            if (DeviceType == DeviceType.MAC) new ServerPing(Rs485Address, 1).Send();
+            if (DeviceType == DeviceType.MAC) new PelbeNo.IO.Ports.RS485.Target.Commands.ServerPing(Rs485Address, 1).Send();
             else new ServerStatusRequest(CurrentZigbeeAddress, StatusRequestFlags.BatteryAndStatus | StatusRequestFlags.VersionAndDateTime).Send();
         }
 
