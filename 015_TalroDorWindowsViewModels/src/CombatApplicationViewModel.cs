@@ -34,6 +34,8 @@ using TalroDor.Data.Services;
 using TalroDor.Common.Helpers;
 using TalroDor.Common.EventArguments;
 
+using Container = PelbeNo.Common.Container;
+
 namespace TalroDor.Windows.ViewModels
 {
     public sealed class CombatApplicationViewModel : ApplicationViewModel<CombatApplicationViewModel, TalroDorPageViewModel>

@@ -9,6 +9,7 @@ using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Windows.ViewModels.Extensions;
+using PelbeNo.Windows.Extensions;
 
 namespace TalroDor.Windows.ViewModels
 {

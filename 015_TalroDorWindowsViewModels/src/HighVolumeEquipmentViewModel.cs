@@ -111,9 +111,9 @@ namespace TalroDor.Windows.ViewModels
          set
          {
             SetValue( c => c.InternalConnectionStatus, value );
-            // TimedOut never reaches ConnectionStatus, and nothing here reaches it while
+            // PoweredOff (no status reply) never reaches ConnectionStatus, and nothing here reaches it while
             // ConnectionStatus is InQueue; only ForceConnectionStatus moves it out of InQueue.
-            if( value != DeviceConnectionStatus.TimedOut && ConnectionStatus != DeviceConnectionStatus.InQueue )
+            if( value != DeviceConnectionStatus.PoweredOff && ConnectionStatus != DeviceConnectionStatus.InQueue )
             {
                ConnectionStatus = value;
             }
@@ -181,7 +181,7 @@ namespace TalroDor.Windows.ViewModels
       }
       /// <summary>
       /// Sets both properties so the public status changes even when it is InQueue or the new value
-      /// is TimedOut.
+      /// is PoweredOff.
       /// </summary>
       public void ForceConnectionStatus( DeviceConnectionStatus connectionStatus )
       {

@@ -4,8 +4,11 @@ using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
+using PelbeNo.Windows.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Interfaces;
+
+using PelbeNo.IO.Ports.Zigbee.Hail.Extensions;
 
 namespace TalroDor.Windows.ViewModels
 {

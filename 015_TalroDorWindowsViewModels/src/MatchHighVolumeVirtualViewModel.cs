@@ -60,71 +60,71 @@ namespace TalroDor.Windows.ViewModels
 
         public ICommand StartPlayersSyncCommand
         {
-            get { return GetValue(c => c.StartPlayersSyncCommand); }
-            set { SetValue(c => c.StartPlayersSyncCommand, value); }
+            get { return GetValue(() => StartPlayersSyncCommand); }
+            set { SetValue(() => StartPlayersSyncCommand, value); }
         }
 
         public ICommand StopPlayersSyncCommand
         {
-            get { return GetValue(c => c.StopPlayersSyncCommand); }
-            set { SetValue(c => c.StopPlayersSyncCommand, value); }
+            get { return GetValue(() => StopPlayersSyncCommand); }
+            set { SetValue(() => StopPlayersSyncCommand, value); }
         }
 
         public ICommand DeleteCommand
         {
-            get { return GetValue(c => c.DeleteCommand); }
-            set { SetValue(c => c.DeleteCommand, value); }
+            get { return GetValue(() => DeleteCommand); }
+            set { SetValue(() => DeleteCommand, value); }
         }
 
         public ICommand DeleteDeviceCommand
         {
-            get { return GetValue(c => c.DeleteDeviceCommand); }
-            set { SetValue(c => c.DeleteDeviceCommand, value); }
+            get { return GetValue(() => DeleteDeviceCommand); }
+            set { SetValue(() => DeleteDeviceCommand, value); }
         }
 
         public ICommand ClearReservationSyncCommand
         {
-            get { return GetValue(c => c.ClearReservationSyncCommand); }
-            set { SetValue(c => c.ClearReservationSyncCommand, value); }
+            get { return GetValue(() => ClearReservationSyncCommand); }
+            set { SetValue(() => ClearReservationSyncCommand, value); }
         }
 
         public MatchTeamViewModel PlayersTeam
         {
-            get { return GetValue(c => c.PlayersTeam); }
-            set { SetValue(c => c.PlayersTeam, value); }
+            get { return GetValue(() => PlayersTeam); }
+            set { SetValue(() => PlayersTeam, value); }
         }
 
         public MatchTeamViewModel NonPlayersTeam
         {
-            get { return GetValue(c => c.NonPlayersTeam); }
-            set { SetValue(c => c.NonPlayersTeam, value); }
+            get { return GetValue(() => NonPlayersTeam); }
+            set { SetValue(() => NonPlayersTeam, value); }
         }
 
         public ICommand StopSaveCommand
         {
-            get { return GetValue(c => c.StopSaveCommand); }
-            set { SetValue(c => c.StopSaveCommand, value); }
+            get { return GetValue(() => StopSaveCommand); }
+            set { SetValue(() => StopSaveCommand, value); }
         }
 
         public bool IsSyncingPlayers
         {
-            get { return GetValue(c => c.IsSyncingPlayers); }
-            set { SetValue(c => c.IsSyncingPlayers, value); }
+            get { return GetValue(() => IsSyncingPlayers); }
+            set { SetValue(() => IsSyncingPlayers, value); }
         }
 
         public int TimeRemainingUntilSave
         {
-            get { return GetValue(c => c.TimeRemainingUntilSave); }
+            get { return GetValue(() => TimeRemainingUntilSave); }
             // Also raises the change for SavingInMessage, which is computed from this value.
-            set { SetValue(c => c.TimeRemainingUntilSave, value, c => c.SavingInMessage); }
+            set { SetValue(() => TimeRemainingUntilSave, value, () => SavingInMessage); }
         }
 
         public string SavingInMessage => DisplayResources.SavingInXSeconds.FormatWith(TimeRemainingUntilSave);
 
         public bool SaveTimerRunning
         {
-            get { return GetValue(c => c.SaveTimerRunning); }
-            set { SetValue(c => c.SaveTimerRunning, value); }
+            get { return GetValue(() => SaveTimerRunning); }
+            set { SetValue(() => SaveTimerRunning, value); }
         }
 
         #endregion Properties #################################################################

@@ -143,7 +143,7 @@ namespace TalroDor.Windows.ViewModels
             }
 
             // Negative shot counts are treated as zero so they cannot lower the total.
-            TotalShotsFired = matchHostDevice.MatchSlaveDevices.Sum(x => Math.Max(0, x.ShotCount));
+            TotalShotsFired = matchHostDevice.MatchSlaveDevices.Sum(x => Math.Max(0, (int)x.ShotCount));
 
             Opacity = 1D;
         }

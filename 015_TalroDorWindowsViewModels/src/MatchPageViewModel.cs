@@ -407,7 +407,7 @@ namespace TalroDor.Windows.ViewModels
         /// </summary>
         protected virtual void MatchTimerOnTick()
         {
-            RaisePropertyChanged(c => c.TimeRemaining);
+            OnPropertyChanged(c => c.TimeRemaining);
 
             if (!IsLiveMatch)
             {

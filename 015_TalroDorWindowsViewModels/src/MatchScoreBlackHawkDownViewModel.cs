@@ -24,8 +24,8 @@ namespace TalroDor.Windows.ViewModels
 		}
 		public MatchTeamViewModel Rangers
 		{
-			get { return GetValue(x => x.Rangers); }
-			set { SetValue(x => x.Rangers, value); }
+			get { return GetValue(() => Rangers); }
+			set { SetValue(() => Rangers, value); }
 		}
 
 		public int RangersRemaining
@@ -38,7 +38,7 @@ namespace TalroDor.Windows.ViewModels
 		private void DeviceOnPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			if (e.PropertyName == GetPropertyName<MatchHostDeviceViewModel>(c => c.IsPermanantlyDead))
-				OnPropertyChanged(c => c.RangersRemaining);
+				OnPropertyChanged(() => RangersRemaining);
 		}
 
 		public override IEnumerable<MatchTeamViewModel> GetMatchWinners()

@@ -34,8 +34,8 @@ namespace TalroDor.Windows.ViewModels
 
 		public ScoreIntViewModel Borgs
 		{
-			get { return GetValue(c => c.Borgs); }
-			set { SetValue(c => c.Borgs, value); }
+			get { return GetValue(() => Borgs); }
+			set { SetValue(() => Borgs, value); }
 		}
 
 		public override IEnumerable<MatchTeamViewModel> GetMatchWinners()

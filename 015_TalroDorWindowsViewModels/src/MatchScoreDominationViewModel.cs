@@ -8,6 +8,8 @@ using PelbeNo.IO.Ports.Zigbee;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 
+using PelbeNo.IO.Ports.Zigbee.Hail.Extensions;
+
 namespace TalroDor.Windows.ViewModels
 {
 	public class MatchScoreDominationViewModel : MatchScoreViewModel, IMatchScoreDominationViewModel
@@ -31,13 +33,13 @@ namespace TalroDor.Windows.ViewModels
 
 		public ObservableCollection<ScoreDominationViewModel> LeftScores
 		{
-			get { return GetValue(c => c.LeftScores); }
-			set { SetValue(c => c.LeftScores, value); }
+			get { return GetValue(() => LeftScores); }
+			set { SetValue(() => LeftScores, value); }
 		}
 		public ObservableCollection<ScoreDominationViewModel> RightScores
 		{
-			get { return GetValue(c => c.RightScores); }
-			set { SetValue(c => c.RightScores, value); }
+			get { return GetValue(() => RightScores); }
+			set { SetValue(() => RightScores, value); }
 		}
 		public IEnumerable<ScoreDominationViewModel> Scores
 		{

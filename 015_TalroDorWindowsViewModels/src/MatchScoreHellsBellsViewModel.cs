@@ -18,13 +18,13 @@ namespace TalroDor.Windows.ViewModels
 
 		public ObservableCollection<ScoreIntViewModel> LeftScores
 		{
-			get { return GetValue(c => c.LeftScores); }
-			set { SetValue(c => c.LeftScores, value); }
+			get { return GetValue(() => LeftScores); }
+			set { SetValue(() => LeftScores, value); }
 		}
 		public ObservableCollection<ScoreIntViewModel> RightScores
 		{
-			get { return GetValue(c => c.RightScores); }
-			set { SetValue(c => c.RightScores, value); }
+			get { return GetValue(() => RightScores); }
+			set { SetValue(() => RightScores, value); }
 		}
 		public string GameModeImageSource
 		{

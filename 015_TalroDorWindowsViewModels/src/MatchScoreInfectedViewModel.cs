@@ -52,20 +52,20 @@ namespace TalroDor.Windows.ViewModels
 
         public MatchTeamViewModel InfectedTeam
         {
-            get { return GetValue(c => c.InfectedTeam); }
-            set { SetValue(c => c.InfectedTeam, value); }
+            get { return GetValue(() => InfectedTeam); }
+            set { SetValue(() => InfectedTeam, value); }
         }
 
         public MatchTeamViewModel SurvivorsTeam
         {
-            get { return GetValue(c => c.SurvivorsTeam); }
-            set { SetValue(c => c.SurvivorsTeam, value); }
+            get { return GetValue(() => SurvivorsTeam); }
+            set { SetValue(() => SurvivorsTeam, value); }
         }
 
         public ScoreIntViewModel SurvivorsRemaining
         {
-            get { return GetValue(c => c.SurvivorsRemaining); }
-            set { SetValue(c => c.SurvivorsRemaining, value); }
+            get { return GetValue(() => SurvivorsRemaining); }
+            set { SetValue(() => SurvivorsRemaining, value); }
         }
 
         public override void Init(bool isLiveMatch)

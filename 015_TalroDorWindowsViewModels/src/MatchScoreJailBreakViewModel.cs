@@ -14,6 +14,8 @@ using PelbeNo.Common.Extensions;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 
+using PelbeNo.IO.Ports.Zigbee.Hail.Extensions;
+
 namespace TalroDor.Windows.ViewModels
 {
     /// <summary>

@@ -17,8 +17,8 @@ namespace TalroDor.Windows.ViewModels
 
 		public MatchHostDeviceViewModel Juggernaut
 		{
-			get { return GetValue(c => c.Juggernaut); }
-			set { SetValue(c => c.Juggernaut, value); }
+			get { return GetValue(() => Juggernaut); }
+			set { SetValue(() => Juggernaut, value); }
 		}
 
         public override IEnumerable<MatchTeamViewModel> GetMatchWinners()

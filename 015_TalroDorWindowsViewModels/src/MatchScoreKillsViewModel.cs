@@ -15,8 +15,8 @@ namespace TalroDor.Windows.ViewModels
 
 		public bool WinByKills
 		{
-			get { return GetValue(c => c.WinByKills); }
-			set { SetValue(c => c.WinByKills, value); }
+			get { return GetValue(() => WinByKills); }
+			set { SetValue(() => WinByKills, value); }
 		}
 
         public override IEnumerable<MatchTeamViewModel> GetMatchWinners()

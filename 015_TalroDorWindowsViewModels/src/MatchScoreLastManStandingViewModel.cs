@@ -20,8 +20,8 @@ namespace TalroDor.Windows.ViewModels
 
 		public int RemainingPlayers
 		{
-			get { return GetValue(c => c.RemainingPlayers); }
-			set { SetValue(c => c.RemainingPlayers, value); }
+			get { return GetValue(() => RemainingPlayers); }
+			set { SetValue(() => RemainingPlayers, value); }
 		}
 
         public override IEnumerable<MatchTeamViewModel> GetMatchWinners()

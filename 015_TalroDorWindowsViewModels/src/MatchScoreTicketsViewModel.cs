@@ -19,12 +19,12 @@ namespace TalroDor.Windows.ViewModels
             foreach (var team in Teams) team.PropertyChanged += TeamOnPropertyChanged;
         }
 
-        public ObservableCollection<ScoreIntViewModel> LeftScores { get { return GetValue(c => c.LeftScores); } set { SetValue(c => c.LeftScores, value); } }
-        public ObservableCollection<ScoreIntViewModel> RightScores { get { return GetValue(c => c.RightScores); } set { SetValue(c => c.RightScores, value); } }
+        public ObservableCollection<ScoreIntViewModel> LeftScores { get { return GetValue(() => LeftScores); } set { SetValue(() => LeftScores, value); } }
+        public ObservableCollection<ScoreIntViewModel> RightScores { get { return GetValue(() => RightScores); } set { SetValue(() => RightScores, value); } }
 
         public IEnumerable<ScoreIntViewModel> Scores { get { return LeftScores.Union(RightScores); } }
 
-        public int StartingTickets { get { return GetValue(c => c.StartingTickets); } set { SetValue(c => c.StartingTickets, value); } }
+        public int StartingTickets { get { return GetValue(() => StartingTickets); } set { SetValue(() => StartingTickets, value); } }
 
         public override IEnumerable<MatchTeamViewModel> GetMatchWinners()
         {

@@ -94,8 +94,8 @@ namespace TalroDor.Windows.ViewModels
 
         public MatchTeamGroupViewModel HiddenTeamGroup
         {
-            get { return GetValue(c => c.HiddenTeamGroup); }
-            set { SetValue(c => c.HiddenTeamGroup, value); }
+            get { return GetValue(() => HiddenTeamGroup); }
+            set { SetValue(() => HiddenTeamGroup, value); }
         }
 
         public int LeftSideAndRightSideHostDeviceCount
@@ -105,26 +105,26 @@ namespace TalroDor.Windows.ViewModels
 
         public MatchTeamGroupViewModel LeftSideTeamGroup
         {
-            get { return GetValue(c => c.LeftSideTeamGroup); }
-            set { SetValue(c => c.LeftSideTeamGroup, value); }
+            get { return GetValue(() => LeftSideTeamGroup); }
+            set { SetValue(() => LeftSideTeamGroup, value); }
         }
 
         public MatchTeamGroupViewModel RightSideTeamGroup
         {
-            get { return GetValue(c => c.RightSideTeamGroup); }
-            set { SetValue(c => c.RightSideTeamGroup, value); }
+            get { return GetValue(() => RightSideTeamGroup); }
+            set { SetValue(() => RightSideTeamGroup, value); }
         }
 
         public MatchScoreViewModel ScoreViewModel
         {
-            get { return GetValue(c => c.ScoreViewModel); }
-            set { SetValue(c => c.ScoreViewModel, value); }
+            get { return GetValue(() => ScoreViewModel); }
+            set { SetValue(() => ScoreViewModel, value); }
         }
 
         public ICommand ShowCommandsCommand
         {
-            get { return GetValue(c => c.ShowCommandsCommand); }
-            set { SetValue(c => c.ShowCommandsCommand, value); }
+            get { return GetValue(() => ShowCommandsCommand); }
+            set { SetValue(() => ShowCommandsCommand, value); }
         }
 
         internal PlayMatchStatusBarViewModel PlayMatchStatusBarViewModel

@@ -13,6 +13,9 @@ using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
 using IMatchHostDevice = TalroDor.Common.Interfaces.IMatchHostDevice;
+using PelbeNo.Common.Extensions;
+using Container = PelbeNo.Common.Container;
+using Utility = PelbeNo.Common.Utility;
 
 namespace TalroDor.Windows.ViewModels
 {

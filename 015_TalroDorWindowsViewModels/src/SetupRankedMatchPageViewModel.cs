@@ -18,6 +18,8 @@ using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 using PelbeNo.Common.Enums;
 
+using Container = PelbeNo.Common.Container;
+
 namespace TalroDor.Windows.ViewModels
 {
     public partial class SetupRankedMatchPageViewModel : AuthenticatedPageViewModel<SetupRankedMatchPageViewModel>

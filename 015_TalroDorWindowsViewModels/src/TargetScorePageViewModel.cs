@@ -16,6 +16,8 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Common.Enums;
 
+using Container = PelbeNo.Common.Container;
+
 namespace TalroDor.Windows.ViewModels
 {
     /// <summary>

@@ -74,9 +74,9 @@ namespace TalroDor.Windows.ViewModels
         /// </summary>
         public double SequencesCompleted
         {
-            get { return GetValue(c => c.SequencesCompleted); }
+            get { return GetValue(() => SequencesCompleted); }
             // Setting this also raises change notification for Recap, which is formatted from it.
-            private set { SetValue(c => c.SequencesCompleted, value, c => c.Recap); }
+            private set { SetValue(() => SequencesCompleted, value, c => c.Recap); }
         }
 
         #endregion

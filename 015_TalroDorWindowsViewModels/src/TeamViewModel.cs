@@ -245,7 +245,7 @@ namespace TalroDor.Windows.ViewModels
             set => SetValue(c => c.CustomTeamColor, value, c => c.Color, c => c.ColorBrush);
         }
 
-        public ICollection<Brush> AvailableColors => Extensions.TeamColorUtility.TeamColorDictionary.Values;
+        public ICollection<Brush> AvailableColors => TeamColorUtility.TeamColorToBrushDictionary.Values;
 
         public ObservableCollection<TeamRoleViewModel> Roles
         {

@@ -63,7 +63,7 @@ namespace TalroDor.Windows.ViewModels.Helpers
                 RespawnTimeMs = loadableDevice.GetAutoRespawnDurationMilliseconds(),
                 TeamNumber = loadableDevice.GetTeamNumber(),
                 DisplayAsMedic = loadableDevice.IsMedic,
-                GunId = loadableDevice.Assigned10BitId,
+                GunId = loadableDevice.GunId,
                 GameName = Extensions.MatchUtility.MatchDisplayName,
                 PlayerName = loadableDevice.PlayerName,
                 RespawnBoxDelayMilliseconds = _gameInformationFactoryContext.GetRespawnDelayMilliseconds(),
@@ -101,7 +101,7 @@ namespace TalroDor.Windows.ViewModels.Helpers
                 // 10-Bit Custom IDs, zero for no id's
                 Custom10BitId =
                     (ushort) (_gameInformationFactoryContext.Are10BitIdsRequired()
-                        ? loadableDevice.Assigned10BitId
+                        ? loadableDevice.GunId
                         : 0),
                 TargetModeEnabled =
                     loadableDevice.DeviceType == DeviceType.Target

@@ -6,6 +6,8 @@ using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
 using PelbeNo.Common.Interfaces;
 
+using PelbeNo.IO.Ports.Zigbee.Hail.Extensions;
+
 namespace TalroDor.Windows.ViewModels.Helpers
 {
     /// <summary>

@@ -10,6 +10,8 @@ using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using TalroDor.Common.Helpers;
 
+using PelbeNo.IO.Ports.Zigbee.Hail.Extensions;
+
 namespace TalroDor.Windows.ViewModels.Helpers
 {
     public class MatchPageViewModelContext : IBaseExecutorContext, IDeviceIdAnnounceServerFactoryContext, IGameInformationFactoryContext, ISuperBaseContext

@@ -12,6 +12,8 @@ using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Enums;
 using TalroDor.Common.Helpers;
 
+using PelbeNo.IO.Ports.Zigbee.Hail.Extensions;
+
 namespace TalroDor.Windows.ViewModels.Helpers
 {
     /// <summary>

@@ -52,16 +52,16 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
             }
         }
 
-        public short AmountHealed { get { return GetValue(c => c.AmountHealed); } set { SetValue(c => c.AmountHealed, value, c => c.Message); } }
-        public DeviceHitLocation HitLocation { get { return GetValue(c => c.HitLocation); } set { SetValue(c => c.HitLocation, value, c => c.Message); } }
-        public DeviceType ShooterDeviceType { get { return GetValue(c => c.ShooterDeviceType); } set { SetValue(c => c.ShooterDeviceType, value); } }
+        public short AmountHealed { get { return GetValue(() => AmountHealed); } set { SetValue(() => AmountHealed, value, c => c.Message); } }
+        public DeviceHitLocation HitLocation { get { return GetValue(() => HitLocation); } set { SetValue(() => HitLocation, value, c => c.Message); } }
+        public DeviceType ShooterDeviceType { get { return GetValue(() => ShooterDeviceType); } set { SetValue(() => ShooterDeviceType, value); } }
 
          public MatchHostDeviceViewModel ShooterHostDevice
         {
-            get { return GetValue(c => c.ShooterHostDevice); }
+            get { return GetValue(() => ShooterHostDevice); }
             set
             {
-                SetValue(c => c.ShooterHostDevice,
+                SetValue(() => ShooterHostDevice,
                          value,
                          c => c.Message);
 
@@ -71,7 +71,7 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
             }
         }
 
-        public Guid ShooterMatchHostDeviceId { get { return GetValue(c => c.ShooterMatchHostDeviceId); } set { SetValue(c => c.ShooterMatchHostDeviceId, value); } }
+        public Guid ShooterMatchHostDeviceId { get { return GetValue(() => ShooterMatchHostDeviceId); } set { SetValue(() => ShooterMatchHostDeviceId, value); } }
 
         /// <summary>
         /// The heal is applied to the target before its log line is written, then the shooter is

@@ -35,8 +35,8 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
             get { return null; }
         }
 
-        public short CurrentAmmo { get { return GetValue(c => c.CurrentAmmo); } set { SetValue(c => c.CurrentAmmo, value); } }
-        public short TotalShotCount { get { return GetValue(c => c.TotalShotCount); } set { SetValue(c => c.TotalShotCount, value); } }
+        public short CurrentAmmo { get { return GetValue(() => CurrentAmmo); } set { SetValue(() => CurrentAmmo, value); } }
+        public short TotalShotCount { get { return GetValue(() => TotalShotCount); } set { SetValue(() => TotalShotCount, value); } }
       
         protected override void ExecuteAction()
         {

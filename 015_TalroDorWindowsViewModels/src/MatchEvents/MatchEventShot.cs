@@ -68,8 +68,8 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
         /// </remarks>
         public Int16 AmountDamaged
         {
-            get { return GetValue(c => c.AmountDamaged); }
-            set { SetValue(c => c.AmountDamaged, value, c => c.Message); }
+            get { return GetValue(() => AmountDamaged); }
+            set { SetValue(() => AmountDamaged, value, c => c.Message); }
         }
 
         /// <summary>
@@ -77,8 +77,8 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
         /// </summary>
         public DeviceHitLocation HitLocation
         {
-            get { return GetValue(c => c.HitLocation); }
-            set { SetValue(c => c.HitLocation, value, c => c.Message); }
+            get { return GetValue(() => HitLocation); }
+            set { SetValue(() => HitLocation, value, c => c.Message); }
         }
 
         /// <summary>
@@ -86,8 +86,8 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
         /// </summary>
         public DeviceType ShooterDeviceType
         {
-            get { return GetValue(c => c.ShooterDeviceType); }
-            set { SetValue(c => c.ShooterDeviceType, value); }
+            get { return GetValue(() => ShooterDeviceType); }
+            set { SetValue(() => ShooterDeviceType, value); }
         }
 
         // The shared contract keeps the shooter optional.
@@ -98,10 +98,10 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
         /// </summary>
         public MatchHostDeviceViewModel ShooterHostDevice
         {
-            get { return GetValue(c => c.ShooterHostDevice); }
+            get { return GetValue(() => ShooterHostDevice); }
             set
             {
-                SetValue(c => c.ShooterHostDevice, value, c => c.Message);
+                SetValue(() => ShooterHostDevice, value, c => c.Message);
 
                 // Address and id are kept in step with the shooter so the event can be stored and
                 // re-linked by id; a null shooter clears them to null and Guid.Empty.
@@ -115,8 +115,8 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
         /// </summary>
         public String ShooterMatchHostDeviceAddress
         {
-            get { return GetValue(c => c.ShooterMatchHostDeviceAddress); }
-            set { SetValue(c => c.ShooterMatchHostDeviceAddress, value); }
+            get { return GetValue(() => ShooterMatchHostDeviceAddress); }
+            set { SetValue(() => ShooterMatchHostDeviceAddress, value); }
         }
 
         /// <summary>
@@ -124,8 +124,8 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
         /// </summary>
         public Guid ShooterMatchHostDeviceId
         {
-            get { return GetValue(c => c.ShooterMatchHostDeviceId); }
-            set { SetValue(c => c.ShooterMatchHostDeviceId, value); }
+            get { return GetValue(() => ShooterMatchHostDeviceId); }
+            set { SetValue(() => ShooterMatchHostDeviceId, value); }
         }
 
         #region Private Methods
