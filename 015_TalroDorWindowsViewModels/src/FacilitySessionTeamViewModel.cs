@@ -121,7 +121,7 @@ namespace TalroDor.Windows.ViewModels
 
         public ICollection<Brush> AvailableColors
         {
-            get { return TeamColorUtility.TeamColorDictionary.Values; }
+            get { return TeamColorUtility.TeamColorToBrushDictionary.Values; }
         }
 
         public ICommand DeleteTeamCommand

@@ -446,7 +446,7 @@ namespace TalroDor.Windows.ViewModels
                                      AmountHit = (int)killedMatchEvent.HealthBeforeDeath,
                                      WasKilled = true,
                                      ShooterDeviceType = (DeviceType)killedMatchEvent.ShooterDeviceType,
-                                     ShooterMatchPlayerId = GetMatchPlayerId(killedMatchEvent.ShooterMatchHostDeviceId, matchPlayers, hostDevices),
+                                     ShooterMatchPlayerId = GetMatchPlayerId(killedMatchEvent.ShooterMatchHostDeviceId.GetValueOrDefault(), matchPlayers, hostDevices),
                                      HitLocation = (DeviceHitLocation)killedMatchEvent.HitLocation
                                  };
             }
@@ -458,7 +458,7 @@ namespace TalroDor.Windows.ViewModels
                                  {
                                      AmountHit = (int) shotMatchEvent.AmountDamaged,
                                      ShooterDeviceType = (DeviceType) shotMatchEvent.ShooterDeviceType,
-                                     ShooterMatchPlayerId = GetMatchPlayerId(shotMatchEvent.ShooterMatchHostDeviceId, matchPlayers, hostDevices),
+                                     ShooterMatchPlayerId = GetMatchPlayerId(shotMatchEvent.ShooterMatchHostDeviceId.GetValueOrDefault(), matchPlayers, hostDevices),
                                      HitLocation = (DeviceHitLocation) shotMatchEvent.HitLocation
                                  };
             }
@@ -514,14 +514,14 @@ namespace TalroDor.Windows.ViewModels
                 if (killedMatchEvent != null)
                 {
                     matchEventResult = new MatchEventHitEquipment { AmountHit = (int)killedMatchEvent.HealthBeforeDeath, ShooterDeviceType = (DeviceType)killedMatchEvent.ShooterDeviceType, EquipmentDeviceType = GetMatchHostDeviceType(matchEvent.MatchHostDeviceId, hostDevices), HitLocation = (DeviceHitLocation)killedMatchEvent.HitLocation, WasKilled = true};
-                    matchPlayer = GetMatchPlayer(killedMatchEvent.ShooterMatchHostDeviceId, matchPlayers, hostDevices);
+                    matchPlayer = GetMatchPlayer(killedMatchEvent.ShooterMatchHostDeviceId.GetValueOrDefault(), matchPlayers, hostDevices);
                 }
 
                 var shotMatchEvent = matchEvent as IMatchEventShot;
                 if (shotMatchEvent != null)
                 {
                     matchEventResult = new MatchEventHitEquipment { AmountHit = (int)shotMatchEvent.AmountDamaged, ShooterDeviceType = (DeviceType)shotMatchEvent.ShooterDeviceType, EquipmentDeviceType = GetMatchHostDeviceType(matchEvent.MatchHostDeviceId, hostDevices), HitLocation = (DeviceHitLocation)shotMatchEvent.HitLocation, WasKilled = false};
-                    matchPlayer = GetMatchPlayer(shotMatchEvent.ShooterMatchHostDeviceId, matchPlayers, hostDevices);
+                    matchPlayer = GetMatchPlayer(shotMatchEvent.ShooterMatchHostDeviceId.GetValueOrDefault(), matchPlayers, hostDevices);
                 }
 
                 // An event is dropped when its type is not handled or when the shooter has no

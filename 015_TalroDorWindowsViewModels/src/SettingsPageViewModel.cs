@@ -250,6 +250,15 @@ namespace TalroDor.Windows.ViewModels
             set { SetValue(c => c.FindEthernetCcmsStatus, value); }
         }
 
+        /// <summary>
+        /// Shown while the ethernet CCMs are searched for.
+        /// </summary>
+        public string LoadingMessage
+        {
+            get { return GetValue(c => c.LoadingMessage); }
+            set { SetValue(c => c.LoadingMessage, value); }
+        }
+
         public string ConnectedEthernetCCM
         {
             get { return GetValue(c => c.ConnectedEthernetCCM); }
@@ -755,7 +764,7 @@ namespace TalroDor.Windows.ViewModels
             HeadbandMedicDamage = systemInformation.HeadbandMedicDamage;
         }
 
-        private void OnSystemInformationChanged(ISystemInformation systemInformation)
+        private void OnSystemInformationChanged(SystemInformation systemInformation)
         {
             var systemInformationChangedEventArgs = new SystemInformationChangedEventArgs(this, systemInformation);
 
@@ -857,7 +866,7 @@ namespace TalroDor.Windows.ViewModels
                 FindEthernetCcmsStatus = SettingStatus.Idle;
                 LoadingMessage = DisplayResources.AttemptingToConnect;
 
-                var devices = await TcpDeviceFinder.FindTcpDevicesAsync();
+                var devices = await TcpDeviceFinder.FindDevices(DeviceType.EthernetCcm);
                 // A null result and an empty result are treated the same way: staff see a
                 // not-found message and nothing is connected. The finally block still re-enables
                 // the command.
@@ -890,7 +899,7 @@ namespace TalroDor.Windows.ViewModels
             }
             catch (Exception e)
             {
-                Container.GetObject<IMessageBoxService>().ShowError(DisplayResources.ThereWasAnErrorFindingYourCcm, "Error", Debug.UnrollException(e), "TalroDor.Windows.ViewModels.SettingsPageViewModel.FindEthernetCcms");
+                Container.GetObject<IMessageBoxService>().ShowError(DisplayResources.ThereWasAnErrorFindingYourCcm, "Error", e.ToStringDetailed(), "TalroDor.Windows.ViewModels.SettingsPageViewModel.FindEthernetCcms");
             }
             finally
             {
