@@ -16,6 +16,13 @@ namespace TalroDor.Common.Interfaces
         string BootloaderVersion { get; }
         string CommunicationProcessorVersion { get; }
         /// <summary>
+        /// The role ids are independent: a device can have a role for normal, custom and
+        /// high-volume modes at once, or none.
+        /// </summary>
+        Guid? CustomGameModeTeamRoleId { get; }
+        Guid? GameModeTeamRoleId { get; }
+        Guid? HighVolumeGameModeTeamRoleId { get; }
+        /// <summary>
         /// Null when the device is not assigned to a barracks.
         /// </summary>
         Guid? BarracksId { get; }
@@ -24,12 +31,17 @@ namespace TalroDor.Common.Interfaces
         Guid FacilityId { get; }
         string GraphicsVersion { get; }
         string InfraredAddress { get; }
+        bool IsShootingGalleryEquipment { get; }
         DateTime? LastUpdated { get; }
         string MacAddress { get; }
         long? Mileage { get; }
         string PlayerName { get; set; }
         string RfidAddress { get; }
         string Rs485Address { get; }
+        /// <summary>
+        /// Only meaningful when IsShootingGalleryEquipment is true.
+        /// </summary>
+        short ShootingGalleryTeamColorId { get; }
         /// <summary>
         /// Null unless the device has target data; it comes with TargetType.
         /// </summary>

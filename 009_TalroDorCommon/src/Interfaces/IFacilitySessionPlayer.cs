@@ -13,5 +13,6 @@ namespace TalroDor.Common.Interfaces
         string HostAddress { get; }
         short HostDeviceTypeId { get; }
         string HostDeviceName { get; }
+        string PhoneConnectionId { get; }
     }
 }

@@ -14,6 +14,7 @@ namespace TalroDor.Common.Interfaces
         string ZigbeeAddress { get; }
         string PlayerName { get; }
         string HostDeviceName { get; }
+        short StartingHealth { get; }
         short RespawnTime { get; }
         short RespawnHealth { get; }
         int? RankedPlayerId { get; }
