@@ -22,6 +22,7 @@ using PelbeNo.Windows.ViewModels;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using TalroDor.Desktop.ViewModels.Extensions;
+using Match = TalroDor.Data.Match;
 
 namespace TalroDor.Desktop.ViewModels
 {
@@ -250,7 +251,7 @@ namespace TalroDor.Desktop.ViewModels
             // Zigbee address, or of a type the live role does not accept, are left out.
             if (SelectedMatchSetupMode == MatchSetupMode.Ranked)
             {
-                var details = await WebApiService.GetFacilitySessionDetails(SelectedSession.FacilitySessionId, SelectedSession.DateTimeUtc, GetSessionModeOrDefault());
+                var details = await WebApiService.GetFacilitySessionDetails(SelectedSession.FacilitySessionId, SelectedSession.DateTimeUtc, GetSessionModeOrDefault(SessionMode.Team));
                 var facilitySessionTeams = details.GetTeams(true).ToList();
 
                 var availableLivePlayers = facilitySessionTeams

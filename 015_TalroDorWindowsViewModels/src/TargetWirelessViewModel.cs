@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Input;
 using PelbeNo.Common.Enums;
+using PelbeNo.Common.Interfaces;
 using PelbeNo.IO.Ports.RS485.Target.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
@@ -8,7 +11,9 @@ using PelbeNo.IO.Ports.Zigbee.Hail.Messages;
 using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 using Hail = PelbeNo.IO.Ports.Zigbee.Hail.Enums;
+using DeviceConnectionStatus = PelbeNo.Common.Enums.DeviceConnectionStatus;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -265,6 +270,36 @@ namespace TalroDor.Windows.ViewModels
             Version = message.Version;
         }
 
+        DeviceConnectionStatus IPingableDevice.DeviceConnectionStatus
+        {
+            get { return InternalConnectionStatus; }
+            set { InternalConnectionStatus = value; }
+        }
+
+        public bool WaitingOnStatus { get; set; }
+
+        string IPingableDevice.CurrentZigbeeAddress
+        {
+            get { return Address; }
+        }
+
+        public void SetDeviceConnectionStatus(DeviceConnectionStatus status)
+        {
+            InternalConnectionStatus = status;
+        }
+
+        /// <summary>
+        /// The host synced status: the version comes from the entry the target sent about itself.
+        /// </summary>
+        void IPingableDevice.UpdateVersion(ClientHostSyncedStatusResponse message, List<IArmoryDevice> armoryDevices)
+        {
+            var sender = message.DeviceStatuses.OfType<ClientHostSyncedStatusResponse.DeviceStatus>().FirstOrDefault(x => x.IsSender);
+            if (sender != null)
+            {
+                Version = sender.Version;
+            }
+        }
+
         /// <summary>
         /// The ILoadableDevice members below return fixed values; a target has no ammo, health or
         /// role, and always reports team 1.
@@ -287,9 +322,9 @@ namespace TalroDor.Windows.ViewModels
             get { return false; }
         }
 
-        public Hail.GunOutputMode GunOutputMode
+        public GunOutputMode GunOutputMode
         {
-            get { return Hail.GunOutputMode.Unknown; }
+            get { return GunOutputMode.Unknown; }
         }
 
         public short GetAmmoValue()
@@ -331,5 +366,24 @@ namespace TalroDor.Windows.ViewModels
         {
             return false;
         }
+
+        public short GunId { get; set; }
+
+        public short Index { get; set; }
+
+        public bool IsReloadingMission { get; set; }
+
+        public int DeviceRequestAttempts { get; set; }
+
+        bool ILoadableDevice.IsMedic => false;
+        byte ILoadableDevice.GetMaxRespawnCount() => 0;
+        short ILoadableDevice.GetRespawnHealth() => 0;
+        TeamColor ILoadableDevice.GetTeamColor() => TeamColor.NoTeam;
+        byte ILoadableDevice.GetMagazineAmmoValue() => 0;
+        IHostDeviceAmmo ILoadableDevice.GetHostDeviceAmmoSettings(byte dbMagazineCapacity) => null;
+        bool ILoadableDevice.EnableSmgEasyReload => false;
+        IEnumerable<ISlaveDevice> ILoadableDevice.SlaveDeviceShooters => Enumerable.Empty<ISlaveDevice>();
+        bool ILoadableDevice.IsSmartDevice => false;
+        bool ILoadableDevice.CanStartDead => false;
     }
 }
