@@ -71,5 +71,11 @@ namespace PelbeNo.Common.Enums
         NotInGame = SyncedAndReady,
         Playing = SyncedAndInGame,
         Reloaded = SyncedAndInGame,
+        Synced = SyncedAndReady,
+
+        /// <summary>
+        /// No status known; it never replaces the one shown.
+        /// </summary>
+        Unknown = 26,
     }
 }

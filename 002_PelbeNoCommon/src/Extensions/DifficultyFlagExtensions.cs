@@ -13,5 +13,11 @@ namespace PelbeNo.Common.Extensions
         public static bool IsElite(this DifficultyFlag flag) => flag.HasFlag(DifficultyFlag.Elite);
 
         public static bool IsLegendary(this DifficultyFlag flag) => flag.HasFlag(DifficultyFlag.Legendary);
+
+        /// <summary>
+        /// The experience bonus of a difficulty tier. The program states no tier's bonus anywhere,
+        /// so no tier adds one until that rule is known.
+        /// </summary>
+        public static decimal ToBonus(this DifficultyFlag flag) => decimal.Zero;
     }
 }

@@ -17,6 +17,8 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		PulseFiveHertz = 39,
 		ToggleOn = On,
 		LeaveOn = NoChange,
-		InActive = NoChange
+		InActive = NoChange,
+		Enabled = On,
+		Disabled = Off
 	}
 }

@@ -23,6 +23,13 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		DoubleFlash = 37,
 		FlickerRed = 38,
 		On = Solid,
-		InActive = NoChange
+		InActive = NoChange,
+
+		// The other version's names: UpdateIRState keeps the current mode, and its flash modes
+		// take the parameters of Flash, Blink and FadeInOut.
+		UpdateIRState = NoChange,
+		StaticFlash = Flash,
+		DynamicFlash = Blink,
+		PulseRamp = FadeInOut
 	}
 }

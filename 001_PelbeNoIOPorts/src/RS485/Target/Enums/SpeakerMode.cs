@@ -23,6 +23,12 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		Disabled = Off,
 		Sound = Constant,
 		RepeatingBeep = Beep,
-		InActive = NoChange
+		InActive = NoChange,
+
+		// The other version's names, after the same cases in the wireless target's mapping.
+		UpdateIRState = NoChange,
+		None = Off,
+		Set = Beep,
+		DynamicLock = Constant
 	}
 }

@@ -14,6 +14,7 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         // The host's names: lit for a time, flashing a number of times.
         Disabled = Off,
         On = Solid,
-        Flash = Blink
+        Flash = Blink,
+        Group = Solid
     }
 }

@@ -14,6 +14,9 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         Disabled = Off,
         Repeated = Solid,
         Beep = Beeping,
-        SingleBeep = Beeping
+        SingleBeep = Beeping,
+        None = Off,
+        Set = Beeping,
+        DynamicLock = Solid
     }
 }

@@ -25,7 +25,18 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         BatteryAndStatus = BatteryLevel | Sensors,
         VersionAndDateTime = DeviceVersion,
         IncludeApplicationVersion = DeviceVersion,
-        IncludeCommunicationStatus = SignalStrength
+        IncludeCommunicationStatus = SignalStrength,
+
+        // The other version's names for the same four reply parts, as its target and host
+        // status requests ask for all four.
+        StartLED = BatteryLevel,
+        GroupMode = Sensors,
+        SessionId = SignalStrength,
+        AppVersion = DeviceVersion,
+        PingBeep = BatteryLevel,
+        RequestBackupData = Sensors,
+        RequestRoleData = SignalStrength,
+        RededicateDevice = DeviceVersion
     }
 
     [Flags]
