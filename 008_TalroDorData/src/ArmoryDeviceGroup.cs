@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using PelbeNo.Common.Enums;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Data
 {
     /// <summary>
     /// Named group of armory devices within a facility, with a type and team colour.
     /// </summary>
-    public class ArmoryDeviceGroup
+    public class ArmoryDeviceGroup : IArmoryDeviceGroup
     {
         public ArmoryDeviceGroup()
         {
@@ -25,6 +26,8 @@ namespace TalroDor.Data
         public string Name { get; set; }
         public TeamColor TeamColor { get; set; }
         public DateTime? LastUpdated {get; set; }
+        [NotMapped]
+        public bool IsAccessory => Type == ArmoryGroupType.Accessories;
 
         #endregion
 

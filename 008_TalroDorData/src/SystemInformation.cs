@@ -140,5 +140,14 @@ namespace TalroDor.Data
 		public double ExitAntennaPower { get; set; }
 		[NotMapped]
 		public bool ManualDeviceSync { get; set; }
+		// No column either: the older program offers its tutorials again at each start.
+		[NotMapped]
+		public bool WatchedTutorials { get; set; }
+
+		/// <summary>
+		/// No column holds a schema version, so the data library's own version stands for it.
+		/// </summary>
+		[NotMapped]
+		public string Version => typeof(SystemInformation).Assembly.GetName().Version.ToString();
 	}
 }

@@ -616,6 +616,17 @@ namespace TalroDor.Data.SQL
             }
         }
 
+        public ArmoryDeviceGroup FindGroupForDevice(Guid armoryDeviceId)
+        {
+            lock (ArmoryLock)
+            {
+                using (var iceContext = new IceContext())
+                {
+                    return iceContext.ArmoryDevices.Where(x => x.Id == armoryDeviceId).Select(x => x.ArmoryDeviceGroup).FirstOrDefault();
+                }
+            }
+        }
+
         public FilteredArmoryDevicesResponse GetFilteredArmoryDevices(FilteredArmoryDevicesRequest filteredArmoryDevicesRequest)
         {
             lock (ArmoryLock)

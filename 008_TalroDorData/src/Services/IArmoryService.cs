@@ -29,6 +29,10 @@ namespace TalroDor.Data.Services
 		/// </summary>
 		ArmoryDevice GetArmoryDeviceByZigbeeAddress(string address, Guid facilityId);
 		ArmoryDeviceGroup GetArmoryDeviceGroup(Guid id);
+		/// <summary>
+		/// The group that holds the device, or null when the device is unknown.
+		/// </summary>
+		ArmoryDeviceGroup FindGroupForDevice(Guid armoryDeviceId);
 		IEnumerable<ArmoryDeviceGroup> GetArmoryDeviceGroups(Guid facilityId);
         IEnumerable<ArmoryDeviceGroup> GetArmoryDeviceGroups(Guid facilityId, params ArmoryGroupType[] types);
         IEnumerable<ArmoryDevice> GetArmoryDevices(Guid facilityId);

@@ -40,6 +40,7 @@ namespace TalroDor.Common.Helpers {
         private int _localThreadId;
         private bool _stopRequested;
         private readonly Thread _pingingThread;
+        private static bool _ccmConnected;
         #endregion Private Members
 
         #region Constructors
@@ -55,6 +56,17 @@ namespace TalroDor.Common.Helpers {
         #endregion Constructors
 
         #region Methods
+        /// <summary>
+        /// For a program that drives its CCM itself rather than through SerialCommandCenterModuleManager:
+        /// pinging runs while it reports one connected. The statuses set here do not tell this CCM's
+        /// clients from another's, so its address is not kept.
+        /// </summary>
+        public static void UpdateCcmStatus(bool isConnected, string ccmAddress) {
+            _ccmConnected = isConnected;
+        }
+
+        private static bool HasConnectedCcm => _ccmConnected || SerialCommandCenterModuleManager.Instance.HasConnectedCcms;
+
         /// <summary>
         /// Starts retrieving data.
         /// </summary>
@@ -94,7 +106,7 @@ namespace TalroDor.Common.Helpers {
                 }
                 // With no connected module there is nothing to ping. The two-second sleep stops
                 // the loop from spinning.
-                if (SerialCommandCenterModuleManager.Instance.HasConnectedCcms) {
+                if (HasConnectedCcm) {
                     GetDeviceStatuses();
                 } else {
                     System.Threading.Thread.Sleep(2000);
@@ -147,7 +159,7 @@ namespace TalroDor.Common.Helpers {
                 {
                     // Returning here skips the powered-off marking, so a lost connection or stop
                     // request cannot flag devices as off.
-                    if (!SerialCommandCenterModuleManager.Instance.HasConnectedCcms || _stopRequested) return;
+                    if (!HasConnectedCcm || _stopRequested) return;
                     // Devices without an address stay waiting, so they end up marked powered off.
                     if (string.IsNullOrEmpty(pingableDevice.ZigbeeAddress)) continue;
                     pingableDevice.SendStatusRequest();
