@@ -16,6 +16,7 @@ namespace PelbeNo.Common.Enums
         LeftRightGroup = 6,
         NamedTeam = 7,
         NonPlayers = 8,
+        Spectator = NonPlayers,
         None = 9,
         Player = 10,
         RedBlue = 11,

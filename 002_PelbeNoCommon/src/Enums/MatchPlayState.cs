@@ -52,5 +52,6 @@ namespace PelbeNo.Common.Enums
         Active = Running,
         Finished = Completed,
         CompleteCorrect = Completed,
+        ReadyToStart = Stopped,
     }
 }

@@ -211,5 +211,10 @@ namespace PelbeNo.Common.Enums
         SniperPoints = 95,
         ZombieInfectionSurvival = 96,
         Team = 97,
+        TimeAndScore = 98,
+        HotZone = 99,
+        SuddenDeath = 100,
+        Zombie = 101,
+        TeamDeathMatch = TeamDeathmatch,
     }
 }

@@ -18,7 +18,12 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		ToggleOn = On,
 		LeaveOn = NoChange,
 		InActive = NoChange,
+		// The other version's names, paired by the same calls in both versions.
 		Enabled = On,
-		Disabled = Off
+		Disabled = Off,
+		Enabled1 = On,
+		Enabled2 = PulseFiveHertz,
+		NonTargetBlink = Off,
+		TargetOff = On
 	}
 }

@@ -30,6 +30,11 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		UpdateIRState = NoChange,
 		StaticFlash = Flash,
 		DynamicFlash = Blink,
-		PulseRamp = FadeInOut
+		PulseRamp = FadeInOut,
+		// The other version's match screens, paired by the same calls in both versions.
+		FadeOn = Solid,
+		Chase3 = Flash,
+		WinOrLose = DoubleFlash,
+		Win = Blink
 	}
 }

@@ -29,6 +29,11 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		UpdateIRState = NoChange,
 		None = Off,
 		Set = Beep,
-		DynamicLock = Constant
+		DynamicLock = Constant,
+		// The other version's match screens, paired by the same calls in both versions.
+		End = Beep,
+		Goodguy1 = OneSecondBeep,
+		Attack1 = BellPatternOne,
+		Blip = 45
 	}
 }

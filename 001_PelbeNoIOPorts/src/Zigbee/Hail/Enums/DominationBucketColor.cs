@@ -29,12 +29,15 @@ namespace PelbeNo.IO.Ports.Zigbee.Hail.Enums
         Orange = 17,
         Gray = 18,
 
-        // The score screens' names: a deactivated box goes dark, the normal colour is white, and
-        // the first team's colour is red.
+        // The score and setup screens' names: a deactivated box goes dark, the normal (automatic)
+        // colour is white, the first team's colour and the one bucket of other modes are red.
         Black = Off,
         None = Off,
         Inactive = Off,
         Normal = White,
-        TeamOne = Red
+        TeamOne = Red,
+        Automatic = White,
+        RED = Red,
+        Keypad = Red
     }
 }
