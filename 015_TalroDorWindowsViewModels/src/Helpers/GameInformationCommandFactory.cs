@@ -1,5 +1,6 @@
 using System;
 using TalroDor.Windows.ViewModels.Interfaces;
+using PelbeNo.Common.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.IO.Ports.Zigbee.Hail;
 using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
@@ -61,7 +62,7 @@ namespace TalroDor.Windows.ViewModels.Helpers
                 GameDurationMs = _gameInformationFactoryContext.GetMatchDurationMilliseconds(),
                 RespawnTimeMs = loadableDevice.GetAutoRespawnDurationMilliseconds(),
                 TeamNumber = loadableDevice.GetTeamNumber(),
-                DisplayAsMedic = loadableDevice.IsMedic(),
+                DisplayAsMedic = loadableDevice.IsMedic,
                 GunId = loadableDevice.Assigned10BitId,
                 GameName = Extensions.MatchUtility.MatchDisplayName,
                 PlayerName = loadableDevice.PlayerName,
