@@ -61,6 +61,13 @@ namespace PelbeNo.Windows.ViewModels {
     protected void SetValue<TValue>(Expression<Func<T, TValue>> propertySelector, TValue value, params Expression<Func<T, object>>[] dependentProperties) {
       SetValue<T, TValue>(propertySelector, value, dependentProperties);
     }
+    /// <summary>
+    /// Dependents named by nameof; the first is apart from the rest so that a call with no dependents stays
+    /// with the form above.
+    /// </summary>
+    protected void SetValue<TValue>(Expression<Func<T, TValue>> propertySelector, TValue value, string dependentProperty, params string[] dependentProperties) {
+      SetValue(propertySelector.GetName(), value, new[] { dependentProperty }.Concat(dependentProperties).ToArray());
+    }
     protected void SetValue<TValue>(Expression<Func<TValue>> propertySelector, TValue value, params Expression<Func<T, object>>[] dependentProperties) {
       SetValue(propertySelector.GetName(), value, dependentProperties.Select(dp => dp.GetName()).ToArray());
     }
