@@ -7,6 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
