@@ -209,9 +209,8 @@ namespace TalroDor.Windows.ViewModels
 
         internal FacilitySessionTeamTransportModel ToFacilitySessionTeamTransportModel() 
         {
-            // The colour goes out as its short enum value, matching the cast used when reading
-            // ColorTypeId.
-            return new FacilitySessionTeamTransportModel(FacilitySessionTeamId, FacilitySessionId, Name, (short)Color, SessionDate);
+            // The colour goes out as the team colour that ColorTypeId was read into.
+            return new FacilitySessionTeamTransportModel(FacilitySessionTeamId, FacilitySessionId, Name, Color, SessionDate);
         }
     }
 }

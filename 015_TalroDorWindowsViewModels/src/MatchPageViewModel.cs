@@ -330,6 +330,11 @@ namespace TalroDor.Windows.ViewModels
             UiThread.Invoke(() => Notifications.Add(message));
         }
 
+        public void RemoveNotification(INotificationMessage message)
+        {
+            UiThread.Invoke(() => Notifications.Remove(message));
+        }
+
         public virtual void AddLog(LogItemViewModel loggedMessage, bool displayOnStatus)
         {
             MatchLog.AddLog(loggedMessage);

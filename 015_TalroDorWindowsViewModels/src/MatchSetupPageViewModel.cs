@@ -4,6 +4,8 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
 using TalroDor.Data.Services;
+using TalroDor.Web.Data.Client;
+using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
 using PelbeNo.Common;
 using PelbeNo.Common.Enums;
@@ -84,6 +86,15 @@ namespace TalroDor.Windows.ViewModels
             private set { SetValue(c => c.LoadFailed, value); }
         }
 
+        /// <summary>
+        /// Set while a session's players are read from the web.
+        /// </summary>
+        public bool LoadingHostDevicesFromWeb
+        {
+            get { return GetValue(c => c.LoadingHostDevicesFromWeb); }
+            private set { SetValue(c => c.LoadingHostDevicesFromWeb, value); }
+        }
+
         public InfraredBankType InfraredBankType => SystemInformationService.GetSystemInformation().InfraredBankType;
 
         /// <summary>
@@ -109,6 +120,49 @@ namespace TalroDor.Windows.ViewModels
             var selectedId = SelectedGameMode?.Id;
             AvailableGameModes = new ObservableCollection<GameModeViewModel>(_gameModeService.GetGameModes(GameModeCategory).Select(x => new GameModeViewModel(x)));
             SelectedGameMode = AvailableGameModes.FirstOrDefault(x => x.Id == selectedId) ?? AvailableGameModes.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Puts the synced players of a ranked session on the selected game mode's teams: each
+        /// session team's reservations become host devices of the team in the same place, and a
+        /// team that is not in the session is emptied.
+        /// </summary>
+        public async void LoadHostDevices(Guid facilitySessionId, DateTime sessionDateTimeUtc)
+        {
+            var gameMode = SelectedGameMode;
+            if (gameMode == null)
+                return;
+
+            LoadingHostDevicesFromWeb = true;
+            try
+            {
+                var details = await WebApiService.GetFacilitySessionDetails(facilitySessionId, sessionDateTimeUtc, GameModeCategory.ToSessionMode());
+                var teams = details.GetTeams(true).ToList();
+
+                UiThread.Invoke(() =>
+                {
+                    for (var i = 0; i < gameMode.Teams.Count; i++)
+                    {
+                        var team = gameMode.Teams[i];
+                        foreach (var hostDevice in team.TeamHostDevices.ToList())
+                            hostDevice.RemoveFromRole();
+
+                        if (i < teams.Count)
+                        {
+                            foreach (var reservation in teams[i].Reservations)
+                                team.Swap(reservation.ToHostDevice(teams[i]));
+                        }
+                    }
+                });
+            }
+            catch (Exception e)
+            {
+                ErrorService.Instance.SendException(e, info: "Loading the session's players failed");
+            }
+            finally
+            {
+                LoadingHostDevicesFromWeb = false;
+            }
         }
 
         protected virtual IPageViewModel CreateMatchPageViewModel()

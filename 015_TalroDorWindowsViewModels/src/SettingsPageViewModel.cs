@@ -1,5 +1,6 @@
 using System;
 using TalroDor.Data.Services;
+using TalroDor.Data;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -33,6 +33,29 @@ namespace TalroDor.Windows.ViewModels
         {
         }
 
+        public SetupRankedMatchPageViewModel(GameModeCategory gameModeCategory, IProcessService processService)
+            : this(gameModeCategory, processService, gameModeCategory == GameModeCategory.TacticalCustom || gameModeCategory == GameModeCategory.DraveZoCustom
+                ? new MatchSetupCustomPageViewModel(true, gameModeCategory)
+                : (MatchSetupPageViewModel)new MatchSetupGameModePageViewModel(true, gameModeCategory))
+        {
+        }
+
+        /// <summary>
+        /// The page shows, and is licensed as, the ranked setup page it holds; a session picked
+        /// here loads that session's players into it.
+        /// </summary>
+        private SetupRankedMatchPageViewModel(GameModeCategory gameModeCategory, IProcessService processService, MatchSetupPageViewModel rankedViewModel)
+            : base(rankedViewModel.PageName, DisplayResources.RankedGames, rankedViewModel.FeatureComponentId)
+        {
+            _processService = processService;
+            GameModeCategory = gameModeCategory;
+            Sessions = new ObservableCollection<FacilitySessionViewModel>();
+            RankedViewModel = rankedViewModel;
+            RankedViewModel.PropertyChanged += RankedViewModelPropertyChanged;
+            RefreshCommand = new RelayCommand(_ => RefreshSession(), _ => !RefreshPending);
+            CreateSessionsInBarracksCommand = new RelayCommand(CreateSessionInBarracks);
+        }
+
         #region Properties
 
         public MatchSetupPageViewModel RankedViewModel

@@ -13,7 +13,6 @@ using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Controls;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Common.Enums;
-using PelbeNo.Windows.Extensions;
 using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Windows.ViewModels

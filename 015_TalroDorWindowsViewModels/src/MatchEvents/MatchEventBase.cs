@@ -17,6 +17,7 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
     {
         private readonly Dictionary<MatchHostDeviceViewModel, LogItemViewModel> _hostDeviceLogs = new Dictionary<MatchHostDeviceViewModel, LogItemViewModel>();
         private LogItemViewModel _matchLog;
+        private INotificationMessage _notification;
         private Guid _matchHostDeviceId;
         private string _hostDeviceAddress;
 
@@ -149,7 +150,7 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
         /// </summary>
         public void ScoreNotificationMessage(MatchHostDeviceViewModel matchHostDeviceViewModel)
         {
-            Match?.AddNotification(new ScoreNotificationMessageViewModel(matchHostDeviceViewModel.PlayerName, matchHostDeviceViewModel.Parent.ColorBrush, Match.GameModeType));
+            AddNotification(new ScoreNotificationMessageViewModel(matchHostDeviceViewModel.PlayerName, matchHostDeviceViewModel.Parent.ColorBrush, Match?.GameModeType ?? default(GameModeType)));
         }
 
         protected void AddHostDeviceLog(MatchHostDeviceViewModel hostDevice, string message)
@@ -186,7 +187,28 @@ namespace TalroDor.Windows.ViewModels.MatchEvents
 
         protected void GenerateShotNotification(MatchHostDeviceViewModel shooterHostDevice, MatchHostDeviceViewModel hostDevice, DeviceType deviceType)
         {
-            Match?.AddNotification(new NotificationKillMessageViewModel(shooterHostDevice, hostDevice, deviceType));
+            AddNotification(new NotificationKillMessageViewModel(shooterHostDevice, hostDevice, deviceType));
+        }
+
+        /// <summary>
+        /// The last notification this event showed is kept, so that undoing the event takes it away.
+        /// </summary>
+        private void AddNotification(INotificationMessage notification)
+        {
+            if (Match == null)
+                return;
+
+            _notification = notification;
+            Match.AddNotification(notification);
+        }
+
+        protected void RemoveNotification()
+        {
+            if (_notification != null)
+            {
+                Match?.RemoveNotification(_notification);
+                _notification = null;
+            }
         }
 
         private void AddHostDeviceLog(MatchHostDeviceViewModel hostDevice, LogItemViewModel logItem)
