@@ -4,13 +4,14 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using TalroDor.Web.Common.Attributes;
 using PelbeNo.Common.Enums;
+using TalroDor.Data.Interfaces;
 
 namespace TalroDor.Data
 {
 	/// <summary>
 	/// One played or scheduled match, with its teams and the events recorded during it.
 	/// </summary>
-	public class Match
+	public class Match : IMatch
 	{
 		/// <summary>
 		/// Collections start empty so events and teams can be added before the match is saved.
@@ -91,5 +92,9 @@ namespace TalroDor.Data
 		public Guid? MissionCardId { get; set; }
 		public Guid? MissionCardGroupId { get; set; }
 		#endregion
+
+		bool IMatch.Uploaded => UploadState == MatchUploadedState.Uploaded;
+		IEnumerable<IMatchTeam> IMatch.MatchTeams => MatchTeams;
+		IEnumerable<Common.Interfaces.IMatchEvent> IMatch.MatchEvents => MatchEvents;
 	}
 }

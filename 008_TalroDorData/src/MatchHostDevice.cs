@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using PelbeNo.Common.Enums;
+using PelbeNo.Common.Interfaces;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Data
 {
@@ -10,7 +12,7 @@ namespace TalroDor.Data
     /// A player's host device in a match role (table dbo.MatchHostDevices), with the slave devices
     /// (guns and accessories) it carried.
     /// </summary>
-    public class MatchHostDevice
+    public class MatchHostDevice : IMatchHostDevice
     {
         public MatchHostDevice()
         {
@@ -56,5 +58,22 @@ namespace TalroDor.Data
         public short? AverageHeartRate { get; set; }
 
         public virtual ICollection<MatchSlaveDevice> MatchSlaveDevices { get; set; }
+
+        // Not stored: the device's name is only known while it is loaded.
+        [NotMapped]
+        public string HostDeviceName { get; set; }
+
+        // The role settings live on the match team role the device played.
+        short IMatchHostDevice.StartingHealth => MatchTeamRole.Health;
+        short IMatchHostDevice.RespawnHealth => MatchTeamRole.Health;
+        short IMatchHostDevice.RespawnTime => MatchTeamRole.AutoRespawnDuration;
+        int IMatchHostDevice.MaxRespawns
+        {
+            get => MatchTeamRole.MaximumRespawns;
+            set => MatchTeamRole.MaximumRespawns = (short)value;
+        }
+        HostDevicePlayerMode IMatchHostDevice.PlayerMode => MatchTeamRole.PlayerMode;
+        RoleType IMatchHostDevice.RoleType => MatchTeamRole.RoleType;
+        IEnumerable<ISlaveDevice> IMatchHostDevice.MatchSlaveDevices => MatchSlaveDevices;
     }
 }

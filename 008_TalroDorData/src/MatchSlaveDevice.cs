@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using PelbeNo.Common.Enums;
+using PelbeNo.Common.Interfaces;
 
 namespace TalroDor.Data
 {
@@ -9,7 +10,7 @@ namespace TalroDor.Data
     /// A gun or accessory carried by a match host device (table dbo.MatchSlaveDevices), with its
     /// settings and shot count.
     /// </summary>
-    public class MatchSlaveDevice
+    public class MatchSlaveDevice : ISlaveDevice
     {
         public MatchSlaveDevice()
         {
@@ -41,5 +42,13 @@ namespace TalroDor.Data
         public short NormalDamage { get; set; }
         public short TeamDamage { get; set; }
         public short ShotCount { get; set; }
+
+        // Radio id and load positions are only known while the device is loaded; they are not stored.
+        [NotMapped]
+        public uint DeviceId { get; set; }
+        [NotMapped]
+        public short GunId { get; set; }
+        [NotMapped]
+        public short Index { get; set; }
     }
 }

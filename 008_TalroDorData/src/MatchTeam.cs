@@ -3,14 +3,16 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using TalroDor.Web.Common.Attributes;
+using System.Linq;
 using PelbeNo.Common.Enums;
+using TalroDor.Common.Interfaces;
 
 namespace TalroDor.Data
 {
     /// <summary>
     /// A team of a played match (table dbo.MatchTeams), with its roles.
     /// </summary>
-    public class MatchTeam
+    public class MatchTeam : Interfaces.IMatchTeam
     {
         public MatchTeam()
         {
@@ -50,5 +52,12 @@ namespace TalroDor.Data
         public bool Winner { get; set; }
 
         public virtual ICollection<MatchTeamRole> MatchTeamRoles { get; set; }
+
+        /// <summary>
+        /// The devices of every role of the team, in role order.
+        /// </summary>
+        public IEnumerable<IMatchHostDevice> GetMatchHostDevices() => MatchTeamRoles.SelectMany(x => x.MatchHostDevices);
+
+        IEnumerable<IMatchHostDevice> Interfaces.IMatchTeam.MatchHostDevices => GetMatchHostDevices();
     }
 }
