@@ -41,6 +41,11 @@ namespace TalroDor.Mobile.Common.Data
             TargetType = armoryDevice.TargetType;
             ZigbeeAddress = armoryDevice.ZigbeeAddress;
             ZigbeeChannel = armoryDevice.ZigbeeChannel;
+            CustomGameModeTeamRoleId = armoryDevice.CustomGameModeTeamRoleId;
+            GameModeTeamRoleId = armoryDevice.GameModeTeamRoleId;
+            HighVolumeGameModeTeamRoleId = armoryDevice.HighVolumeGameModeTeamRoleId;
+            IsShootingGalleryEquipment = armoryDevice.IsShootingGalleryEquipment;
+            ShootingGalleryTeamColorId = armoryDevice.ShootingGalleryTeamColorId;
         }
 
         public Guid Id { get; set; }

@@ -22,6 +22,7 @@ namespace TalroDor.Mobile.Common.Data
             // matching member still casts, giving an unnamed enum value.
             HostDeviceType = (DeviceType) player.HostDeviceTypeId;
             HostDeviceName = player.HostDeviceName;
+            PhoneConnectionId = player.PhoneConnectionId;
         }
 
         public Guid Id { get; set; }

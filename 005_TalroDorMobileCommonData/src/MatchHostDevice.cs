@@ -22,6 +22,7 @@ namespace TalroDor.Mobile.Common.Data
             HostDeviceName = device.HostDeviceName;
             RespawnTime = device.RespawnTime;
             RespawnHealth = device.RespawnHealth;
+            StartingHealth = device.StartingHealth;
             RankedPlayerId = device.RankedPlayerId;
             MinimumHeartRate = device.MinimumHeartRate;
             MaximumHeartRate = device.MaximumHeartRate;
