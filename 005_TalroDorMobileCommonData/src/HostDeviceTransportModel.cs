@@ -31,6 +31,10 @@ namespace TalroDor.Mobile.Common.Data
         public Guid FacilitySessionTeamId { get; set; }
         public Guid GameModeTeamId { get; set; }
         public string HostAddress { get; set; }
+        /// <summary>
+        /// The hub's name for HostAddress, the device's Zigbee address.
+        /// </summary>
+        public string ZigbeeAddress => HostAddress;
         public string PlayerName { get; set; }
         public string DeviceName { get; set; }
         public string TeamName { get; set; }

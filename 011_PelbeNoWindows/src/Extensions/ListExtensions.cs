@@ -1,7 +1,6 @@
 namespace PelbeNo.Windows.Extensions;
 
 using System;
-using System.Collections.Generic;
 
 public static class ListExtensions
 {
@@ -31,15 +30,5 @@ public static class ListExtensions
         // Runs synchronously on the UI thread so collections bound to the display are changed on
         // their owning thread.
         Utility.UiThread.Invoke(() => o.BubbleSort());
-    }
-    
-    public static void AddIfNotNull<T>(this IList<T> list, T toAdd)
-    {
-        // Value types are always added, so a zero int still goes in; only null references are
-        // skipped.
-        if (typeof(T).IsValueType || !Equals(toAdd, default(T)))
-        {
-            list.Add(toAdd);
-        }
     }
 }
