@@ -17,6 +17,13 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		PulseFiveHertz = 39,
 		ToggleOn = On,
 		LeaveOn = NoChange,
-		InActive = NoChange
+		InActive = NoChange,
+		// The other version's names, paired by the same calls in both versions.
+		Enabled = On,
+		Disabled = Off,
+		Enabled1 = On,
+		Enabled2 = PulseFiveHertz,
+		NonTargetBlink = Off,
+		TargetOff = On
 	}
 }
