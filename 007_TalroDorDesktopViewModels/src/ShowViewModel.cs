@@ -281,7 +281,7 @@ namespace TalroDor.Desktop.ViewModels
         /// </summary>
         private void PlayManualShowEvents()
         {
-            foreach (ShowEventViewModel ev in this.Events.Where(x => x.EventType == ShowEventType.Manual))
+            foreach (ShowEventViewModel ev in this.Events.Where(x => x.EventType == ShowEventType.ManualPlay))
             {
                 ev.PreviewLights();
                 ev.PreviewSound();

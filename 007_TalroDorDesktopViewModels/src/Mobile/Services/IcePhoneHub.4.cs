@@ -278,7 +278,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
         {
             var allShows = _showService.GetShows();
 
-            var manualShows = allShows.Where(x => x.Events.Any(ev => ev.EventType == ShowEventType.Operator)).Select(x => new ManualShow(x)).ToList();
+            var manualShows = allShows.Where(x => x.Events.Any(ev => ev.EventType == ShowEventType.ManualPlay)).Select(x => new ManualShow(x)).ToList();
             this.Clients.All.UpdateManualShows(manualShows);
 
             return true;
@@ -290,7 +290,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
 
             if (!_showPreviewDefaults.Any()) _showPreviewDefaults.ClearAndAddRange(_showService.GetShowPreviewDefaults().ToList());
 
-            foreach (var showEvent in show.Events.Where(x => x.EventType == ShowEventType.Operator))
+            foreach (var showEvent in show.Events.Where(x => x.EventType == ShowEventType.ManualPlay))
             {
                 var command = showEvent.LightingCommand;
                 var soundFile = showEvent.SoundFilePath;
