@@ -307,7 +307,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
             UpdateGlobalState(x => x.AccessoryOption.SelectedOptions.Clear());
             UpdateGlobalState(x => x.RoleOption.Clear());
 
-            var success = await AutoAssignMissionTeams(state);
+            var success = await LoadEquipmentAssignmentTeams(state);
             // If automatic team assignment fails, staff must assign teams by hand.
             if (!success)
                 NextMission.RequiresMissionTeamAssignment = true;

@@ -60,24 +60,19 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
                     UpdateGlobalState(x =>
                     {
                         // SelectedOptions is looked up by the connection id that owns the matching
-                        // EA team.
-                        var devices = ((EaOption)x.EquipmentAssignmentTeamOption)?.SelectedOptions[connectionId];
+                        // EA team; the mission team's pick is stored under that connection.
+                        var devices = x.EquipmentAssignmentTeamOption?.SelectedOptions[connectionId];
                         if (devices == null) return;
-                        foreach (var device in devices)
-                        {
-                            device.MissionTeamId = missionTeam.GameModeTeamId;
-                            device.SessionTeamId = missionTeam.FacilitySessionTeamId;
-                        }
+                        x.GetMissionTeam(missionTeam.GameModeTeamId)?.SelectedTeams?.UpdateOption(connectionId, selection);
                     });
                 }
                 else
                 {
                     UpdateGlobalState(x =>
                     {
-                        // The mission team is found by reference equality with the incoming model.
-                        var missionSelection = x.MissionTeamOption.Selection.FirstOrDefault(t => t == missionTeam);
-                        missionSelection.MissionTeamId = missionTeam.GameModeTeamId;
-                        missionSelection.EaTeamId = missionTeam.FacilitySessionTeamId;
+                        // The mission team is found by its game mode team id; an empty pick clears this
+                        // phone's pick.
+                        x.GetMissionTeam(missionTeam.GameModeTeamId)?.SelectedTeams?.UpdateOption(Context.ConnectionId, selection);
                     });
                 }
 
@@ -215,7 +210,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
 
             // Ranked session details take priority, and unranked details are used only when the
             // ranked lookup returns null; with neither, the role lists are built from no players.
-            var details = sessionDetails ?? unrankedSessionDetails;
+            var details = (IFacilitySessionDetailTransportModel)sessionDetails ?? unrankedSessionDetails;
             var sessionTeams = details?.Teams.Select(x => new FacilitySessionTeamTransportModel(x, details)) ?? new List<FacilitySessionTeamTransportModel>();
 
             var assignableEquipments = new List<ArmoryDeviceTransportModel>();
@@ -240,7 +235,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
                     var roleTransport = 
                         new GameModeTeamRoleTransportModel(role,
                         PhoneOptionList<FacilitySessionPlayerTransportModel>.WithOptions(
-                            SpecialRolePlayers, playerTransports));
+                            SpecialRolePlayers, playerTransports, selectedRoles));
 
                     specialRoleTransports.Add(roleTransport);
                 }
@@ -254,7 +249,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
                     var roleTransport = 
                         new GameModeTeamRoleTransportModel(role,
                         PhoneOptionList<FacilitySessionPlayerTransportModel>.WithOptions(
-                            SpecialRolePlayers, playerTransports));
+                            SpecialRolePlayers, playerTransports, selectedRoles));
 
                     specialRoleTransports.Add(roleTransport);
                 }

@@ -57,7 +57,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
         public async Task<MobileMissionSetup> ForceReloadMissionSetup()
         {
             CurrentMissionSetup = null;
-            return await GetMissionSetup();
+            return await RequestMissionSetup();
         }
 
         public async Task<bool> LoadMission()
@@ -67,7 +67,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
             CurrentMatchSetup.DisableDevicePinger();
 
             var match = CurrentMatchSetup.ToMatch(numRounds: 0, clearTeamSelections: false);
-            CurrentMatchSetup.MatchId = _matchService.CreateMatch(match, updateModifiedDateTime: false);
+            CurrentMatchSetup.MatchId = _matchService.CreateMatch(match);
 
             await UiThread.Invoke(() => { CurrentMatchSetup.LoadMatchCommand.Execute(null); });
 

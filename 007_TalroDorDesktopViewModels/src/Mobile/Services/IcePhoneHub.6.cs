@@ -66,7 +66,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
                 if (eaTeamList.Any(y => y.Value.FacilitySessionTeamId == x.Value.FirstOrDefault()?.FacilitySessionTeamId))
                     return;
                 // A single-team entry is kept as is; a multi-team entry is merged into one model
-                // that keeps the first team's ids and gathers every AssignedConnectionId.
+                // that keeps the first team's id and the connection that picked it.
                 if (x.Value.Count == 1 && x.Value.FirstOrDefault() != null)
                 eaTeamList.Add(new KeyValuePair<string, TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel>(x.Key, x.Value.First()));
                 else if (x.Value.Count > 1 && x.Value.FirstOrDefault() != null)
@@ -74,10 +74,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
                         x.Key, new TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel()
                         {
                             FacilitySessionTeamId = x.Value.FirstOrDefault().FacilitySessionTeamId,
-                            MissionTeamId = x.Value.FirstOrDefault().MissionTeamId, 
-                            AssignedConnectionId = x.Value.Select(y => y.AssignedConnectionId).ToList(),
-                                CurrentFacilitySession = NextMission.CurrentSession
-
+                            PhoneConnectionId = x.Key
                         }));
             });
    
@@ -95,28 +92,40 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
             });
 
             // Both conditions must hold: with exactly two visible teams and two distinct
-            // equipment-assignment entries, the first entry goes to the operations connection and
-            // the second to the admin connection.
+            // equipment-assignment entries, the first entry becomes the first mission team's pick
+            // and the second the second's, each under the connection that picked it.
             if (teams.Count == 2 && eaTeamList.Count == 2)
             {
                 var firstSelection = new SelectPhoneOption<TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel>(0, new List<TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel>() { eaTeamList[0].Value });
 
                 UpdateGlobalState(globalState =>
                 {
-                        globalState.EquipmentAssignmentTeamOption.SelectOption(globalState.OperationsConnectionId, firstSelection, true);
+                        globalState.MissionTeamOption[0].SelectedTeams.UpdateOption(eaTeamList[0].Key, firstSelection);
                 });
 
                 var secondSelection = new SelectPhoneOption<TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel>(0, new List<TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel>() { eaTeamList[1].Value });
 
                 UpdateGlobalState(globalState =>
                 {
-                        globalState.EquipmentAssignmentTeamOption.SelectOption(globalState.AdminConnectionId, secondSelection, true);
+                        globalState.MissionTeamOption[1].SelectedTeams.UpdateOption(eaTeamList[1].Key, secondSelection);
                 });
 
                 return true;
 
             }
             return false;
+        }
+
+        /// <summary>
+        /// A mission team that no phone has picked for yet starts with an empty pick for every
+        /// connected phone.
+        /// </summary>
+        private PhoneOptionList<TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel> GetConnectedConnections()
+        {
+            return new PhoneOptionList<TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel>(
+                new List<TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel>(),
+                Data.MobileDeviceManager.ConnectedDevices.Where(x => x.IsConnected)
+                    .ToDictionary(x => x.ConnectionId, x => new List<TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel>()));
         }
 
         #endregion

@@ -18,6 +18,7 @@ using TalroDor.Mobile.Common.Data;
 using TalroDor.Mobile.Common.Services;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
+using FacilitySessionTeamTransportModel = TalroDor.Mobile.Common.Data.FacilitySessionTeamTransportModel;
 
 namespace TalroDor.Desktop.ViewModels.Mobile.Services
 {
@@ -174,7 +175,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
                    var online = team.Roles.Where(x => x.AcceptsAccessories).ToList();
                    if (online.Any())   
                         online.ForEach(role => role.AddRange(devices
-                            .Where(r => r.IsSelectable(role.Devices)).ToList()));
+                            .Where(r => r.IsSelectable(role.HostDevices)).ToList()));
 
                    var special = team.Roles.FirstOrDefault(x => x.IsSpecialPlayerRole);
                    if (special != null)
@@ -188,9 +189,9 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
                    {
                        // Collects the qualifying host devices of all teams, not only the current
                        // one. Entries with no selected player are dropped.
-                       var firstDevices = CurrentMissionSetup.Teams.SelectMany(x => x.HostDevices).Where(r => r.Roles
+                       var firstDevices = CurrentMissionSetup.Teams.SelectMany(x => x.HostDevices).Where(r => TeamRoles(r.GameModeTeamId)
                            .Any(role => role.AcceptsRankedPlayers && !role.IsSpecialPlayerRole)).Select(ToHostDeviceViewModel).Where(x =>
-                           x.SelectedPlayer != null);
+                           x.PlayerName != null);
                        device.AddRange(firstDevices);
                    }
                 }
@@ -221,7 +222,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
 
                     // Campaign missions report their players as Special, and every other game mode
                     // as Casual.
-                    var playerTypeId = CurrentMissionSetup.GameModeType == (int) GameModeType.Campaign
+                    var playerTypeId = CurrentMissionSetup.GameModeType == GameModeType.Campaign
                         ? (short) ActivityPlayerType.Special
                         : (short) ActivityPlayerType.Casual;
                     
@@ -230,7 +231,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
 
                     jsonResult.SessionId = session.SessionId;
                     jsonResult.ActivityPlayerTypeId = playerTypeId;
-                    jsonResult.Teams = CurrentMatchSetup.SelectedMission.Teams.Select(t => new TeamTransport(t)).ToList();
+                    jsonResult.Teams = CurrentMatchSetup.SelectedMission.Teams.Select(t => new MissionTeamTransportModel { GameModeTeamId = t.Id, Name = t.Name, TeamColor = t.TeamColor }).ToList();
                     // The players are looked up through the state's mission team that has the same
                     // id as the match team.
                     jsonResult.Teams.ForEach(t => t.Players = GetPlayersForTeam(state.GetMissionTeam(t.Id)));
@@ -250,5 +251,33 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
             
             return null;
         }
+
+        // The phones' picks become host devices the mission's roles take: a special-role player by
+        // its session reservation, a mission team device by its address.
+        private static HostDeviceViewModel ToHostDeviceViewModel(FacilitySessionPlayer player) => new HostDeviceViewModel
+        {
+            ZigbeeAddress = player.HostAddress,
+            PlayerName = player.Name,
+            DeviceName = player.HostDeviceName,
+            DeviceType = player.HostDeviceType
+        };
+
+        private static HostDeviceViewModel ToHostDeviceViewModel(HostDeviceTransportModel device) => new HostDeviceViewModel
+        {
+            ZigbeeAddress = device.HostAddress,
+            PlayerName = device.PlayerName,
+            DeviceName = device.DeviceName,
+            GroupName = device.TeamName
+        };
+
+        private IEnumerable<GameModeTeamRoleViewModel> TeamRoles(Guid gameModeTeamId) =>
+            CurrentMatchSetup.SelectedMission.Teams.FirstOrDefault(x => x.Id == gameModeTeamId)?.Roles ?? Enumerable.Empty<GameModeTeamRoleViewModel>();
+
+        /// <summary>
+        /// The players of the session teams that the phones picked for this mission team.
+        /// </summary>
+        private static List<FacilitySessionPlayer> GetPlayersForTeam(MissionTeamTransportModel missionTeam) =>
+            missionTeam?.SelectedTeams?.SelectedOptions.SelectMany(x => x.Value).Where(x => x.Players != null).SelectMany(x => x.Players).ToList()
+            ?? new List<FacilitySessionPlayer>();
     }
 }

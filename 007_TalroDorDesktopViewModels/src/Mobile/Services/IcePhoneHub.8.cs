@@ -13,6 +13,8 @@ using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Data;
 using System.Threading;
 using PelbeNo.Common.Enums;
+using PelbeNo.Common.Extensions;
+using System.Collections.Generic;
 
 namespace TalroDor.Desktop.ViewModels.Mobile.Services
 {
@@ -58,7 +60,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
         {
             var state = GetState();
             var session = state.GetSession();
-            var equipmentAssignment = CurrentMissionSetup.Teams.SelectMany(x => x.HostDevices).FirstOrDefault(x => x.ZigbeeAddress == originalZigbeeAddress);
+            var equipmentAssignment = CurrentMissionSetup.Teams.SelectMany(x => x.HostDevices).FirstOrDefault(x => x.HostAddress == originalZigbeeAddress);
             var matchHostDevice = _armoryService.GetArmoryDeviceByZigbeeAddress(newZigbeeAddress);
             if (session == null || equipmentAssignment == null || matchHostDevice == null) return false;
             if (isLiveGame)
@@ -82,7 +84,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
                     {
                         if (CurrentMatchSetup.IsMatchLoaded && CurrentMatchSetup.IsMatchActive == false)
                         {
-                            new ServerStartGame(clonehostDevice.ZigbeeAddress).SendRepeated();
+                            new ServerStartGame(clonehostDevice.ZigbeeAddress, 0).SendRepeated();
 
                         }
                         new ServerStopGame(clonehostDevice.ZigbeeAddress).SendRepeated();
@@ -110,6 +112,20 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
                 newEquipmentAssignment.DeviceName = matchHostDevice.DeviceName;
             }
             return true;
+        }
+
+        /// <summary>
+        /// A mission team with the phones' session-team picks and the devices of those teams'
+        /// players that have an address.
+        /// </summary>
+        private MissionTeamTransportModel GetTeamTransportModel(TalroDor.Mobile.Common.Data.GameModeTeam team)
+        {
+            var selectedTeams = GetState()?.GetMissionTeam(team.Id)?.SelectedTeams ?? GetConnectedConnections();
+            var missionTeam = new MissionTeamTransportModel(team, selectedTeams, new List<HostDeviceTransportModel>());
+            missionTeam.HostDevices.AddRange(GetPlayersForTeam(missionTeam)
+                .Where(x => !string.IsNullOrEmpty(x.HostAddress))
+                .Select(x => new HostDeviceTransportModel(x, missionTeam)));
+            return missionTeam;
         }
     }
 }

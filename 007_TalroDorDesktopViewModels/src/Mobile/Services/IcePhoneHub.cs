@@ -230,12 +230,12 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
                 if (session != null)
                 {
                     var barracksSession = await _webApiService.GetFacilitySessionDay(session.SessionId, session.SessionDateTime);
-                    var sessionDetails = await _webApiService.GetFacilitySessionDetails(session.SessionId, session.SessionDateTime, mode: barracksSession?.SessionMode ?? SessionMode.ByPlayerCount);
+                    var sessionDetails = await _webApiService.GetFacilitySessionDetails(session.SessionId, session.SessionDateTime, sessionMode: barracksSession?.SessionMode ?? SessionMode.ByPlayerCount);
                     var unrankedSessionDetails = await _webApiService.GetUnrankedSessionDetails(session.SessionId);
 
                     var selectedEquipmentOptions = deviceState?.EquipmentAssignmentTeamOption?.SelectedOptions;
 
-                    var details = sessionDetails ?? unrankedSessionDetails;
+                    var details = (IFacilitySessionDetailTransportModel)sessionDetails ?? unrankedSessionDetails;
                     if (details?.Teams != null)
                     {
                         var option = PhoneOptionList<FacilitySessionTeamTransportModel>.WithOptions(

@@ -9,6 +9,7 @@ using TalroDor.Common;
 using TalroDor.Desktop.ViewModels.Mobile.Services;
 using PelbeNo.Common;
 using PelbeNo.Common.Extensions;
+using TalroDor.Mobile.Common.Services;
 
 namespace TalroDor.Desktop.ViewModels.Mobile.Services
 {
