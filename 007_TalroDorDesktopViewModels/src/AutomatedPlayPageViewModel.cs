@@ -186,7 +186,8 @@ namespace TalroDor.Desktop.ViewModels
             var videoPlayer = DevicePathUtility.GetVideoPath(LoadedMatch.SelectedMission.GameModeType);
             EventHub.Publish(new StartVideoEventArgs(videoPlayer));
         }
-        private static readonly IPEndPoint PhoneDiscoveryListenEndPoint = new IPEndPoint(IPAddress.Parse("239.192.30.7"), 30007);
+        // The multicast group comes from the PhoneDiscoveryAddress setting, so a run can point it elsewhere.
+        private static readonly IPEndPoint PhoneDiscoveryListenEndPoint = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["PhoneDiscoveryAddress"] ?? "239.192.30.7"), 30007);
         private static readonly string PhoneDiscoveryListenString = "talrodor";
         private static readonly int PhoneDiscoverySendPort = 38008;
         private static readonly string PhoneDiscoverySendString = "engine";
