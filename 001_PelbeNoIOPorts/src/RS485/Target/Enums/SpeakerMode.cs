@@ -23,6 +23,17 @@ namespace PelbeNo.IO.Ports.RS485.Target.Enums
 		Disabled = Off,
 		Sound = Constant,
 		RepeatingBeep = Beep,
-		InActive = NoChange
+		InActive = NoChange,
+
+		// The other version's names, after the same cases in the wireless target's mapping.
+		UpdateIRState = NoChange,
+		None = Off,
+		Set = Beep,
+		DynamicLock = Constant,
+		// The other version's match screens, paired by the same calls in both versions.
+		End = Beep,
+		Goodguy1 = OneSecondBeep,
+		Attack1 = BellPatternOne,
+		Blip = 45
 	}
 }
