@@ -446,7 +446,7 @@ namespace TalroDor.Desktop.ViewModels
 
         protected ZigbeeCommand ZigbeeStopMatchCommand => new ServerStopGame(MatchSessionId);
 
-        protected ZigbeeCommand ZigbeeStopStatusCommand => new ServerSetStatus(MatchSessionId, (short)PelbeNo.IO.Ports.Zigbee.Hail.Enums.LightStatus.Off, (short)PelbeNo.IO.Ports.Zigbee.Hail.Enums.Sound.Off);
+        protected ZigbeeCommand ZigbeeStopStatusCommand => new ServerSetStatus(MatchSessionId, 0, 0);
 
         public bool IsStopping
         {
