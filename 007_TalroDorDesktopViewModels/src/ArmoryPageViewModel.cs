@@ -645,7 +645,7 @@ namespace TalroDor.Desktop.ViewModels
         {
             // Only one device can be in RFID edit mode at a time, and only device types that can
             // be assigned to a player qualify.
-            return device != null && DeviceToAssignRfid == null && device.DeviceType.CanAssignToPlayer();
+            return device != null && DeviceToAssignRfid == null && Extensions.DeviceTypeExtensions.IsHostDevice(device.DeviceType);
         }
 
         private void StartRfidEdit(ArmoryDeviceViewModel device)

@@ -253,7 +253,7 @@ namespace TalroDor.Desktop.ViewModels
                 // A null host here clears the pairing in storage.
                 armoryDevice.PairedArmoryDeviceId = shootingGalleryClientViewModel.PairableHostArmoryDeviceViewModel?.Id;
                 // The stored Id is replaced with the one the save returns.
-                armoryDevice.Id = _armoryService.SaveArmoryDevice(armoryDevice, false);
+                armoryDevice.Id = _armoryService.SaveArmoryDevice(armoryDevice);
             }
         }
 
