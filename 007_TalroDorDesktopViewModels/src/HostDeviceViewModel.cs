@@ -458,6 +458,30 @@ namespace TalroDor.Desktop.ViewModels
         public Boolean IsHostDevice => DeviceType.HasAttribute(typeof(HostDeviceAttribute));
 
         /// <summary>
+        /// The role's id, under the kind of game mode the role belongs to (custom, game mode or high
+        /// volume); null under the other kinds or with no role.
+        /// </summary>
+        public Guid? CustomGameModeTeamRoleId => Role != null && (Role.GameModeCategory == GameModeCategory.FreePlay || Role.GameModeCategory == GameModeCategory.DraveZoCustom) ? (Guid?)Role.Id : null;
+
+        public Guid? GameModeTeamRoleId => Role != null && Role.GameModeCategory == GameModeCategory.TacticalGameMode ? (Guid?)Role.Id : null;
+
+        public Guid? HighVolumeGameModeTeamRoleId => Role != null && Role.GameModeCategory == GameModeCategory.HighVolume ? (Guid?)Role.Id : null;
+
+        public Boolean IsShootingGalleryEquipment { get; private set; }
+
+        public Int16 ShootingGalleryTeamColorId { get; private set; }
+
+        /// <summary>
+        /// The name of the phone user who brought this device into a phone-set match.
+        /// </summary>
+        public String PhoneUsername { get; set; }
+
+        /// <summary>
+        /// A device may go into a role only when the role does not hold it already (by Zigbee address).
+        /// </summary>
+        public Boolean IsSelectable(IEnumerable<HostDeviceViewModel> roleDevices) => roleDevices.All(x => x.ZigbeeAddress != ZigbeeAddress);
+
+        /// <summary>
         /// Halves health for the TwoInchFramely difficulty, rounding .5 upward, so 25 becomes 13.
         /// Role must be set, or this throws.
         /// </summary>
@@ -609,6 +633,8 @@ namespace TalroDor.Desktop.ViewModels
             AudioVersion = armoryDevice.AudioVersion;
             Mileage = armoryDevice.Mileage;
             CommunicationProcessorVersion = armoryDevice.CommunicationProcessorVersion;
+            IsShootingGalleryEquipment = armoryDevice.IsShootingGalleryEquipment;
+            ShootingGalleryTeamColorId = armoryDevice.ShootingGalleryTeamColorId;
 
             if (updatePlayerName)
             {
