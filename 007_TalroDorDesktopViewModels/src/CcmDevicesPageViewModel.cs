@@ -219,9 +219,9 @@ namespace TalroDor.Desktop.ViewModels
 
         private void RemoveEthernetCcm(UpdateDeviceViewModel updateDevice)
         {
-            // Only CommandCenter entries are taken, because the cast below assumes an Ethernet
+            // Only EthernetCommandCenter entries are taken, because the cast below assumes an Ethernet
             // module view model. Serial modules are never removed here.
-            if (updateDevice == null || updateDevice.DeviceType != DeviceType.CommandCenter) return;
+            if (updateDevice == null || updateDevice.DeviceType != DeviceType.EthernetCommandCenter) return;
 
             var ccm = (ConfigurableEthernetCommandCenterModuleViewModel) updateDevice.ConfigurableDeviceViewModel;
 
@@ -269,7 +269,7 @@ namespace TalroDor.Desktop.ViewModels
         {
             // ToList takes a snapshot first, because RemoveEthernetCcm removes items from SubPages
             // while the list is walked.
-            var removeList = this.SubPages.OfType<UpdateDeviceViewModel>().Where(x => x.DeviceType == DeviceType.CommandCenter && !x.TcpCommunicator.Connected).ToList();
+            var removeList = this.SubPages.OfType<UpdateDeviceViewModel>().Where(x => x.DeviceType == DeviceType.EthernetCommandCenter && !x.TcpCommunicator.Connected).ToList();
 
             removeList.ForEach(this.RemoveEthernetCcm);
         }
@@ -325,7 +325,7 @@ namespace TalroDor.Desktop.ViewModels
         {
             // Network modules are matched by MAC address, so a device found again at a new IP
             // address replaces its old entry instead of adding a duplicate.
-            var uvm = this.SubPages.OfType<UpdateDeviceViewModel>().FirstOrDefault(x => x.DeviceType == DeviceType.CommandCenter && x.TcpCommunicator.MacAddress == tcpDeviceFindResult.MacAddress);
+            var uvm = this.SubPages.OfType<UpdateDeviceViewModel>().FirstOrDefault(x => x.DeviceType == DeviceType.EthernetCommandCenter && x.TcpCommunicator.MacAddress == tcpDeviceFindResult.MacAddress);
 
             // A device that is already connected is left alone, so a repeated search does not tear
             // down a working link.
@@ -340,7 +340,7 @@ namespace TalroDor.Desktop.ViewModels
 
             var deviceInformation = new CustomDeviceInformation
             {
-                DeviceType = DeviceType.CommandCenter,
+                DeviceType = DeviceType.EthernetCommandCenter,
                 SoftwareVersion = tcpDeviceFindResult.ApplicationVersion
             };
 

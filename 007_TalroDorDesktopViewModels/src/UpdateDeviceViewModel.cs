@@ -287,6 +287,10 @@ namespace TalroDor.Desktop.ViewModels
             // thread; only a convertible serial device is asked for its Zigbee address.
             if (ConvertDeviceViewModel.IsConvertable && SerialPortCommunicator != null)
                 ThreadPool.QueueUserWorkItem(x => EventHubBinder<ClientInfoResponse>.Bind(SendClientInfoRequest, OnClientInfoResponse));
+
+            // The device's settings page is built and read as soon as the device is known.
+            SetupConfigurableDeviceViewModel();
+            RefreshConfigurableDeviceViewModel();
         }
 
         #endregion
