@@ -550,7 +550,7 @@ namespace TalroDor.Windows.ViewModels
                     // The message factory is switched to Hail before the communicator is shared,
                     // so the command module's traffic is parsed with the right format.
                     e.SerialPortCommunicator.ChangeMessageFactory(new ZigbeeHailMessageFactory());
-                    ZigbeeCommand.SetCommunicator(e.SerialPortCommunicator);
+                    SerialCommandCenterModuleManager.Instance.AddCcm(e.SerialPortCommunicator);
                     DevicePinger.UpdateCcmStatus(true, e.DeviceSoftwareInformation.Address);
                     EventHub.Publish(new CCMConnectionChangedEventArgs(true, e.DeviceSoftwareInformation, e.SerialPortCommunicator));
                     break;

@@ -18,6 +18,8 @@ using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Services;
 
+using TalroDor.Data.Interfaces;
+
 namespace TalroDor.Windows.ViewModels
 {
     /// <summary>

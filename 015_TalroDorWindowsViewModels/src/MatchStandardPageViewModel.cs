@@ -24,6 +24,8 @@ using PelbeNo.Windows.Services;
 using TalroDor.Common.EventArguments;
 using TalroDor.Common.Helpers;
 
+using TalroDor.Data.Interfaces;
+
 namespace TalroDor.Windows.ViewModels
 {
     public class MatchStandardPageViewModel : MatchPageViewModel

@@ -17,6 +17,8 @@ using PelbeNo.Common.Extensions;
 using Container = PelbeNo.Common.Container;
 using Utility = PelbeNo.Common.Utility;
 
+using TalroDor.Data.Interfaces;
+
 namespace TalroDor.Windows.ViewModels
 {
 	public class MatchTeamViewModel : BaseViewModel<MatchTeamViewModel>, IMatchTeam

@@ -15,7 +15,7 @@ using PelbeNo.Windows.ViewModels;
 using TalroDor.Data.Services;
 using TalroDor.Common.Interfaces;
 using IMatchEvent = TalroDor.Common.Interfaces.IMatchEvent;
-using IMatch = TalroDor.Windows.ViewModels.Interfaces.IMatch;
+using IMatch = TalroDor.Data.Interfaces.IMatch;
 
 namespace TalroDor.Windows.ViewModels
 {

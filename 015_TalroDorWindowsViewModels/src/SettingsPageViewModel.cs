@@ -10,6 +10,7 @@ using PelbeNo.Common;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
+using PelbeNo.IO.Ports;
 using PelbeNo.IO.Ports.IP;
 using PelbeNo.IO.Ports.RFID;
 using PelbeNo.IO.Ports.UsbDevice;
@@ -925,7 +926,7 @@ namespace TalroDor.Windows.ViewModels
             // "ccm1 (00-11)".
             ConnectedEthernetCCM = "{0} ({1})".FormatWith(tcpDeviceFindResult.TcpCommunicator.HostName, tcpDeviceFindResult.MacAddress);
             // Send the CCM Communicator over to the zigbee commands
-            ZigbeeCommand.SetCommunicator(tcpDeviceFindResult.TcpCommunicator);
+            SerialCommandCenterModuleManager.Instance.AddCcm(tcpDeviceFindResult.TcpCommunicator);
 
             // Manually push the status of the psuedo ping
             DevicePinger.UpdateCcmStatus(true, info.Address);

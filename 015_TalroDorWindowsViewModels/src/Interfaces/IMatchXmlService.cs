@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 
+using TalroDor.Data.Interfaces;
+
 namespace TalroDor.Windows.ViewModels.Interfaces
 {
     /// <summary>
