@@ -64,5 +64,13 @@ namespace PelbeNo.Common.Enums
         Ready = 17,
         PaidAndFinished = 18,
         Unpaid = UnPaid,
+
+        // The reservation desk's statuses: the settled ones are the members above.
+        PayNow = 19,
+        PayWhenFinished = 20,
+        NotPaidYet = UnPaid,
+        NoCharge = PaidFree,
+        CashPaid = PaidInCash,
+        CreditCardPaid = Paid,
     }
 }
