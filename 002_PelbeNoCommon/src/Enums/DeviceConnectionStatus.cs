@@ -77,5 +77,10 @@ namespace PelbeNo.Common.Enums
         /// No status known; it never replaces the one shown.
         /// </summary>
         Unknown = 26,
+
+        /// <summary>
+        /// A device that stopped answering; it is never shown as the status.
+        /// </summary>
+        TimedOut = 27,
     }
 }
