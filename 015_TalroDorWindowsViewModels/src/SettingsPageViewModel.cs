@@ -1,5 +1,6 @@
 using System;
 using TalroDor.Data.Services;
+using TalroDor.Data;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -248,6 +249,15 @@ namespace TalroDor.Windows.ViewModels
         {
             get { return GetValue(c => c.FindEthernetCcmsStatus); }
             set { SetValue(c => c.FindEthernetCcmsStatus, value); }
+        }
+
+        /// <summary>
+        /// Shown while the ethernet CCMs are searched for.
+        /// </summary>
+        public string LoadingMessage
+        {
+            get { return GetValue(c => c.LoadingMessage); }
+            set { SetValue(c => c.LoadingMessage, value); }
         }
 
         public string ConnectedEthernetCCM
@@ -755,7 +765,7 @@ namespace TalroDor.Windows.ViewModels
             HeadbandMedicDamage = systemInformation.HeadbandMedicDamage;
         }
 
-        private void OnSystemInformationChanged(ISystemInformation systemInformation)
+        private void OnSystemInformationChanged(SystemInformation systemInformation)
         {
             var systemInformationChangedEventArgs = new SystemInformationChangedEventArgs(this, systemInformation);
 
@@ -857,7 +867,7 @@ namespace TalroDor.Windows.ViewModels
                 FindEthernetCcmsStatus = SettingStatus.Idle;
                 LoadingMessage = DisplayResources.AttemptingToConnect;
 
-                var devices = await TcpDeviceFinder.FindTcpDevicesAsync();
+                var devices = await TcpDeviceFinder.FindDevices(DeviceType.EthernetCcm);
                 // A null result and an empty result are treated the same way: staff see a
                 // not-found message and nothing is connected. The finally block still re-enables
                 // the command.
@@ -890,7 +900,7 @@ namespace TalroDor.Windows.ViewModels
             }
             catch (Exception e)
             {
-                Container.GetObject<IMessageBoxService>().ShowError(DisplayResources.ThereWasAnErrorFindingYourCcm, "Error", Debug.UnrollException(e), "TalroDor.Windows.ViewModels.SettingsPageViewModel.FindEthernetCcms");
+                Container.GetObject<IMessageBoxService>().ShowError(DisplayResources.ThereWasAnErrorFindingYourCcm, "Error", e.ToStringDetailed(), "TalroDor.Windows.ViewModels.SettingsPageViewModel.FindEthernetCcms");
             }
             finally
             {
