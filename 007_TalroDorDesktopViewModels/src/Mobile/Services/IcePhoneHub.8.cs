@@ -60,7 +60,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
         {
             var state = GetState();
             var session = state.GetSession();
-            var equipmentAssignment = CurrentMissionSetup.Teams.SelectMany(x => x.HostDevices).FirstOrDefault(x => x.HostAddress == originalZigbeeAddress);
+            var equipmentAssignment = CurrentMissionSetup.Teams.SelectMany(x => x.HostDevices).FirstOrDefault(x => x.ZigbeeAddress == originalZigbeeAddress);
             var matchHostDevice = _armoryService.GetArmoryDeviceByZigbeeAddress(newZigbeeAddress);
             if (session == null || equipmentAssignment == null || matchHostDevice == null) return false;
             if (isLiveGame)
