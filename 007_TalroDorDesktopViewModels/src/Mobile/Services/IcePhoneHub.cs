@@ -264,6 +264,7 @@ namespace TalroDor.Desktop.ViewModels.Mobile.Services
                 {
                     var phone = MobileDeviceManager.ConnectedDevices.FirstOrDefault(x => x.ConnectionId == Context.ConnectionId);
                     team.PhoneUsername = phone?.User?.FullDisplayName;
+                    team.PhoneConnectionId = Context.ConnectionId;
                 }
                 UpdateGlobalState(x => x?.EquipmentAssignmentTeamOption?.UpdateOption(Context.ConnectionId, selection));
                 UpdateGlobalState(x => x?.MissionTeamOption?.Clear());
