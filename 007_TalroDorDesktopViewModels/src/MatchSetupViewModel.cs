@@ -506,7 +506,10 @@ namespace TalroDor.Desktop.ViewModels
             if (oldGroup == null || oldGroup.Id == armoryDevice.ArmoryDeviceGroupId) return;
 
             oldGroup.HostDevices.RemoveOnUi(hostDevice);
-            AddHostDevice(hostDevice);
+            var newGroup = SelectedMission.UnassignedHostDeviceGroups.FirstOrDefault(x => x.Id == armoryDevice.ArmoryDeviceGroupId);
+            if (newGroup == null) return;
+            newGroup.HostDevices.AddOnUi(hostDevice);
+            hostDevice.UpdateGroupDetails(newGroup);
         }
 
         public void RemoveHostDevice(Guid hostDeviceId)
