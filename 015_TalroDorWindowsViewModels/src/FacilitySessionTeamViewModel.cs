@@ -9,6 +9,7 @@ using PelbeNo.Common.Enums;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.ViewModels;
 using TalroDor.Windows.ViewModels.Extensions;
+using PelbeNo.Windows.Extensions;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -120,7 +121,7 @@ namespace TalroDor.Windows.ViewModels
 
         public ICollection<Brush> AvailableColors
         {
-            get { return TeamColorUtility.TeamColorDictionary.Values; }
+            get { return TeamColorUtility.TeamColorToBrushDictionary.Values; }
         }
 
         public ICommand DeleteTeamCommand
@@ -208,9 +209,8 @@ namespace TalroDor.Windows.ViewModels
 
         internal FacilitySessionTeamTransportModel ToFacilitySessionTeamTransportModel() 
         {
-            // The colour goes out as its short enum value, matching the cast used when reading
-            // ColorTypeId.
-            return new FacilitySessionTeamTransportModel(FacilitySessionTeamId, FacilitySessionId, Name, (short)Color, SessionDate);
+            // The colour goes out as the team colour that ColorTypeId was read into.
+            return new FacilitySessionTeamTransportModel(FacilitySessionTeamId, FacilitySessionId, Name, Color, SessionDate);
         }
     }
 }
