@@ -50,8 +50,15 @@ namespace TalroDor.Windows.ViewModels
         /// Maps the transport model into bindable properties. Anything set while _initializing is
         /// true is taken as loaded from the server and is not posted back.
         /// </summary>
+        /// <summary>
+        /// The reservation as read; the values this page does not show go back to the server as they came.
+        /// </summary>
+        private readonly FacilitySessionReservationTransportModel _model;
+
         public FacilitySessionReservationViewModel(FacilitySessionReservationTransportModel model, ICommand deleteCommand)
         {
+            _model = model;
+
             // "Initializing" events will include any event raised within the Constructor
             _initializing = true;
 
@@ -532,6 +539,7 @@ namespace TalroDor.Windows.ViewModels
                 FacilitySessionId,
                 Id,
                 FacilitySessionTeamId,
+                _model.ReservationCodeId,
                 UserFirstName,
                 UserId,
                 UserLevel,
@@ -549,7 +557,12 @@ namespace TalroDor.Windows.ViewModels
                 SelectedOrderStatus.Value,
                 ReservedOnDateTime,
                 PictureDateTime,
-                DifficultyFlag);
+                DifficultyFlag,
+                _model.IsFreeFromCoupon,
+                _model.IsFreeManagerOverride,
+                _model.DisableHandicap,
+                _model.EnableSmgEasyReload,
+                _model.IsMember);
         }
 
         /// <summary>

@@ -119,6 +119,15 @@ namespace TalroDor.Windows.ViewModels
 
         public abstract IEnumerable<MatchTeamViewModel> GetMatchWinners();
 
+        /// <summary>
+        /// The teams with the highest score (all of them on a tie); none when there are no scores.
+        /// </summary>
+        protected static IEnumerable<MatchTeamViewModel> TopScoringTeams(IEnumerable<ScoreIntViewModel> scores)
+        {
+            var best = scores.GroupBy(x => x.Score).OrderByDescending(x => x.Key).FirstOrDefault();
+            return best?.Select(x => x.Team).ToArray() ?? new MatchTeamViewModel[0];
+        }
+
         public abstract bool IsGameComplete();
 
         /// <summary>

@@ -16,6 +16,8 @@ using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Extensions;
 using PelbeNo.Common.Enums;
 
+using TalroDor.Data;
+using TalroDor.Data.Interfaces;
 using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Windows.ViewModels
@@ -170,7 +172,7 @@ namespace TalroDor.Windows.ViewModels
         private void Load()
         {
             Matches = new ObservableCollection<BaseTargetMatchViewModel>(
-                _targetService.GetMatches(MaximumMatches)
+                _targetService.GetMatches<TargetMatch>(MaximumMatches)
                     .Select(BaseTargetMatchViewModel.Create));
             BaseTargetMatchViewModel lastMatch = Matches.LastOrDefault();
             // Shows the mode of the most recently loaded match, or the default mode when nothing
@@ -204,7 +206,22 @@ namespace TalroDor.Windows.ViewModels
                 if (match == null || match.IsSaved)
                     return;
                 match.IsSaved = true;
-                _targetService.SaveMatch(match);
+                _targetService.SaveMatch(ToTargetMatch(match));
+            }
+        }
+
+        /// <summary>
+        /// The stored record of a played match, of its own kind.
+        /// </summary>
+        private static TargetMatch ToTargetMatch(BaseTargetMatchViewModel match)
+        {
+            switch (match)
+            {
+                case ITargetMatchShootingGallery shootingGallery: return new TargetMatchShootingGallery(shootingGallery);
+                case ITargetMatchSimonSays simonSays: return new TargetMatchSimonSays(simonSays);
+                case ITargetMatchTacticalAssault tacticalAssault: return new TargetMatchTacticalAssault(tacticalAssault);
+                case ITargetMatchTacticalCourse tacticalCourse: return new TargetMatchTacticalCourse(tacticalCourse);
+                default: throw new ArgumentOutOfRangeException(nameof(match));
             }
         }
     }

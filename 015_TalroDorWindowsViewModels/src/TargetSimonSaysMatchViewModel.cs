@@ -141,7 +141,7 @@ namespace TalroDor.Windows.ViewModels
             double scorePerTarget = 0;
             // Runs on the caller's thread and blocks in Sleep and WaitOne; the loop leaves only
             // once State is no longer Running.
-            while (State == Enums.MatchPlayState.Running)
+            while (State == PelbeNo.Common.Enums.MatchPlayState.Running)
             {
                 switch (_runningState)
                 {

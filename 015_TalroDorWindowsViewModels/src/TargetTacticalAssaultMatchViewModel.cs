@@ -88,8 +88,8 @@ namespace TalroDor.Windows.ViewModels
         public override void RunMatch()
         {
             // Counted once at the start; this is the hit count that ends the match.
-            int totalBadGuys = Targets.Count(t => t.TargetType == Enums.TargetType.BadGuy);
-            while (State == Enums.MatchPlayState.Running)
+            int totalBadGuys = Targets.Count(t => t.TargetType == PelbeNo.Common.Enums.TargetType.BadGuy);
+            while (State == PelbeNo.Common.Enums.MatchPlayState.Running)
             {
                 switch (_runningState)
                 {
@@ -99,7 +99,7 @@ namespace TalroDor.Windows.ViewModels
                         foreach (TargetViewModel target in Targets)
                             switch (target.TargetType)
                             {
-                                case Enums.TargetType.BadGuy:
+                                case PelbeNo.Common.Enums.TargetType.BadGuy:
                                     target.UpdateState(PelbeNo.IO.Ports.RS485.Target.Enums.IRState.NonTargetBlink,
                                                        PelbeNo.IO.Ports.RS485.Target.Enums.LEDMode.Blink, 255,
                                                        PelbeNo.IO.Ports.RS485.Target.Enums.SpeakerMode.Off,
@@ -109,7 +109,7 @@ namespace TalroDor.Windows.ViewModels
                                                        PelbeNo.IO.Ports.RS485.Target.Enums.SpeakerMode.Beep,
                                                        1, uint.MaxValue);
                                     break;
-                                case Enums.TargetType.GoodGuy:
+                                case PelbeNo.Common.Enums.TargetType.GoodGuy:
                                     target.UpdateState(PelbeNo.IO.Ports.RS485.Target.Enums.IRState.NonTargetBlink,
                                                        PelbeNo.IO.Ports.RS485.Target.Enums.LEDMode.Blink, 255,
                                                        PelbeNo.IO.Ports.RS485.Target.Enums.SpeakerMode.Off,
@@ -133,10 +133,10 @@ namespace TalroDor.Windows.ViewModels
                         LastHitTarget.UpdateStateToHit();
                         switch (LastHitTarget.TargetType)
                         {
-                            case Enums.TargetType.BadGuy:
+                            case PelbeNo.Common.Enums.TargetType.BadGuy:
                                 BadGuyHits++;
                                 break;
-                            case Enums.TargetType.GoodGuy:
+                            case PelbeNo.Common.Enums.TargetType.GoodGuy:
                                 GoodGuyHits++;
                                 break;
                         }

@@ -93,8 +93,8 @@ namespace TalroDor.Windows.ViewModels
         {
             // Counted once at the start; hitting this many bad guys ends the match even if targets
             // remain unactivated.
-            int totalBadGuys = Targets.Count(t => t.TargetType == Enums.TargetType.BadGuy);
-            while (State == Enums.MatchPlayState.Running)
+            int totalBadGuys = Targets.Count(t => t.TargetType == PelbeNo.Common.Enums.TargetType.BadGuy);
+            while (State == PelbeNo.Common.Enums.MatchPlayState.Running)
                 switch (_runningState)
                 {
                     case RunningState.PrepareTargets:
@@ -137,13 +137,13 @@ namespace TalroDor.Windows.ViewModels
                         LastHitTarget.UpdateStateToHit();
                         switch (LastHitTarget.TargetType)
                         {
-                            case Enums.TargetType.BadGuy:
+                            case PelbeNo.Common.Enums.TargetType.BadGuy:
                                 BadGuyHits++;
                                 // Only a bad guy hit moves the course on; a good guy hit keeps the
                                 // same group active and re-arms monitoring.
                                 _runningState = RunningState.ActivateNextBadGuy;
                                 break;
-                            case Enums.TargetType.GoodGuy:
+                            case PelbeNo.Common.Enums.TargetType.GoodGuy:
                                 GoodGuyHits++;
                                 StartMonitorHits();
                                 break;
@@ -167,7 +167,7 @@ namespace TalroDor.Windows.ViewModels
         private bool ActivateBadGuy()
         {
             // Any target type other than GoodGuy stops the scan and is activated as the bad guy.
-            while (_currentTargetIndex < Targets.Count && Targets[_currentTargetIndex].TargetType == Enums.TargetType.GoodGuy)
+            while (_currentTargetIndex < Targets.Count && Targets[_currentTargetIndex].TargetType == PelbeNo.Common.Enums.TargetType.GoodGuy)
                 _currentTargetIndex++;
 
             if (_currentTargetIndex < Targets.Count)
@@ -189,7 +189,7 @@ namespace TalroDor.Windows.ViewModels
         /// </summary>
         private void ActivateGoodGuyUntilBadGuyFound()
         {
-            while (_currentTargetIndex < Targets.Count && Targets[_currentTargetIndex].TargetType == Enums.TargetType.GoodGuy)
+            while (_currentTargetIndex < Targets.Count && Targets[_currentTargetIndex].TargetType == PelbeNo.Common.Enums.TargetType.GoodGuy)
             {
                 ActivateCurrentTarget();
                 _currentTargetIndex++;
@@ -209,7 +209,7 @@ namespace TalroDor.Windows.ViewModels
             TargetViewModel currentTarget = Targets[_currentTargetIndex];
             switch (currentTarget.TargetType)
             {
-                case Enums.TargetType.BadGuy:
+                case PelbeNo.Common.Enums.TargetType.BadGuy:
                     currentTarget.UpdateState(PelbeNo.IO.Ports.RS485.Target.Enums.IRState.NonTargetBlink,
                                               PelbeNo.IO.Ports.RS485.Target.Enums.LEDMode.Blink, 255,
                                               PelbeNo.IO.Ports.RS485.Target.Enums.SpeakerMode.Off, 0,
@@ -218,7 +218,7 @@ namespace TalroDor.Windows.ViewModels
                                               PelbeNo.IO.Ports.RS485.Target.Enums.SpeakerMode.Beep,
                                               1, uint.MaxValue);
                     break;
-                case Enums.TargetType.GoodGuy:
+                case PelbeNo.Common.Enums.TargetType.GoodGuy:
                     currentTarget.UpdateState(PelbeNo.IO.Ports.RS485.Target.Enums.IRState.NonTargetBlink,
                                               PelbeNo.IO.Ports.RS485.Target.Enums.LEDMode.Blink, 255,
                                               PelbeNo.IO.Ports.RS485.Target.Enums.SpeakerMode.Off, 0,
