@@ -35,6 +35,7 @@ using TalroDor.Common.Helpers;
 using TalroDor.Common.EventArguments;
 
 using Container = PelbeNo.Common.Container;
+using DeviceConnectionEventArgs = TalroDor.Windows.ViewModels.EventArguments.DeviceConnectionEventArgs;
 
 namespace TalroDor.Windows.ViewModels
 {
