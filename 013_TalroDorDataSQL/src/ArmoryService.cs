@@ -23,6 +23,11 @@ namespace TalroDor.Data.SQL
         /// at a time.
         /// </summary>
         private static readonly object ArmoryLock = new object();
+
+        // Migration79 dropped the shooting gallery's table (ShootingGalleryPairs) and its device
+        // columns, so its pairs and chosen equipment are kept in memory for the life of the service.
+        private readonly List<ShootingGalleryPair> _shootingGalleryPairs = new List<ShootingGalleryPair>();
+        private readonly HashSet<Guid> _shootingGalleryEquipmentIds = new HashSet<Guid>();
         
 
         /// <summary>
@@ -625,6 +630,53 @@ namespace TalroDor.Data.SQL
                     return iceContext.ArmoryDevices.Where(x => x.Id == armoryDeviceId).Select(x => x.ArmoryDeviceGroup).FirstOrDefault();
                 }
             }
+        }
+
+        public ShootingGalleryTransport GetShootingGalleryTransport(Guid facilityId)
+        {
+            lock (ArmoryLock)
+            {
+                using (var iceContext = new IceContext())
+                {
+                    var groups = iceContext.ArmoryDeviceGroups.Include(x => x.ArmoryDevices).Where(x => x.FacilityId == facilityId).OrderBy(x => x.Name).ToList();
+                    var groupTransports = groups.Select(x => new EquipmentGroupTransport
+                    {
+                        ArmoryDeviceGroup = x,
+                        ArmoryDevices = x.ArmoryDevices.Where(device => device.FacilityId == facilityId).OrderBy(device => device.DeviceName).ToArray()
+                    }).ToArray();
+
+                    return new ShootingGalleryTransport
+                    {
+                        EquipmentGroupTransports = groupTransports,
+                        ShootingGalleryEquipment = groupTransports.SelectMany(x => x.ArmoryDevices).Where(x => _shootingGalleryEquipmentIds.Contains(x.Id)).ToArray(),
+                        ShootingGalleryPairs = _shootingGalleryPairs.ToArray()
+                    };
+                }
+            }
+        }
+
+        public void SaveShootingGallery(ShootingGalleryTransport shootingGalleryTransport)
+        {
+            lock (ArmoryLock)
+            {
+                _shootingGalleryPairs.Clear();
+                foreach (var pair in shootingGalleryTransport.ShootingGalleryPairs ?? Enumerable.Empty<IShootingGalleryPair>())
+                {
+                    var storedPair = new ShootingGalleryPair();
+                    storedPair.CopyFrom(pair);
+                    _shootingGalleryPairs.Add(storedPair);
+                }
+
+                _shootingGalleryEquipmentIds.Clear();
+                foreach (var device in (shootingGalleryTransport.ShootingGalleryDevices ?? Enumerable.Empty<IShootingGalleryDevice>()).Where(x => x.IsShootingGalleryEquipment))
+                    _shootingGalleryEquipmentIds.Add(device.Id);
+            }
+        }
+
+        public void DeleteShootingGalleryPair(Guid id)
+        {
+            lock (ArmoryLock)
+                _shootingGalleryPairs.RemoveAll(x => x.Id == id);
         }
 
         public FilteredArmoryDevicesResponse GetFilteredArmoryDevices(FilteredArmoryDevicesRequest filteredArmoryDevicesRequest)

@@ -424,6 +424,17 @@ namespace TalroDor.Data.SQL
         /// Returns the latest matches of the given type for the
         /// licensed facility, oldest first.
         /// </summary>
+        public IEnumerable<Match> GetMatches(int limit)
+        {
+            using (var entities = new IceContext())
+            {
+                return entities.Matches
+                    .Include("MatchTeams.MatchTeamRoles.MatchHostDevices.MatchSlaveDevices")
+                    .Include(x => x.MatchEvents)
+                    .OrderByDescending(m => m.Created).Take(limit).ToList();
+            }
+        }
+
         public IEnumerable<Match> GetMatches(MatchType matchType, int limit, bool hasCompleted, Guid licensedFacilityId)
         {
             using (var entities = new IceContext())

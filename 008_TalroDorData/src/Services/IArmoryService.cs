@@ -33,6 +33,12 @@ namespace TalroDor.Data.Services
 		/// The group that holds the device, or null when the device is unknown.
 		/// </summary>
 		ArmoryDeviceGroup FindGroupForDevice(Guid armoryDeviceId);
+		/// <summary>
+		/// The facility's groups and devices with the shooting gallery's pairs and chosen equipment.
+		/// </summary>
+		ShootingGalleryTransport GetShootingGalleryTransport(Guid facilityId);
+		void SaveShootingGallery(ShootingGalleryTransport shootingGalleryTransport);
+		void DeleteShootingGalleryPair(Guid id);
 		IEnumerable<ArmoryDeviceGroup> GetArmoryDeviceGroups(Guid facilityId);
         IEnumerable<ArmoryDeviceGroup> GetArmoryDeviceGroups(Guid facilityId, params ArmoryGroupType[] types);
         IEnumerable<ArmoryDevice> GetArmoryDevices(Guid facilityId);

@@ -50,6 +50,10 @@ namespace TalroDor.Data.Services
         /// </summary>
         /// <param name="dateTime">The date of the match.</param>
         Task<Match[]> GetMatches(DateTime dateTime);
+        /// <summary>
+        /// The last limit matches of any type, newest first, with their teams, devices and events.
+        /// </summary>
+        IEnumerable<Match> GetMatches(int limit);
 
         /// <summary>
         /// Updates the specified match.
