@@ -7,11 +7,13 @@ using System.Windows.Input;
 using System.Windows.Media;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Interfaces;
+using TalroDor.Common.Interfaces;
 using PelbeNo.Common.Enums;
 using PelbeNo.Common.Extensions;
 using PelbeNo.Common.Languages;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Controls;
+using PelbeNo.Windows.Extensions;
 using PelbeNo.Windows.ViewModels;
 
 namespace TalroDor.Windows.ViewModels
@@ -23,7 +25,7 @@ namespace TalroDor.Windows.ViewModels
         IArmoryDeviceGroup
     {
         public static IEnumerable<Brush> AvailableColors { get {
-             return TeamColorUtility.TeamColorDictionary.Values;
+             return TeamColorUtility.TeamColorToBrushDictionary.Values;
         }}
 
         public Brush ColorBrush

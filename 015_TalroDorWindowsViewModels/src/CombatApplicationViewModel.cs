@@ -34,6 +34,9 @@ using TalroDor.Data.Services;
 using TalroDor.Common.Helpers;
 using TalroDor.Common.EventArguments;
 
+using Container = PelbeNo.Common.Container;
+using DeviceConnectionEventArgs = TalroDor.Windows.ViewModels.EventArguments.DeviceConnectionEventArgs;
+
 namespace TalroDor.Windows.ViewModels
 {
     public sealed class CombatApplicationViewModel : ApplicationViewModel<CombatApplicationViewModel, TalroDorPageViewModel>
@@ -548,7 +551,7 @@ namespace TalroDor.Windows.ViewModels
                     // The message factory is switched to Hail before the communicator is shared,
                     // so the command module's traffic is parsed with the right format.
                     e.SerialPortCommunicator.ChangeMessageFactory(new ZigbeeHailMessageFactory());
-                    ZigbeeCommand.SetCommunicator(e.SerialPortCommunicator);
+                    SerialCommandCenterModuleManager.Instance.AddCcm(e.SerialPortCommunicator);
                     DevicePinger.UpdateCcmStatus(true, e.DeviceSoftwareInformation.Address);
                     EventHub.Publish(new CCMConnectionChangedEventArgs(true, e.DeviceSoftwareInformation, e.SerialPortCommunicator));
                     break;

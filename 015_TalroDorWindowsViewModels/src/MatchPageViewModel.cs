@@ -18,6 +18,8 @@ using PelbeNo.IO.Ports.Zigbee.Hail.Commands;
 using PelbeNo.Windows.Commands;
 using PelbeNo.Windows.Services;
 
+using TalroDor.Data.Interfaces;
+
 namespace TalroDor.Windows.ViewModels
 {
     /// <summary>
@@ -330,6 +332,11 @@ namespace TalroDor.Windows.ViewModels
             UiThread.Invoke(() => Notifications.Add(message));
         }
 
+        public void RemoveNotification(INotificationMessage message)
+        {
+            UiThread.Invoke(() => Notifications.Remove(message));
+        }
+
         public virtual void AddLog(LogItemViewModel loggedMessage, bool displayOnStatus)
         {
             MatchLog.AddLog(loggedMessage);
@@ -407,7 +414,7 @@ namespace TalroDor.Windows.ViewModels
         /// </summary>
         protected virtual void MatchTimerOnTick()
         {
-            RaisePropertyChanged(c => c.TimeRemaining);
+            OnPropertyChanged(c => c.TimeRemaining);
 
             if (!IsLiveMatch)
             {

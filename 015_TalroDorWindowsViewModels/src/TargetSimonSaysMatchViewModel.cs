@@ -74,9 +74,9 @@ namespace TalroDor.Windows.ViewModels
         /// </summary>
         public double SequencesCompleted
         {
-            get { return GetValue(c => c.SequencesCompleted); }
+            get { return GetValue(() => SequencesCompleted); }
             // Setting this also raises change notification for Recap, which is formatted from it.
-            private set { SetValue(c => c.SequencesCompleted, value, c => c.Recap); }
+            private set { SetValue(() => SequencesCompleted, value, c => c.Recap); }
         }
 
         #endregion
@@ -141,7 +141,7 @@ namespace TalroDor.Windows.ViewModels
             double scorePerTarget = 0;
             // Runs on the caller's thread and blocks in Sleep and WaitOne; the loop leaves only
             // once State is no longer Running.
-            while (State == Enums.MatchPlayState.Running)
+            while (State == PelbeNo.Common.Enums.MatchPlayState.Running)
             {
                 switch (_runningState)
                 {

@@ -28,6 +28,8 @@ using PelbeNo.Windows.ViewModels;
 using TalroDor.Windows.ViewModels.EventArguments;
 using TalroDor.Windows.ViewModels.Helpers;
 using TalroDor.Common.Helpers;
+using TalroDor.Common.EventArguments;
+using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Windows.ViewModels
 {
@@ -330,7 +332,7 @@ namespace TalroDor.Windows.ViewModels
                     if (updatesRequired.HasFlag(UpdatesRequiredFlags.Bootloader))
                         return
                             DisplayResources.RequiresUpdateBootloaderDisplayString.FormatWith(
-                                RetrieveUpdateFileService.GetLatestAvailableBootloaderVersion(DeviceType).ToStringWithModifier());
+                                RetrieveUpdateFileService.GetLatestAvailableApplicationBootloaderVersion(DeviceType).ToStringWithModifier());
                     if (updatesRequired.HasFlag(UpdatesRequiredFlags.Application))
                         return
                             DisplayResources.RequiresUpdateSoftwareDisplayString.FormatWith(
@@ -340,7 +342,7 @@ namespace TalroDor.Windows.ViewModels
                     if (updatesRequired.HasFlag(UpdatesRequiredFlags.Graphics))
                         return
                             DisplayResources.RequiresUpdateGraphicsDisplayString.FormatWith(
-                                RetrieveUpdateFileService.GetLatestAvailableGraphicsVersion(DeviceType).ToStringWithModifier());
+                                RetrieveUpdateFileService.GetLatestAvailableGraphicsImageVersion(DeviceType).ToStringWithModifier());
                     if (updatesRequired.HasFlag(UpdatesRequiredFlags.Audio))
                         return
                             DisplayResources.RequiresUpdateAudioDisplayString.FormatWith(
@@ -479,7 +481,7 @@ namespace TalroDor.Windows.ViewModels
             // and bootloader versions.
             DeviceSoftwareVersion = IsUpdatableDeviceType(deviceInformation.DeviceType) ? _deviceSoftwareInformation.SoftwareVersion : DefaultVersion;
             DeviceBootloaderVersion = IsUpdatableDeviceType(deviceInformation.DeviceType) ? _deviceSoftwareInformation.BootloaderVersion : DefaultVersion;
-            DeviceGraphicsVersion = deviceInformation.GraphicsVerison;
+            DeviceGraphicsVersion = deviceInformation.GraphicsImageVersion;
             DeviceAudioVersion = deviceInformation.AudioVersion;
             DeviceComProcessorVersion = deviceInformation.ComProcessorVersion;
             // Set last, because its setter renames the page and refreshes the type-dependent flags
@@ -732,7 +734,7 @@ namespace TalroDor.Windows.ViewModels
                 return;
 
             if (DeviceType == DeviceType.CommandCenter || DeviceType == DeviceType.CommandCenterHail)
-                _serialPortCommunicator.ChangeMessageFactory(new CcmMessageFactory(ComPort));
+                _serialPortCommunicator.ChangeMessageFactory(new CcmMessageFactory(_serialPortCommunicator));
             else
                 _serialPortCommunicator.ChangeMessageFactory(new UpdateDeviceMessageFactory(ComPort));
         }
@@ -741,7 +743,7 @@ namespace TalroDor.Windows.ViewModels
         {
             // Switches the port to host settings messages so that ServerInfoCommand is framed and
             // answered in that format.
-            _serialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(_deviceSoftwareInformation.ComPort));
+            _serialPortCommunicator.ChangeMessageFactory(new HostDeviceSettingsMessageFactory(_deviceSoftwareInformation.ComPort, _serialPortCommunicator));
             new ServerInfoCommand(_serialPortCommunicator).Send();
             // Waits at most 3000 ms for OnClientInfoResponse to signal. If no matching response
             // arrives, the wait simply times out and the Zigbee address is left as it was.
