@@ -918,7 +918,14 @@ namespace TalroDor.Windows.ViewModels
             // connection, switching the Zigbee communicator or navigating away.
             tcpDeviceFindResult.TcpCommunicator.Open();
 
-            var info = tcpDeviceFindResult.TcpCommunicator.GetSoftwareInformation() as IDeviceSoftwareInformation;
+            // The CCM's zigbee address comes from its bridge-mode replies (none when a reply is
+            // missing), its application version from the find; CommandCenterHail is the type the
+            // update page gives a TCP CCM's settings to.
+            var zigbee = new PelbeNo.IO.Ports.Services.ZigbeeBridgeModeService(tcpDeviceFindResult.TcpCommunicator).RetrieveAllZigbeeInformation();
+            var info = zigbee == null ? null : new PelbeNo.IO.Ports.UsbDevice.Utility.CustomDeviceInformation
+            {
+                DeviceType = DeviceType.CommandCenterHail, SoftwareVersion = tcpDeviceFindResult.ApplicationVersion, Address = zigbee.Address, Channel = zigbee.Channel
+            };
             if (info == null)
                 return;
 
