@@ -1,13 +1,15 @@
-using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
+using PelbeNo.Common;
 using PelbeNo.Common.Languages;
+using PelbeNo.Windows.Extensions;
 using TalroDor.Data.Services;
-using Container = PelbeNo.Common.Container;
 
 namespace TalroDor.Windows.ViewModels
 {
     /// <summary>
-    /// The armory page of the shell's Setup category; written only as far as the shell and the slave check use it.
+    /// The armory page of the shell's Setup category; written only as far as the shell creates it
+    /// and the slave check page reads it (the facility's stored groups with their devices).
     /// </summary>
     public class AdvancedArmoryPageViewModel : CombatPageViewModel<AdvancedArmoryPageViewModel>
     {
@@ -16,19 +18,16 @@ namespace TalroDor.Windows.ViewModels
         {
         }
 
-        /// <summary>
-        /// The facility's stored groups, each with its stored devices.
-        /// </summary>
-        public IEnumerable<ArmoryDeviceGroupViewModel> Groups
+        public ObservableCollection<ArmoryDeviceGroupViewModel> Groups { get; } = new ObservableCollection<ArmoryDeviceGroupViewModel>();
+
+        public override void PageLoaded()
         {
-            get
-            {
-                var armoryService = Container.GetObject<IArmoryService>();
-                var devices = armoryService.GetArmoryDevices(GetFacilityId()).ToList();
-                return armoryService.GetArmoryDeviceGroups(GetFacilityId())
-                    .Select(group => new ArmoryDeviceGroupViewModel(group, devices.Where(device => device.ArmoryDeviceGroupId == group.Id).Select(device => new ArmoryDeviceViewModel(device)), null))
-                    .ToList();
-            }
+            base.PageLoaded();
+
+            var armoryService = Container.GetObject<IArmoryService>();
+            var devices = armoryService.GetArmoryDevices(GetFacilityId()).ToList();
+            Groups.ClearAndAddRangeOnUi(armoryService.GetArmoryDeviceGroups(GetFacilityId()).Select(g =>
+                new ArmoryDeviceGroupViewModel(g, devices.Where(d => d.ArmoryDeviceGroupId == g.Id).Select(d => new ArmoryDeviceViewModel(d)), null)));
         }
     }
 }
