@@ -2,6 +2,7 @@ using TalroDor.Common.Enums;
 using TalroDor.Common.Interfaces;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
+using TalroDor.Web.Data.Client.Helpers;
 using System;
 using System.Threading;
 using System.Windows.Input;

@@ -10,6 +10,7 @@ using MatchDeviceStatus = TalroDor.Common.Enums.MatchDeviceStatus;
 using TalroDor.Data.Services;
 using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Desktop.ViewModels.Helpers;
+using TalroDor.Web.Data.Client.Helpers;
 using TalroDor.Desktop.ViewModels.Interfaces;
 using IMatchHostDevice = TalroDor.Common.Interfaces.IMatchHostDevice;
 using TalroDor.Desktop.ViewModels.MatchEvents;

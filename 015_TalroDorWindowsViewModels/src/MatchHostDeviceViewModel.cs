@@ -12,6 +12,7 @@ using TalroDor.Windows.ViewModels.Enums;
 using TalroDor.Common.Enums;
 using TalroDor.Windows.ViewModels.Extensions;
 using TalroDor.Windows.ViewModels.Helpers;
+using TalroDor.Web.Data.Client.Helpers;
 using TalroDor.Windows.ViewModels.Interfaces;
 using TalroDor.Windows.ViewModels.MatchEvents;
 using PelbeNo.Common;

@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using TalroDor.Common.Services;
-using TalroDor.Desktop.ViewModels.EventArguments;
 using TalroDor.Web.Data.Client;
 using PelbeNo.Common;
 
-namespace TalroDor.Desktop.ViewModels.Helpers
+namespace TalroDor.Web.Data.Client.Helpers
 {
     /// <summary>
     /// Face picture of a ranked player: the copy downloaded for the player's current picture date

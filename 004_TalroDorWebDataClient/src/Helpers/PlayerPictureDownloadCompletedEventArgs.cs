@@ -1,6 +1,6 @@
 using System;
 
-namespace TalroDor.Desktop.ViewModels.EventArguments
+namespace TalroDor.Web.Data.Client.Helpers
 {
     /// <summary>
     /// Raised when a player's picture download has finished, identified by the player id.
